@@ -1,0 +1,18 @@
+namespace ACR.PRIVONO.TRFileFrames
+{
+	#region ChannelCalibrationKey
+	/// <summary>
+	/// enum that corresponds to each possible channel calibration key.
+	/// </summary>
+	public enum ChannelCalibrationKey
+	{
+		/// <summary>
+		/// Explicit numbering keeps stored values stable; add new ranges after Ext.
+		/// </summary>
+		Low = 0,
+		Mid = 1,
+		High = 2,
+		Ext = 3
+	}
+	#endregion
+}

@@ -1,0 +1,18 @@
+namespace ACR.PRIVONO.TRFileFrames
+{
+	#region ParseOptionsKey
+	/// <summary>
+	/// enum of different parse options
+	/// </summary>
+	public enum ParseOptionsKey
+	{
+		/// <summary>
+		/// Explicit values keep each option's number stable when adding modes.
+		/// </summary>
+		LoadAll = 0,
+		LoadCalibration = 1,
+		LoadForRealtime = 2,
+		LoadExtra = 3
+	}
+	#endregion
+}

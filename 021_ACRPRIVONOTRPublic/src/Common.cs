@@ -1,0 +1,409 @@
+using System;
+using System.Collections;
+
+namespace ACR.PRIVONO.TRPublic
+{
+	#region enums
+
+		public enum OemKey
+		{
+			None = 0,
+			ACR = 1,
+			Honeywell = 2,
+			IR = 3,
+			VELLARIX = 4,
+			TK = 5
+		}
+
+		// Edit Setup
+		public enum CommsProcessKey
+		{
+			None = 0,
+			BackupSettingsForm = 1,
+			EditSetupForm = 2,
+			Backingup = 3,
+			EditingSetup = 4,
+			Scanning = 5
+		}
+
+		/// <summary>
+		/// Member names are used as registry value names through ToString, so renaming one orphans
+		/// stored data.
+		/// </summary>
+		public enum RegistryTitleKey
+		{
+			Company = 0,						// US-40
+			Path = 1,							// US-74
+			RevisionVersion = 2,
+			Serial = 3,
+			SerialX = 4,						// US-42
+			TRPublicPath = 5,
+			UpdatesPath = 6,					// US-74
+			User = 7,							// US-40
+			Version = 8,
+			VersionDisplayed = 9,
+			VersionLP = 10,
+			VersionLPDisplayed = 11,
+			ProgID1 = 12,
+			ProgID2 = 13,
+			InDate = 14
+		}
+	
+		public enum InvalidXmlCharKey
+		{
+			LessThan = 0,	// US-102
+			Ampersand = 1,	// US-102
+			GreaterThan = 2,	// US-102
+			Quote = 3,	// US-102
+			SingleQuote = 4	// US-102
+		}
+
+		/// <summary>
+		/// Values are ordered by edition level, from None up to Professional.
+		/// </summary>
+		public enum AppModeKey
+		{
+			None = 0,
+			Express = 1,
+			Standard = 2,
+			Professional = 3
+		}
+
+		public enum AlarmConditionKey
+		{
+			NoAlarm = 0,
+			HighAlarm = 1,
+			LowAlarm = 2
+		}
+
+		public enum AutoscanKey
+		{
+			Off = 0,
+			StopWhenAnyFound = 1,
+			StopWhenFound = 2,
+			Continuous = 3
+		}
+				
+		public enum SiteScanOptionsKey
+		{
+			Off = 0,
+			On = 1,
+			Advanced = 2
+		}
+
+		/// <summary>
+		/// see TR.exe->Preferences Tree for these values and indexes
+		/// </summary>
+		public enum ShortcutsBarKey
+		{
+			TrendReaderTree = 0,					// formerly rootKey
+			Connections = 1,
+			Sites = 2,								// formerly scanKey
+			MyData = 3,								// formerly reportKey
+			Desktop = 4,
+			LastAccessed = 5
+		}
+		
+		public enum DirtyFlags
+		{
+			UNCHANGED = 0,
+			ADDED = 1,
+			DELETED = 2,
+			MODIFIED = 3,
+			NOTFOUND = 4
+		}
+
+		public enum CellStyleType
+		{
+			MainHeader = 0,
+			MainEllipsis = 1,
+			MainCheckable = 2,
+			MainEmptyArea = 3,
+			MainFixedTitles = 4,
+			MainHeaderStrikeout = 5,
+			ConnectionDarkDark = 6,
+			ConnectionDark = 7,
+			ConnectionLight = 8,
+			ConnectionLightLight = 9
+		}
+
+		public enum PrefIconKey
+		{
+			Tem = 0,
+			DefaultTem = 1,
+			GraphInfo = 2,
+			Info = 3,
+			Deleted = 4,
+			FileInfo = 5
+		}
+
+		public enum PrefLimbKey
+		{
+			Basic = 0,
+			DataFolderNode = 1,
+			GraphTem = 2,
+			Units = 3,
+			Advanced = 4,
+			Pref = 5
+		}
+
+		public enum SkinKey
+		{
+			Gray_Blue_White = 0,
+			Yellow_White_Black = 1,
+			Blue_Black_LimeGreen = 2,
+			Brown_Tan_Red = 3,
+			Gray_White_Black = 4
+		}
+
+		public enum ToolBarSizeEnum
+		{
+			SMALL = 0,
+			BIG = 1
+		}
+
+		public enum ToolBarStateKey
+		{
+			DockedVisible = 0,
+			DockedInvisible = 1,
+			FloatingVisible = 2,
+			FloatingInvisible = 3
+		}
+
+		public enum ToolBarStylesEnum
+		{
+			GRAPH = 0,
+			GRAPHANDTEXT = 1
+		}
+
+	#endregion
+
+	#region Enums / Preferences
+		
+	public enum MessageLogKey
+	{
+		/// <summary>
+		/// Status Output
+		/// </summary>
+		StatusLog = 0,
+		/// <summary>
+		/// Diagnostics Output
+		/// </summary>
+		DiagnosticLog = 1,
+		/// <summary>
+		/// Last LoggedAccessed
+		/// </summary>
+		LastAccessed = 2
+	}
+
+	/// <summary>
+	/// Ranges carry meaning: below DelimiterNonFactory is non-factory, 100000 and up is editable
+	/// factory, and above DelimiterFactory is factory. New members must stay inside their band.
+	/// </summary>
+	public enum GraphTemplatesKey
+	{
+		/// <summary>
+		/// Zero is the default of an unset field, so it flags an uninitialised template.
+		/// </summary>
+		Unidentified = 0, // Default value that should never be used, to allow for detection of errors.
+		FactoryACR = 1, // Non-factory templates are 0+, non-editable. Should only be 1 of these in the app.
+		DelimiterNonFactory = 2, // Anything below this is non-factory.
+
+		DelimiterEditableFactory = 100000, // Factory templates are 100000+. Should only be 1 of these.
+		EditableFactoryACR = 100001,
+		EditableFactoryFahrenheit = 100002,
+
+		DelimiterFactory = 200000, // Anything above this is Factory.
+
+		FactoryACRReserved = 200001, // Reserved for future use.
+		FactoryFahrenheit = 200002,
+	}
+
+	#endregion Enums
+
+	#region Types
+	
+	public struct SConnection
+	{
+		/// <summary>
+		/// Contains: Connection name as ID for ADO.Net interactions (Not the same field as any node name!)
+		/// </summary>
+		public string NameFromDriver;
+		
+		// <summary>
+		// Contains: Winsock, Serial No, Time Out etc
+		// </summary>
+		public string AppInfo;
+
+		// <summary>
+		// Contains: COMM1, 192.168.1.10:51234 etc
+		// </summary>
+		public string DeviceInfo;
+
+		/// <summary>
+		/// Contains: Name from user, default is NameFromDriver name of connection
+		/// </summary>
+		public string NameFromUser;
+		
+		/// <summary>
+		/// Contains: Flag used by SetConnectionInfo to denote if FromDriver and FromUser are the same or not
+		/// </summary>
+		public bool IsFlagged;
+
+		/// <summary>
+		/// Contains: Type of the driver
+		/// </summary>
+		public string DriverType;
+
+	}
+
+	public struct SLogger
+	{
+		/// <summary>
+		/// Contains: Connection name as ID for ADO.Net interactions (Not the same field as any node name!)
+		/// </summary>
+		public string NameFromDriver;
+		
+		/// <summary>
+		/// Contains: Name from user, default is NameFromDriver name of Logger
+		/// </summary>
+		public string NameFromUser;
+		
+		/// <summary>
+		/// Contains: Type of the driver
+		/// </summary>
+		public string DriverType;
+	}
+
+	public struct ResourcedInfo
+	{
+		public string NameValue;
+		public string DefaultValue;
+		public string ResourcedValue;
+	}
+	
+	public enum PlugInKey
+	{
+		Unset = 0,
+		Connection = 1,
+		Logger = 2
+	}
+	
+	/// <summary>
+	/// ErrorOutput is 9, not 4, so the values are not contiguous.
+	/// </summary>
+	public enum OutputKey
+	{
+		StatusOutput = 0,		// sOut
+		DiagnosticOutput = 1,	// dOut
+		ExtraOutput = 2,		// Used by TR.exe for reading/saving logger files
+		UnloggedOutput = 3,		// mR
+		ErrorOutput = 9			// ERR output
+	}
+
+	#region StruLogger
+	
+	/// <summary>
+	/// Channels and FormattedValues are separate arrays; the shown code does not keep their lengths
+	/// in step.
+	/// </summary>
+	public struct SRealtimeLogger
+	{
+		// each channel in a logger has one of these.
+		public SRealtimeChannel[] Channels;
+		public string[] FormattedValues;
+	}
+
+	public struct SRealtimeChannel
+	{
+		public string FormattedValue;			// formatted for 'display'. this does reflect units
+		public double Reading;					// actual reading
+		public bool AlarmHighEnabled;
+		public double AlarmHigh;
+		public bool AlarmLowEnabled;
+		public double AlarmLow;
+		public bool ChannelEnabled;				// enabled for logging?
+		public AlarmConditionKey AlarmCondition;
+	}
+
+	#endregion
+	
+	/// <summary>
+	/// DefSubUnitScale and DefSubUnitOffset describe the default subunit picked by DefSubUnit.
+	/// </summary>
+	public struct StruEquationInfo
+	{
+		public int EqnLoggerType;			// LoggerType
+		public int EqnChannelType;			// ChannelType
+		public int EqnNumber;
+		public string EqnDescription;		// ( e.g. '2' denotes the ACR Fahrenheit equation/'3' denotes the ACR Rh Factory Equation )
+		public int EqnUnitNumber;			// related eqn unit number
+		public string EqnUnitDescription;	// e.g. "Temperature"
+		public int LoggerResolution;		// the resolution of the logger
+		public int DefSubUnit;				// subunit ID
+		public byte DefPrecision;			// Selected by user later
+		public bool EqnFactory;				// is it a factory fixed equation!
+		public string EqnGUID;
+		public string EqnSource;
+		public string DefSubUnitDescription;	// description for DefSubUnit
+		public string DefSubUnitSymbol;		// symbol for DefSubUnit
+		public double DefSubUnitScale;		// scale for DefSubUnit
+		public double DefSubUnitOffset;		// offset for DefSubUnit
+	}
+
+	public struct StruShortEquationInfo
+	{
+		public int EqnNumber;
+		public string EqnDescription;		// ( e.g. '2' denotes the ACR Fahrenheit Temperature Equation/'3' denotes the ACR Rh percentage Factory Equation )
+		public string EqnGUID;
+		public bool Factory;				// no it's not editable >> lock the equation selection combo with the units combo in TR.exe
+		public int ChannelType;
+	}
+
+	public struct StruLoggerSubGroupInfo
+	{
+		public int SubGroup_Resolution_ID;
+		public int SubGroup_Resolution;
+		public string SubGroup_Type;
+		public string SubGroup_Description;
+		public int SubGroup_ID;
+	}
+
+	public struct StruSubUnitInfo
+	{	
+		public int Unit;
+		public int SubUnit;
+		public bool SubFactory;				// is this subunit factory or not ( non actionable ), so an attempt to change can only result in a new "non-factory" subunit
+		public string UnitDescription;
+		public string SubUnitDescription;
+		public string SubUnitSymbol;		// symbol for SubUnit
+		public double SubUnitScale;
+		public double SubUnitOffset;
+		/// <summary>
+		/// Tracks whether this row must be added, deleted or updated when saved.
+		/// </summary>
+		public DirtyFlags Dirty;
+	}
+
+	public struct StruUnitInfo
+	{
+		public int Unit;
+		public bool Factory;				// is this unit factory or not ( non actionable ), so an attempt to change can only result in a new "non-factory" unit
+		public string UnitDescription;		// Temperature, Humidity, Moisture, Extensometer
+		public DirtyFlags Dirty;
+	}
+
+	#endregion
+
+	#region Common
+	
+	internal class Common
+	{
+		internal static Hashtable MonthAbbs;
+
+		internal static Hashtable ShortMonthAbbs;
+	}
+
+	#endregion Common
+
+}

@@ -1,0 +1,25 @@
+using System.Windows.Forms;
+
+namespace ACR.PRIVONO.TRPublic.GraphSettingsControl
+{
+	public enum ViewingStyle
+	{
+		Color = 0,
+		Mono = 1,
+		MonoPlusSymbol = 2,
+	}
+
+	/// <summary>
+	/// Members after General take consecutive values from 1, so reordering them changes tab
+	/// indexes.
+	/// </summary>
+	public enum GraphSettingsTabKey
+	{
+		General = 0,
+		Styles,
+		Fonts,
+		Color,
+		Lines,
+		Axis
+	}
+}
