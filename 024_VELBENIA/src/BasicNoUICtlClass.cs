@@ -17,7 +17,7 @@ namespace VELBENIA
     [TypeLibType(TypeLibTypeFlags.FControl | TypeLibTypeFlags.FLicensed | TypeLibTypeFlags.FCanCreate)]
     [ClassInterface(ClassInterfaceType.None)]
     [ComImport]
-    public class BasicNoUICtlClass : _IBasicNoUICtl, BasicNoUICtl, _DBasicNoUICtlEvents_Event
+    public partial class BasicNoUICtlClass : _IBasicNoUICtl, BasicNoUICtl, _DBasicNoUICtlEvents_Event
     {
         /// <summary>
         /// The get_ prefix with SpecialName makes this the getter of an indexed property, and

@@ -11,135 +11,91 @@ namespace VELBENIA
 	/// exposed to COM themselves.
 	/// </summary>
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_ActiveSheetChangeEventHandler();
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_BeginEventHandler();
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_ChangeEventHandler();
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_CloseSheetEventHandler(short Sheet, [In] [Out] ref short Cancel);
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_DebugClearEventHandler();
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_DebugPrintEventHandler([In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string Text);
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_DebugTraceEventHandler([In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string Text);
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_DoEventsEventHandler();
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_EndEventHandler();
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_EnterDesignModeEventHandler([In] [Out] ref bool Cancel);
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_ErrorAlertEventHandler();
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_ErrorLogEventHandler(short Index);
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_FileExitEventHandler();
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_FileMRUChangeEventHandler();
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_GetMacroCaptionEventHandler([In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string Caption);
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_GetMacroNameEventHandler([In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string FileName, [In] bool OpenDialog, [In] [Out] ref short Cancel);
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_HandleErrorEventHandler();
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_HelpEventHandler([In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string Text);
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_KeyDownEventHandler([In] [Out] ref short KeyCode, [In] short Shift);
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_KeyPressEventHandler([In] [Out] ref short KeyAscii);
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_KeyUpEventHandler([In] [Out] ref short KeyCode, [In] short Shift);
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_LeaveDesignModeEventHandler([In] [Out] ref bool Cancel);
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_MacroBeginEventHandler([In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string FileName);
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_MacroEndEventHandler([In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string FileName);
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_MapMacroNameEventHandler([In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string BaseName, [In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string FileName);
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_ModalDialogEventHandler([In] bool Displayed);
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_ModalIdeDialogEventHandler([In] bool Displayed);
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_MouseDownEventHandler([In] short Button, [In] short Shift, [In] [ComAliasName("stdole.OLE_XPOS_PIXELS")] int X, [In] [ComAliasName("stdole.OLE_YPOS_PIXELS")] int Y);
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_MouseMoveEventHandler([In] short Button, [In] short Shift, [In] [ComAliasName("stdole.OLE_XPOS_PIXELS")] int X, [In] [ComAliasName("stdole.OLE_YPOS_PIXELS")] int Y);
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_MouseUpEventHandler([In] short Button, [In] short Shift, [In] [ComAliasName("stdole.OLE_XPOS_PIXELS")] int X, [In] [ComAliasName("stdole.OLE_YPOS_PIXELS")] int Y);
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_NewInstanceEventHandler([In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string FileName, [In] [Out] [MarshalAs(UnmanagedType.IDispatch)] ref object Instance);
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_OpenSheetEventHandler(short Sheet);
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_OverrideMenuCommandEventHandler([In] short CmdId, [In] [Out] ref bool Cancel);
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_OverrideModalWindowOwnerEventHandler([In] [Out] ref int hWndOwner);
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_ParsePropertiesEventHandler([In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string FileName, [In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string Properties, [In] [Out] ref bool Cancel);
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_PauseEventHandler();
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_PendingEventHandler();
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_ReadMacroEventHandler([In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string FileName, [In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string Code, [In] [Out] ref short Cancel);
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_ResumeEventHandler();
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_SelChangeEventHandler();
 	[ComVisible(false)]
-	[TypeLibType((short)16)]
 	public delegate void _DBasicIdeCtlEvents_ShowFormEventHandler();
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_StatusBarEventHandler([In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string Text, [In] bool Alert);
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_UpdatePropertiesEventHandler([In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string FileName, [In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string Properties);
-	[TypeLibType((short)16)]
 	[ComVisible(false)]
 	public delegate void _DBasicIdeCtlEvents_WriteMacroEventHandler([In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string FileName, [In] [Out] [MarshalAs(UnmanagedType.BStr)] ref string Code, [In] [Out] ref short Cancel);
 

@@ -12,7 +12,7 @@ namespace VELBENIA
     [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(4304)))]
     [System.Runtime.InteropServices.GuidAttribute("B20ABC7D-385B-11D3-8F7F-0000861EF01D")]
     [System.Runtime.InteropServices.ComImportAttribute()]
-    public interface _IBasicNoUICtl
+    public partial interface _IBasicNoUICtl
     {
         #region Methods
 		

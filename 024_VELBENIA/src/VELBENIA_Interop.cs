@@ -65,69 +65,69 @@ namespace VELBENIA
     /// Each delegate below mirrors one interface method, with the same parameters and marshaling.
     /// If a method signature above changes, the matching delegate has to change with it, or wiring
     /// handlers to the event will no longer line up. ComVisible(false) keeps these delegates out of
-    /// any exported type library, and FHidden hides them from browsers.
+    /// any exported type library.
     /// </summary>
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_BeginEventHandler();
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_DebugClearEventHandler();
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_DebugPrintEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string Text);
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_DebugTraceEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string Text);
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_DoEventsEventHandler();
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_EndEventHandler();
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_ErrorAlertEventHandler();
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_ErrorLogEventHandler([In] short Index);
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_HandleErrorEventHandler();
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_MacroBeginEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string FileName);
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_MacroEndEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string FileName);
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_MapMacroNameEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string BaseName, [In, Out, MarshalAs(UnmanagedType.BStr)] ref string FileName);
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_ModalDialogEventHandler([In] bool Displayed);
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_NewInstanceEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string FileName, [In, Out, MarshalAs(UnmanagedType.IDispatch)] ref object Instance);
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_OverrideModalWindowOwnerEventHandler(ref int hWndOwner);
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_ParsePropertiesEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string FileName, [In, Out, MarshalAs(UnmanagedType.BStr)] ref string Properties, [In, Out] ref bool Cancel);
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_PauseEventHandler();
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_PendingEventHandler();
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_ReadMacroEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string FileName, [In, Out, MarshalAs(UnmanagedType.BStr)] ref string Code, [In, Out] ref short Cancel);
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_ResumeEventHandler();
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUIObjEvents_WindowHandleEventHandler(ref int hWnd);
 
     /// <summary>
@@ -197,69 +197,69 @@ namespace VELBENIA
     /// These delegates pair one-to-one with _DBasicNoUICtlEvents. They must match its signatures
     /// exactly, just as the _DBasicNoUIObjEvents delegates match theirs.
     /// </summary>
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_BeginEventHandler();
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_DebugClearEventHandler();
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_DebugPrintEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string Text);
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_DebugTraceEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string Text);
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_DoEventsEventHandler();
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_EndEventHandler();
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_ErrorAlertEventHandler();
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_ErrorLogEventHandler([In] short Index);
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_HandleErrorEventHandler();
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_MacroBeginEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string FileName);
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_MacroEndEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string FileName);
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_MapMacroNameEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string BaseName, [In, Out, MarshalAs(UnmanagedType.BStr)] ref string FileName);
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_ModalDialogEventHandler([In] bool Displayed);
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_NewInstanceEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string FileName, [In, Out, MarshalAs(UnmanagedType.IDispatch)] ref object Instance);
 
-    [TypeLibType(TypeLibTypeFlags.FHidden), ComVisible(false)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_OverrideModalWindowOwnerEventHandler(ref int hWndOwner);
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_ParsePropertiesEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string FileName, [In, Out, MarshalAs(UnmanagedType.BStr)] ref string Properties, [In, Out] ref bool Cancel);
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_PauseEventHandler();
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_PendingEventHandler();
 
     /// <summary>
     /// Cancel remains a short, in step with ReadMacro on the control interface.
     /// </summary>
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_ReadMacroEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string FileName, [In, Out, MarshalAs(UnmanagedType.BStr)] ref string Code, [In, Out] ref short Cancel);
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_ResumeEventHandler();
 
-    [ComVisible(false), TypeLibType(TypeLibTypeFlags.FHidden)]
+    [ComVisible(false)]
     public delegate void _DBasicNoUICtlEvents_WindowHandleEventHandler(ref int hWnd);
 }

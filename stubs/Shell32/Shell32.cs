@@ -1,0 +1,112 @@
+// Stand-in for Shell32 (the Windows Shell automation objects): folders and their items read from the file system.
+using System;
+using System.Collections;
+using System.IO;
+
+namespace Shell32
+{
+	public interface Shell
+	{
+		Folder NameSpace(object vDir);
+	}
+
+	public class ShellClass : Shell
+	{
+		/// <summary>A path, or a special folder number (CSIDL, the values of Environment.SpecialFolder). Null when no such folder exists.</summary>
+		public Folder NameSpace(object vDir)
+		{
+			string path = vDir as string;
+			if (path == null)
+			{
+				int csidl = Convert.ToInt32(vDir);
+				path = Enum.IsDefined(typeof(Environment.SpecialFolder), csidl) ? Environment.GetFolderPath((Environment.SpecialFolder)csidl) : "";
+				if (path.Length == 0)
+					return new Folder(null); // a virtual folder (Internet, Recycle Bin, ...) with no place in the file system
+			}
+			return Directory.Exists(path) ? new Folder(path) : null;
+		}
+	}
+
+	public class Folder
+	{
+		private readonly string path;
+
+		internal Folder(string path) { this.path = path; }
+
+		public string Title
+		{
+			get { return path == null ? "" : FolderItem.DisplayName(path); }
+		}
+
+		public Folder ParentFolder
+		{
+			get
+			{
+				DirectoryInfo parent = path == null ? null : Directory.GetParent(Path.GetFullPath(path));
+				return parent == null ? null : new Folder(parent.FullName);
+			}
+		}
+
+		public FolderItems Items()
+		{
+			return new FolderItems(path);
+		}
+	}
+
+	public class FolderItems : IEnumerable
+	{
+		private readonly ArrayList items = new ArrayList();
+
+		internal FolderItems(string path)
+		{
+			if (path == null || !Directory.Exists(path))
+				return;
+			foreach (string dir in Directory.GetDirectories(path))
+				items.Add(new FolderItem(dir, true));
+			foreach (string file in Directory.GetFiles(path))
+				items.Add(new FolderItem(file, false));
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return items.GetEnumerator();
+		}
+	}
+
+	public class FolderItem
+	{
+		private readonly string path;
+		private readonly bool isFolder;
+
+		internal FolderItem(string path, bool isFolder)
+		{
+			this.path = path;
+			this.isFolder = isFolder;
+		}
+
+		internal static string DisplayName(string path)
+		{
+			string name = System.IO.Path.GetFileName(path.TrimEnd(System.IO.Path.DirectorySeparatorChar));
+			return name.Length == 0 ? path : name;
+		}
+
+		public string Name { get { return DisplayName(path); } }
+		public string Path { get { return path; } }
+		public bool IsFolder { get { return isFolder; } }
+		public bool IsFileSystem { get { return true; } }
+		/// <summary>Browsable items are those the shell opens in place (documents); file system folders are not.</summary>
+		public bool IsBrowsable { get { return false; } }
+
+		/// <summary>Like the shell: "File Folder" for a folder, else the extension in capitals and " File".</summary>
+		public string Type
+		{
+			get
+			{
+				string ext = System.IO.Path.GetExtension(path).TrimStart('.');
+				return isFolder ? "File Folder" : ext.Length == 0 ? "File" : ext.ToUpperInvariant() + " File";
+			}
+		}
+
+		public object GetFolder { get { return isFolder ? new Folder(path) : null; } }
+	}
+}
