@@ -1,6 +1,9 @@
+using System;
 using System.IO;
 using System.Reflection;
+using ACR.PRIVONO.Setup;
 using ACR.PRIVONO.UpdateUtility;
+using Microsoft.Win32;
 using Xunit;
 
 namespace PRIVONO.Tests
@@ -40,6 +43,62 @@ namespace PRIVONO.Tests
 				Assert.True((bool)args[1]);
 			}
 			Directory.Delete(dir, true);
+		}
+
+		private static object Count(string database, string sql)
+		{
+			using (OleDbConnection connection = new OleDbConnection("Data Source=" + database))
+			{
+				connection.Open();
+				return new OleDbCommand(sql, connection).ExecuteScalar();
+			}
+		}
+
+		// The setup SQL makes the target and the update file; the Updater, pointed at the target
+		// through its registry key, applies revision 1 once and records it for the update file.
+		[Fact]
+		public void RevisionIsAppliedOnceAndRecordedThenNotAppliedAgain()
+		{
+			string bin = Path.GetDirectoryName(typeof(Updater).Assembly.Location);
+			string sqlFolder = AppDomain.CurrentDomain.BaseDirectory;
+			// The Updater opens the update file by name beside itself (a shadow copy under the test
+			// runner), as the setup step leaves it.
+			if (!File.Exists(Path.Combine(bin, "TR2UUDB.config")))
+			{
+				Setup.CreateDatabase(Path.Combine(sqlFolder, "TR2UUDB.config.sql"), Path.Combine(bin, "TR2UUDB.config"));
+			}
+			string targetDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			string listDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(targetDir);
+			Directory.CreateDirectory(listDir);
+			string target = Path.Combine(targetDir, "PRIVONO.config");
+			Setup.CreateDatabase(Path.Combine(sqlFolder, "PRIVONO.config.sql"), target);
+			Setup.CreateDatabase(Path.Combine(sqlFolder, "TR2UUDB.config.sql"), Path.Combine(listDir, "TR2UUDB.config"));
+			string tree = @"Software\ACR Systems\TrendReaderTest" + Path.GetFileNameWithoutExtension(targetDir);
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(tree))
+			{
+				key.SetValue("TRPublicPath", targetDir);
+			}
+			try
+			{
+				using (Updater updater = new Updater())
+				{
+					typeof(Updater).GetProperty("TrendReaderBaseTree", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(updater, tree);
+					typeof(Updater).GetProperty("MessageLogPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(updater, targetDir + @"\");
+					for (int run = 0; run < 2; run++)
+					{
+						Call(updater, "UpdateContinue", false, listDir + @"\");
+						Assert.Equal(0, Convert.ToInt32(Count(target, "SELECT COUNT(UNI_FACTORY) FROM tbl_uni")));
+						Assert.Equal(1, Convert.ToInt32(Count(target, "SELECT COUNT(*) FROM tbl_sun WHERE SUN_DESCRIPTION='Rankine'")));
+						Assert.Equal(1, Convert.ToInt32(Count(target, "SELECT MAX(fldRevision) FROM tbl_revisions WHERE fldFile='TR2UUDB.config'")));
+						Assert.Equal(2, Convert.ToInt32(Count(target, "SELECT COUNT(*) FROM tbl_revisions")));
+					}
+				}
+			}
+			finally
+			{
+				Registry.CurrentUser.DeleteSubKeyTree(tree);
+			}
 		}
 	}
 }

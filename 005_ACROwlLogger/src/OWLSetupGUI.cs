@@ -4,7 +4,6 @@ namespace ACR.OwlLogger
 	using System.Resources;
 	using System.Drawing;
 	using System.ComponentModel;
-	using System.Data.OleDb;
 	using System.Reflection;
 	using System.Windows.Forms;
 	using ACR.PRIVONO.TRDrivers;

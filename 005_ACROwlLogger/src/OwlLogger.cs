@@ -24,7 +24,7 @@ namespace ACR.OwlLogger
 
         internal ListDictionary m_EquationListDict;
         private enumInterfaceType m_InterfaceType;
-        private System.Data.OleDb.OleDbConnection m_PreferencesDbConnection;
+        private OleDbConnection m_PreferencesDbConnection;
         private OWLSetupGUI objOWLSetupGUI;
         private frmCalibrate objfrmCalibrate;
         private clsBackup objclsBackup;
@@ -1680,7 +1680,7 @@ namespace ACR.OwlLogger
         internal void GetRangeValues()
         {
             bool connopen=false;
-            System.Data.OleDb.OleDbCommand cmd=new System.Data.OleDb.OleDbCommand() ;
+            OleDbCommand cmd=new OleDbCommand() ;
             try
             {
                 string strmask=string.Empty;
@@ -1707,7 +1707,7 @@ namespace ACR.OwlLogger
                 cmd.Parameters.AddWithValue("@mask", strmask);
                 cmd.Parameters.AddWithValue("@config", strconfig);
                 cmd.Parameters.AddWithValue("@logger", this.m_LoggerType);
-                System.Data.OleDb.OleDbDataReader reader = cmd.ExecuteReader();
+                OleDbDataReader reader = cmd.ExecuteReader();
                 if (reader.HasRows)
                 {
                     reader.Read();
@@ -2038,7 +2038,7 @@ namespace ACR.OwlLogger
             {
                 string strMem = "";
                 int intMem = 32;
-                System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand();
+                OleDbCommand cmd = new OleDbCommand();
                 cmd.Connection = Preferences.PrefsSingleton.OpenConnection();
                 cmd.CommandText = "SELECT tbl_logger.LOGGER_DESC, tbl_owl.OWL_CHTYPE FROM tbl_logger INNER JOIN tbl_owl ON tbl_logger.LOGGER_ID = tbl_owl.OWL_LOGGER WHERE ";
                 strMem = "tbl_owl.OWL_LOGGER = ? ";
@@ -2049,7 +2049,7 @@ namespace ACR.OwlLogger
 
                 cmd.CommandText += "AND tbl_owl.OWL_MEMORY = ?";
                 cmd.Parameters.AddWithValue("@memory", intMem);
-                System.Data.OleDb.OleDbDataReader objReader = cmd.ExecuteReader();
+                OleDbDataReader objReader = cmd.ExecuteReader();
                 if (objReader.HasRows)
                 {
                     objReader.Read();

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
 using System.Data.OleDb;
-using ACR.PRIVONO.TRPublic.Preferences;
+using static ACR.PRIVONO.TRPublic.Preferences;
 
 namespace ACR.OwlLogger
 {
@@ -36,7 +36,7 @@ namespace ACR.OwlLogger
     private int scrollValueHolder;
     private string strUnit;
 
-    private System.Data.OleDb.OleDbCommand prefComm;
+    private OleDbCommand prefComm;
     private int intMask;
     private int intConfig;
 

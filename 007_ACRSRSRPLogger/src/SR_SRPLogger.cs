@@ -167,7 +167,7 @@ namespace ACR.SR_SRPLogger
 		private SRPSetupGUI2 m_SetupGUI;
 		private uint m_StartIntervalCounter = 0;
 		private uint m_StartMarker = 0;
-		private System.Data.OleDb.OleDbConnection m_DBConnection = new System.Data.OleDb.OleDbConnection();
+		private OleDbConnection m_DBConnection = new OleDbConnection();
 		private System.DateTime m_TimeCur;
 		private System.Windows.Forms.HelpProvider m_HelpProvider = new System.Windows.Forms.HelpProvider();
 		private byte m_TimeState = 0;
@@ -2500,11 +2500,11 @@ namespace ACR.SR_SRPLogger
 		internal ArrayList GetAvailableChannelConfigInfo(int chConfigTypeNumber)
 		{
 			ArrayList chMappingList = new ArrayList();
-			System.Data.OleDb.OleDbConnection cn = new System.Data.OleDb.OleDbConnection();
+			OleDbConnection cn = new OleDbConnection();
 
 			try
 			{
-				System.Data.OleDb.OleDbCommand objCommand = new System.Data.OleDb.OleDbCommand();
+				OleDbCommand objCommand = new OleDbCommand();
 				if (Preferences.PrefsSingleton.OpenDbConnection(ref cn))
 				{
 
@@ -2514,7 +2514,7 @@ namespace ACR.SR_SRPLogger
 						"tbl_channelconfig", chConfigTypeNumber.ToString());
 
 
-					System.Data.OleDb.OleDbDataReader objReader = objCommand.ExecuteReader();
+					OleDbDataReader objReader = objCommand.ExecuteReader();
 
 					if (objReader.HasRows)
 					{
@@ -2556,11 +2556,11 @@ namespace ACR.SR_SRPLogger
 		private CSRXRangeGainMapping GetChannelConfigInfo(CSRXChannel srxChannel)
 		{
 			CSRXRangeGainMapping tmpRangeGainMap = null;
-			System.Data.OleDb.OleDbConnection cn = new System.Data.OleDb.OleDbConnection();
+			OleDbConnection cn = new OleDbConnection();
 
 			try
 			{
-				System.Data.OleDb.OleDbCommand objCommand = new System.Data.OleDb.OleDbCommand();
+				OleDbCommand objCommand = new OleDbCommand();
 				if (Preferences.PrefsSingleton.OpenDbConnection(ref cn))
 				{
 					int type = srxChannel.RangeGainMapping.ChannelConfigurableTypeNumber;
@@ -2581,7 +2581,7 @@ namespace ACR.SR_SRPLogger
 						bIsShunt.ToString(), bIsPullup.ToString(), bIsRange.ToString(), mapping.ToString());
 
 
-					System.Data.OleDb.OleDbDataReader objReader = objCommand.ExecuteReader();
+					OleDbDataReader objReader = objCommand.ExecuteReader();
 
 					if (objReader.HasRows)
 					{
@@ -2622,11 +2622,11 @@ namespace ACR.SR_SRPLogger
 		internal CSRXRangeGainMapping GetChannelConfigInfo(CSRXChannel srxChannel, int chOrder)
 		{
 			CSRXRangeGainMapping tmpRangeGainMap = null;
-			System.Data.OleDb.OleDbConnection cn = new System.Data.OleDb.OleDbConnection();
+			OleDbConnection cn = new OleDbConnection();
 
 			try
 			{
-				System.Data.OleDb.OleDbCommand objCommand = new System.Data.OleDb.OleDbCommand();
+				OleDbCommand objCommand = new OleDbCommand();
 				if (Preferences.PrefsSingleton.OpenDbConnection(ref cn))
 				{
 					int type = srxChannel.RangeGainMapping.ChannelConfigurableTypeNumber;
@@ -2639,7 +2639,7 @@ namespace ACR.SR_SRPLogger
 						"tbl_channelconfig", type.ToString(), chOrder.ToString());
 
 
-					System.Data.OleDb.OleDbDataReader objReader = objCommand.ExecuteReader();
+					OleDbDataReader objReader = objCommand.ExecuteReader();
 
 					if (objReader.HasRows)
 					{
@@ -2680,11 +2680,11 @@ namespace ACR.SR_SRPLogger
 		internal string GetChannelDescription(int chTypeNumber)
 		{
 			string tmpDescription = chTypeNumber.ToString();
-			System.Data.OleDb.OleDbConnection cn = new System.Data.OleDb.OleDbConnection();
+			OleDbConnection cn = new OleDbConnection();
 
 			try
 			{
-				System.Data.OleDb.OleDbCommand objCommand = new System.Data.OleDb.OleDbCommand();
+				OleDbCommand objCommand = new OleDbCommand();
 				if (Preferences.PrefsSingleton.OpenDbConnection(ref cn))
 				{
 
@@ -2697,7 +2697,7 @@ namespace ACR.SR_SRPLogger
 						chTypeNumber.ToString());
 
 
-					System.Data.OleDb.OleDbDataReader objReader = objCommand.ExecuteReader();
+					OleDbDataReader objReader = objCommand.ExecuteReader();
 
 					if (objReader.HasRows)
 					{
@@ -3148,7 +3148,7 @@ namespace ACR.SR_SRPLogger
 		private void ParseCompTemperature()
 		{
 			bool isOpened = false;
-			System.Data.OleDb.OleDbCommand objCommand = new System.Data.OleDb.OleDbCommand();
+			OleDbCommand objCommand = new OleDbCommand();
 
 			try
 			{
@@ -3161,7 +3161,7 @@ namespace ACR.SR_SRPLogger
 					+ " WHERE tbl_logger_defaults.LOGGER_NAME=?";
 				objCommand.Parameters.AddWithValue("@LoggerName", m_LoggerName ?? "");
 
-				System.Data.OleDb.OleDbDataReader objReader = objCommand.ExecuteReader();
+				OleDbDataReader objReader = objCommand.ExecuteReader();
 
 				if (objReader.HasRows)
 				{
@@ -3220,7 +3220,7 @@ namespace ACR.SR_SRPLogger
 		{
 			try
 			{
-				System.Data.OleDb.OleDbCommand objCommand = new System.Data.OleDb.OleDbCommand();
+				OleDbCommand objCommand = new OleDbCommand();
 				objCommand.Connection = Preferences.PrefsSingleton.OpenConnection();
 
 				objCommand.CommandText = "SELECT tbl_logger.LOGGER_DESC, tbl_logger.LOGGER_ID FROM tbl_logger INNER JOIN tbl_srx" +
@@ -3228,7 +3228,7 @@ namespace ACR.SR_SRPLogger
 					" WHERE tbl_srx.SRX_PRODUCT_ID=?";
 				objCommand.Parameters.AddWithValue("@ProductID", m_ProductID ?? "");
 
-				System.Data.OleDb.OleDbDataReader objReader = objCommand.ExecuteReader();
+				OleDbDataReader objReader = objCommand.ExecuteReader();
 				if (objReader.HasRows)
 				{
 					objReader.Read();
@@ -3858,7 +3858,7 @@ namespace ACR.SR_SRPLogger
 		{
 			int i;
 			bool isOpened = false;
-			System.Data.OleDb.OleDbCommand objCommand = new System.Data.OleDb.OleDbCommand();
+			OleDbCommand objCommand = new OleDbCommand();
 			try
 			{
 				if (m_SetupGUI != null)

@@ -1981,16 +1981,16 @@ namespace ACR.PRIVONO.EquationUtility
 		{
 			int ret;
 			object oconn= null;
-			System.Data.OleDb.OleDbCommand oCmd = new System.Data.OleDb.OleDbCommand();
+			OleDbCommand oCmd = new OleDbCommand();
 			try
 			{
 				ret = 0;
 				oconn = EquationUtility.EqnUtilitySingleton.OpenConnection(filename);
 				if(oconn == null)
 					return 0;
-				oCmd.Connection= (System.Data.OleDb.OleDbConnection)oconn;
+				oCmd.Connection= (OleDbConnection)oconn;
 				oCmd.CommandText = "SELECT * FROM tbl_version";
-				System.Data.OleDb.OleDbDataReader dr = oCmd.ExecuteReader();
+				OleDbDataReader dr = oCmd.ExecuteReader();
 				if (dr.Read()) {
 					ret =(int) dr.GetInt32(dr.GetOrdinal("VERSION_ID"));
 				}
@@ -2023,7 +2023,7 @@ namespace ACR.PRIVONO.EquationUtility
 		{
 	
 			FinalEquationList.Clear();
-			System.Data.OleDb.OleDbCommand oCmd = new System.Data.OleDb.OleDbCommand();
+			OleDbCommand oCmd = new OleDbCommand();
 			enumImportError retval = enumImportError.Succeed;
 			try
 			{
@@ -2038,9 +2038,9 @@ namespace ACR.PRIVONO.EquationUtility
 				object oconn = EquationUtility.EqnUtilitySingleton.OpenConnection(filename); 
 				if(oconn ==null)
 					return enumImportError.InvalidFile;
-				oCmd.Connection=(System.Data.OleDb.OleDbConnection)oconn;
+				oCmd.Connection=(OleDbConnection)oconn;
 				oCmd.CommandText = "SELECT * FROM tbl_equ";
-				System.Data.OleDb.OleDbDataReader dr = oCmd.ExecuteReader();
+				OleDbDataReader dr = oCmd.ExecuteReader();
 				while(dr.Read())
 				{
 					
@@ -2098,7 +2098,7 @@ namespace ACR.PRIVONO.EquationUtility
 					StruEquationInfo anEqu = aPair.NewEquation;
 					oCmd.CommandText = "SELECT * FROM tbl_equlist WHERE EQULIST_ID=?";
 					oCmd.Parameters.Clear();
-					oCmd.Parameters.Add(new System.Data.OleDb.OleDbParameter("EQULIST_ID", anEqu.EqnGUID));
+					oCmd.Parameters.Add(new OleDbParameter("EQULIST_ID", anEqu.EqnGUID));
 					dr = oCmd.ExecuteReader();
 					if(dr.Read())
 					{
@@ -2503,7 +2503,7 @@ namespace ACR.PRIVONO.EquationUtility
 		{
 	
 			FinalEquationList.Clear();
-			System.Data.OleDb.OleDbCommand oCmd = new System.Data.OleDb.OleDbCommand();
+			OleDbCommand oCmd = new OleDbCommand();
 			bool retbool = false;
 			float old_version = 1.00f;
 			try
@@ -2512,10 +2512,10 @@ namespace ACR.PRIVONO.EquationUtility
 				object oconn = EquationUtility.EqnUtilitySingleton.OpenConnection(filename); 
 				if(oconn ==null)
 					return false;
-				oCmd.Connection=(System.Data.OleDb.OleDbConnection)oconn;
+				oCmd.Connection=(OleDbConnection)oconn;
 				
 				oCmd.CommandText = "Select * from TBL_Information";
-				System.Data.OleDb.OleDbDataReader dr = oCmd.ExecuteReader();
+				OleDbDataReader dr = oCmd.ExecuteReader();
 				if(dr.Read())
 				{
 					old_version =dr.GetFloat(dr.GetOrdinal("INF_Version"));
