@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.IO;
-using ACR.PRIVONO.TRPublic.Preferences;
 using ACR.PRIVONO.TRPublic;
 
 namespace ACR.PRIVONO.DataFolders

@@ -14,6 +14,7 @@ namespace ACR.PRIVONO.DataFolders
 
    using Shell32;
    using ACR.PRIVONO.TRPublic;
+   using ACR.PRIVONO.TRPublic.TRMessageBox.Controls;
 
 	///<summary>
    /// Handles the data folder tree, its data files and their icons.
@@ -312,9 +313,6 @@ namespace ACR.PRIVONO.DataFolders
                   for (int i = 0; i < selNodesUB; i++)
                   {
                      path = GetPath(selectedNode.Nodes[i]);
-                     // Upper-casing does not affect Directory.Exists on the case-insensitive
-                     // Windows file system; it only normalises the value passed to IsAcrFile.
-                     path = path.ToUpper();
 
                      if (Directory.Exists(path))
                      {
@@ -1024,9 +1022,9 @@ namespace ACR.PRIVONO.DataFolders
                while ((nextLine = sr.ReadLine()) != null)
                {
                   matched = false;
-                  // A '\r' is inserted before each line, including the first, so the box always
+                  // A '\n' is inserted before each line, including the first, so the box always
                   // starts with a blank line.
-                  rtbInfo.SelectedText = "\r";
+                  rtbInfo.SelectedText = "\n";
                   if (nextLine != string.Empty && nextLine != null && FormatEQU(ref rtbInfo, nextLine))
                   {
                      matched = true;

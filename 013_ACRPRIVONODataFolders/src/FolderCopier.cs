@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using System.IO;
-using ACR.PRIVONO.TRPublic.Preferences;
+using static ACR.PRIVONO.TRPublic.Preferences;
 using ACR.PRIVONO.TRPublic;
 using System.Reflection;
 

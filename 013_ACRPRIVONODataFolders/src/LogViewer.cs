@@ -292,7 +292,7 @@ namespace ACR.PRIVONO.DataFolders
 						// The break is written before each line, not after it, so the box starts
 						// with an empty line and has no trailing break. SelectedText inserts at
 						// the caret, which stays at the end after each insert.
-						rTextBox.SelectedText = "\r";
+						rTextBox.SelectedText = "\n";
 						if (line != string.Empty && line != null)
 						{
 							if (FormatLOG(ref rTextBox, line))

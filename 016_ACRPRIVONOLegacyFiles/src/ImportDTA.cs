@@ -229,11 +229,11 @@ namespace ACR.PRIVONO.LegacyFiles
 					int ll_NewLog = aa_CFileFrame.AddLogger();
 
 					// Header
-					aa_CFileFrame.get_Logger(ll_NewLog).LoggerType = ll_Chtype;
+					aa_CFileFrame.Logger[ll_NewLog].LoggerType = ll_Chtype;
 
 					ArrayList errList = new ArrayList(); //This will be the list of duplicate channels that have been selected
 						
-					ArrayList equlist = Preferences.PrefsSingleton.GetLoggerEquationList(aa_CFileFrame.get_Logger(ll_NewLog).LoggerType,ll_Equation,false);
+					ArrayList equlist = Preferences.PrefsSingleton.GetLoggerEquationList(aa_CFileFrame.Logger[ll_NewLog].LoggerType,ll_Equation,false);
 					// The copy is taken before filtering, so a missing equation can still offer
 					// every equation for the logger type.
 					ArrayList equbeforelist = (ArrayList)equlist.Clone();
@@ -319,28 +319,28 @@ namespace ACR.PRIVONO.LegacyFiles
 					// ==========================================
 					// Assign logger
 					// ==========================================
-					aa_CFileFrame.get_Logger(ll_NewLog).SerialNumber = ll_SerialID;
-					aa_CFileFrame.get_Logger(ll_NewLog).LoggerName = ls_TR2File;
-					aa_CFileFrame.get_Logger(ll_NewLog).SampleRate = ll_SampleRate;
-					aa_CFileFrame.get_Logger(ll_NewLog).SetStartTime(ldt_Start);
-					aa_CFileFrame.get_Logger(ll_NewLog).SetEndTime(ldt_Finish);
-					aa_CFileFrame.get_Logger(ll_NewLog).BackupTime = ldt_Finish;
+					aa_CFileFrame.Logger[ll_NewLog].SerialNumber = ll_SerialID;
+					aa_CFileFrame.Logger[ll_NewLog].LoggerName = ls_TR2File;
+					aa_CFileFrame.Logger[ll_NewLog].SampleRate = ll_SampleRate;
+					aa_CFileFrame.Logger[ll_NewLog].SetStartTime(ldt_Start);
+					aa_CFileFrame.Logger[ll_NewLog].SetEndTime(ldt_Finish);
+					aa_CFileFrame.Logger[ll_NewLog].BackupTime = ldt_Finish;
 
-					int ll_NewChannel = aa_CFileFrame.get_Logger(ll_NewLog).AddChannel();
+					int ll_NewChannel = aa_CFileFrame.Logger[ll_NewLog].AddChannel();
 					
-					aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).ChannelEnabled = true;
-					aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).ChannelNumber =	ll_ChNumber;
-					aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).Show = true;
-					aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).ChannelDescription = ls_ChDesc;
-					aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).AlarmLowEnabled = false;
-					aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).AlarmLow = -40.0f;
-					aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).AlarmHighEnabled = false;
-					aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).AlarmHigh = 85.0f;
-					aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).AlarmPlotLine = false;
-					aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).Equation = ll_Equation;
-					aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).EquationGUID = "";
-					aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).FactZero = ldc_FactZero;
-					aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).FactSpan = ldc_FactSpan;
+					aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].ChannelEnabled = true;
+					aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].ChannelNumber =	ll_ChNumber;
+					aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].Show = true;
+					aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].ChannelDescription = ls_ChDesc;
+					aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].AlarmLowEnabled = false;
+					aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].AlarmLow = -40.0f;
+					aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].AlarmHighEnabled = false;
+					aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].AlarmHigh = 85.0f;
+					aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].AlarmPlotLine = false;
+					aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].Equation = ll_Equation;
+					aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].EquationGUID = "";
+					aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].FactZero = ldc_FactZero;
+					aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].FactSpan = ldc_FactSpan;
 					// The single element now holds the chosen equation, the first match, or
 					// nothing if no equation was chosen or found.
 					ChElement elem = (ChElement)errList[0];
@@ -348,22 +348,22 @@ namespace ACR.PRIVONO.LegacyFiles
 					{
 						StruExtShortEquation eqElem = (StruExtShortEquation)elem.EquList[0];
 						StruShortEquationInfo equInfo = eqElem.EquInfo;
-						aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).ChannelType = equInfo.ChannelType;
-						aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).Equation = equInfo.EqnNumber;
+						aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].ChannelType = equInfo.ChannelType;
+						aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].Equation = equInfo.EqnNumber;
 					}
 					else
 					{
 						// With no equation, the channel is recorded, hidden and given type 0.
 						StruMissingEqn struMissingEqn = new StruMissingEqn();
-						struMissingEqn.LoggerNo = aa_CFileFrame.get_Logger(ll_NewLog).SerialNumber;
-						struMissingEqn.ChannelNo = aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).ChannelNumber;
-						struMissingEqn.Description = aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).ChannelDescription;
-						struMissingEqn.Equation = aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).Equation;
+						struMissingEqn.LoggerNo = aa_CFileFrame.Logger[ll_NewLog].SerialNumber;
+						struMissingEqn.ChannelNo = aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].ChannelNumber;
+						struMissingEqn.Description = aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].ChannelDescription;
+						struMissingEqn.Equation = aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].Equation;
 						missingChannelsList.Add(struMissingEqn);
-						aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).Show = false;
-						aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).ChannelType = 0;
+						aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].Show = false;
+						aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].ChannelType = 0;
 					}
-					aa_CFileFrame.get_Logger(ll_NewLog).get_Channel(ll_NewChannel).DirtyEquation = true;
+					aa_CFileFrame.Logger[ll_NewLog].Channel[ll_NewChannel].DirtyEquation = true;
 
 					// Titles from several files are joined with " - ". A file with no title
 					// contributes its serial number instead.
@@ -378,7 +378,7 @@ namespace ACR.PRIVONO.LegacyFiles
 					// Adds exactly ll_Data values. Slots with no matching reading line stay 0.
 					for(int readingNumber = 0; readingNumber < ll_Data;readingNumber++)
 					{
-						aa_CFileFrame.get_Logger(ll_NewLog).AddRawUShorts(max2[0,readingNumber]);
+						aa_CFileFrame.Logger[ll_NewLog].AddRawUShorts(max2[0,readingNumber]);
 					}
 
 				}//for
@@ -394,7 +394,7 @@ namespace ACR.PRIVONO.LegacyFiles
 					// call.
 					for(int logNumber=0;logNumber<aa_CFileFrame.NumberOfLoggers;logNumber++)
 					{
-						aa_CFileFrame.get_Logger(logNumber).RecalculateEngineeringData();
+						aa_CFileFrame.Logger[logNumber].RecalculateEngineeringData();
 					}
 					aa_StatusBar.Text = RM.GetString("Done",CI);
 				}

@@ -130,6 +130,24 @@ namespace ACR.PRIVONO.Realtime
             this.DisplayAlarm.Visible = false;
         }
 
+        private void DisplayHolder_MouseDown
+            (/* in */ object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+            try
+            {
+                // The offset is the grabbed point in the window's client area, negated, so
+                // MouseMove keeps that point under the cursor.
+                System.Drawing.Point clientPoint = this.DisplayHolder.Parent.Parent.PointToClient(
+                    this.DisplayHolder.PointToScreen(e.Location));
+                myMouseOffset = new System.Drawing.Point(-clientPoint.X, -clientPoint.Y);
+                m_IsFormDragging = true;
+            }
+            catch (System.Exception)
+            {
+                Debug.Assert(false);
+            }
+        }
+
         private void DisplayHolder_MouseMove
             (/* in */ object sender, System.Windows.Forms.MouseEventArgs e)
         {

@@ -642,6 +642,47 @@ namespace ACR.PRIVONO.Realtime
          { }
       }
 
+      /// <summary>
+      /// Starts a drag from the form or any of the surfaces below. The offset is the grabbed point
+      /// in the client area, negated, so the MouseMove handlers keep that point under the cursor.
+      /// </summary>
+      private void RealtimeDisplay_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+      {
+         try
+         {
+            System.Drawing.Point clientPoint = this.PointToClient(((Control)sender).PointToScreen(e.Location));
+            this.myMouseOffset = new System.Drawing.Point(-clientPoint.X, -clientPoint.Y);
+            m_IsFormDragging = true;
+         }
+         // catch ergot
+         catch (Exception rException)
+         {
+            PrefsSingleton.PromptErrorMsg(rException, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+         }
+         finally
+         { }
+      }
+
+      private void pictureTop_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+      {
+         RealtimeDisplay_MouseDown(sender, e);
+      }
+
+      private void pictureBottom_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+      {
+         RealtimeDisplay_MouseDown(sender, e);
+      }
+
+      private void labelTop_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+      {
+         RealtimeDisplay_MouseDown(sender, e);
+      }
+
+      private void labelBottom_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+      {
+         RealtimeDisplay_MouseDown(sender, e);
+      }
+
       private void RealtimeDisplay_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
       {
          try
@@ -1890,7 +1931,7 @@ namespace ACR.PRIVONO.Realtime
       private class SetRealtimeThreader
       {
          public  RealtimeLogger RealtimingLogger = null;
-         public  SRealtimeLogger RealtimeInfo = null;
+         public  SRealtimeLogger RealtimeInfo;
          public  DateTime DTOfReadings;
          public  bool IsOldData = false;
 
@@ -2263,6 +2304,24 @@ namespace ACR.PRIVONO.Realtime
          {
          }
          return resourceValue;
+      }
+
+      /// <summary>
+      /// Gives the picture box the skin image stored under the resource name.
+      /// </summary>
+      private void LoadResourceImage(ref PictureBox argPicture, string resourceName)
+      {
+         try
+         {
+            argPicture.Image = (Image)RM.GetObject(resourceName, CI);
+         }
+         // catch ergot
+         catch (Exception rException)
+         {
+            PrefsSingleton.PromptErrorMsg(rException, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+         }
+         finally
+         { }
       }
 
       private void LoadResources()

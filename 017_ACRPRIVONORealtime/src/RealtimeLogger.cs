@@ -6,7 +6,6 @@ using System.Resources;
 using System.Globalization; // CultureInfo
 using System.Threading; // Thread
 
-using ACR.PRIVONO.TRPublic.Constants;
 
 namespace ACR.PRIVONO.Realtime
 {

@@ -3,7 +3,7 @@ using System.Collections.Specialized;
 using System.Reflection;
 using ACR.PRIVONO.TRFileFrames;
 using ACR.PRIVONO.TRPublic;
-using ACR.PRIVONO.TRPublic.Preferences;
+using static ACR.PRIVONO.TRPublic.Preferences;
 
 namespace ACR.PRIVONO.TRDrivers
 {

@@ -3,9 +3,6 @@ using System.Windows.Forms;
 using System.Xml.Xsl;
 using ACR.PRIVONO.TRPublic;
 using ACR.PRIVONO.TRFileFrames;
-// Resource Namespace
-using ACR.PRIVONO.TRDrivers.Properties;
-using DriversRES = ACR.PRIVONO.TRDrivers.Properties.Resources;
 
 namespace ACR.PRIVONO.TRDrivers
 {

@@ -587,6 +587,39 @@ namespace ACR.PRIVONO.TRDrivers
             int result = this.ImageIndices[(int)argImageIndicesKey][argDeviceIndex];
             return result;
         }
+        /// <summary>
+        /// Default images go to ImageListDrivers and logos to ImageListDriverLogos, named like the
+        /// icons in SetIcon, for example "imageDevice" + "Logo".
+        /// </summary>
+        public virtual void SetImage(BaseConnectionImageIndexKey argImageIndexKey, int argDeviceIndex, ref bool argIsLarge)
+        {
+            try
+            {
+                string zImageText = "";
+                if (argDeviceIndex == 1)
+                {
+                    zImageText = "imageDevice";
+                }
+                else
+                {
+                    zImageText = "imageConnection";
+                }
+                switch (argImageIndexKey)
+                {
+                    case BaseConnectionImageIndexKey.Default:
+                        Preferences.PrefsSingleton.ImageListDrivers.Images.Add((Image)TRDriver.RM.GetObject(zImageText, TRDriver.CI));
+                        break;
+                    case BaseConnectionImageIndexKey.Logo:
+                        Preferences.PrefsSingleton.ImageListDriverLogos.Images.Add((Image)TRDriver.RM.GetObject(zImageText + "Logo", TRDriver.CI));
+                        argIsLarge = true;
+                        break;
+                }
+            }
+            catch (Exception exc)
+            {
+                Preferences.PrefsSingleton.PromptErrorMsg(exc, MethodInfo.GetCurrentMethod().Name + this.ExcptInfo, MethodInfo.GetCurrentMethod().DeclaringType.Name, OutputKey.SubLogFileOnly);
+            }
+        }
         public virtual void SetImageIndices()
         {
             try

@@ -1,6 +1,6 @@
 namespace ACR.PRIVONO.TRDrivers
 {
-	using ACR.PRIVONO.TRPublic.Preferences;
+	using static ACR.PRIVONO.TRPublic.Preferences;
 
 	using C1.Win.C1Command;
 	using C1.Win.C1FlexGrid;

@@ -7,7 +7,7 @@ namespace ACR.PRIVONO.TRDrivers
 	using System.Windows.Forms;
 	using System.Xml.Serialization;
 	using TRPublic;
-	using TRPublic.Preferences;
+	using static TRPublic.Preferences;
 	using C1.Win.C1FlexGrid;
 	using C1.Win.C1FlexGrid.Util;
 

@@ -135,6 +135,31 @@ namespace ACR.PRIVONO.TRDrivers
         protected string[] m_ZMsgEquationInitializationPassed;
         #endregion
 
+        #region Constructors
+        /// <summary>
+        /// Drivers are created with the connection they talk through (TRDriver.CreateBaseLogger).
+        /// Icon and image rows are filled later by SetIconIndices and SetImageIndices; the realtime
+        /// frame gets its logger when the first status is read.
+        /// </summary>
+        public BaseLogger()
+        {
+            m_Channels = new BaseChannelList();
+            m_IconIndices = new int[Enum.GetNames(typeof(BaseLoggerIconIndexKey)).Length][];
+            m_ImageIndices = new int[Enum.GetNames(typeof(BaseLoggerImageIndexKey)).Length][];
+            m_LoggerAlarm = new BaseLoggerAlarm(this);
+            m_RealtimeFrame = new CFileFrame();
+            m_TimedLockItem = new object();
+            m_ZMsgEquationInitializationFailed = new string[] { "Equations Failed Initialization", "" };
+            m_ZMsgEquationInitializationPassed = new string[] { "Equations Initialized", "" };
+            LoadResources();
+        }
+        public BaseLogger(BaseConnection argBConnection)
+            : this()
+        {
+            m_BConnection = argBConnection;
+        }
+        #endregion
+
         #region Properties
         /// <summary>
         /// Writes to this status go through the shared timed lock. If the lock cannot be taken
@@ -920,17 +945,17 @@ namespace ACR.PRIVONO.TRDrivers
                         Preferences.PrefsSingleton.ImageListIcons.Images.Add((System.Drawing.Icon)TRDriver.RM.GetObject(image + "Settings16", TRDriver.CI));
                         break;
                     case BaseLoggerIconIndexKey.DefaultLarge:
-                        Preferences.PrefsSingleton.ImageListIcons.Images.Add((System.Drawing.Icon)TRDriver.RM.GetObject(image + "32", TRDriver.CI));
+                        Preferences.PrefsSingleton.ImageListIconsLarge.Images.Add((System.Drawing.Icon)TRDriver.RM.GetObject(image + "32", TRDriver.CI));
                         // argIsLarge tells SetIconIndices which image list count to use when it
                         // records the new index.
                         argIsLarge = true;
                         break;
                     case BaseLoggerIconIndexKey.BusyLarge:
-                        Preferences.PrefsSingleton.ImageListIcons.Images.Add((System.Drawing.Icon)TRDriver.RM.GetObject(image + "Busy32", TRDriver.CI));
+                        Preferences.PrefsSingleton.ImageListIconsLarge.Images.Add((System.Drawing.Icon)TRDriver.RM.GetObject(image + "Busy32", TRDriver.CI));
                         argIsLarge = true;
                         break;
                     case BaseLoggerIconIndexKey.SettingLarge:
-                        Preferences.PrefsSingleton.ImageListIcons.Images.Add((System.Drawing.Icon)TRDriver.RM.GetObject(image + "Settings32", TRDriver.CI));
+                        Preferences.PrefsSingleton.ImageListIconsLarge.Images.Add((System.Drawing.Icon)TRDriver.RM.GetObject(image + "Settings32", TRDriver.CI));
                         argIsLarge = true;
                         break;
                 }
@@ -982,6 +1007,36 @@ namespace ACR.PRIVONO.TRDrivers
         public virtual int GetImageIndex(BaseLoggerImageIndexKey argImageIndicesKey, int argDeviceIndex)
         {
             return ImageIndices[(int)argImageIndicesKey][argDeviceIndex];
+        }
+        /// <summary>
+        /// Default images go to ImageListDrivers and logos to ImageListDriverLogos, named like the
+        /// icons in SetIcon, for example "imageDevice" + "Logo".
+        /// </summary>
+        public virtual void SetImage(BaseLoggerImageIndexKey argImageIndexKey, int argDeviceIndex, ref bool argIsLarge)
+        {
+            try
+            {
+                string image = "";
+                if (argDeviceIndex == 1)
+                    image = "imageDevice";
+                else
+                    image = "imageConnection";
+                switch (argImageIndexKey)
+                {
+                    case BaseLoggerImageIndexKey.Default:
+                        Preferences.PrefsSingleton.ImageListDrivers.Images.Add((System.Drawing.Image)TRDriver.RM.GetObject(image, TRDriver.CI));
+                        break;
+                    case BaseLoggerImageIndexKey.Logo:
+                        Preferences.PrefsSingleton.ImageListDriverLogos.Images.Add((System.Drawing.Image)TRDriver.RM.GetObject(image + "Logo", TRDriver.CI));
+                        argIsLarge = true;
+                        break;
+                }
+            }
+            catch (Exception ex)
+            {
+                Preferences.PrefsSingleton.PromptErrorMsg(ex, MethodInfo.GetCurrentMethod().Name + ExcptInfo,
+                    MethodInfo.GetCurrentMethod().DeclaringType.Name, OutputKey.FileDialog, true, false);
+            }
         }
         /// <summary>
         /// This follows the same rule as SetIconIndices: one slot per key, filled with the last

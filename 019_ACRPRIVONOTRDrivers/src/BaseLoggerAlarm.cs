@@ -2,7 +2,6 @@ using System.Collections.Specialized;
 using System.Windows.Forms;
 using ACR.PRIVONO.TRFileFrames;
 using ACR.PRIVONO.TRPublic;
-using ACR.PRIVONO.TRPublic.Preferences;
 
 namespace ACR.PRIVONO.TRDrivers
 {

@@ -3,10 +3,7 @@ using System.Reflection;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using ACR.PRIVONO.TRPublic;
-using ACR.PRIVONO.TRPublic.Preferences;
-using ACR.PRIVONO.TRPublic.CustomControls;
-using ACR.PRIVONO.TRFileFrames.BinaryFile.SDFileFormat;
-using ACR.PRIVONO.TRFileFrames.Media.VCFileFormat;
+using static ACR.PRIVONO.TRPublic.Preferences;
 
 namespace ACR.PRIVONO.TRDrivers {
 /// <summary>

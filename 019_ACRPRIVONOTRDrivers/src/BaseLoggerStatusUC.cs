@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using ACR.PRIVONO.TRPublic.Preferences;
+using static ACR.PRIVONO.TRPublic.Preferences;
 using C1.Win.C1FlexGrid;
 using System;
 using System.Reflection;

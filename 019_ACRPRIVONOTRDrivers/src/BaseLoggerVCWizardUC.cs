@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 using ACR.PRIVONO.TRFileFrames;
 using ACR.PRIVONO.TRPublic;
-using PrefsSingleton = ACR.PRIVONO.TRPublic.Preferences.PrefsSingleton;
+using static ACR.PRIVONO.TRPublic.Preferences;
 
 namespace ACR.PRIVONO.TRDrivers
 {

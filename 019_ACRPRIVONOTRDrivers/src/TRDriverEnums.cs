@@ -1,5 +1,6 @@
 using System.Resources;
 using System.Windows.Forms;
+using ACR.PRIVONO.TRPublic;
 
 namespace ACR.PRIVONO.TRDrivers
 {
@@ -8,10 +9,18 @@ namespace ACR.PRIVONO.TRDrivers
 	{
 		NoLimitation = 0,
 		Unidentifiable = 1,
-		Unwatchable = 2
+		Unwatchable = 2,
+		neither = NoLimitation,
+
+		/// <summary>
+		/// Communications first tries the Max1 drivers, which know a device by its ID, and then
+		/// the MaxMulti drivers on every port.
+		/// </summary>
+		Max1 = 3,
+		MaxMulti = 4
 	}
 
-	public enum ControlKey : int
+	public enum ConnectionEditControlKey : int
 	{
 		None = 0,
 		Box = 1,
@@ -40,7 +49,39 @@ namespace ACR.PRIVONO.TRDrivers
 		SortCheck7 = 17,
 		SortCheck8 = 18,
 		SortCheck9 = 19,
-		SortCheck0 = 20
+		SortCheck0 = 20,
+
+		/// <summary>
+		/// Names BaseConnection uses: grid heads open a section and hold no value of their own, a
+		/// fixed list holds a network's loggers, a string list the preferred loggers and a toggle
+		/// the exclusive flag.
+		/// </summary>
+		Nothing = None,
+		GridSingle = GraySpace,
+		GridCombo = TitleSpace,
+		GridMulti = TabPageInfo,
+		FixedList = TransferList,
+		StringList = PreferredList,
+		Toggle = NonSortCheck
+	}
+
+
+	/// <summary>
+	/// The priority the SRP status display passes to PromptMsg for its error messages.
+	/// </summary>
+	public static class MessageTypeKey
+	{
+		public const OutputKey ERROR_MSG = OutputKey.ErrorOutput;
+	}
+
+	/// <summary>
+	/// Logger type numbers a driver keeps in BaseLogger.LoggerType: 2000 while the variant is
+	/// unknown (the IR logger is 2001).
+	/// </summary>
+	public static class LoggerVariantType
+	{
+		public const int UnknownLogger = 2000;
+		public const int SmartReaderPlus_FA = 2002;
 	}
 
 
@@ -51,7 +92,7 @@ namespace ACR.PRIVONO.TRDrivers
 		public string Header;
 		public string Prompt;
 		/// <summary>
-		/// Holds a ControlKey value stored as an int.
+		/// Holds a ConnectionEditControlKey value stored as an int.
 		/// </summary>
 		public int Control;
 		public string Options;

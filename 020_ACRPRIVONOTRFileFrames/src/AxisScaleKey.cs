@@ -10,7 +10,8 @@ namespace ACR.PRIVONO.TRFileFrames
 		/// Values are explicit so each name keeps its stored number if members are reordered.
 		/// </summary>
 		Auto = 0,
-		Manual = 1
+		Manual = 1,
+		AUTOMATICRELATIVETOMAXMIN = Auto
 	}
 	#endregion
 }

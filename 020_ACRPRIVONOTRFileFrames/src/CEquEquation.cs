@@ -230,7 +230,7 @@ namespace ACR.PRIVONO.TRFileFrames
 
                 object EquObj;
 
-                if (Logger.LoggerType != (int)HWFamilyKey.TR2DLT)
+                if (Logger.LoggerType != (int)LoggerTypeKey.CompoundLineLogger)
                 {
                     EquObj = EquationTemplate.InstanceEquation(m_GUID, equinfo.EquationGUID, equinfo.EquationSource, m_Resource.GetString("EquCompileFail", m_ci), false, CFileFrame.ExecutingAssemblyLocation);
                     EquObjList.Add(EquObj);

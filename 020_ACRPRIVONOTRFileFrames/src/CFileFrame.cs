@@ -316,7 +316,7 @@ namespace ACR.PRIVONO.TRFileFrames
             get
             {
                 string execAssemblyLocation;
-                execAssemblyLocation = Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase).Trim();
+                execAssemblyLocation = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location).Trim();
                 if (execAssemblyLocation.IndexOf("file:\\", 0) == 0)
                 {
                     execAssemblyLocation = execAssemblyLocation.Substring(6, (execAssemblyLocation.Length - 6));
@@ -3683,11 +3683,11 @@ namespace ACR.PRIVONO.TRFileFrames
                                 Graph.GraphAxis[newAxes].AxisZoomMinY = ((double)axesRow["AXS_ZoomMinY"]);
                                 // An axis stored with equal zoom limits cannot be zoomed
                                 // vertically, so the graph falls back to horizontal zooming.
-                                if (Graph.ZoomStyle != (int)GraphZoomStyleKey.HorizontalZooming)
+                                if (Graph.ZoomStyle != (int)TRPublic.GraphSettingsControl.ZoomStyle.Horizontal)
                                 {
                                     if (Graph.GraphAxis[newAxes].AxisZoomMaxY == Graph.GraphAxis[newAxes].AxisZoomMinY)
                                     {
-                                        Graph.ZoomStyle = ((int)(GraphZoomStyleKey.HorizontalZooming));
+                                        Graph.ZoomStyle = ((int)(TRPublic.GraphSettingsControl.ZoomStyle.Horizontal));
                                     }
                                 }
                                 if (version > 1f)

@@ -12,7 +12,14 @@ namespace ACR.PRIVONO.TRFileFrames
 		Low = 0,
 		Mid = 1,
 		High = 2,
-		Ext = 3
+		Ext = 3,
+		CalibrationLow = Low,
+		CalibrationMid = Mid,
+		CalibrationHigh = High,
+		CalibrationExt = Ext,
+		Zero = Low,
+		Span = High,
+		UnitZero = Ext
 	}
 	#endregion
 }

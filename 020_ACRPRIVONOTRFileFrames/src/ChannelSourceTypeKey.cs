@@ -10,7 +10,10 @@ namespace ACR.PRIVONO.TRFileFrames
 		/// Explicit values keep the stored number for each source stable.
 		/// </summary>
 		Digital_Onboard = 0,
-		Digital_Database = 1
+		Digital_Database = 1,
+		VIRTUALLOGGER = Digital_Onboard,
+		SR_SRP_InSitu = 2,
+		SR_SRP_ExSitu = 3
 	}
 	#endregion
 }

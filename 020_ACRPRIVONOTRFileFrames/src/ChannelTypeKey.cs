@@ -54,6 +54,23 @@ namespace ACR.PRIVONO.TRFileFrames
 		OWL_DC_Current = 42,
 		Voltage_50VDC = 43,
 		Voltage_5mVDC = 44,
+		Temp = 45,
+		O2 = 46,
+		LightLux = 47,
+		CarbonDioxideDensity = 48,
+		SoilMoisture = 49,
+		LightPAR = 50,
+		srpFlash = 51,
+		srpVoltage = 52,
+		srpDifferential = 53,
+		srpDutyCycle = 54,
+		Battery = 55,
+		Temperature = Temperature_10K,
+		Thermistor10K = Temperature_10K,
+		THERM_LAB_UNIT = Temperature_10K,
+		Humidity = Relative_Humidity,
+		CO2 = Carbon_Dioxide,
+		RTDTemperature = RTD_Temperature,
 
 		//Internal
 		Relative_Humidity_Internal = 256,
@@ -64,6 +81,7 @@ namespace ACR.PRIVONO.TRFileFrames
 		Conductivity_Solution = 261,
 		SB_Temperature = 330,
 		SB_RH = 331,
+		BoardTemperature = Thermistor_Internal,
 
 		//Configurable
 		Configurable_0_10_Vdc = 1000,

@@ -13,7 +13,15 @@ namespace ACR.PRIVONO.TRFileFrames
 		Pointer = 37,
 		Unknown = 3,
 		GraphComment = 4,
-		PointLabel = 5
+		PointLabel = 5,
+		GRAPH = GraphComment,
+		CGKdefault = GraphComment,
+		DATA_TAG = PointLabel,
+		Regular = 6,
+		SubString = 7,
+		ModifiedByMouse = 8,
+		BarPointer = 9,
+		Marker = 10
 	}
 	#endregion
 }

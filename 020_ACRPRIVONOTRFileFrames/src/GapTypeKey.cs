@@ -11,7 +11,10 @@ namespace ACR.PRIVONO.TRFileFrames
 		/// Values match the bit pattern in the GapType flags, so keep them fixed.
 		/// </summary>
 		LargeDataGap = 0,
-		SampleOffset = 1
+		SampleOffset = 1,
+		Normal = LargeDataGap,
+		BREAK_IN = LargeDataGap,
+		BREAK_OUT = SampleOffset
 	}
 	#endregion
 

@@ -12,7 +12,10 @@ namespace ACR.PRIVONO.TRFileFrames
 		/// Values match bits in LineDefinition.Source; renumbering misreads stored lines.
 		/// </summary>
 		SubsetValue = 0,
-		ConstantValue = 1
+		ConstantValue = 1,
+		DatalogLineSource = SubsetValue,
+		XYMode_Logger = SubsetValue,
+		GLine_ConstValue = ConstantValue
 	}
 	#endregion
 

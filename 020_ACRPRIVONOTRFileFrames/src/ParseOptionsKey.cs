@@ -12,7 +12,14 @@ namespace ACR.PRIVONO.TRFileFrames
 		LoadAll = 0,
 		LoadCalibration = 1,
 		LoadForRealtime = 2,
-		LoadExtra = 3
+		LoadExtra = 3,
+		ALL = LoadAll,
+		ParseAll = LoadAll,
+		XML = LoadAll,
+		ParseCurrentUnreadXML = LoadAll,
+		FullCheck = LoadAll,
+		NoSave = LoadAll,
+		Quick = 4
 	}
 	#endregion
 }

@@ -12,7 +12,16 @@ namespace ACR.PRIVONO.TRPublic
 			Honeywell = 2,
 			IR = 3,
 			VELLARIX = 4,
-			TK = 5
+			TK = 5,
+			Generic = None,
+			Omega = 6,
+			Synorix = 7,
+			Dorrator = 8,
+			lorreRa = 9,
+			Siemens = 10,
+			BatchCorrection = 11,
+			Aeon = 12,
+			Onset = 13
 		}
 
 		// Edit Setup
@@ -23,7 +32,25 @@ namespace ACR.PRIVONO.TRPublic
 			EditSetupForm = 2,
 			Backingup = 3,
 			EditingSetup = 4,
-			Scanning = 5
+			Scanning = 5,
+			Idle = None,
+			Ready = None,
+			NotUpdating = None,
+			Disconnected = None,
+			COMPLETELY_DONE = None,
+			Backup = BackupSettingsForm,
+			Setup = EditSetupForm,
+			Edit = EditSetupForm,
+			BackingUp = Backingup,
+			BackupStarting = Backingup,
+			EnterEditing = EditingSetup,
+			ScanningLogger = Scanning,
+			AutoScanning = Scanning,
+			Busy = 6,
+			Realtime = 7,
+			Monitor = Realtime,
+			Closing = 8,
+			Communication = 9
 		}
 
 		/// <summary>
@@ -55,7 +82,9 @@ namespace ACR.PRIVONO.TRPublic
 			Ampersand = 1,	// US-102
 			GreaterThan = 2,	// US-102
 			Quote = 3,	// US-102
-			SingleQuote = 4	// US-102
+			SingleQuote = 4,	// US-102
+			Apostrophe = 5,
+			ApostrophedSpaces = Apostrophe
 		}
 
 		/// <summary>
@@ -66,14 +95,39 @@ namespace ACR.PRIVONO.TRPublic
 			None = 0,
 			Express = 1,
 			Standard = 2,
-			Professional = 3
+			Professional = 3,
+			Basic = Express,
+			Normal = Standard,
+			Advanced = Professional,
+			Offline = 4
 		}
 
 		public enum AlarmConditionKey
 		{
 			NoAlarm = 0,
 			HighAlarm = 1,
-			LowAlarm = 2
+			LowAlarm = 2,
+			Nothing = NoAlarm,
+			NOTHING = NoAlarm,
+			None = NoAlarm,
+			Normal = NoAlarm,
+			NormalAlarm = NoAlarm,
+			NormalCondition = NoAlarm,
+			ALARMCONDITION_NORMAL = NoAlarm,
+			WITHIN_LIMIT = NoAlarm,
+			AlarmClear = NoAlarm,
+			High = HighAlarm,
+			HIGH = HighAlarm,
+			HIGH_ALARM = HighAlarm,
+			AlarmHigh = HighAlarm,
+			HighAlarmCondition = HighAlarm,
+			ALARMCONDITION_HIGH = HighAlarm,
+			Low = LowAlarm,
+			LOW = LowAlarm,
+			LOW_ALARM = LowAlarm,
+			AlarmLow = LowAlarm,
+			LowAlarmCondition = LowAlarm,
+			ALARMCONDITION_LOW = LowAlarm
 		}
 
 		public enum AutoscanKey
@@ -81,14 +135,34 @@ namespace ACR.PRIVONO.TRPublic
 			Off = 0,
 			StopWhenAnyFound = 1,
 			StopWhenFound = 2,
-			Continuous = 3
+			Continuous = 3,
+			None = Off,
+			Inactive = Off,
+			AutoOnce = StopWhenAnyFound,
+			Quick = StopWhenAnyFound,
+			On = Continuous,
+			AutoOn = Continuous,
+			USER_OPTION = 4,
+			AutoScanLoad = 5,
+			Dawn = 6,
+			Dusk = 7,
+			DawnDusk = 8
 		}
 				
 		public enum SiteScanOptionsKey
 		{
 			Off = 0,
 			On = 1,
-			Advanced = 2
+			Advanced = 2,
+			None = Off,
+			DoNotShow = Off,
+			NoConnDevices = Off,
+			All = On,
+			ShowAllInOrder = On,
+			AllConnDevices = On,
+			DefaultMode = On,
+			ShowOnlySelected = Advanced,
+			OwnDevicesOnly = Advanced
 		}
 
 		/// <summary>
@@ -101,7 +175,14 @@ namespace ACR.PRIVONO.TRPublic
 			Sites = 2,								// formerly scanKey
 			MyData = 3,								// formerly reportKey
 			Desktop = 4,
-			LastAccessed = 5
+			LastAccessed = 5,
+			TrendReader = TrendReaderTree,
+			TrendReaderSiteKey = TrendReaderTree,
+			ConnectionsKey = Connections,
+			SiteKey = Sites,
+			MyDataKey = MyData,
+			DesktopKey = Desktop,
+			RememberLast = LastAccessed
 		}
 		
 		public enum DirtyFlags
@@ -110,7 +191,9 @@ namespace ACR.PRIVONO.TRPublic
 			ADDED = 1,
 			DELETED = 2,
 			MODIFIED = 3,
-			NOTFOUND = 4
+			NOTFOUND = 4,
+			NONE = UNCHANGED,
+			NotDirty = UNCHANGED
 		}
 
 		public enum CellStyleType
@@ -124,7 +207,22 @@ namespace ACR.PRIVONO.TRPublic
 			ConnectionDarkDark = 6,
 			ConnectionDark = 7,
 			ConnectionLight = 8,
-			ConnectionLightLight = 9
+			ConnectionLightLight = 9,
+			LeftHeader = MainHeader,
+			GridHeaderNormal = MainHeader,
+			ConnectionHeading = MainHeader,
+			CenterButton = MainEllipsis,
+			GridTextBox = MainEllipsis,
+			CenterCheckbox = MainCheckable,
+			GridVerifyBox = MainCheckable,
+			EmptyArea = MainEmptyArea,
+			GridEmptyArea = MainEmptyArea,
+			ConnectionAltA = ConnectionLight,
+			ConnectionAltB = ConnectionLightLight,
+			ConnectionStandard = ConnectionDark,
+			Left = 10,
+			GridBlank = 11,
+			GridNoButton = 12
 		}
 
 		public enum PrefIconKey
@@ -153,7 +251,13 @@ namespace ACR.PRIVONO.TRPublic
 			Yellow_White_Black = 1,
 			Blue_Black_LimeGreen = 2,
 			Brown_Tan_Red = 3,
-			Gray_White_Black = 4
+			Gray_White_Black = 4,
+			Skinned = 5,
+			Dark_RT_White_Caption = 6,
+			Dark_RT_Blue_Caption = 7,
+			Dark_RT_White_Display = 8,
+			White_RT_Green = 9,
+			White_RT_Red = 10
 		}
 
 		public enum ToolBarSizeEnum
@@ -167,13 +271,20 @@ namespace ACR.PRIVONO.TRPublic
 			DockedVisible = 0,
 			DockedInvisible = 1,
 			FloatingVisible = 2,
-			FloatingInvisible = 3
+			FloatingInvisible = 3,
+			Docked = DockedVisible,
+			NotVisibleNotFloating = DockedInvisible,
+			FloatingNotVisible = FloatingInvisible
 		}
 
 		public enum ToolBarStylesEnum
 		{
 			GRAPH = 0,
-			GRAPHANDTEXT = 1
+			GRAPHANDTEXT = 1,
+			NoText = GRAPH,
+			Normal = GRAPH,
+			stdLook = GRAPH,
+			TextBelowImage = GRAPH
 		}
 
 	#endregion
@@ -193,7 +304,12 @@ namespace ACR.PRIVONO.TRPublic
 		/// <summary>
 		/// Last LoggedAccessed
 		/// </summary>
-		LastAccessed = 2
+		LastAccessed = 2,
+		Status = StatusLog,
+		Output = StatusLog,
+		Diagnostic = DiagnosticLog,
+		Brief = DiagnosticLog,
+		RememberLast = LastAccessed
 	}
 
 	/// <summary>
@@ -286,7 +402,10 @@ namespace ACR.PRIVONO.TRPublic
 	{
 		Unset = 0,
 		Connection = 1,
-		Logger = 2
+		Logger = 2,
+		ConnectionDriver = Connection,
+		LoggerDriver = Logger,
+		Logging = Logger
 	}
 	
 	/// <summary>
@@ -298,7 +417,98 @@ namespace ACR.PRIVONO.TRPublic
 		DiagnosticOutput = 1,	// dOut
 		ExtraOutput = 2,		// Used by TR.exe for reading/saving logger files
 		UnloggedOutput = 3,		// mR
-		ErrorOutput = 9			// ERR output
+		ErrorOutput = 9,		// ERR output
+		All_information = StatusOutput,
+		COMPLETE_ONLY = StatusOutput,
+		Device = StatusOutput,
+		General = StatusOutput,
+		Indeterminate = StatusOutput,
+		Information = StatusOutput,
+		LogAndIncrement = StatusOutput,
+		LogOnly = StatusOutput,
+		Normal = StatusOutput,
+		NormalFull = StatusOutput,
+		OutputStatus = StatusOutput,
+		Output_Prompt_NoAlert = StatusOutput,
+		Status = StatusOutput,
+		Telarite = StatusOutput,
+		TerminalAll = StatusOutput,
+		User = StatusOutput,
+		Warning = StatusOutput,
+		_return = StatusOutput,
+		module = StatusOutput,
+		normal = StatusOutput,
+		wrkProgress = StatusOutput,
+		DEBUG = DiagnosticOutput,
+		Debug = DiagnosticOutput,
+		DebugDefault = DiagnosticOutput,
+		Diagnostic = DiagnosticOutput,
+		OutputDebugString = DiagnosticOutput,
+		OutputDebugWriteLine = DiagnosticOutput,
+		Verbose = DiagnosticOutput,
+		MsgStatusDebug = DiagnosticOutput,
+		LoadFile = ExtraOutput,
+		All = ErrorOutput,
+		AppConsole = ErrorOutput,
+		BOTH = ErrorOutput,
+		BOTH_WITH_MSGBOX = ErrorOutput,
+		Both = ErrorOutput,
+		BothFullControlLogAndIncrement = ErrorOutput,
+		CONSOLE_MESSAGE = ErrorOutput,
+		CONSOLE_ONLY = ErrorOutput,
+		Code = ErrorOutput,
+		Comms = ErrorOutput,
+		Console = ErrorOutput,
+		EQUATION = ErrorOutput,
+		ERROR = ErrorOutput,
+		ERROR_ONLY = ErrorOutput,
+		Error = ErrorOutput,
+		ErrorMessageBox = ErrorOutput,
+		ErrorsOnly = ErrorOutput,
+		Exception = ErrorOutput,
+		ExceptionsOut = ErrorOutput,
+		FileDialog = ErrorOutput,
+		Form = ErrorOutput,
+		Forms = ErrorOutput,
+		Full = ErrorOutput,
+		ID_FORMLIST = ErrorOutput,
+		InternalError = ErrorOutput,
+		Log = ErrorOutput,
+		LoggerDriverError = ErrorOutput,
+		MessageBox = ErrorOutput,
+		MessageBoxAndLogFileAndEventViewer = ErrorOutput,
+		MessageBoxErrorPromptCaller = ErrorOutput,
+		MessageLog = ErrorOutput,
+		ModalDialog = ErrorOutput,
+		MsgAndOutputFile = ErrorOutput,
+		MsgBox = ErrorOutput,
+		MsgBoxOnly = ErrorOutput,
+		MsgBx = ErrorOutput,
+		NetError = ErrorOutput,
+		None = ErrorOutput,
+		OUTPUT_OPERATION = ErrorOutput,
+		Other = ErrorOutput,
+		PROMPT_DEBUG_ERROR = ErrorOutput,
+		PopupOnlyIfErrorLogging = ErrorOutput,
+		ProcessError = ErrorOutput,
+		PromptMsg = ErrorOutput,
+		PromptMuteFn = ErrorOutput,
+		PromptUserAndWriteDebugLogFile = ErrorOutput,
+		STOUT_DM_LOGGER_INTERACT = ErrorOutput,
+		SiteSide = ErrorOutput,
+		SubLogFileOnly = ErrorOutput,
+		TR2Main = ErrorOutput,
+		TextBox = ErrorOutput,
+		ToAll = ErrorOutput,
+		ToBothWithExceptLog = ErrorOutput,
+		ToUserAndToUserDebug = ErrorOutput,
+		TraceError = ErrorOutput,
+		TypeConsoleOnly = ErrorOutput,
+		ViewLogFileOnly = ErrorOutput,
+		failure = ErrorOutput,
+		wrkError = ErrorOutput,
+		NoMessage = 10,		// the sender has shown the message already
+		Success = 11
 	}
 
 	#region StruLogger

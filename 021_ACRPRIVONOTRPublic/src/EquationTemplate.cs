@@ -147,7 +147,7 @@ namespace ACR.PRIVONO.TRPublic {
 				
 				string[] Referneces = {"System.dll", "System.Windows.Forms.dll",
 										  "Microsoft.VisualBasic.dll","Mscorlib.dll",
-										  System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).Trim() + "\\ACR.PRIVONO.TRFileFrames.dll"};
+										  System.IO.Path.GetDirectoryName(new Uri(System.Reflection.Assembly.GetExecutingAssembly().CodeBase).LocalPath).Trim() + "\\ACR.PRIVONO.TRFileFrames.dll"};
 
 				if (Referneces[4].IndexOf("file:\\",0) == 0) {
 					Referneces[4] = Referneces[4].Substring(6,Referneces[4].Length-6);
@@ -223,7 +223,7 @@ namespace ACR.PRIVONO.TRPublic {
 											  "System.Windows.Forms.dll",
 											  "Microsoft.VisualBasic.dll",
 											  "Mscorlib.dll",
-											  Path.GetDirectoryName(Assembly.GetExecutingAssembly().CodeBase).Trim() + "\\ACR.PRIVONO.TRFileFrames.dll",
+											  Path.GetDirectoryName(new Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath).Trim() + "\\ACR.PRIVONO.TRFileFrames.dll",
 											  "Mscorlib.dll"
 											};
 

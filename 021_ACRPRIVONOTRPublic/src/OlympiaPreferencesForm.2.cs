@@ -5,6 +5,7 @@ using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Reflection;
+using ACR.PRIVONO.TRPublic.TRMessageBox.Controls;
 
 #endregion
 

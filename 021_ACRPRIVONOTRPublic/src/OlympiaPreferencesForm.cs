@@ -4,9 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Reflection;
 using Microsoft.Win32;
-using ACR.Import.Tasks;
 using C1.Win.C1Command;
-using Y2004.Controls;
 using ToolStripButton = System.Windows.Forms.ToolStripButton;
 using ToolStripProgressBar = System.Windows.Forms.ToolStripProgressBar;
 
@@ -17,6 +15,46 @@ namespace ACR.PRIVONO.TRPublic
 	/// </summary>
 	public partial class OlympiaPreferencesForm : Form
 	{
+		#region Members
+		/// <summary>
+		/// Raised at the end of every apply (OK, Apply, or Yes on closing), so the main window can
+		/// take up the new preferences.
+		/// </summary>
+		public event EventHandler Apply_Pressed;
+		// Unapplied edits on the general pages, and on the units page.
+		private bool myDirty;
+		private bool myDirtyunitspage;
+		// One GraphSettingsUC per graph template node, in tree order.
+		private System.Collections.ArrayList myGraphSettingsUCList = new System.Collections.ArrayList();
+		// The node last right-clicked in the tree; the context menu commands act on it.
+		private TreeNode myContextMenuTreeNode;
+		// The page (child index under the root) and template list index last shown; -1 for none.
+		private int CurrentNode = -1;
+		private int CurrentSubNode = -1;
+		// CUnit per unit, and the units' StruUnitInfo in combo order.
+		private System.Collections.ArrayList UnitsSubUnitsList = new System.Collections.ArrayList();
+		private System.Collections.ArrayList myUnitsList = new System.Collections.ArrayList();
+		// Index into UnitsSubUnitsList of the unit shown in the grid.
+		private int myCurrentUnitIndex;
+		// Page to open on; Pref (out of the children's range) opens the root page.
+		private PrefLimbKey m_PrefTreeKey = PrefLimbKey.Pref;
+		private bool m_IsChangeUnits;
+		#endregion Members
+
+		public OlympiaPreferencesForm()
+		{
+			InitializeComponent();
+			UpdateUI();
+			ConfigureHelp();
+			InitializeSubUnitsGrid();
+		}
+
+		protected virtual void OnApply_Pressed(EventArgs e)
+		{
+			if (Apply_Pressed != null)
+				Apply_Pressed(this, e);
+		}
+
 		/// <summary>
 		/// Labels are found in resources by control name, so renaming a control needs a matching
 		/// resource key.

@@ -202,14 +202,14 @@ namespace ACR.PRIVONO.TRPublic
 								// Otherwise every subkey ending in the logger suffix is loaded.
 								if (Preferences.PrefsSingleton.IsExpressLimited == true)
 								{
-									if (subKeyNames[i] == "JR_TRH_NautilusLogger")
+									if (string.Equals(subKeyNames[i], "JR_TRH_NautilusLogger", StringComparison.OrdinalIgnoreCase))
 									{
 										SetLoggerDriverInfo(ref regkeyTR, subKeyNames, i);
 									}
 								}
 								else
 								{
-									if(subKeyNames[i].EndsWith(RegistryUtility.LoggersIDSuffix))
+									if(subKeyNames[i].EndsWith(RegistryUtility.LoggersIDSuffix, StringComparison.OrdinalIgnoreCase))
 									{
 										SetLoggerDriverInfo(ref regkeyTR, subKeyNames, i);
 									}
@@ -441,14 +441,14 @@ namespace ACR.PRIVONO.TRPublic
 								// is loaded.
 								if (Preferences.PrefsSingleton.IsExpressLimited == true)
 								{
-									if (subKeyNames[i] == "IC102Connection" || subKeyNames[i] == "SerialConnection")
+									if (string.Equals(subKeyNames[i], "IC102Connection", StringComparison.OrdinalIgnoreCase) || string.Equals(subKeyNames[i], "SerialConnection", StringComparison.OrdinalIgnoreCase))
 									{
 										SetConnectionDriverInfo(ref regkeyTR, subKeyNames, i);
 									}
 								}
 								else
 								{
-									if(subKeyNames[i].EndsWith(RegistryUtility.ConnsIDSuffix))
+									if(subKeyNames[i].EndsWith(RegistryUtility.ConnsIDSuffix, StringComparison.OrdinalIgnoreCase))
 									{
 										SetConnectionDriverInfo(ref regkeyTR, subKeyNames, i);
 									}

@@ -374,7 +374,7 @@ namespace ACR.PRIVONO.TRPublic
                     int MyPlotStyle = thisReader.GetInt32(thisReader.GetOrdinal("AXS_PLOTSTYLE"));
                     // The stored plot style is converted before the cast to GraphAxisPlotStyle, so
                     // the stored number and the enum value can differ.
-                    MyPlotStyle = this.MapPlotStylesToProEssentials(MyPlotStyle, false);
+                    MyPlotStyle = MapPlotStylesToProEssentials(MyPlotStyle, false);
                     if (!GUC.Mode)
                         GUC.AddRowToAxisGrid(iNumber++, MyUnit, TranslateFactoryInformation(thisReader.GetString(thisReader.GetOrdinal("UNI_DESCRIPTION"))), zzString, MyDefSymbol, thisReader.GetInt32(thisReader.GetOrdinal("AXS_PRECISION")), (AxisScale)thisReader.GetInt32(thisReader.GetOrdinal("AXS_SCALE")), (float)thisReader.GetDouble(thisReader.GetOrdinal("AXS_MAX")), (float)thisReader.GetDouble(thisReader.GetOrdinal("AXS_MIN")), (GraphAxisPlotStyle)MyPlotStyle);
                     else

@@ -290,9 +290,8 @@ namespace ACR.PRIVONO.TRPublic {
 
         Type jetConnectionType = null;
         object jetConnection = null;
-        // The JRO engine is created late-bound from its ProgID and called through reflection, so
-        // no interop assembly reference is needed.
-        jetConnectionType = Type.GetTypeFromProgID("JRO.JetEngine");
+        // The JRO engine is created from its type and called through reflection.
+        jetConnectionType = typeof(JRO.JetEngine);
         jetConnection = Activator.CreateInstance(jetConnectionType);
         // The first argument is the source database and the second is the destination. Engine
         // Type=5 asks for the Jet 4.0 file format.
@@ -310,7 +309,6 @@ namespace ACR.PRIVONO.TRPublic {
         fi.CopyTo(PreferencesPath() + PreferencesDBName(true), true);
         fi.Delete();
         // cleanup everything
-        Marshal.ReleaseComObject(jetConnection);
         fi = null;
         jetConnection = null;
         return;

@@ -8,8 +8,6 @@ using System.Resources;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-using ACRControl.Classes;
-using ACRControl.Communications;
 using C1.Win.C1Command;
 using Microsoft.Win32;
 
@@ -95,7 +93,7 @@ namespace ACR.PRIVONO.TRPublic
                 catch (Exception ex)
                 {
                     ret = false;
-                    this.PromptErrorMsg(ex, "GetApplicableEquations", "Preferences", Preferences.OutputKey.ErrorOutput, true, false);  
+                    this.PromptErrorMsg(ex, "GetApplicableEquations", "Preferences", OutputKey.ErrorOutput, true, false);  
                 }
                 finally
                 {
@@ -155,7 +153,7 @@ namespace ACR.PRIVONO.TRPublic
             catch (Exception ex)
             {
                 ret = false;
-                this.PromptErrorMsg(ex, "IsEqnNumberExistInOthers", "Preferences", Preferences.OutputKey.ErrorOutput, true, false);  
+                this.PromptErrorMsg(ex, "IsEqnNumberExistInOthers", "Preferences", OutputKey.ErrorOutput, true, false);  
             }
             finally
             {
@@ -199,7 +197,7 @@ namespace ACR.PRIVONO.TRPublic
             catch (Exception ex)
             {
                 ret = false;
-                this.PromptErrorMsg(ex, "GetChannelInfo", "Preferences", Preferences.OutputKey.ErrorOutput, true, false);  
+                this.PromptErrorMsg(ex, "GetChannelInfo", "Preferences", OutputKey.ErrorOutput, true, false);  
             }
             finally
             {
@@ -236,7 +234,7 @@ namespace ACR.PRIVONO.TRPublic
             catch (Exception ex)
             {
                 ret = false;
-                this.PromptErrorMsg(ex, "GetLoggerInfo", "Preferences", Preferences.OutputKey.ErrorOutput, true, false);  
+                this.PromptErrorMsg(ex, "GetLoggerInfo", "Preferences", OutputKey.ErrorOutput, true, false);  
             }
             finally
             {
@@ -273,7 +271,7 @@ namespace ACR.PRIVONO.TRPublic
             catch (Exception ex)
             {
                 ret = false;
-                this.PromptErrorMsg(ex, "GetCompleteLoggerList", "Preferences", Preferences.OutputKey.ErrorOutput, true, false);  
+                this.PromptErrorMsg(ex, "GetCompleteLoggerList", "Preferences", OutputKey.ErrorOutput, true, false);  
             }
             finally
             {
@@ -330,7 +328,7 @@ namespace ACR.PRIVONO.TRPublic
             catch (Exception ex)
             {
                 ret = false;
-                this.PromptErrorMsg(ex, "GetLoggerSubGroupList", "Preferences", Preferences.OutputKey.ErrorOutput, true, false);  
+                this.PromptErrorMsg(ex, "GetLoggerSubGroupList", "Preferences", OutputKey.ErrorOutput, true, false);  
             }
             finally
             {
@@ -365,7 +363,7 @@ namespace ACR.PRIVONO.TRPublic
             catch (Exception ex)
             {
                 ret = false;
-                this.PromptErrorMsg(ex, "GetLoggerList", "Preferences", Preferences.OutputKey.ErrorOutput, true, false);  
+                this.PromptErrorMsg(ex, "GetLoggerList", "Preferences", OutputKey.ErrorOutput, true, false);  
             }
             finally
             {
@@ -402,7 +400,7 @@ namespace ACR.PRIVONO.TRPublic
             catch (Exception ex)
             {
                 ret = false;
-                this.PromptErrorMsg(ex, "GetChannelList", "Preferences", Preferences.OutputKey.ErrorOutput, true, false);  
+                this.PromptErrorMsg(ex, "GetChannelList", "Preferences", OutputKey.ErrorOutput, true, false);  
             }
             finally
             {
@@ -476,7 +474,7 @@ namespace ACR.PRIVONO.TRPublic
             catch (Exception ex)
             {
                 ret = false;
-                this.PromptErrorMsg(ex, "GetNextTemplateNumber", "Preferences", Preferences.OutputKey.ErrorOutput, true, false); 
+                this.PromptErrorMsg(ex, "GetNextTemplateNumber", "Preferences", OutputKey.ErrorOutput, true, false); 
             }
             finally
             {
@@ -536,7 +534,7 @@ namespace ACR.PRIVONO.TRPublic
             }
             catch (Exception ex)
             {
-                this.PromptErrorMsg(ex, "GetGuiPreferences", "Preferences", Preferences.OutputKey.ErrorOutput, true, false);  
+                this.PromptErrorMsg(ex, "GetGuiPreferences", "Preferences", OutputKey.ErrorOutput, true, false);  
             }
         }
 
@@ -652,7 +650,7 @@ namespace ACR.PRIVONO.TRPublic
             catch (Exception ex)
             {
                 isInitialized = false;
-                this.PromptErrorMsg(ex, "GetGuiPreferencesFromXml", "Preferences", Preferences.OutputKey.ErrorOutput, true, false);  
+                this.PromptErrorMsg(ex, "GetGuiPreferencesFromXml", "Preferences", OutputKey.ErrorOutput, true, false);  
             }
             finally
             {
@@ -751,7 +749,7 @@ namespace ACR.PRIVONO.TRPublic
             }
             catch (Exception ex)
             {
-                this.PromptErrorMsg(ex, "SetGuiPreferences", "Preferences", Preferences.OutputKey.ErrorOutput, true, false);  
+                this.PromptErrorMsg(ex, "SetGuiPreferences", "Preferences", OutputKey.ErrorOutput, true, false);  
             }
         }
        
@@ -831,7 +829,7 @@ namespace ACR.PRIVONO.TRPublic
             }
             catch (Exception ex)
             {
-                this.PromptErrorMsg(ex, "SetGuiPreference", "Preferences", Preferences.OutputKey.ErrorOutput, true, false);  
+                this.PromptErrorMsg(ex, "SetGuiPreference", "Preferences", OutputKey.ErrorOutput, true, false);  
             }
         }
         #endregion

@@ -2,8 +2,6 @@ using System;
 using System.Globalization;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using ACR.PRIVONO.TRPublic.Localisation;
-using ACR.PRIVONO.TRPublic.Preferences;
 using ACR.PRIVONO.TRPublic.TRMessageBox.Controls;
 
 namespace ACR.PRIVONO.TRPublic
@@ -676,6 +674,56 @@ namespace ACR.PRIVONO.TRPublic
 			return ( dtRtn );
 		}
 
+		// Length of the trial, counted from the install date.
+		private static readonly int TrialDays = 30;
+
+		/// <summary>
+		/// Days left of the trial: from the run date to the install date plus TrialDays. The run date
+		/// is today, or the later run date kept in the trial branch, so a clock set back does not
+		/// lengthen the trial. Without an install date no day is left. nowDate and expiryDate get
+		/// the run and expiry dates as OLE Automation dates.
+		/// </summary>
+		public static int GetTrialDaysLeft ( bool isAllAccess, ref double nowDate, ref double expiryDate )
+		{
+			int daysLeft = 0;
+			RegistryKey trialKey = null;
+			try
+			{
+				bool success = false;
+				DateTime installDate = GetInstallDateAllAccess ( ref success );
+				DateTime runDate = new DateTime( DateTime.UtcNow.Year, DateTime.UtcNow.Month, DateTime.UtcNow.Day );
+
+				trialKey = Registry.ClassesRoot.OpenSubKey ( GetCurrentCLSBaseTree(), true );
+				if ( trialKey != null )
+				{
+					object lastRun = trialKey.GetValue ( RegistryTitleKey.ProgID2.ToString() );
+					double lastRunDate;
+					if ( lastRun != null && double.TryParse ( lastRun.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out lastRunDate )
+						&& DateTime.FromOADate ( lastRunDate ) > runDate )
+						runDate = DateTime.FromOADate ( lastRunDate );
+					else
+						trialKey.SetValue ( RegistryTitleKey.ProgID2.ToString(), runDate.ToOADate().ToString ( CultureInfo.InvariantCulture ) );
+				}
+
+				DateTime expiry = installDate.AddDays ( TrialDays );
+				nowDate = runDate.ToOADate();
+				expiryDate = expiry.ToOADate();
+				if ( success )
+					daysLeft = ( expiry - runDate ).Days;
+			}
+			catch ( Exception exc )
+			{
+				daysLeft = 0;
+				MBox.ShowError ( exc );
+			}
+			finally
+			{
+				if ( trialKey != null )
+					trialKey.Close ();
+			}
+			return daysLeft;
+		}
+
 		public static readonly string ConnsIDSuffix = "Connection";
 		public static readonly string LoggersIDSuffix = "Logger";
 		public static readonly string ProgIDKey = "\\ProgID";
@@ -823,7 +871,7 @@ namespace ACR.PRIVONO.TRPublic
 		private static void SetLevel( AppModeKey settingLevel, bool forceUpMode )
 		{
 			AppLevel = settingLevel;
-			Preferences.Preferences.ConfrimSettingsModeCheck ( forceUpMode );
+			Preferences.ConfrimSettingsModeCheck ( forceUpMode );
 		}
 		#endregion
 
@@ -837,7 +885,7 @@ namespace ACR.PRIVONO.TRPublic
 			try
 			{
 				string tmpResourcedString = "";
-				tmpResourcedString = Preferences.Preferences.RM.GetString ( resourceName, Preferences.Preferences.CI );
+				tmpResourcedString = Preferences.RM.GetString ( resourceName, Preferences.CI );
 				if ( tmpResourcedString != null && tmpResourcedString.Length > 0 )
 					rtn = tmpResourcedString;
 			}

@@ -778,7 +778,7 @@ namespace ACR.PRIVONO.TRPublic
             OleDbConnection cnnDb = new OleDbConnection();
             try
             {
-                if (OpenDatabaseConnection(ref cnnDb))
+                if (OpenDbConnection(ref cnnDb))
                 {
 
                     OleDbCommand sqlCmd = new OleDbCommand();
@@ -831,7 +831,7 @@ namespace ACR.PRIVONO.TRPublic
         /// Opens a connection to the preferences database using the preferences connection string.
         /// </summary>
         /// <param name="dbConnection">A pre-initialized database connection object.</param>
-        private bool OpenDatabaseConnection(ref System.Data.OleDb.OleDbConnection dbConnection)
+        public bool OpenDbConnection(ref OleDbConnection dbConnection)
         {
             bool returnValue = false;
             try

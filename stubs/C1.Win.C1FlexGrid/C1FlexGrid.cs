@@ -133,9 +133,11 @@ namespace C1.Win.C1FlexGrid
 
 	}
 
-	public class CellStyleCollection
+	public class CellStyleCollection : System.Collections.IEnumerable
 	{
 		readonly Dictionary<string, CellStyle> styles = new Dictionary<string, CellStyle>();
+
+		public System.Collections.IEnumerator GetEnumerator() { return styles.Values.GetEnumerator(); }
 
 		// "Name{Key:Value;...}\tName{...}\t" as the designer writes it.
 		public CellStyleCollection(string text)

@@ -1,4 +1,5 @@
-// Stand-in for Shell32 (the Windows Shell automation objects): folders and their items read from the file system.
+// Stand-in for Shell32 (the Windows Shell automation objects): folders and their items read from the file system,
+// their paths given with backslashes as the Windows shell gives them.
 using System;
 using System.Collections;
 using System.IO;
@@ -31,7 +32,7 @@ namespace Shell32
 	{
 		private readonly string path;
 
-		internal Folder(string path) { this.path = path; }
+		internal Folder(string path) { this.path = path == null ? null : path.Replace('/', '\\'); }
 
 		public string Title
 		{
@@ -80,13 +81,14 @@ namespace Shell32
 
 		internal FolderItem(string path, bool isFolder)
 		{
-			this.path = path;
+			this.path = path.Replace('/', '\\');
 			this.isFolder = isFolder;
 		}
 
 		internal static string DisplayName(string path)
 		{
-			string name = System.IO.Path.GetFileName(path.TrimEnd(System.IO.Path.DirectorySeparatorChar));
+			string trimmed = path.TrimEnd('\\', '/');
+			string name = trimmed.Substring(trimmed.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
 			return name.Length == 0 ? path : name;
 		}
 

@@ -2,8 +2,6 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using ACR.PRIVONO.TRPublic;
 using ACR.PRIVONO.TRPublic.TRMessageBox.Controls;
-using ACR.PRIVONO.TRPublic.Preferences;
-using ACR.PRIVONO.TRPublic.Localisation;
 
 namespace ACR.PRIVONO.TRPublic.GraphSettingsControl
 {

@@ -23,6 +23,8 @@ namespace ACR.PRIVONO.TRPublic.GraphSettingsControl
 		DashDotDot = 4,
 		MediumSolid = 5, 	//	(5) - Default for curves
 		ThickSolid = 6,
+		T1EEG = 7,
+		T2EEG = 8,
 		MediumThinSolid = 9,
 		MediumThickSolid = 10,
 		ExtraThickSolid = 11

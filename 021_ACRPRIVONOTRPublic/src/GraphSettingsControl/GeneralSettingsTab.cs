@@ -10,6 +10,7 @@ namespace ACR.PRIVONO.TRPublic.GraphSettingsControl
 		Left = 2,
 		Right = 3,
 		NoLegend = 4,
+		HideLegend = NoLegend,
 	}
 
 	public enum ZoomStyle
@@ -19,5 +20,6 @@ namespace ACR.PRIVONO.TRPublic.GraphSettingsControl
 		/// </summary>
 		Horizontal = 1, // Use x and hide y range fields.
 		Box = 3,
+		Rectangular = Box,
 	}
 }

@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using ACR.PRIVONO.TRPublic.Localisation;
-using ACR.PRIVONO.TRPublic.Preferences;
 using ACR.PRIVONO.TRPublic.TRMessageBox.Controls;
 
 namespace ACR.PRIVONO.TRPublic.GraphSettingsControl

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Specialized;
 using System.Drawing;
 using System.Data;
-using ACR.PRIVONO.TRPublic.GraphControl;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Command;
 using System.Windows.Forms;

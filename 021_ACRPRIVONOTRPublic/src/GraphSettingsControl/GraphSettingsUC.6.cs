@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
@@ -71,6 +73,34 @@ namespace ACR.PRIVONO.TRPublic.GraphSettingsControl
             CHANNELHWDATA,
             LOGGERHEADER
         }
+
+        /// <summary>
+        /// Logger models whose range rows differ. Their type ids appear nowhere in this tree, so
+        /// they take values that no logger type uses.
+        /// </summary>
+        private enum LoggerType
+        {
+            LOG1000 = -1000,
+            PPS200 = -200
+        }
+
+        // true when the control sits in a graph's settings dialog (logger/channel line grid),
+        // false when it edits a stored graph template (see SetMode).
+        private bool mode;
+        private bool dirty;
+        private bool locked;
+        // Display lists for the line type, axis plot style and axis scale cells, keyed by enum.
+        private ListDictionary ldGraphLineTypes;
+        private ListDictionary ldAxesPlotStyles;
+        private ListDictionary ldAxesScaling;
+        // MaxMinValues per axis row, element 0 for grid row 1.
+        private ArrayList m_MaxMinArray = new ArrayList();
+        // '|'-separated precision choices, "0|0.0|0.00|..."; filled by LoadGraphSettingsUCAxes.
+        private string sAxesPrecision = "";
+        // Collapsed state of each node row of the lines grid, in grid order.
+        private ArrayList alTreeNodesStatus = new ArrayList();
+        // Cell value captured at StartEdit, compared after the edit.
+        private object TempGridCell;
 
         #endregion // declarations
 

@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
-using TableInfo;
-using TradeWorx.ApplicationUtility;
 
 namespace ACR.PRIVONO.TRPublic.GraphSettingsControl
 {
@@ -42,8 +40,8 @@ namespace ACR.PRIVONO.TRPublic.GraphSettingsControl
 		private System.Windows.Forms.TextBox txtMainTitle;
 		private System.Windows.Forms.Label lblMainTitle;
 		/// <summary>
-		/// Both division spinners run from 2 to 20 and start at 2. ValueChanged and Validated both
-		/// call SetDirty, so one edit can mark the settings modified twice.
+		/// Both division spinners run from 2 to 20 and start at 2. ValueChanged calls SetDirty; not
+		/// Validated, which Mono raises on every control when the form closes.
 		/// </summary>
 		private System.Windows.Forms.NumericUpDown numYDivisions;
 		private System.Windows.Forms.NumericUpDown numXDivisions;
@@ -117,6 +115,34 @@ namespace ACR.PRIVONO.TRPublic.GraphSettingsControl
 		private C1.Win.C1FlexGrid.C1FlexGrid c1FlexGridAxes;
 		private System.Windows.Forms.OpenFileDialog openFileDialog1;
         protected System.ComponentModel.Container components = null;
+
+        /// <summary>
+        /// Raised for edits that only need the graph redrawn.
+        /// </summary>
+        public event EventHandler DirtyFlagUpdateUI;
+        /// <summary>
+        /// Raised for edits that need the graph data reloaded.
+        /// </summary>
+        public event EventHandler DirtyFlagUpdateDATA;
+
+        public GraphSettingsUC()
+        {
+            InitializeComponent();
+            UpdateUI();
+            LoadGraphSettingsUC();
+        }
+
+        protected virtual void OnDirtyFlagUpdateUI(EventArgs e)
+        {
+            if (DirtyFlagUpdateUI != null)
+                DirtyFlagUpdateUI(this, e);
+        }
+
+        protected virtual void OnDirtyFlagUpdateDATA(EventArgs e)
+        {
+            if (DirtyFlagUpdateDATA != null)
+                DirtyFlagUpdateDATA(this, e);
+        }
 
         #region Component Designer generated code
         /// <summary>
@@ -440,7 +466,6 @@ namespace ACR.PRIVONO.TRPublic.GraphSettingsControl
                                                                         0,
                                                                         0,
                                                                         0});
-            this.numYDivisions.Validated += new System.EventHandler(this.SetDirty);
             this.numYDivisions.ValueChanged += new System.EventHandler(this.SetDirty);
             // 
             // numXDivisions
@@ -466,7 +491,6 @@ namespace ACR.PRIVONO.TRPublic.GraphSettingsControl
                                                                         0,
                                                                         0,
                                                                         0});
-            this.numXDivisions.Validated += new System.EventHandler(this.SetDirty);
             this.numXDivisions.ValueChanged += new System.EventHandler(this.SetDirty);
             // 
             // lblLineType

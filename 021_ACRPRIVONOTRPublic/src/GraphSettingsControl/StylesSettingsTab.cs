@@ -7,6 +7,8 @@ namespace ACR.PRIVONO.TRPublic.GraphSettingsControl
 		Color = 0,
 		Mono = 1,
 		MonoPlusSymbol = 2,
+		Monochrome = Mono,
+		MonoWithSymbols = MonoPlusSymbol,
 	}
 
 	/// <summary>
@@ -20,6 +22,7 @@ namespace ACR.PRIVONO.TRPublic.GraphSettingsControl
 		Fonts,
 		Color,
 		Lines,
-		Axis
+		Axis,
+		DisplayAttributes = Styles
 	}
 }
