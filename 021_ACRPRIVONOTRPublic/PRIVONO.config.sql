@@ -248,6 +248,8 @@ INSERT INTO tbl_logger (LOGGER_ID, LOGGER_DESC, LOGGER_RES) VALUES (805, 'TRH100
 INSERT INTO tbl_logger (LOGGER_ID, LOGGER_DESC, LOGGER_RES) VALUES (806, 'TRH1001', 0);
 INSERT INTO tbl_logger (LOGGER_ID, LOGGER_DESC, LOGGER_RES) VALUES (1000, 'SRP', 0);
 INSERT INTO tbl_logger (LOGGER_ID, LOGGER_DESC, LOGGER_RES) VALUES (2001, 'IRDL', 0);
+INSERT INTO tbl_logger (LOGGER_ID, LOGGER_DESC, LOGGER_RES) VALUES (2000, 'SmartReader X Series', 0);
+INSERT INTO tbl_logger (LOGGER_ID, LOGGER_DESC, LOGGER_RES) VALUES (2002, 'SmartReader Plus FA', 0);
 INSERT INTO tbl_logger_subgroup (SUB_LOGGER_ID, SUB_LOGGER_DESC, SUB_LOGGER_TYPE, SUB_LOGGER_RES, SUB_LOGGER_RES_ID) VALUES (0, 'AC 10', '', 0, 0);
 INSERT INTO tbl_logger_subgroup (SUB_LOGGER_ID, SUB_LOGGER_DESC, SUB_LOGGER_TYPE, SUB_LOGGER_RES, SUB_LOGGER_RES_ID) VALUES (1, 'OWL 701', 'OwlLogger', 0, 701);
 INSERT INTO tbl_logger_subgroup (SUB_LOGGER_ID, SUB_LOGGER_DESC, SUB_LOGGER_TYPE, SUB_LOGGER_RES, SUB_LOGGER_RES_ID) VALUES (2, 'OWL 702', 'OwlLogger', 0, 702);
@@ -258,7 +260,7 @@ INSERT INTO tbl_logger_subgroup (SUB_LOGGER_ID, SUB_LOGGER_DESC, SUB_LOGGER_TYPE
 INSERT INTO tbl_logger_subgroup (SUB_LOGGER_ID, SUB_LOGGER_DESC, SUB_LOGGER_TYPE, SUB_LOGGER_RES, SUB_LOGGER_RES_ID) VALUES (7, 'TRH1001', 'JR_TRH_NautilusLogger', 0, 806);
 INSERT INTO tbl_logger_subgroup (SUB_LOGGER_ID, SUB_LOGGER_DESC, SUB_LOGGER_TYPE, SUB_LOGGER_RES, SUB_LOGGER_RES_ID) VALUES (8, 'SRP', 'SRPLogger', 0, 1000);
 INSERT INTO tbl_logger_subgroup (SUB_LOGGER_ID, SUB_LOGGER_DESC, SUB_LOGGER_TYPE, SUB_LOGGER_RES, SUB_LOGGER_RES_ID) VALUES (9, 'IRDL', 'IRLogger', 0, 2001);
-INSERT INTO tbl_logger_channel (LOGGER_ID, CHANNEL_ID) SELECT tbl_logger.LOGGER_ID, tbl_channel.CH_ID FROM tbl_logger, tbl_channel;
+INSERT INTO tbl_logger_channel (LOGGER_ID, CHANNEL_ID) SELECT tbl_logger_subgroup.SUB_LOGGER_ID, tbl_channel.CH_ID FROM tbl_logger_subgroup, tbl_channel;
 -- JR/TRH/Nautilus product numbers to logger types, and TRH channel types.
 INSERT INTO tbl_jr_trh_nautilus (org_id, new_id) VALUES (1, 801);
 INSERT INTO tbl_jr_trh_nautilus (org_id, new_id) VALUES (2, 802);
@@ -267,6 +269,9 @@ INSERT INTO tbl_jr_trh_nautilus (org_id, new_id) VALUES (5, 805);
 INSERT INTO tbl_jr_trh_nautilus (org_id, new_id) VALUES (6, 806);
 INSERT INTO tbl_jr_trh_nautilus_ChannelType (channelId, newChId) VALUES (1, 30);
 INSERT INTO tbl_jr_trh_nautilus_ChannelType (channelId, newChId) VALUES (2, 31);
+-- OWL logger type 701 (32K memory, temperature channel) and its range for mask 0x01, config 0x01.
+INSERT INTO tbl_owl (OWL_LOGGER, OWL_MEMORY, OWL_CHTYPE) VALUES (701, 32, 1);
+INSERT INTO tbl_owlrng (RNG_LOGGER, RNG_INDEX, RNG_MASK, RNG_CONFIG, RNG_RESISTOR, RNG_GAIN, RNG_OFFSET) VALUES (701, 0, '0x01', '0x01', 10000, 1, 0);
 -- One defaults row per connection driver, and one per connection and logger driver, with no entries.
 INSERT INTO tbl_conn_defaults (CONN_TYPE, INFO_APP, INFO_DEVICE) VALUES ('EthernetConnection', '<AppInfo></AppInfo>', '<DeviceInfo></DeviceInfo>');
 INSERT INTO tbl_conn_defaults (CONN_TYPE, INFO_APP, INFO_DEVICE) VALUES ('IC102Connection', '<AppInfo></AppInfo>', '<DeviceInfo></DeviceInfo>');

@@ -22,8 +22,8 @@ namespace ACR.PRIVONO.Setup
 		private static readonly string[][] PlugIns = new string[][]
 		{
 			new string[] { "EthernetConnection", "ACR.EthernetConnection.dll", "ACR.EthernetConnection", "Ethernet" },
-			new string[] { "IC102Connection", "ACR.IC102Connection.dll", "ACR.IC", "IC-102" },
-			new string[] { "LIC102Connection", "ACR.LIC102Connection.dll", "ACR.LIC", "LIC-102" },
+			new string[] { "IC102Connection", "ACR.IC102Connection.dll", "ACR.IC102Connection", "IC-102" },
+			new string[] { "LIC102Connection", "ACR.LIC102Connection.dll", "ACR.LIC102Connection", "LIC-102" },
 			new string[] { "SerialConnection", "ACR.SerialConnection.dll", "ACR.SerialConnection", "Serial" },
 			new string[] { "JR_TRH_NautilusLogger", "ACR.JR_TRH_NautilusLogger.dll", "ACR.JR_TRH_NautilusLogger", "JR/TRH Nautilus" },
 			new string[] { "OwlLogger", "ACR.OwlLogger.dll", "ACR.OwlLogger", "OWL" },
@@ -33,7 +33,7 @@ namespace ACR.PRIVONO.Setup
 		};
 
 		// Shipped database file and the SQL text it is made from.
-		public static readonly string[] Databases = new string[] { "PRIVONO.config", "TR2UUDB.config" };
+		public static readonly string[] Databases = new string[] { "PRIVONO.config", "TR2UUDB.config", "srp7.config" };
 
 		private static int Main()
 		{
@@ -72,6 +72,12 @@ namespace ACR.PRIVONO.Setup
 					key.SetValue("InDate", DateTime.Today.ToString("M-d-yyyy", CultureInfo.InvariantCulture));
 				}
 			}
+			WritePlugIns(folder);
+		}
+
+		public static void WritePlugIns(string folder)
+		{
+			string folderPath = folder + "/";
 			foreach (string[] plugIn in PlugIns)
 			{
 				string file = Path.Combine(folder, plugIn[1]);

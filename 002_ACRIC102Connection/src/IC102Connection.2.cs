@@ -7,7 +7,7 @@ using System.IO.Ports;
 using Microsoft.Win32;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRPublic;
-using ACR.PRIVONO.TRPublic.Preferences;
+using static ACR.PRIVONO.TRPublic.Preferences;
 
 #endregion
 
@@ -871,9 +871,9 @@ namespace ACR.IC102Connection
 
                     while (!isEnd1)
                     {
-                        if (m_UpdaterConnection.m_SerialPort.InBufferBytes >= 1)
+                        if (m_UpdaterConnection.m_SerialPort.BytesToRead >= 1)
                         {
-                            nLengthRead = m_UpdaterConnection.m_SerialPort.Read(bytesBufferInWhile, 0, m_UpdaterConnection.m_SerialPort.InBufferBytes);
+                            nLengthRead = m_UpdaterConnection.m_SerialPort.Read(bytesBufferInWhile, 0, m_UpdaterConnection.m_SerialPort.BytesToRead);
 
                             if (nLengthRead > 0)
                             {

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using ACR.PRIVONO.TRPublic.Preferences;
 using ACR.PRIVONO.TRFileFrames;
 using ACR.PRIVONO.TRPublic;
 using ACR.PRIVONO.TRDrivers;
@@ -1424,6 +1423,17 @@ namespace ACR.JR_TRH_NautilusLogger
 						}
 					}
 				}
+			}
+		}
+
+		/// <summary>
+		/// The description row (6) takes at most the 16 characters that AfterEdit keeps.
+		/// </summary>
+		private void LoggerStatus_ChangeEdit(object sender, System.EventArgs e)
+		{
+			if(LoggerStatus.RowSel == 6 && LoggerStatus.Editor is TextBox)
+			{
+				((TextBox)LoggerStatus.Editor).MaxLength = 16;
 			}
 		}
 

@@ -463,7 +463,7 @@ namespace ACR.JR_TRH_NautilusLogger {
                     r.Data = JR_TRH_NautilusLogger.RM.GetString("Seconds", JR_TRH_NautilusLogger.CI) + " "
                         + JR_TRH_NautilusLogger.RM.GetString("Second", JR_TRH_NautilusLogger.CI);
                 } else {
-                    r.Data = lg.Second2DateTimeString(lg.SampleRate);
+                    r.Data = lg.Second2DateTimeString((long)lg.SampleRate);
                 }
  
                 // Row 4 is the memory header at level 2, beneath the status node.

@@ -87,6 +87,21 @@ namespace ACR.JR_TRH_NautilusLogger
 
 		#endregion
 
+		/// <summary>
+		/// The constructor the program calls with the connection the logger sits on (TRDriver).
+		/// </summary>
+		public JR_TRH_NautilusLogger(BaseConnection argBConnection)
+			: base(argBConnection)
+		{
+			m_Protocol = new CJTNProtocol();
+			m_ChipList = new ArrayList();
+			m_BackupData = new ArrayList();
+			// ParseStatus fills two leading slots and then up to 255 RAM bytes (a one-byte count).
+			m_Ram = new char[2 + 255];
+			m_DBConnection = new OleDbConnection();
+			m_HelpProvider = new HelpProvider();
+		}
+
 		#region Public Access Methods
 
         public override bool IsDataCompressed

@@ -4,7 +4,7 @@ using System.Reflection;
 
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRPublic;
-using ACR.PRIVONO.TRPublic.Preferences;
+using static ACR.PRIVONO.TRPublic.Preferences;
 
 namespace ACR.JR_TRH_NautilusLogger
 {

@@ -25,5 +25,18 @@ namespace ACR.OwlLogger
         /// </summary>
         Interface_Lite_Link = 10,
     }
+
+    /// <summary>
+    /// Hardware code in byte 4 of the status. Code 7 is the logger that reports its channel
+    /// count (ParseStatus), the two-channel Micro; the other codes follow GetOWLType's order.
+    /// </summary>
+    enum OWLHardwareType
+    {
+        Micro = 1,
+        Current = 3,
+        Temperature = 4,
+        MetalTip = 5,
+        Micro2Ch = 7
+    }
     #endregion
 }

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Reflection;
 using ACR.PRIVONO.TRPublic;
-using ACR.PRIVONO.TRPublic.Preferences;
+using static ACR.PRIVONO.TRPublic.Preferences;
 using ACR.PRIVONO.TRFileFrames;
 using ACR.PRIVONO.TRDrivers;
 

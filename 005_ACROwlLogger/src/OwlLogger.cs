@@ -19,6 +19,11 @@ namespace ACR.OwlLogger
     /// </summary>
     public class OwlLogger: BaseLogger 
     {
+        /// <summary>
+        /// Logger type numbers as GetOWLType gives them from the hardware code.
+        /// </summary>
+        internal enum EnumOWLLoggerType { TT0701 = 701, TT0702 = 702, TT0705 = 705 }
+
         #region Variables Declaration
 
 
@@ -145,6 +150,19 @@ namespace ACR.OwlLogger
         private double owlSpongeOffset;
 
         #endregion
+
+        /// <summary>
+        /// The constructor the program calls with the connection the logger sits on (TRDriver).
+        /// </summary>
+        public OwlLogger(BaseConnection argBConnection)
+            : base(argBConnection)
+        {
+            owlEquationList = new ArrayList();
+            m_HelpProvider = new HelpProvider();
+            ConfigureHelp();
+            // The OWL has its one channel from the start; ParseStatus fills Channels[0].
+            AddNewChannel();
+        }
 
         #region Properties
 
@@ -1472,8 +1490,8 @@ namespace ACR.OwlLogger
             try
             {
                 bool RetVal = false;
-                Preferences.PrefsSingleton.GetEquationInfo(this.m_LoggerType, channel, owlEquation, out this.strctEquationInfo);
-                RetVal=Preferences.PrefsSingleton.GetApplicableEquations(this.m_LoggerType, channel, out EquList);
+                Preferences.PrefsSingleton.GetEquationInfo(this.m_LoggerType, channel, owlEquation, ref this.strctEquationInfo);
+                RetVal=Preferences.PrefsSingleton.GetApplicableEquations(this.m_LoggerType, channel, ref EquList);
                 return RetVal;
             }
             catch(Exception ex)
@@ -2272,7 +2290,7 @@ namespace ACR.OwlLogger
 
                             // The decompressor advances the position and can change the block
                             // number. The block number is then incremented once more below.
-                            m_BackupPosition = this.objclsBackup.BackupDecompress(ref RxBuff, outlen, ref block, ref wCompressedData, m_BackupPosition, ref data_str_CompressedData);
+                            m_BackupPosition = this.objclsBackup.BackupDecompress(RxBuff, outlen, ref block, ref wCompressedData, m_BackupPosition, ref data_str_CompressedData);
 
                             LoggerBackingUpArgs largs=new LoggerBackingUpArgs(this.m_strLoggername,this.m_BackupReadings);
 

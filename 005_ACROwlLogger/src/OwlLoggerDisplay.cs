@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRPublic;
-using ACR.PRIVONO.TRPublic.Preferences;
+using static ACR.PRIVONO.TRPublic.Preferences;
 using System.Reflection;
 
 namespace ACR.OwlLogger

@@ -182,7 +182,7 @@ namespace ACR.OwlLogger
       }
       catch (Exception ex)
       {
-        ACR.PRIVONO.TRPublic.Preferences.PrefsSingleton.PromptMsg(mobjOWLLogger.m_strLoggername+" frmDTPK_Load", ex.Message, MessageBoxIcon.Stop);
+        ACR.PRIVONO.TRPublic.Preferences.PrefsSingleton.PromptMsg(mobjOWLLogger.m_strLoggername+" frmDTPK_Load", ex.Message, ACR.PRIVONO.TRPublic.OutputKey.ErrorOutput);
       }
     }
     private void btOK_Click(object sender, System.EventArgs e)

@@ -315,7 +315,7 @@ namespace ACR.OwlLogger
       }
       catch (Exception ex)
       {
-        PrefsSingleton.PromptMsg(mobjOWLLogger.m_strLoggername, ex.Message, MessageBoxIcon.Stop);
+        PrefsSingleton.PromptMsg(mobjOWLLogger.m_strLoggername, ex.Message, ACR.PRIVONO.TRPublic.OutputKey.ErrorOutput);
       }
     }
     #endregion
@@ -388,7 +388,7 @@ namespace ACR.OwlLogger
       }
       catch (Exception ex)
       {
-        PrefsSingleton.PromptMsg(mobjOWLLogger.m_strLoggername, ex.Message, MessageBoxIcon.Stop);
+        PrefsSingleton.PromptMsg(mobjOWLLogger.m_strLoggername, ex.Message, ACR.PRIVONO.TRPublic.OutputKey.ErrorOutput);
       }
     }
 
@@ -431,7 +431,7 @@ namespace ACR.OwlLogger
       }
       catch (Exception ex)
       {
-        PrefsSingleton.PromptMsg(mobjOWLLogger.m_strLoggername, ex.Message, MessageBoxIcon.Stop);
+        PrefsSingleton.PromptMsg(mobjOWLLogger.m_strLoggername, ex.Message, ACR.PRIVONO.TRPublic.OutputKey.ErrorOutput);
       }
       finally
       {

@@ -13,7 +13,8 @@ namespace ACR.SerialConnection
     Port_Is_Available,
     Detect_Modem,
     Set_As_Modem,
-    Port_Not_Available
+    Port_Not_Available,
+    None = Port_Is_Available
   }
   internal enum DeviceKey
   {
@@ -23,7 +24,7 @@ namespace ACR.SerialConnection
   }
   internal enum DeviceInfoKey
   {
-    ConnectionProperties,
+    Direct,
     Modem
   }
   class SerialConnectionIDInfo : BaseConnectionIDInfo

@@ -380,7 +380,7 @@ namespace ACR.SR_SRPLogger
             }
         }
 
-        uint SampleRate
+        double SampleRate
         {
             get
             {

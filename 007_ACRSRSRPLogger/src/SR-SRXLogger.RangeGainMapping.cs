@@ -1,4 +1,5 @@
 using ACR.PRIVONO.TRDrivers;
+using ACR.PRIVONO.TRFileFrames;
 
 namespace ACR.SR_SRPLogger
 {
@@ -11,8 +12,8 @@ namespace ACR.SR_SRPLogger
         public CSRXRangeGainMapping()
             : base()
         {
-            m_ChannelConfigurableTypeNumber = (ushort)ChangeableChannel.SRX;
-            m_ChannelTypeNumber = (ushort)ChangeableChannel.SRX;
+            m_ChannelConfigurableTypeNumber = (ushort)ChannelConfigurableTypeKey.Configurable_ACR;
+            m_ChannelTypeNumber = (ushort)ChannelConfigurableTypeKey.Configurable_ACR;
             m_Description = "Unset";
             m_Gain = 1;
             m_IsRange = true;

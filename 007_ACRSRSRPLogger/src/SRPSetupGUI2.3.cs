@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Resources;
 using ACR.PRIVONO.TRDrivers;
 using System.Reflection;
-using ACR.PRIVONO.TRPublic.Preferences;
+using static ACR.PRIVONO.TRPublic.Preferences;
 using C1.Win.C1FlexGrid;
 
 namespace ACR.SR_SRPLogger

@@ -23,7 +23,7 @@ namespace ACR.SR_SRPLogger
                     // Start Time
                     if (e.Col == 3 || e.Col == 4)
                     {
-                        frmStartTime frmst = new frmStartTime(lg, SR_SRPLogger.RM.GetString("LoggerStart", SR_SRPLogger.CI));
+                        DTPK frmst = new DTPK(lg, SR_SRPLogger.RM.GetString("LoggerStart", SR_SRPLogger.CI), false);
                         if (frmst.ShowDialog() == DialogResult.OK)
                         {
                             lg.TimeDelayStart = frmst.GetTime();

@@ -156,7 +156,7 @@ namespace ACR.SR_SRPLogger {
 			this.LoggerStatus.Size = new System.Drawing.Size(640, 344);
 			this.LoggerStatus.Styles = new C1.Win.C1FlexGrid.CellStyleCollection("Fixed{BackColor:Control;ForeColor:ControlText;Border:Flat,1,ControlDark,Both;}\t" +
 				"Highlight{BackColor:Highlight;ForeColor:HighlightText;}\tSearch{BackColor:Highli" +
-				"ght;ForeColor:HighlightText;}\tFrozen{BackColor:Beige;}\tEmptyArea{BackColor:Appl" +
+				"ght;ForeColor:HighlightText;}\tFrozen{BackColor:Beige;}\tEmptyArea{BackColor:App" +
 				"Workspace;Border:Flat,1,ControlDarkDark,Both;}\tGrandTotal{BackColor:Black;Fore" +
 				"Color:White;}\tSubtotal0{BackColor:ControlDarkDark;ForeColor:White;}\tSubtotal1{" +
 				"BackColor:ControlDarkDark;ForeColor:White;}\tSubtotal2{BackColor:ControlDarkDar" +
@@ -714,7 +714,7 @@ namespace ACR.SR_SRPLogger {
 					} else {
 						l = l + 1;
 					}
-					ushort DialStringBaudRateSRX = ((CSRXLoggerAlarm)lg.LoggerAlarm).BaudRateSRX;
+					ushort DialStringBaudRateSRX = (ushort)((CSRXLoggerAlarm)lg.LoggerAlarm).BaudRateSRX;
 					// Values of 8 and above, and any code not listed, display as 115200.
 					switch(DialStringBaudRateSRX) {
 						case 0: LoggerStatus[l,2] = "2400"; break;

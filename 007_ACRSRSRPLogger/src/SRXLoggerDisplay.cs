@@ -2,12 +2,6 @@ using System;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRFileFrames;
 using ACR.PRIVONO.TRPublic;
-using ACR.PRIVONO.TRPublic.Common;
-using ACR.PRIVONO.TRPublic.Documents;
-using ACR.PRIVONO.TRPublic.Forms;
-using ACR.PRIVONO.TRPublic.Loggers;
-using ACR.PRIVONO.TRPublic.Preferences;
-using ACR.PRIVONO.TRPublic.Properties;
 using System.Reflection;
 using System.Windows.Forms;
 

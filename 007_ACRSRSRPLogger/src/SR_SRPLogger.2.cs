@@ -2,14 +2,6 @@ using System.Runtime.CompilerServices;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRFileFrames;
 using ACR.PRIVONO.TRPublic;
-using ACR.PRIVONO.TRPublic.Common;
-using ACR.PRIVONO.TRPublic.Documents;
-using ACR.PRIVONO.TRPublic.Extensions;
-using ACR.PRIVONO.TRPublic.Forms;
-using ACR.PRIVONO.TRPublic.Loggers;
-using ACR.PRIVONO.TRPublic.Preferences;
-using ACR.PRIVONO.TRPublic.Properties;
-using ACR.PRIVONO.TRPublic.Providers;
 using Microsoft.VisualBasic;
 using System.Windows.Forms;
 
@@ -323,7 +315,8 @@ namespace ACR.SR_SRPLogger
 	internal enum SampleMode
 	{
 		Normal,
-		Fast
+		Fast,
+		BATTERY_ONLY = Normal
 	}
 
 	/// <summary>
@@ -354,7 +347,24 @@ namespace ACR.SR_SRPLogger
 	internal enum MemoryUsage
 	{
 		SWF,
-		FIFO
+		FIFO,
+		StopWhenFull = SWF
+	}
+
+	/// <summary>
+	/// Bits of the two-byte channel flag word, as the channel info reply is read back.
+	/// </summary>
+	internal enum ChannelFlag1
+	{
+		IsActive = 0x0001,
+		ReadMaxMin = 0x0002,
+		EnableLowAlarm = 0x0004,
+		EnableHighAlarm = 0x0008,
+		IsCustomEquation = 0x0010,
+		Shunt = 0x0100,
+		PullUp = 0x0200,
+		GainMask = 0x7000,
+		RangeMask = 0x8000
 	}
 
 	internal enum FunctionFlagBits

@@ -6,13 +6,10 @@ using System.Reflection;
 
 using C1.Win.C1FlexGrid;
 
-using ACR.Hardware.Port;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRFileFrames;
 using ACR.PRIVONO.TRPublic;
-using ACR.PRIVONO.TRPublic.Conversions;
-using ACR.PRIVONO.TRPublic.Translations;
-using ACR.PRIVONO.TRPublic.Preferences;
+using static ACR.PRIVONO.TRPublic.Preferences;
 
 namespace ACR.SR_SRPLogger
 {

@@ -45,6 +45,21 @@ namespace ACR.SR_SRPLogger
 			: base()
 		{ }
 
+		/// <summary>
+		/// The constructor the program calls with the connection the logger sits on (TRDriver).
+		/// The logger type stays unknown until the logger answers; IRLogger sets its own after it.
+		/// </summary>
+		public SR_SRPLogger(ref BaseConnection argBConnection)
+			: base(argBConnection)
+		{
+			m_LoggerType = LoggerVariantType.UnknownLogger;
+			m_MaximumNumberOfChannels = (ushort)(m_MaximumNumberOfInSituSRX + m_MaximumNumberOfExSituSRX);
+			FamilyName = "SRX";
+			m_LoggerName = FamilyName;
+			m_LoggerAlarm = new CSRXLoggerAlarm(this);
+			ConfigureHelp();
+		}
+
 
 		private void ConfigureHelp()
 		{

@@ -1,6 +1,5 @@
 using System;
 using ACR.PRIVONO.TRPublic;
-using ACR.PRIVONO.TRPublic.Preferences;
 using ACR.PRIVONO.TRDrivers;
 using System.Resources;
 using System.Windows.Forms;

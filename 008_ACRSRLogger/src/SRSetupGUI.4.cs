@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Linq;
 using System.Resources;
 using System.Windows.Forms;
-using ACR.SRLogger.Drivers;
 using ACR.PRIVONO.TRFileFrames;
 using ACR.PRIVONO.TRPublic;
 using C1.Win.C1FlexGrid;

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 
 namespace ACR.SRLogger {
-	public class SRSetupGUI : System.Windows.Forms.UserControl {
+	public partial class SRSetupGUI : System.Windows.Forms.UserControl {
 
 		//*******************************************************
 
@@ -17,7 +17,6 @@ namespace ACR.SRLogger {
 
 		//*******************************************************
 
-		private SRLogger m_objSmartReader;
 
 		//*******************************************************
 

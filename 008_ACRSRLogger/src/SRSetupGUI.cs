@@ -5,8 +5,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using C1.Win.C1FlexGrid;
-using ACR.PRIVONO.TRPublic.Essentials;
-using ACR.PRIVONO.TRPublic.Preferences;
+using static ACR.PRIVONO.TRPublic.Preferences;
 using ACR.PRIVONO.TRDrivers;
 
 namespace ACR.SRLogger

@@ -80,6 +80,28 @@ namespace ACR.SRPLogger
 		#endregion
   
 		#endregion Fields
+
+		#region Constructor
+
+		/// <summary>
+		/// The constructor the program calls with the connection the logger sits on (TRDriver).
+		/// The SRP type (1000) holds until ParseLoggerType finds the model.
+		/// </summary>
+		public SRPLogger(BaseConnection argBConnection)
+			: base(argBConnection)
+		{
+			m_LoggerType = 1000;
+			m_MaximumNumberOfChannels = 8;
+			FamilyName = "SRP";
+			m_LoggerName = FamilyName;
+			m_LoggerAlarm = new CSRPLoggerAlarm(this);
+			m_Protocol = new CSRPProtocol();
+			m_DBConnection = new OleDbConnection();
+			m_HelpProvider = new System.Windows.Forms.HelpProvider();
+			ConfigureHelp();
+		}
+
+		#endregion Constructor
 		
 		#region Properties (4)
   

@@ -1082,8 +1082,8 @@ namespace ACR.SRPLogger
 				}
 
 				// Row 9: baud rate and phone number. A baud rate of NA leaves the cell empty.
-				if (lg.LoggerAlarm.BaudRateSRP != SRPBaudRate.NA)
-					LoggerStatus[row, 2] = lg.LoggerAlarm.BaudRateSRP;
+				if (((CSRPLoggerAlarm)lg.LoggerAlarm).BaudRateSRP != SRPBaudRate.NA)
+					LoggerStatus[row, 2] = ((CSRPLoggerAlarm)lg.LoggerAlarm).BaudRateSRP;
 				else
 					LoggerStatus[row, 2] = null;
 				cr1 = LoggerStatus.GetCellRange(row, 3, row, 4);
@@ -2185,8 +2185,8 @@ namespace ACR.SRPLogger
 								// rate is NA.
 								if (LoggerStatus[e.Row + 3, 2] == null)
 								{
-									if ((SRPBaudRate)lg.LoggerAlarm.BaudRateSRP != SRPBaudRate.NA)
-										LoggerStatus[e.Row + 3, 2] = lg.LoggerAlarm.BaudRateSRP;
+									if ((SRPBaudRate)((CSRPLoggerAlarm)lg.LoggerAlarm).BaudRateSRP != SRPBaudRate.NA)
+										LoggerStatus[e.Row + 3, 2] = ((CSRPLoggerAlarm)lg.LoggerAlarm).BaudRateSRP;
 									else
 										LoggerStatus[e.Row + 3, 2] = SRPBaudRate.Baud1200;
 								}
@@ -2255,7 +2255,7 @@ namespace ACR.SRPLogger
 								sb = SRPBaudRate.Baud1200;
 								// Guess there's some problem here, always assume that it's on default mode with 1200 BAUD
 							}
-							lg.LoggerAlarm.BaudRateSRP = sb;
+							((CSRPLoggerAlarm)lg.LoggerAlarm).BaudRateSRP = sb;
 						}
 						else if (e.Col >= 3 && e.Col < LoggerStatus.Cols.Count)
 						{
@@ -2947,7 +2947,7 @@ namespace ACR.SRPLogger
 				{
 					if (e.Col == 3)				//load date time
 					{
-						frmStartTime dlg = new frmStartTime(lg, SRPLogger.RM.GetString("LoggerStart", SRPLogger.CI));
+						DTPK dlg = new DTPK(lg, SRPLogger.RM.GetString("LoggerStart", SRPLogger.CI), false);
 						if(dlg.ShowDialog()== DialogResult.OK)
 						{
 							lg.TimeDelayStart = dlg.GetTime(); 

@@ -736,31 +736,31 @@ namespace ACR.SRPLogger
 			// row 15
 			switch (((CSRPLoggerAlarm)lg.LoggerAlarm).BaudRateSRP)
 			{
-				case CommBaudRatio.KEY_COMM_USED:	// 0
+				case SRPBaudRate.NA:	// 0
 					LoggerStatus[i, 2] = " ";
 					break;
-				case CommBaudRatio.COMM_1200:	// 1
+				case SRPBaudRate.Baud1200:	// 1
 					LoggerStatus[i, 2] = "1200";
 					break;
-				case CommBaudRatio.COMM_2400:	// 2
+				case SRPBaudRate.Baud2400:	// 2
 					LoggerStatus[i, 2] = "2400";
 					break;
-				case CommBaudRatio.COMM_4800:	// 3
+				case SRPBaudRate.Baud4800:	// 3
 					LoggerStatus[i, 2] = "4800";
 					break;
-				case CommBaudRatio.COMM_9600:	// 4
+				case SRPBaudRate.Baud9600:	// 4
 					LoggerStatus[i, 2] = "9600";
 					break;
-				case CommBaudRatio.COMM_14400:	// 5
+				case SRPBaudRate.Baud14400:	// 5
 					LoggerStatus[i, 2] = "14400";
 					break;
-				case CommBaudRatio.COMM_19200:	// 6
+				case SRPBaudRate.Baud19200:	// 6
 					LoggerStatus[i, 2] = "19200";
 					break;
-				case CommBaudRatio.COMM_28800:	// 7
+				case SRPBaudRate.Baud28800:	// 7
 					LoggerStatus[i, 2] = "28800";
 					break;
-				case CommBaudRatio.COMM_57600:	// 8
+				case SRPBaudRate.Baud57600:	// 8
 					LoggerStatus[i, 2] = "57600";
 					break;
 				default:

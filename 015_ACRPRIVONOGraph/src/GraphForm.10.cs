@@ -187,6 +187,52 @@ namespace ACR.PRIVONO.Graph
             }
         }
 
+        /// <summary>
+        /// Stats grid columns: the tree column, then the channel number, description and line
+        /// colour, then minimum, maximum and average of the points shown on the chart.
+        /// </summary>
+        private enum STATCol { ID_COL_DEFAULT = 1, ID_COL_MIN = 4 }
+
+        private void RefreshStatsGrid()
+        {
+            const int yDataProperty = 2140;
+            int first = peGraph.PeUserInterface.Scrollbar.HorzScrollPos - 1;
+            int count = peGraph.PeUserInterface.Scrollbar.PointsToGraph;
+            if (count == 0)
+            {
+                count = peGraph.PeData.Points;
+            }
+            int gridRow = 0;
+            for (int i = 0; i < myDoc.NumberOfLoggers; i++)
+            {
+                gridRow += 4;
+                for (int j = 0; j < myDoc.Logger[i].NumberOfChannels; j++, gridRow++)
+                {
+                    int subset = myDoc.Logger[i].Channel[j].GetSubsetNumber();
+                    string format = "F" + myDoc.Graph.GraphAxis[myDoc.Logger[i].Channel[j].GetAxisNumber()].AxisPrecision.ToString();
+                    double min = double.MaxValue, max = double.MinValue, sum = 0;
+                    int n = 0;
+                    for (int p = Math.Max(0, first); p < first + count && p < peGraph.PeData.Points; p++)
+                    {
+                        float y = float.MinValue;
+                        Api.PEvgetcellEx(peGraph.PeSpecial.HObject, yDataProperty, subset, p, ref y);
+                        // Gaps hold float.MinValue and count in no statistic.
+                        if (y == float.MinValue || float.IsNaN(y)) continue;
+                        min = Math.Min(min, y);
+                        max = Math.Max(max, y);
+                        sum += y;
+                        n++;
+                    }
+                    int col = (int)STATCol.ID_COL_MIN;
+                    fgStats[gridRow, col] = (n > 0) ? min.ToString(format) : "";
+                    fgStats[gridRow, col + 1] = (n > 0) ? max.ToString(format) : "";
+                    fgStats[gridRow, col + 2] = (n > 0) ? (sum / n).ToString(format) : "";
+                }
+            }
+            RefreshStatsGridColor();
+            fgStats.Redraw = true;
+        }
+
         private void RefreshDataGrid(bool ZoomPointsOnly)
         {
             const int yDataProperty = 2140;

@@ -8,7 +8,6 @@ using C1.Win.C1Command;
 using C1.Win.C1FlexGrid;
 using System.Collections; // For ArrayList
 using ACR.PRIVONO.TRFileFrames;
-using ACR.PRIVONO.TRPublic.Preferences;
 using System.Collections.Generic;
 using ACR.PRIVONO.TRPublic;
 

@@ -461,24 +461,24 @@ namespace ACR.PRIVONO.Graph {
 					ImageRect.Top = top;
 					ImageRect.Right = left + ImageWidth;
 					ImageRect.Bottom = top + ImageHeight;
-                    Gigasoft.ProEssentials.Api.PEbitmapandgradients(peGraph.PeSpecial.HObject,hDC.ToInt32(),hDC.ToInt32(),ref ImageRect);
+                    Gigasoft.ProEssentials.Api.PEbitmapandgradients(peGraph.PeSpecial.HObject,hDC,hDC,ref ImageRect);
 				}
 				// Map mode 8 is MM_ANISOTROPIC, which lets the viewport extent below stretch the
 				// metafile into the image rectangle.
-				int iMapModeGet = Gigasoft.ProEssentials.Win32.SetMapMode(hDC.ToInt32(),8);
+				int iMapModeGet = Gigasoft.ProEssentials.Win32.SetMapMode(hDC,8);
 				Gigasoft.ProEssentials.Structs.Point PointSet,PointGetOrg;
                 PointSet = new Gigasoft.ProEssentials.Structs.Point();
                 PointGetOrg = new Gigasoft.ProEssentials.Structs.Point();
 				Gigasoft.ProEssentials.Structs.Point PointGetExt;
                 PointGetExt = new Gigasoft.ProEssentials.Structs.Point();
-				Gigasoft.ProEssentials.Win32.SetViewportOrgEx(hDC.ToInt32(),left,top,ref PointGetOrg);
-				Gigasoft.ProEssentials.Win32.SetViewportExtEx(hDC.ToInt32(),ImageWidth,ImageHeight,ref PointGetExt);
-				Gigasoft.ProEssentials.Win32.PlayMetaFile(hDC.ToInt32(),hPeMetafile);                 
+				Gigasoft.ProEssentials.Win32.SetViewportOrgEx(hDC,left,top,ref PointGetOrg);
+				Gigasoft.ProEssentials.Win32.SetViewportExtEx(hDC,ImageWidth,ImageHeight,ref PointGetExt);
+				Gigasoft.ProEssentials.Win32.PlayMetaFile(hDC,hPeMetafile);                 
 				// The previous map mode, origin and extent are restored before the handle is
 				// released, so later drawing on this Graphics is not scaled.
-				Gigasoft.ProEssentials.Win32.SetMapMode(hDC.ToInt32(),iMapModeGet);
-				Gigasoft.ProEssentials.Win32.SetViewportOrgEx(hDC.ToInt32(),PointGetOrg.X,PointGetOrg.Y,ref PointSet);
-				Gigasoft.ProEssentials.Win32.SetViewportExtEx(hDC.ToInt32(),PointGetExt.X,PointGetExt.Y,ref PointSet);
+				Gigasoft.ProEssentials.Win32.SetMapMode(hDC,iMapModeGet);
+				Gigasoft.ProEssentials.Win32.SetViewportOrgEx(hDC,PointGetOrg.X,PointGetOrg.Y,ref PointSet);
+				Gigasoft.ProEssentials.Win32.SetViewportExtEx(hDC,PointGetExt.X,PointGetExt.Y,ref PointSet);
 				// GetHdc must be paired with ReleaseHdc before the Graphics object is used again.
 				graph.ReleaseHdc(hDC);
 

@@ -183,6 +183,10 @@ namespace ACR.PRIVONO.Graph
 		private C1Command c1Command33;
 		private C1CommandLink c1CommandLink45;
 		private C1CommandLink c1CommandLink47;
+		/// <summary>
+		/// c1Command39 is wired to c1Command38_Click as well, so that handler serves two context-menu
+		/// items.
+		/// </summary>
 		private C1Command c1Command38;
 		private C1CommandLink c1CommandLink48;
 		private C1Command c1Command39;
@@ -202,6 +206,11 @@ namespace ACR.PRIVONO.Graph
 		private C1CommandLink c1CommandLink54;
 		private C1CommandMenu c1CommandMenu9;
 		private C1CommandLink c1CommandLink55;
+		/// <summary>
+		/// Context-menu commands reuse main-menu handlers: 46, 47, 42, 43, 73, 45 and CMAddCL call the
+		/// handlers of 28, 29, 30, 31, 60, 36 and 33. A change to one of those handlers shows up in
+		/// both menus.
+		/// </summary>
 		private C1Command c1Command46;
 		private C1CommandLink c1CommandLink56;
 		private C1Command c1Command47;
@@ -211,6 +220,10 @@ namespace ACR.PRIVONO.Graph
 		private C1Command c1Command52;
 		private System.Windows.Forms.ImageList imageList1;
 		private C1Command c1Command36;
+		/// <summary>
+		/// Enter is wired to TabularArea_Leave. Moving focus into the graph counts as leaving the table
+		/// area, the mirror of fgData.Enter calling TabularArea_Enter.
+		/// </summary>
 		private Gigasoft.ProEssentials.Pego peGraph;
 		private C1Command c1Command53;
 		private C1CommandLink c1CommandLink60;
@@ -229,6 +242,10 @@ namespace ACR.PRIVONO.Graph
 		private C1CommandLink c1CommandLink1;
 		private C1CommandLink c1CommandLink3;
 		private C1CommandLink c1CommandLink5;
+		/// <summary>
+		/// Auto docking is off on every side. It holds all three toolbars, and each toolbar's
+		/// SizeChanged calls Update_Toolbars.
+		/// </summary>
 		private C1CommandDock c1CommandDock1;
 		private System.Windows.Forms.StatusBar statusBar;
 		private C1ToolBar c1ToolBar2;
@@ -242,6 +259,10 @@ namespace ACR.PRIVONO.Graph
 		private C1CommandLink c1CommandLink72;
 		private C1CommandMenu c1CommandMenu10;
 		private C1CommandLink c1CommandLink73;
+		/// <summary>
+		/// The CtrlC copy command, linked from the menu, the first toolbar and the table context menu,
+		/// all through one Click handler.
+		/// </summary>
 		private C1Command c1Command60;
 		private C1CommandLink c1CommandLink74;
 		private C1CommandMenu c1CommandMenu11;
@@ -265,14 +286,27 @@ namespace ACR.PRIVONO.Graph
 		private PageSetupDialog pageSetupDialog1;
 		private PrintDocument printDocument1;
 		private PrintDialog printDialog1;
+		/// <summary>
+		/// Docked Fill in pnlMain over the same area as peGraph and added before it, so it sits in
+		/// front and covers the graph while visible.
+		/// </summary>
 		private System.Windows.Forms.Label label3;
 		private System.Windows.Forms.StatusBarPanel StatusBarPanel1;
 		private C1CommandLink c1CommandLink71;
 		private C1CommandLink c1CommandLink87;
 		private C1CommandLink c1CommandLink90;
+		/// <summary>
+		/// A single command linked twice, from the context submenu (link91) and from the main submenu
+		/// (link90).
+		/// </summary>
 		private C1Command c1Command64;
 		private C1CommandLink c1CommandLink91;
 		private C1CommandLink c1CommandLink92;
+		/// <summary>
+		/// Owns every command in the form. Its ImageList is imageList1 and transparency is Magenta on
+		/// both. So each ImageIndex below is a position in that image strip, and reordering the strip
+		/// changes icons in menus and toolbars alike.
+		/// </summary>
 		private C1CommandHolder c1CommandHolderGraph;
 		private C1CommandLink c1CommandLink21;
 		private C1CommandMenu c1CommandMenu13;
@@ -291,12 +325,28 @@ namespace ACR.PRIVONO.Graph
         private System.ComponentModel.IContainer components = null;
 		private C1CommandDock c1CommandDock3;
 		private C1CommandDock c1CommandDock4;
+		/// <summary>
+		/// pnlMain adds label3, peGraph, then the bottom, right and left docks. WinForms lays out
+		/// docked children from the last added to the first, so the side docks and this table dock
+		/// claim their space before peGraph fills what is left.
+		/// </summary>
 		private C1CommandDock c1CommandDock2;
 		private C1DockingTab c1DockingTab1;
 		private C1DockingTabPage c1DockingTabPage1;
+		/// <summary>
+		/// Starts with no rows at all, fixed or normal. Column 0 holds a tree outline, and collapsing a
+		/// node raises fgStats_AfterCollapse.
+		/// </summary>
 		private C1FlexGrid fgStats;
+		/// <summary>
+		/// Starts hidden while the docking tab opens on index 0, the statistics page.
+		/// </summary>
 		private C1DockingTabPage c1DockingTabPage2;
 		private C1FlexGrid fgData;
+		/// <summary>
+		/// fgData has its own scroll bars turned off, so the data table scrolls only through this bar.
+		/// Its Minimum and starting Value are 1, not 0.
+		/// </summary>
 		private VScrollBar vScrollBarDT;
 		private C1CommandLink c1CommandLink44;
 		private C1Command c1Command13;

@@ -9,15 +9,11 @@ using C1.Win.C1FlexGrid.Util;        // MergableLabel class
 using C1.Win.C1Command;              // C1CommandMenu, C1ToolbarController
 
 // ACR
-using ACR.PRIVONO.Graph.Properties;                 // Resource
 
 using ACR.PRIVONO.TRPublic;              // modPublic
-using ACR.PRIVONO.TRPublic.Preferences;  // modPreferences
 
-using ACR.PRIVONO.TRPDFGenerator;        // PdfPageSet, PdfSizeF
 
 using ACR.PRIVONO.TRFileFrames;          // modConstants
-using ACR.PRIVONO.ExceptionLogging;
 
 using Gigasoft.ProEssentials; // Pego
 using Gigasoft.ProEssentials.Enums;  // ExcelButtonState

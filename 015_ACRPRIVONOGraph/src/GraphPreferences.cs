@@ -623,7 +623,7 @@ namespace ACR.PRIVONO.Graph
 						Preferences.PrefsSingleton.LoadSubUnitsSymbolsString(myDoc.Graph.GraphAxis[ii].AxisUnitNumber),	//Subunits
 						myDoc.Graph.GraphAxis[ii].AxisSubUnitSymbol,										//Selected subunit
 						myDoc.Graph.GraphAxis[ii].AxisPrecision,											//Precision
-						myDoc.Graph.GraphAxis[ii].AxisScale,				//Vaues of this check only are used; it is the only one that can change
+						(AxisScale)myDoc.Graph.GraphAxis[ii].AxisScale,				//Vaues of this check only are used; it is the only one that can change
 						AxisMaxY,
 						AxisMinY,
 						(GraphAxisPlotStyle)AxisTypeIndex);
@@ -835,7 +835,7 @@ namespace ACR.PRIVONO.Graph
 					int AxisCurrentSubUnitNumber = myDoc.Graph.GraphAxis[ii].AxisSubUnitNumber;
 					GraphAxisPlotStyle AxisCurrentPlotStyle = (GraphAxisPlotStyle)Preferences.MapPlotStylesToProEssentials(myDoc.Graph.GraphAxis[ii].AxisPlotStyle, false);
 					int AxisCurrentPrecision = myDoc.Graph.GraphAxis[ii].AxisPrecision;
-					AxisScale AxisCurrentScale = myDoc.Graph.GraphAxis[ii].AxisScale;
+					AxisScale AxisCurrentScale = (AxisScale)myDoc.Graph.GraphAxis[ii].AxisScale;
 					float AxisCurrentMaxY = Convert.ToSingle(myDoc.Graph.GraphAxis[ii].AxisMaxY);
 					float AxisCurrentMinY = Convert.ToSingle(myDoc.Graph.GraphAxis[ii].AxisMinY);
 
@@ -858,7 +858,7 @@ namespace ACR.PRIVONO.Graph
 						#region Scale
 						// The scale is marked dirty when the mode changes. When the mode stays
 						// Manual, it is marked dirty only if max or min differ.
-						if (myDoc.Graph.GraphAxis[ii].AxisScale != AxisCurrentScale)
+						if ((AxisScale)myDoc.Graph.GraphAxis[ii].AxisScale != AxisCurrentScale)
 						{
 							myDoc.Graph.GraphAxis[ii].AxisScaleDirty = true;
 						}
@@ -903,7 +903,7 @@ namespace ACR.PRIVONO.Graph
 						myDoc.Graph.GraphAxis[ii].AxisSubUnitNumber = AxisCurrentSubUnitNumber;
 						myDoc.Graph.GraphAxis[ii].AxisPlotStyle
 							= Preferences.MapPlotStylesToProEssentials((int)AxisCurrentPlotStyle, true);
-						myDoc.Graph.GraphAxis[ii].AxisScale = AxisCurrentScale;
+						myDoc.Graph.GraphAxis[ii].AxisScale = (AxisScaleKey)AxisCurrentScale;
 						myDoc.Graph.GraphAxis[ii].AxisMaxY = (double)AxisCurrentMaxY;
 						myDoc.Graph.GraphAxis[ii].AxisMinY = (double)AxisCurrentMinY;
 

@@ -119,7 +119,7 @@ namespace ACR.PRIVONO.TRDrivers
         protected ushort m_RealtimeMaxRate;
         protected double m_SampleRate;
         protected double m_SecondsUntilNextSample;
-        protected string m_SerialNumber;
+        protected string m_SerialNumber = "";
         protected Rectangle m_SetupGUICoordinate;
         protected Rectangle m_StatusGUICoordinate;
         protected DateTime m_TimeBackupEnd;

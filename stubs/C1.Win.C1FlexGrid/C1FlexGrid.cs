@@ -1085,7 +1085,7 @@ namespace C1.Win.C1FlexGrid
 				{
 					DataGridViewColumn dc = base.Columns[c];
 					dc.Visible = cols[c].visible;
-					dc.Width = Math.Max(cols[c].Width, 2);
+					dc.Width = Math.Max(cols[c].Width, dc.MinimumWidth);
 					dc.Frozen = c < Math.Max(cols.Fixed, cols.Frozen);
 					dc.SortMode = DataGridViewColumnSortMode.NotSortable;
 					dc.AutoSizeMode = extendLastCol && c == cols.Count - 1 ? DataGridViewAutoSizeColumnMode.Fill : DataGridViewAutoSizeColumnMode.NotSet;

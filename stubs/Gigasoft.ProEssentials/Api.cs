@@ -109,9 +109,9 @@ namespace Gigasoft.ProEssentials
 		}
 
 		/// <summary>The stand-in draws no bitmaps or gradients: it fills the rectangle with the desk colour the picture starts with.</summary>
-		public static int PEbitmapandgradients(int hObject, int hdc, int hdcAttrib, ref Rect rect)
+		public static int PEbitmapandgradients(int hObject, IntPtr hdc, IntPtr hdcAttrib, ref Rect rect)
 		{
-			using (Graphics g = Graphics.FromHdc(new IntPtr(hdc)))
+			using (Graphics g = Graphics.FromHdc(hdc))
 			using (Brush b = new SolidBrush(Pego.Or(Pego.Find(hObject).PeColor.Desk, SystemColors.Control)))
 				g.FillRectangle(b, Rectangle.FromLTRB(rect.Left, rect.Top, rect.Right, rect.Bottom));
 			return 1;
@@ -122,10 +122,10 @@ namespace Gigasoft.ProEssentials
 	public static class Win32
 	{
 		const int MM_TEXT = 1, MM_ANISOTROPIC = 8;
-		static readonly Dictionary<int, int[]> contexts = new Dictionary<int, int[]>();
+		static readonly Dictionary<IntPtr, int[]> contexts = new Dictionary<IntPtr, int[]>();
 
 		/// <summary>{ map mode, origin x, origin y, extent x, extent y }</summary>
-		static int[] State(int hdc)
+		static int[] State(IntPtr hdc)
 		{
 			lock (contexts)
 			{
@@ -136,7 +136,7 @@ namespace Gigasoft.ProEssentials
 			}
 		}
 
-		public static int SetMapMode(int hdc, int mode)
+		public static int SetMapMode(IntPtr hdc, int mode)
 		{
 			int[] s = State(hdc);
 			int old = s[0];
@@ -144,7 +144,7 @@ namespace Gigasoft.ProEssentials
 			return old;
 		}
 
-		public static int SetViewportOrgEx(int hdc, int x, int y, ref Structs.Point old)
+		public static int SetViewportOrgEx(IntPtr hdc, int x, int y, ref Structs.Point old)
 		{
 			int[] s = State(hdc);
 			old.X = s[1];
@@ -154,7 +154,7 @@ namespace Gigasoft.ProEssentials
 			return 1;
 		}
 
-		public static int SetViewportExtEx(int hdc, int x, int y, ref Structs.Point old)
+		public static int SetViewportExtEx(IntPtr hdc, int x, int y, ref Structs.Point old)
 		{
 			int[] s = State(hdc);
 			old.X = s[3];
@@ -165,11 +165,11 @@ namespace Gigasoft.ProEssentials
 		}
 
 		/// <summary>Draws the picture of PEgetmeta at the viewport origin, stretched to the viewport extent in MM_ANISOTROPIC.</summary>
-		public static int PlayMetaFile(int hdc, int hMetaFile)
+		public static int PlayMetaFile(IntPtr hdc, int hMetaFile)
 		{
 			Image picture = Pego.Find(hMetaFile).meta;
 			int[] s = State(hdc);
-			using (Graphics g = Graphics.FromHdc(new IntPtr(hdc)))
+			using (Graphics g = Graphics.FromHdc(hdc))
 				g.DrawImage(picture, new Rectangle(s[1], s[2], s[0] == MM_ANISOTROPIC ? s[3] : picture.Width, s[0] == MM_ANISOTROPIC ? s[4] : picture.Height));
 			return 1;
 		}

@@ -1,0 +1,179 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Reflection;
+using System.Linq;
+using System.Windows.Forms;
+using ACR.PRIVONO.Graph;
+using ACR.PRIVONO.TRFileFrames;
+using ACR.PRIVONO.TRPublic;
+using C1.Win.C1FlexGrid;
+using Xunit;
+
+namespace PRIVONO.Tests
+{
+	/// <summary>
+	/// The graph window as the main program opens it on a data file (AppMain.GraphLoad, then
+	/// FormMain.GraphShowHandler): the readings reach the chart, the data table and the
+	/// statistics table.
+	/// </summary>
+	[Collection("TRPublic")]
+	public class GraphTests : IDisposable
+	{
+		private readonly TRPublicFixture m_Fixture;
+		private readonly ArrayList m_Errors = new ArrayList();
+
+		public GraphTests(TRPublicFixture fixture)
+		{
+			m_Fixture = fixture;
+			Prefs.StatusBarDisplay = new StatusBar();
+			Prefs.OutputErrorMsg += OnError;
+		}
+
+		public void Dispose()
+		{
+			Prefs.OutputErrorMsg -= OnError;
+		}
+
+		private void OnError(object sender, EventArgs e)
+		{
+			MessageLogErrorArgs args = e as MessageLogErrorArgs;
+			m_Errors.Add(args == null ? e.ToString() : args.ErrorMessageHeader + ": " + args.ErrorException);
+		}
+
+		private static Preferences Prefs
+		{
+			get { return Preferences.PrefsSingleton; }
+		}
+
+		// A downloaded two-channel logger saved as a .dlf file (as FileFramesTests makes one),
+		// then loaded as AppMain.GraphLoad does.
+		private CFileFrame DataFile(string name, ushort[] raw)
+		{
+			string status = "<Logger>\r\n<SN>4711</SN>\r\n<Name>Boiler</Name>\r\n<Type>801</Type>\r\n<SampleRate>60</SampleRate>\r\n"
+				+ "<StartTime>" + new DateTime(2026, 3, 1, 8, 0, 0).ToOADate() + "</StartTime>\r\n<RangeSize>0</RangeSize>\r\n"
+				+ "<Channel Number=\"0\">\r\n<Enabled>True</Enabled>\r\n<Description>Flow</Description>\r\n<ChType>1</ChType>\r\n<Equation>0</Equation>\r\n</Channel>\r\n"
+				+ "<Channel Number=\"1\">\r\n<Enabled>True</Enabled>\r\n<Description>Return</Description>\r\n<ChType>1</ChType>\r\n<Equation>0</Equation>\r\n</Channel>\r\n</Logger>";
+			CFileFrame frame = new CFileFrame();
+			frame.SetNumberOfLoggers(1);
+			frame.Logger[0].XMLStatus = status;
+			Assert.True(frame.Logger[0].ParseXML(ParseOptionsKey.LoadAll));
+			Assert.True(frame.InitializeEquations(0));
+			frame.Logger[0].AddRawData(raw);
+			frame.BuildGraphInternally = true;
+			Assert.True(frame.InitializeFileFrameGraph());
+			string path = m_Fixture.Folder + name;
+			Assert.True(frame.Save(path), string.Join("\n", m_Errors.ToArray()));
+
+			CFileFrame read = new CFileFrame();
+			Assert.True(read.Load(new string[] { path }, false), string.Join("\n", m_Errors.ToArray()));
+			Assert.True(read.InitializeFileFrameGraph());
+			return read;
+		}
+
+		private static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true).First();
+		}
+
+		[Fact]
+		public void AGraphWindowShowsTheFilesReadingsInItsTables()
+		{
+			CFileFrame frame = DataFile("graph.dlf", new ushort[] { 100, 5, 300, 9, 200, 7 });
+			GraphForm graph = new GraphForm(ref frame);
+			try
+			{
+				graph.Show();
+				Application.DoEvents();
+				Assert.Empty(m_Errors);
+				Assert.Equal(frame.FileName, graph.Text);
+
+				C1FlexGrid data = Find<C1FlexGrid>(graph, "fgData");
+				Assert.Equal(4, data.Rows.Count);
+				Assert.Equal("Time", data[0, 1]);
+				Assert.StartsWith("Flow", (string)data[0, 2]);
+				Assert.Equal(frame.GetTimeStamp(frame.Logger[0].GetStartTime().AddMinutes(1).ToLocalTime(), " "), data[2, 1]);
+				Assert.Equal(300, Convert.ToDouble(data[2, 2]), 3);
+				Assert.Equal(9, Convert.ToDouble(data[2, 3]), 3);
+
+				// one logger: its title, details and channel header rows, then one row a channel
+				C1FlexGrid stats = Find<C1FlexGrid>(graph, "fgStats");
+				Assert.EndsWith("4711 - Boiler", (string)stats[0, 0]);
+				Assert.Equal("60", stats[2, 2]);
+				Assert.Equal("Flow", stats[4, 2]);
+				Assert.Equal(new double[] { 100, 300, 200 }, new[] { 4, 5, 6 }.Select(c => Convert.ToDouble(stats[4, c])).ToArray());
+				Assert.Equal(new double[] { 5, 9, 7 }, new[] { 4, 5, 6 }.Select(c => Convert.ToDouble(stats[5, c])).ToArray());
+			}
+			finally
+			{
+				graph.Dispose();
+			}
+		}
+		[Fact]
+		public void APrintedPageCarriesTheGraph()
+		{
+			CFileFrame frame = DataFile("print.dlf", new ushort[] { 100, 5, 300, 9, 200, 7 });
+			GraphForm graph = new GraphForm(ref frame);
+			try
+			{
+				graph.Show();
+				Application.DoEvents();
+				// the page the printer asks for once the Print command's dialog is closed with OK,
+				// drawn on a bitmap in place of a printer
+				PrintDocument document = (PrintDocument)typeof(GraphForm).GetField("printDocument1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(graph);
+				Bitmap page = new Bitmap(850, 1100);
+				using (Graphics g = Graphics.FromImage(page))
+				{
+					g.Clear(Color.White);
+					PrintPageEventArgs args = new PrintPageEventArgs(g, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), null);
+					typeof(PrintDocument).GetMethod("OnPrintPage", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(document, new object[] { args });
+				}
+				Assert.Empty(m_Errors);
+				Color line = frame.Logger[0].Channel[0].LineColor;
+				bool drawn = false;
+				for (int x = 0; x < page.Width && !drawn; x += 2)
+					for (int y = 0; y < page.Height && !drawn; y += 2)
+						drawn = page.GetPixel(x, y).ToArgb() == line.ToArgb();
+				Assert.True(drawn);
+			}
+			finally
+			{
+				graph.Dispose();
+			}
+		}
+		[Fact]
+		public void AFileWithoutABuiltGraphGetsNoWindow()
+		{
+			CFileFrame frame = new CFileFrame();
+			frame.SetNumberOfLoggers(1);
+			Exception refused = Assert.Throws<Exception>(() => new GraphForm(ref frame));
+			Assert.Equal(new System.Resources.ResourceManager("ACR.PRIVONO.Graph.LocString", typeof(GraphForm).Assembly).GetString("GraphFo1"), refused.Message);
+		}
+		[Fact]
+		public void TheGraphPreferencesApplyANewTitleToTheDocument()
+		{
+			CFileFrame frame = DataFile("prefs.dlf", new ushort[] { 100, 5, 300, 9 });
+			// as the graph's Preferences command opens it (GraphForm c1Command36_Click)
+			GraphPreferences prefs = new GraphPreferences(ref frame);
+			bool uiChanged = false;
+			prefs.UIChanges_Required += (s, e) => uiChanged = true;
+			try
+			{
+				prefs.Show();
+				Application.DoEvents();
+				ACR.PRIVONO.TRPublic.GraphSettingsControl.GraphSettingsUC settings = prefs.Controls.Find("GUC", true).OfType<ACR.PRIVONO.TRPublic.GraphSettingsControl.GraphSettingsUC>().First();
+				Assert.Equal(frame.Graph.MainTitle, settings.GetMainTitle());
+				settings.SetMainTitle("  Boiler room  ");
+				Find<Button>(prefs, "button2").PerformClick();
+				Assert.Equal("Boiler room", frame.Graph.MainTitle);
+				Assert.True(uiChanged);
+				Assert.Empty(m_Errors);
+			}
+			finally
+			{
+				prefs.Dispose();
+			}
+		}
+	}
+}

@@ -1,0 +1,190 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Xml;
+using ACR.PRIVONO.TRDrivers;
+using ACR.PRIVONO.TRPublic;
+using Xunit;
+
+namespace PRIVONO.Tests
+{
+	/// <summary>
+	/// The logger plug-ins as the program loads them at start: the setup step writes their Drivers
+	/// entries, PlugInUtility reads them (AppMain) and TRDriver makes each logger on a connection
+	/// (AppMain.PrepDriverDefaults).
+	/// </summary>
+	[Collection("TRPublic")]
+	public class LoggersTests
+	{
+		private static readonly string[] LoggerTypes = { "JR_TRH_NautilusLogger", "OwlLogger" };
+
+		private static Preferences Prefs
+		{
+			get { return Preferences.PrefsSingleton; }
+		}
+
+		private readonly List<string> m_Messages = new List<string>();
+
+		private void OnError(object sender, EventArgs e)
+		{
+			m_Messages.Add(((MessageLogErrorArgs)e).ErrorException.ToString());
+		}
+
+		private void OnMessage(object sender, EventArgs e)
+		{
+			MessageLogArgs args = e as MessageLogArgs;
+			m_Messages.Add(args == null ? e.GetType().Name : args.MessageHeader + ": " + args.Message);
+		}
+
+		private static List<PlugIn> RegisteredLoggers()
+		{
+			string setup = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ACR.PRIVONO.Setup.exe");
+			using (Process process = Process.Start(new ProcessStartInfo("mono", "\"" + setup + "\"") { UseShellExecute = false }))
+			{
+				process.WaitForExit();
+				Assert.Equal(0, process.ExitCode);
+			}
+			Prefs.PlugIns.Clear();
+			Assert.True(new PlugInUtility().SetLoggerDriverList(true));
+			List<PlugIn> loggers = Prefs.PlugIns.Cast<PlugIn>().Where(p => LoggerTypes.Contains(p.TypeString)).ToList();
+			Assert.Equal(LoggerTypes, loggers.Select(p => p.TypeString).OrderBy(t => t));
+			return loggers;
+		}
+
+		[Fact]
+		public void TheProgramLoadsEachLoggerPlugInFromItsDriversEntry()
+		{
+			List<PlugIn> loggers = RegisteredLoggers();
+			string file = typeof(TRDriver).Assembly.Location;
+			PlugIn connection = new PlugIn(PlugInKey.ConnectionDriver);
+			connection.Path = Path.GetDirectoryName(file) + Path.DirectorySeparatorChar;
+			connection.Filename = Path.GetFileName(file);
+			connection.Namespace = "ACR.PRIVONO.TRDrivers";
+			connection.TypeString = "BaseConnection";
+			connection.WorkingNames = "";
+			Prefs.PlugIns.Clear();
+			Prefs.PlugIns.Add(connection);
+			foreach (PlugIn logger in loggers)
+			{
+				Prefs.PlugIns.Add(logger);
+			}
+
+			Prefs.OutputErrorMsg += OnError;
+			Prefs.OutputMsg += OnMessage;
+			try
+			{
+				TRDriver.TRDriverSingleton = new TRDriver();
+				TRDriver drivers = TRDriver.TRDriverSingleton;
+				drivers.SetDefaultConnections();
+				BaseConnection bc = Assert.Single(drivers.DefaultConnections.Cast<BaseConnection>());
+				bc.SetIconIndices();
+				bc.SetImageIndices();
+				drivers.SetDefaultLoggers(bc);
+				Assert.Equal(2, drivers.DefaultLoggers.Count);
+				foreach (BaseLogger bl in drivers.DefaultLoggers)
+				{
+					Assert.Same(bc, bl.BConnection);
+					Assert.Equal(bl.PlugInInfo.Namespace + "." + bl.PlugInInfo.TypeString, bl.GetType().FullName);
+					// Each kind of device the driver knows gets its icons (blank placeholders).
+					int large = Prefs.ImageListIconsLarge.Images.Count;
+					bl.SetIconIndices();
+					bl.SetImageIndices();
+					Assert.InRange(bl.GetIconIndex(BaseLoggerIconIndexKey.LargeIcon), large, Prefs.ImageListIconsLarge.Images.Count - 1);
+				}
+				Assert.Empty(m_Messages);
+			}
+			finally
+			{
+				Prefs.OutputErrorMsg -= OnError;
+				Prefs.OutputMsg -= OnMessage;
+				Prefs.PlugIns.Clear();
+			}
+		}
+
+		/// <summary>
+		/// Stands in for an OWL logger on a Lite-Link cable: echoes the 4-byte command and answers
+		/// the status command 'S' with the 105-byte status frame, whose bytes sum to 0xFF.
+		/// </summary>
+		private class OwlDevice : BaseConnection
+		{
+			public readonly char[] Status = new char[105];
+
+			public override bool Contact(ref char[] sendstr, int sendlen, ref char[] recvstr, ref int recvlen)
+			{
+				if (sendstr[0] != 'S')
+				{
+					return false;
+				}
+				int sum = 0;
+				for (int i = 0; i < 104; i++)
+				{
+					sum += Status[i];
+				}
+				Status[104] = (char)((0xFF - sum) & 0xFF);
+				Array.Copy(sendstr, recvstr, sendlen);
+				Array.Copy(Status, 0, recvstr, sendlen, Status.Length);
+				recvlen = sendlen + Status.Length;
+				return true;
+			}
+		}
+
+		[Fact]
+		public void AnOwlStatusIsReadAndItsSetupAndStatusPanelsOpen()
+		{
+			PlugIn owl = RegisteredLoggers().Single(p => p.TypeString == "OwlLogger");
+			OwlDevice device = new OwlDevice();
+			device.PlugInInfo = new PlugIn(PlugInKey.ConnectionDriver);
+			char[] status = device.Status;
+			status[0] = (char)0x30; status[1] = (char)0x39;		// serial number 12345
+			status[4] = (char)1;								// hardware code 1: logger type 701
+			status[10] = (char)15;								// interval 15 ticks of 4 s
+			status[18] = (char)32;								// memory size
+			status[19] = status[20] = status[21] = (char)128;	// calibration 0
+			status[24] = status[25] = (char)1;					// range mask and configuration
+			"Boiler room".PadRight(43).CopyTo(0, status, 26, 43);	// title and file name
+			status[72] = (char)10;								// 10 readings
+
+			Prefs.OutputErrorMsg += OnError;
+			Prefs.OutputMsg += OnMessage;
+			Form form = new Form();
+			try
+			{
+				TRDriver.TRDriverSingleton = new TRDriver();
+				BaseLogger bl = TRDriver.TRDriverSingleton.CreateBaseLogger(device, owl);
+				bl.ConnInfo = "<ConnectionInfo></ConnectionInfo>";
+				bl.SetLoggerInfo("<LoggerInfo><CableType>LITE-LINK</CableType><BlockSize>64</BlockSize><Retries>1</Retries></LoggerInfo>");
+				string xml = "";
+				Assert.True(BaseContactResultKey.Success == bl.GetStatusXML(ref xml), string.Join("\n", m_Messages));
+				Assert.True(xml.Length > 0, string.Join("\n", m_Messages));
+				XmlDocument doc = new XmlDocument();
+				doc.LoadXml(xml);
+				Assert.Equal("12345", doc.SelectSingleNode("/Logger/SN").InnerText);
+				Assert.Equal("701", doc.SelectSingleNode("/Logger/Type").InnerText);
+				Assert.Equal("60", doc.SelectSingleNode("/Logger/SampleRate").InnerText);
+				Assert.Equal("Boiler room", doc.SelectSingleNode("/Logger/Channel/Description").InnerText.Trim());
+				Assert.Equal("1", doc.SelectSingleNode("/Logger/Channel/ChType").InnerText);
+				Assert.Equal("OWL 701", bl.LoggerDescription);
+				Assert.Equal(10u, bl.NumberOfReadings);
+
+				bl.SetNewLoggerDisplay(true);
+				form.Show();
+				Assert.True(bl.ShowSetupGUI(form, new Rectangle(0, 0, 600, 400)), string.Join("\n", m_Messages));
+				Assert.True(bl.ShowStatusGUI(form, new Rectangle(0, 0, 600, 400)), string.Join("\n", m_Messages));
+				Application.DoEvents();
+				// Reading the status initializes the channel's equation, which is reported.
+				Assert.All(m_Messages, e => Assert.EndsWith(": Equations Initialized", e));
+			}
+			finally
+			{
+				form.Dispose();
+				Prefs.OutputErrorMsg -= OnError;
+				Prefs.OutputMsg -= OnMessage;
+				Prefs.PlugIns.Clear();
+			}
+		}
+	}
+}

@@ -1,0 +1,196 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml;
+using ACR.PRIVONO.TRDrivers;
+using ACR.PRIVONO.TRPublic;
+using Xunit;
+
+namespace PRIVONO.Tests
+{
+	/// <summary>
+	/// The SR/SRP, SRP and IR logger plug-ins as the program loads them at start: the setup step
+	/// writes their Drivers entries, PlugInUtility reads them and TRDriver makes each logger on a
+	/// connection (AppMain.PrepDriverDefaults).
+	/// </summary>
+	[Collection("TRPublic")]
+	public class SRLoggersTests
+	{
+		private static readonly string[] LoggerTypes = { "IRLogger", "SRPLogger", "SR_SRPLogger" };
+
+		private static Preferences Prefs
+		{
+			get { return Preferences.PrefsSingleton; }
+		}
+
+		private readonly List<string> m_Errors = new List<string>();
+
+		private void OnError(object sender, EventArgs e)
+		{
+			m_Errors.Add(((MessageLogErrorArgs)e).ErrorException.ToString());
+		}
+
+		private void OnMessage(object sender, EventArgs e)
+		{
+			MessageLogArgs args = e as MessageLogArgs;
+			m_Errors.Add(args == null ? e.GetType().Name : args.MessageHeader + ": " + args.Message);
+		}
+
+		private static List<PlugIn> RegisteredLoggers()
+		{
+			string setup = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ACR.PRIVONO.Setup.exe");
+			using (Process process = Process.Start(new ProcessStartInfo("mono", "\"" + setup + "\"") { UseShellExecute = false }))
+			{
+				process.WaitForExit();
+				Assert.Equal(0, process.ExitCode);
+			}
+			Prefs.PlugIns.Clear();
+			Assert.True(new PlugInUtility().SetLoggerDriverList(true));
+			List<PlugIn> loggers = Prefs.PlugIns.Cast<PlugIn>().Where(p => LoggerTypes.Contains(p.TypeString)).OrderBy(p => p.TypeString, StringComparer.Ordinal).ToList();
+			Assert.Equal(LoggerTypes, loggers.Select(p => p.TypeString));
+			return loggers;
+		}
+
+		[Fact]
+		public void TheProgramLoadsEachSRLoggerPlugInFromItsDriversEntryAndShowsItsForms()
+		{
+			List<PlugIn> loggers = RegisteredLoggers();
+			string file = typeof(TRDriver).Assembly.Location;
+			PlugIn connection = new PlugIn(PlugInKey.ConnectionDriver);
+			connection.Path = Path.GetDirectoryName(file) + Path.DirectorySeparatorChar;
+			connection.Filename = Path.GetFileName(file);
+			connection.Namespace = "ACR.PRIVONO.TRDrivers";
+			connection.TypeString = "BaseConnection";
+			connection.WorkingNames = "";
+			Prefs.PlugIns.Clear();
+			Prefs.PlugIns.Add(connection);
+			foreach (PlugIn logger in loggers)
+			{
+				Prefs.PlugIns.Add(logger);
+			}
+
+			Prefs.OutputErrorMsg += OnError;
+			Prefs.OutputMsg += OnMessage;
+			List<Form> forms = new List<Form>();
+			try
+			{
+				TRDriver.TRDriverSingleton = new TRDriver();
+				TRDriver drivers = TRDriver.TRDriverSingleton;
+				drivers.SetDefaultConnections();
+				BaseConnection bc = Assert.Single(drivers.DefaultConnections.Cast<BaseConnection>());
+				bc.SetIconIndices();
+				bc.SetImageIndices();
+				drivers.SetDefaultLoggers(bc);
+				Assert.Equal(LoggerTypes.Length, drivers.DefaultLoggers.Count);
+				foreach (BaseLogger bl in drivers.DefaultLoggers)
+				{
+					Assert.Same(bc, bl.BConnection);
+					Assert.Equal(bl.PlugInInfo.Namespace + "." + bl.PlugInInfo.TypeString, bl.GetType().FullName);
+					bl.SetIconIndices();
+					bl.SetImageIndices();
+					Assert.True(bl.GetIconIndex(BaseLoggerIconIndexKey.LargeIcon) >= 0);
+
+					// The setup panel opens in a window and the status panel on a canvas in it, sized
+					// by the logger (Communication.DrawLoggerStatusGUI), for a logger whose
+					// description has been read (the status reply sets it).
+					bl.LoggerDescription = "Tank 1";
+					bl.StatusGUICoordinate = new Rectangle(0, 0, 688, 300);
+					bl.SetNewLoggerDisplay(true);
+					Form form = new Form();
+					forms.Add(form);
+					Panel canvas = new Panel();
+					form.Controls.Add(canvas);
+					form.Show();
+					Assert.True(bl.ShowSetupGUI(form, new Rectangle(0, 0, 600, 400)));
+					Assert.True(bl.ShowStatusGUI(canvas, bl.StatusGUICoordinate));
+					Application.DoEvents();
+					// An error while painting would have closed the window.
+					Assert.False(form.IsDisposed);
+				}
+				// The IR logger is an SR/SRP logger with its own type and family.
+				BaseLogger ir = drivers.DefaultLoggers.Cast<BaseLogger>().Single(l => l.PlugInInfo.TypeString == "IRLogger");
+				Assert.IsAssignableFrom<ACR.SR_SRPLogger.SR_SRPLogger>(ir);
+				Assert.Equal(2001, ir.LoggerType);
+				Assert.Equal("IRDL", ir.LoggerName);
+				Assert.Empty(m_Errors);
+			}
+			finally
+			{
+				forms.ForEach(f => f.Dispose());
+				Prefs.OutputErrorMsg -= OnError;
+				Prefs.OutputMsg -= OnMessage;
+				Prefs.PlugIns.Clear();
+			}
+		}
+
+		private static BaseLogger CreateLogger(string typeString)
+		{
+			PlugIn plugIn = RegisteredLoggers().Single(p => p.TypeString == typeString);
+			string file = typeof(TRDriver).Assembly.Location;
+			PlugIn connection = new PlugIn(PlugInKey.ConnectionDriver);
+			connection.Path = Path.GetDirectoryName(file) + Path.DirectorySeparatorChar;
+			connection.Filename = Path.GetFileName(file);
+			connection.Namespace = "ACR.PRIVONO.TRDrivers";
+			connection.TypeString = "BaseConnection";
+			Prefs.PlugIns.Clear();
+			TRDriver drivers = new TRDriver();
+			BaseConnection bc = drivers.CreateBaseConnection(connection, new BaseConnectionIDInfo());
+			return drivers.CreateBaseLogger(bc, plugIn);
+		}
+
+		private static string Setting(BaseLogger logger, string name)
+		{
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml(logger.GetLoggerInfo());
+			return doc.DocumentElement[name].InnerText;
+		}
+
+		[Fact]
+		public void TheSRLoggerConnectionSettingsFallBackToTheirDefaultsAndAnUnknownCableIsTheIC101()
+		{
+			BaseLogger logger = CreateLogger("SR_SRPLogger");
+
+			logger.SetLoggerInfo("<LoggerInfo><CableType>RFA</CableType><BlockSize>1024</BlockSize><InterCharSpacing>1</InterCharSpacing><Retries>7</Retries></LoggerInfo>");
+			Assert.Equal("RFA", Setting(logger, "CableType"));
+			Assert.Equal("1024", Setting(logger, "BlockSize"));
+			Assert.Equal("1", Setting(logger, "InterCharSpacing"));
+			Assert.Equal("7", Setting(logger, "Retries"));
+
+			// Settings missing from the stored text take their defaults again.
+			logger.SetLoggerInfo("<LoggerInfo><CableType>USB</CableType></LoggerInfo>");
+			Assert.Equal("IC-101", Setting(logger, "CableType"));
+			Assert.Equal("3000", Setting(logger, "BlockSize"));
+			Assert.Equal("0", Setting(logger, "InterCharSpacing"));
+			Assert.Equal("5", Setting(logger, "Retries"));
+		}
+
+		[Fact]
+		public void TheStartTimeDialogStartsAtTheDelayedStartAndTheEndTimeDialogAtTheEndOfTheChosenMemory()
+		{
+			ACR.SR_SRPLogger.SR_SRPLogger logger = (ACR.SR_SRPLogger.SR_SRPLogger)CreateLogger("SR_SRPLogger");
+			for (int i = 0; i < 4; i++)
+			{
+				logger.Channels[logger.AddNewChannel()].IsActive = true;
+			}
+			logger.AddNewChannel();
+			logger.SampleRate = 60;
+			logger.UserCapacity = 10 * 2048;
+			DateTime start = new DateTime(2026, 3, 1, 8, 0, 0);
+			logger.TimeDelayStart = start;
+
+			using (ACR.SR_SRPLogger.DTPK startTime = new ACR.SR_SRPLogger.DTPK(logger, "Logger Start", false))
+			{
+				Assert.Equal(start, startTime.GetTime());
+			}
+			// Ten blocks of 2048 readings shared by four active channels, one reading a minute.
+			using (ACR.SR_SRPLogger.DTPK endTime = new ACR.SR_SRPLogger.DTPK(logger, "Logger End", true))
+			{
+				Assert.Equal(start.AddSeconds(10 * 2048 * 60 / 4), endTime.GetTime());
+			}
+		}
+	}
+}
