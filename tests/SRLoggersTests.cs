@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using ACR.PRIVONO.Setup;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRPublic;
 using Xunit;
@@ -42,12 +42,7 @@ namespace PRIVONO.Tests
 
 		private static List<PlugIn> RegisteredLoggers()
 		{
-			string setup = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ACR.PRIVONO.Setup.exe");
-			using (Process process = Process.Start(new ProcessStartInfo("mono", "\"" + setup + "\"") { UseShellExecute = false }))
-			{
-				process.WaitForExit();
-				Assert.Equal(0, process.ExitCode);
-			}
+			Setup.WritePlugIns(Setup.ProgramFolder());
 			Prefs.PlugIns.Clear();
 			Assert.True(new PlugInUtility().SetLoggerDriverList(true));
 			List<PlugIn> loggers = Prefs.PlugIns.Cast<PlugIn>().Where(p => LoggerTypes.Contains(p.TypeString)).OrderBy(p => p.TypeString, StringComparer.Ordinal).ToList();

@@ -5,8 +5,8 @@ using ACR.PRIVONO.TRPublic;
 namespace ACR.PRIVONO.Asplash
 {
 	/// <summary>
-	/// The startup splash: an AsplashScreen run on a thread of its own, so it paints and counts down
-	/// while the main program loads, with the load progress in a bar along its bottom edge.
+	/// The startup splash: an AsplashScreen shown by the main program's thread while it loads (one
+	/// UI thread, as Mono's X11 driver needs), with the load progress in a bar along its bottom edge.
 	/// </summary>
 	public static class Splash
 	{
@@ -75,41 +75,30 @@ namespace ACR.PRIVONO.Asplash
 				return;
 			}
 			myIsPending = false;
-			ManualResetEvent shown = new ManualResetEvent(false);
-			Thread splashThread = new Thread(delegate()
+			AsplashScreen splash = new AsplashScreen(myIsDemo, 0);
+			ProgressBar progress = new ProgressBar();
+			progress.SetBounds(0, splash.ClientSize.Height - 4, splash.ClientSize.Width, 4);
+			splash.Controls.Add(progress);
+			progress.BringToFront();
+			splash.FormClosed += delegate
 			{
-				AsplashScreen splash = new AsplashScreen(myIsDemo, 0);
-				ProgressBar progress = new ProgressBar();
-				progress.SetBounds(0, splash.ClientSize.Height - 4, splash.ClientSize.Width, 4);
-				splash.Controls.Add(progress);
-				progress.BringToFront();
-				splash.Shown += delegate
+				lock (myLock)
 				{
-					lock (myLock)
-					{
-						mySplash = splash;
-						myProgress = progress;
-					}
-					shown.Set();
-				};
-				splash.FormClosed += delegate
-				{
-					lock (myLock)
-					{
-						mySplash = null;
-					}
-				};
-				Application.Run(splash);
-				shown.Set();
-			});
-			splashThread.IsBackground = true;
-			splashThread.SetApartmentState(ApartmentState.STA);
-			splashThread.Start();
-			shown.WaitOne();
+					mySplash = null;
+				}
+			};
+			splash.Show();
+			splash.Update();
+			lock (myLock)
+			{
+				mySplash = splash;
+				myProgress = progress;
+			}
 		}
 
 		/// <summary>
-		/// Runs a change on the splash thread; once the splash has closed, changes are dropped.
+		/// Runs a change on the splash, on the thread that made it, and repaints it; once the
+		/// splash has closed, changes are dropped.
 		/// </summary>
 		private static void Post(SplashChange change)
 		{
@@ -119,11 +108,12 @@ namespace ACR.PRIVONO.Asplash
 				{
 					AsplashScreen splash = mySplash;
 					ProgressBar progress = myProgress;
-					splash.BeginInvoke((MethodInvoker)delegate
+					splash.Invoke((MethodInvoker)delegate
 					{
 						if (!splash.IsDisposed)
 						{
 							change(splash, progress);
+							splash.Update();
 						}
 					});
 				}

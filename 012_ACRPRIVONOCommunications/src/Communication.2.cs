@@ -7,8 +7,6 @@ using System.Reflection;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRFileFrames;
 using ACR.PRIVONO.TRPublic;
-using ACR.PRIVONO.TRPublic.CtrlDelegates;
-using ACR.PRIVONO.TRPublic.Preferences;
 using ACR.PRIVONO.Sites;
 
 namespace ACR.PRIVONO.Communications
@@ -33,7 +31,7 @@ namespace ACR.PRIVONO.Communications
             // into the logger that raised the event. Every routing handler below follows the same
             // rule.
             try
-            { l(e); }
+            { ContactLoggerEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -52,7 +50,7 @@ namespace ACR.PRIVONO.Communications
         private void OnLoggerBackup(object sender, LoggerEventArgs e)
         {
             try
-            { m(e); }
+            { BackupLoggerEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -71,7 +69,7 @@ namespace ACR.PRIVONO.Communications
         private void OnLoggerEdit(object sender, LoggerEventArgs e)
         {
             try
-            { n(e); }
+            { EditLoggerEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -90,7 +88,7 @@ namespace ACR.PRIVONO.Communications
         private void OnLoggerClear(object sender, LoggerEventArgs e)
         {
             try
-            { o(e); }
+            { ClearLoggerEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -109,7 +107,7 @@ namespace ACR.PRIVONO.Communications
         private void OnLoggerClose(object sender, LoggerEventArgs e)
         {
             try
-            { p(e); }
+            { CloseLoggerEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -128,7 +126,7 @@ namespace ACR.PRIVONO.Communications
         private void OnLoggerMaximizeRealtime(object sender, LoggerEventArgs e)
         {
             try
-            { q(e); }
+            { MaximizeRealtimeLoggerEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -147,7 +145,7 @@ namespace ACR.PRIVONO.Communications
         private void OnLoggerStartRealtime(object sender, LoggerEventArgs e)
         {
             try
-            { r(e); }
+            { StartRealtimeLoggerEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -166,7 +164,7 @@ namespace ACR.PRIVONO.Communications
         private void OnLoggerStopRealtime(object sender, LoggerEventArgs e)
         {
             try
-            { s(e); }
+            { StopRealtimeLoggerEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -185,7 +183,7 @@ namespace ACR.PRIVONO.Communications
         private void OnLoggerSetupOK(object sender, LoggerEventArgs e)
         {
             try
-            { t(e); }
+            { SetupOKLoggerEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -204,7 +202,7 @@ namespace ACR.PRIVONO.Communications
         private void OnLoggerSetupApply(object sender, LoggerEventArgs e)
         {
             try
-            { u(e); }
+            { SetupApplyLoggerEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -223,7 +221,7 @@ namespace ACR.PRIVONO.Communications
         private void OnLoggerSetupCancel(object sender, LoggerEventArgs e)
         {
             try
-            { v(e); }
+            { SetupCancelLoggerEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -242,7 +240,7 @@ namespace ACR.PRIVONO.Communications
         private void OnLoggerSetupVChannelWizard(object sender, LoggerEventArgs e)
         {
             try
-            { w(e); }
+            { SetupVChannelWizardLoggerEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -261,7 +259,7 @@ namespace ACR.PRIVONO.Communications
         private void OnLoggerHelp(object sender, LoggerEventArgs e)
         {
             try
-            { x(e); }
+            { HelpLoggerEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -280,7 +278,7 @@ namespace ACR.PRIVONO.Communications
         private void OnLoggerClick(object sender, LoggerEventArgs e)
         {
             try
-            { y(e); }
+            { ClickLoggerEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -301,7 +299,7 @@ namespace ACR.PRIVONO.Communications
             // This handler passes the sender through as well as the arguments, unlike most routing
             // handlers.
             try
-            { z(sender, e); }
+            { IconifyLoggerEvent(sender, e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -321,7 +319,7 @@ namespace ACR.PRIVONO.Communications
         private void OnLoggerGetChannelStatus(object sender, LoggerEventArgs e)
         {
             try
-            { aa(e); }
+            { GetChannelStatusLoggerEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -340,7 +338,7 @@ namespace ACR.PRIVONO.Communications
         private void OnConnectionScan(object sender, ConnectionEventArgs e)
         {
             try
-            { ab(e); }
+            { ScanConnectionEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -359,7 +357,7 @@ namespace ACR.PRIVONO.Communications
         private void OnConnectionClose(object sender, ConnectionEventArgs e)
         {
             try
-            { ac(e); }
+            { CloseConnectionEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -378,7 +376,7 @@ namespace ACR.PRIVONO.Communications
         private void OnConnectionEditSettings(object sender, ConnectionEventArgs e)
         {
             try
-            { ad(e); }
+            { EditSettingsConnectionEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -397,7 +395,7 @@ namespace ACR.PRIVONO.Communications
         private void OnConnectionAddNewSettings(object sender, ConnectionEventArgs e)
         {
             try
-            { ae(e); }
+            { AddNewSettingsConnectionEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -416,7 +414,7 @@ namespace ACR.PRIVONO.Communications
         private void OnConnectionRefresh(object sender, ConnectionEventArgs e)
         {
             try
-            { af(e); }
+            { RefreshConnectionEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -435,7 +433,7 @@ namespace ACR.PRIVONO.Communications
         private void OnConnectionApplySystemSettings(object sender, ConnectionEventArgs e)
         {
             try
-            { ag(e); }
+            { ApplySystemSettingsConnectionEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -454,7 +452,7 @@ namespace ACR.PRIVONO.Communications
         private void OnConnectionClick(object sender, ConnectionEventArgs e)
         {
             try
-            { ah(e); }
+            { ClickConnectionEvent(e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -474,7 +472,7 @@ namespace ACR.PRIVONO.Communications
         {
             // This handler also forwards the sender together with the arguments.
             try
-            { ai(sender, e); }
+            { IconifyConnectionEvent(sender, e); }
             catch (Exception xCall)
             {
                 Preferences.PrefsSingleton.PromptErrorMsg(xCall,
@@ -682,7 +680,7 @@ namespace ACR.PRIVONO.Communications
                 // ShowDialog throws.
                 if (frmMultiActionsWizard != null)
                 { frmMultiActionsWizard.Dispose();}
-                b(null);
+                MultipleActionsWizardEnd(null);
             }
         }
 
@@ -799,7 +797,7 @@ namespace ACR.PRIVONO.Communications
                                 loggerM.XDriver.GraphFrame.Save(loggerM.XFilename);
                                 isFileSaved = true;
                             }
-                            f(loggerM.XDriver.GraphFrame);
+                            BackedupGraphShow(loggerM.XDriver.GraphFrame);
                             Application.DoEvents();
                         }
                         // The file is saved exactly once on every path that reaches this point,
@@ -883,7 +881,7 @@ namespace ACR.PRIVONO.Communications
                     OutputKey.BOTH_WITH_MSGBOX);
             }
             finally
-            { j(ref threadedLoggerNode, ref threadedConnNode); }
+            { EditLoggerBackupEnd(ref threadedLoggerNode, ref threadedConnNode); }
         }
 
         #endregion

@@ -285,9 +285,9 @@ namespace ACR.PRIVONO.Communications
 					// exactly one of FailedToStart or Started is always raised. Started is raised
 					// only when StartBackupData returned true.
 					if (wasBackupStarted == false) {
-						k.Invoke(BackupKey.FailedToStart, e);
+						BackupLoggerEnd.Invoke(BackupKey.FailedToStart, e);
 					} else {
-						k.Invoke(BackupKey.Started, e);
+						BackupLoggerEnd.Invoke(BackupKey.Started, e);
 					}
 
 			}
@@ -835,7 +835,7 @@ namespace ACR.PRIVONO.Communications
 			} finally {
 				// The working copy is passed on even when loading failed partway, so the caller
 				// always receives a tree.
-				this.a.Invoke(sitesNode);
+				this.LoadSitesEnd.Invoke(sitesNode);
 			}
 		}
 

@@ -367,7 +367,7 @@ namespace ACR.PRIVONO.Communications
 			{
 				// This runs in every case, so the working tree and the list of new connections are
 				// always passed on, even when the scan failed partway through.
-				c(xNode, xWorkArray);
+				ScanConnectionsEnd(xNode, xWorkArray);
 			}
 		}
 
@@ -563,7 +563,7 @@ namespace ACR.PRIVONO.Communications
 			}
 			finally
 			{
-				c(xNode, xWorkArray);
+				ScanConnectionsEnd(xNode, xWorkArray);
 			}
 		}
 
@@ -771,7 +771,7 @@ namespace ACR.PRIVONO.Communications
 			}
 			finally
 			{
-				c(xNode, xWorkArray);
+				ScanConnectionsEnd(xNode, xWorkArray);
 			}
 		}
 

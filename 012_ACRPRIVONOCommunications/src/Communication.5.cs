@@ -376,7 +376,7 @@ namespace ACR.PRIVONO.Communications
             }
             finally
             {
-                this.d(origConnNode, origAllLoggers, isDefaultAccessKeySet, isAdvisory);
+                this.ScanConnEnd(origConnNode, origAllLoggers, isDefaultAccessKeySet, isAdvisory);
             }
         }
       

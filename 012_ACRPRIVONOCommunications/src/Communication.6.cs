@@ -10,6 +10,7 @@ using ACR.PRIVONO.Sites;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRFileFrames;
 using ACR.PRIVONO.TRPublic;
+using ACR.PRIVONO.TRPublic.TRMessageBox.Controls;
 #endregion
 
 namespace ACR.PRIVONO.Communications {
@@ -107,7 +108,7 @@ namespace ACR.PRIVONO.Communications {
 						#region " Driver List "
 						for(int driverList=0;driverList<selectedPreferredList.Count;driverList++) {
 							mainLogger=new MainLogger();
-							mainLogger.XDriver=Communication.InitializeLoggerDriver(
+							mainLogger.XDriver=this.InitializeLoggerDriver(
 								copyConn.XDriver,
 								(string)selectedPreferredList[driverList]);
 							// A null driver means the preferred name could not be initialised, so
@@ -206,7 +207,7 @@ namespace ACR.PRIVONO.Communications {
 										mainLogger=new MainLogger();
 										mainLogger.XConnInfo=driverLogger.XConnInfo;
 										mainLogger.XLoggerInfo=driverLogger.XLoggerInfo;
-										mainLogger.XDriver=Communication.InitializeLoggerDriver(
+										mainLogger.XDriver=this.InitializeLoggerDriver(
 											copyConn.XDriver,
 											(string)selectedPreferredList[driverList]);
 										if(mainLogger.XDriver!=null) {
@@ -400,7 +401,7 @@ namespace ACR.PRIVONO.Communications {
 										removed+=", ";
 									}
 									removed+=copyConnNode.Nodes[tIdx].Text;
-									g(copyConn.XDriver.ConnectionName,loggerM2.XDriver.LoggerName);
+									CloseRealtimeOrphans(copyConn.XDriver.ConnectionName,loggerM2.XDriver.LoggerName);
 									copyConnNode.Nodes[tIdx].Remove();
 									t--;
 									#endregion
@@ -482,7 +483,7 @@ namespace ACR.PRIVONO.Communications {
 			} finally {
 				// Runs even after an exception so the cloned tree and logger list are always
 				// handed back with the warning flags.
-				this.d(copyConnNode,workLoggerNodes,isShowWarnMsg,isShowSerialWarnMsg);
+				this.ScanConnEnd(copyConnNode,workLoggerNodes,isShowWarnMsg,isShowSerialWarnMsg);
 			}
 		}
 
@@ -550,7 +551,7 @@ namespace ACR.PRIVONO.Communications {
 			} finally {
 				// Always raised; an empty logger name in the args means no backup was running for
 				// this logger.
-				this.k(BackupKey.CloseLogger,args);
+				this.BackupLoggerEnd(BackupKey.CloseLogger,args);
 			}
 		}
 		#endregion
@@ -694,7 +695,7 @@ namespace ACR.PRIVONO.Communications {
 				Preferences.PrefsSingleton.PromptErrorMsg(myException,MethodBase.GetCurrentMethod().Name,
 					MethodBase.GetCurrentMethod().DeclaringType.Name);
 			} finally {
-				this.i(ref threadedLoggerNode,ref threadedConnNode,isClearLogger);
+				this.EditLoggerSetupEnd(ref threadedLoggerNode,ref threadedConnNode,isClearLogger);
 			}
 		}
 		#endregion

@@ -9,7 +9,8 @@ using System.Resources;
 
 using ACR.PRIVONO.Sites;
 using ACR.PRIVONO.TRPublic;
-using ACR.PRIVONO.TRPublic.Preferences;
+using ACR.PRIVONO.TRPublic.TRMessageBox.Controls;
+using static ACR.PRIVONO.TRPublic.Preferences;
 using ACR.PRIVONO.TRDrivers;
 
 namespace ACR.PRIVONO.Communications

@@ -28,22 +28,16 @@ namespace ACR.PRIVONO.Communications
 		private DateTime myUSBInsertDT;
 		private string myUSBInsertID;
 		
-		public delegate void LoadSitesEndHandler(object sender);
 		public event LoadSitesEndHandler LoadSitesEnd;
 
-		public delegate void MultipleActionsWizardEndHandler(object sender);
 		public event MultipleActionsWizardEndHandler MultipleActionsWizardEnd;
 
-		public delegate void ScanConnectionsEndHandler(object sender);
 		public event ScanConnectionsEndHandler ScanConnectionsEnd;
 
-		public delegate void ScanConnEndHandler(object sender);
 		public event ScanConnEndHandler ScanConnEnd;
 
-		public delegate void BackedupGraphShowHandler(object sender);
 		public event BackedupGraphShowHandler BackedupGraphShow;
 
-		public delegate void CloseRealtimeOrphansHandler(object sender);
 		public event CloseRealtimeOrphansHandler CloseRealtimeOrphans;
 
 		private string m_Caption;
@@ -57,17 +51,25 @@ namespace ACR.PRIVONO.Communications
 		private TreeNode m_SitesNode;
 		private Thread m_SitesThread;
 
+		/// <summary>
+		/// Made once by the main program (AppMain.PrepCommunications). The bool is not read, as in
+		/// ResourcedMessagesInfo. Communications are waited on in up to 10 passes of 500 ms.
+		/// </summary>
+		public Communication(bool setDefaults)
+		{
+			myMessages = new ResourcedMessagesInfo(true);
+			LoadResourcesStructs();
+			m_CommsWaitInterval = 500;
+			m_CommsWaitCount = 10;
+		}
+
 		//Logger side
-		public delegate void LoggerClickHandler(LoggerMouseClickArgs e);
 		public event LoggerClickHandler LoggerClick;
 
-		public delegate void EditLoggerSetupEndHandler(object sender);
 		public event EditLoggerSetupEndHandler EditLoggerSetupEnd;
 
-		public delegate void EditLoggerBackupEndHandler(object sender);
 		public event EditLoggerBackupEndHandler EditLoggerBackupEnd;
 
-		public delegate void BackupLoggerEndHandler(object sender, BackUpFinishedArgs e);
 		public event BackupLoggerEndHandler BackupLoggerEnd;
 
 		public void BackupLoggerCancelledHandler(string loggerID)
@@ -130,85 +132,60 @@ namespace ACR.PRIVONO.Communications
 			finally 
 			{
 				// Raised from finally, so the cancelled result reaches listeners whether or not a
-				// matching logger was found and whether or not cancelling threw. The sender passed
-				// is BackupKey.ProgressCancelled rather than this object, so handlers tell cancel
-				// from finish by the sender.
+				// matching logger was found and whether or not cancelling threw. The status passed
+				// is BackupKey.ProgressCancelled, so handlers tell cancel from finish by it.
 				BackupLoggerEnd(BackupKey.ProgressCancelled, e);
 			}
 		}
 
 		//Log arriving on the tr app side
-		public delegate void ContactLoggerEventHandler(object sender);
 		public event ContactLoggerEventHandler ContactLoggerEvent;
 	
-		public delegate void BackupLoggerEventHandler(object sender);
 		public event BackupLoggerEventHandler BackupLoggerEvent;
 
-		public delegate void EditLoggerEventHandler(object sender);
 		public event EditLoggerEventHandler EditLoggerEvent;
 
-		public delegate void ClearLoggerEventHandler(object sender);
 		public event ClearLoggerEventHandler ClearLoggerEvent;
 
-		public delegate void CloseLoggerEventHandler(object sender);
 		public event CloseLoggerEventHandler CloseLoggerEvent;
 
-		public delegate void MaximizeRealtimeLoggerEventHandler(object sender);
 		public event MaximizeRealtimeLoggerEventHandler MaximizeRealtimeLoggerEvent;
 
-		public delegate void StartRealtimeLoggerEventHandler(object sender);
 		public event StartRealtimeLoggerEventHandler StartRealtimeLoggerEvent;
 
-		public delegate void StopRealtimeLoggerEventHandler(object sender);
 		public event StopRealtimeLoggerEventHandler StopRealtimeLoggerEvent;
 
-		public delegate void SetupOKLoggerEventHandler(object sender);
 		public event SetupOKLoggerEventHandler SetupOKLoggerEvent;
 
-		public delegate void SetupApplyLoggerEventHandler(object sender);
 		public event SetupApplyLoggerEventHandler SetupApplyLoggerEvent;
 
-		public delegate void SetupCancelLoggerEventHandler(object sender);
 		public event SetupCancelLoggerEventHandler SetupCancelLoggerEvent;
 
-		public delegate void SetupVChannelWizardLoggerEventHandler(object sender);
 		public event SetupVChannelWizardLoggerEventHandler SetupVChannelWizardLoggerEvent;
 
-		public delegate void HelpLoggerEventHandler(object sender);
 		public event HelpLoggerEventHandler HelpLoggerEvent;
 
-		public delegate void ClickLoggerEventHandler(object sender);
 		public event ClickLoggerEventHandler ClickLoggerEvent;
 
-		public delegate void IconifyLoggerEventHandler(object sender);
 		public event IconifyLoggerEventHandler IconifyLoggerEvent;
 
-		public delegate void GetChannelStatusLoggerEventHandler(object sender);
 		public event GetChannelStatusLoggerEventHandler GetChannelStatusLoggerEvent;
 
 		//Connection side
-		public delegate void ScanConnectionEventHandler(object sender);
 		public event ScanConnectionEventHandler ScanConnectionEvent;
 
-		public delegate void CloseConnectionEventHandler(object sender);
 		public event CloseConnectionEventHandler CloseConnectionEvent;
 
-		public delegate void EditSettingsConnectionEventHandler(object sender);
 		public event EditSettingsConnectionEventHandler EditSettingsConnectionEvent;
 
-		public delegate void AddNewSettingsConnectionEventHandler(object sender);
 		public event AddNewSettingsConnectionEventHandler AddNewSettingsConnectionEvent;
 
-		public delegate void RefreshConnectionEventHandler(object sender);
 		public event RefreshConnectionEventHandler RefreshConnectionEvent;
 
-		public delegate void ApplySystemSettingsConnectionEventHandler(object sender);
 		public event ApplySystemSettingsConnectionEventHandler ApplySystemSettingsConnectionEvent;
 
-		public delegate void ClickConnectionEventHandler(object sender);
 		public event ClickConnectionEventHandler ClickConnectionEvent;
 
-		public delegate void IconifyConnectionEventHandler(object sender);
 		public event IconifyConnectionEventHandler IconifyConnectionEvent;
 
 

@@ -91,6 +91,31 @@ namespace ACR.PRIVONO.Communications
 
         #endregion Private Fields
 
+        /// <summary>
+        /// Edits the setup of the logger in loggerNode, reached through the connection in connNode.
+        /// </summary>
+        public CommunicationDisplay(ref TreeNode loggerNode, ref TreeNode connNode)
+        {
+            InitializeComponent();
+            myLoggerNode = loggerNode;
+            myConnNode = connNode;
+            myMessages = new ResourcedMessagesInfo(true);
+            LoadResources();
+            LoadResourcesStructs();
+            ConfigureHelp("TRS2.chm");
+        }
+
+        /// <summary>
+        /// Puts the driver's setup control into the center panel at the driver's setup size and
+        /// sizes the form around it.
+        /// </summary>
+        private void DrawLoggerSetupGUI()
+        {
+            myLoggerBound = LoggerM.XDriver.SetupGUICoordinate;
+            Resizer(myLoggerBound.Size);
+            LoggerM.XDriver.ShowSetupGUI(panelCenter, myLoggerBound);
+        }
+
         #region Protected Destructors
 
         protected override void Dispose(bool disposing)
@@ -196,7 +221,7 @@ namespace ACR.PRIVONO.Communications
                 // form open.
                 if (LoggerM.XDriver.IsDirty)
                 {
-                    DialogResult resultSave = MBox.Show(this, Preferences.GetUnappliedRequest(), Preferences.AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
+                    DialogResult resultSave = MBox.Show(this, Preferences.GetUnappliedRequest(), Preferences.AppName, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, false);
                     // Lets the form repaint after the message box closes and before any port work
                     // starts.
                     Application.DoEvents();
@@ -305,7 +330,7 @@ namespace ACR.PRIVONO.Communications
                 // been approved.
                 if (!isClosing && !isPreApproved)
                 {
-                    if (MBox.Show(this, myMessages.SetupWarning.ResourcedValue, myMessages.LoggerSettings.ResourcedValue, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.OK)
+                    if (MBox.Show(this, myMessages.SetupWarning.ResourcedValue, myMessages.LoggerSettings.ResourcedValue, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, false) == DialogResult.OK)
                     {
                         isPreApproved = true;
                     }

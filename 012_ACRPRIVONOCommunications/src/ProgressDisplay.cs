@@ -874,6 +874,22 @@ Communications
 				Preferences.PrefsSingleton.PromptErrorMsg(err, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
 			}
 		}
+		/// <summary>
+		/// Starts a drag from the form or the top picture. The offset is the grabbed point in the
+		/// client area, negated, so the MouseMove handlers keep that point under the cursor.
+		/// </summary>
+		private void ProgressDisplay_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e) {
+			try {
+				Point clientPoint = this.PointToClient(((Control)sender).PointToScreen(e.Location));
+				myMouseOffset = new Point(-clientPoint.X, -clientPoint.Y);
+			}
+			catch(Exception err) {
+				Preferences.PrefsSingleton.PromptErrorMsg(err, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+			}
+		}
+		private void pictureTop_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e) {
+			ProgressDisplay_MouseDown(sender, e);
+		}
 		#endregion Move/Drag Events
 
 		#region Progress
@@ -1076,6 +1092,17 @@ Communications
 				// are used later to build the bottom label and tooltip.
 				myTitles[0] = GetResource("msgTimeRemaining", myTitles[0]);
 				myTitles[1] = GetResource("msgRate", myTitles[1]);
+			}
+			catch(Exception e) {
+				Preferences.PrefsSingleton.PromptErrorMsg(e, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+			}
+		}
+		/// <summary>
+		/// Gives the picture box the skin image stored under the resource name.
+		/// </summary>
+		private void LoadResourceImage(ref PictureBox argPicture, string resourceName) {
+			try {
+				argPicture.Image = (Image)Communications.Communication.RM.GetObject(resourceName, Communications.Communication.CI);
 			}
 			catch(Exception e) {
 				Preferences.PrefsSingleton.PromptErrorMsg(e, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);

@@ -410,5 +410,5 @@ namespace ACR.PRIVONO.Communications
 	/// Values follow declaration order, Started = 0 to Finished = 4, so reordering changes any
 	/// stored or compared number.
 	/// </summary>
-	public enum BackupKey{Started,FailedToStart,ProgressCancelled,CloseLogger,Finished};
+	public enum BackupKey{Started,FailedToStart,ProgressCancelled,CloseLogger,Finished,NotFinished=Started,CannotStart=FailedToStart,Failed=ProgressCancelled,Successful=Finished};
 }

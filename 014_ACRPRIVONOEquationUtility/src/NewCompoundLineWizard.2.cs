@@ -3,16 +3,11 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
-using ACR.PRIVONO.EquationLibrary;
 using QWhale.Editor;
-using QWhale.Contexts;
 using QWhale.Syntax;
 using QWhale.Syntax.Parsers;
 using C1.C1Zip;
-using ACR.PRIVONO.CCD;
 using System.Windows.Forms.Design;
-using QWhale.FrameWork;
-using ACR.PRIVONO.ListView;
 
 namespace ACR.PRIVONO.EquationUtility
 {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Xml.Schema;
 using QWhale.Editor;
 using QWhale.Syntax;
+using QWhale.Syntax.Parsers;
 using ACR.PRIVONO.TRPublic;
 
 #pragma warning disable 1591

@@ -10,6 +10,7 @@ namespace ACR.PRIVONO.EquationUtility
 	using QWhale.Common;
 	using QWhale.Editor;
 	using QWhale.Syntax;
+	using QWhale.Syntax.Parsers;
 
 	/// <summary>
 	/// Summary description for NewEditEquationWizard.

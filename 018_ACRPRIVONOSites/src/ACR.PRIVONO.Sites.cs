@@ -7,7 +7,6 @@ using System.Globalization;
 using C1.Win.C1FlexGrid;
 // local
 using ACR.PRIVONO.TRPublic;
-using ACR.PRIVONO.Drivers;
 
 
 namespace ACR.PRIVONO.Sites{

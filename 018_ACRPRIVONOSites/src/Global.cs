@@ -8,7 +8,7 @@ namespace ACR.PRIVONO.Sites
         Options
     }
 
-    public enum ControlKey
+    public enum EntryInfoControlKey
     {
         /// <summary>
         /// Explicit numbering keeps each kind tied to the int kept in EntryInfo.Control.
@@ -37,7 +37,44 @@ namespace ACR.PRIVONO.Sites
         SortCheck7 = 17,
         SortCheck8 = 18,
         SortCheck9 = 19,
-        SortCheck0 = 20
+        SortCheck0 = 20,
+
+        /// <summary>
+        /// Names Site uses for the nodes it writes: a network's loggers, the preferred loggers
+        /// and an option list whose value is the chosen index.
+        /// </summary>
+        StringList = TransferList,
+        InPlaceMultiString = PreferredList,
+        CheckList = IndexedList
+    }
+
+    /// <summary>
+    /// The EntryInfoControlKey values under the names of the inputs SiteInput shows for them.
+    /// </summary>
+    public enum SiteControl
+    {
+        ComboBox = EntryInfoControlKey.List,
+        PickList = EntryInfoControlKey.IndexedList,
+        DualList = EntryInfoControlKey.TransferList,
+        CheckDriversList = EntryInfoControlKey.PreferredList,
+        CheckList = EntryInfoControlKey.NonSortCheck
+    }
+
+    /// <summary>
+    /// The EntryInfoControlKey values under the names of the cells SiteSettingsUC shows for them.
+    /// </summary>
+    public enum ControlType
+    {
+        Comment = EntryInfoControlKey.None,
+        Text = EntryInfoControlKey.Box,
+        TextFixed = EntryInfoControlKey.List,
+        List = EntryInfoControlKey.IndexedList,
+        ListHeader = EntryInfoControlKey.GraySpace,
+        TitlePromptFixed = EntryInfoControlKey.TitleSpace,
+        TitlePromptPageHeader = EntryInfoControlKey.TabPageInfo,
+        Network = EntryInfoControlKey.TransferList,
+        ListMulti = EntryInfoControlKey.PreferredList,
+        Logger = EntryInfoControlKey.NonSortCheck
     }
 
     public struct EntryInfo
@@ -46,8 +83,8 @@ namespace ACR.PRIVONO.Sites
         public string Header;
         public string Prompt;
         /// <summary>
-        /// Holds a ControlKey value as a plain int, so it can carry numbers that match no
-        /// ControlKey member.
+        /// Holds an EntryInfoControlKey value as a plain int, so it can carry numbers that match
+        /// no EntryInfoControlKey member.
         /// </summary>
         public int Control;
         public string Options;
@@ -100,7 +137,18 @@ namespace ACR.PRIVONO.Sites
     {
         NetworkCapable,
         NetworkAdvanced,
-        RealtimeCapable
+        RealtimeCapable,
+
+        /// <summary>
+        /// Names Communications uses: networked loggers are listed, networks are detected and
+        /// realtime (standalone) status is kept by these flags.
+        /// </summary>
+        BatteryCheck = NetworkCapable,
+        TemperatureCheck = NetworkAdvanced,
+        RealtimeCheck = RealtimeCapable,
+        Network = NetworkCapable,
+        LoadFromNetwork = NetworkAdvanced,
+        Standalone = RealtimeCapable
     }
 
     public struct LoggerEntryInfo
@@ -116,13 +164,19 @@ namespace ACR.PRIVONO.Sites
     {
         LoggersName,
         PreferredLoggers,
-        LoggersInfoSettings
+        LoggersInfoSettings,
+        SCHEDULER = LoggersName,
+        SCHEDULED_ITEM = PreferredLoggers,
+        SITE_ITEM = LoggersInfoSettings
     }
 
     public enum TabKey
     {
         App,
         Device,
-        ConnLogger
+        ConnLogger,
+        AppInfo = App,
+        AppInstrumentInfo = Device,
+        AppEntityInfo = ConnLogger
     }
 }

@@ -25,6 +25,19 @@ namespace ACR.PRIVONO.Sites
 	public class Site
 	{
 		/// <summary>
+		/// Site - Made once by the main program (AppMain.PrepSites): loads the resourced texts
+		/// and brings the database columns up to date. Names the user gives sites and loggers
+		/// may not hold the SQL quote or the list separators ',' and '|'.
+		/// </summary>
+		public Site()
+		{
+			myMessages = new ResourcedMessagesInfo( true );
+			m_InvalidSiteChars = new char[] { '\'', ',', '|' };
+			m_NewLoggerDrivers = new ArrayList();
+			LoadResourcesExtra();
+			CheckDatabase();
+		}
+		/// <summary>
 		/// OpenDatabaseConnection - Opens and checks the internal database connection
 		/// </summary>
 		/// <param name="dbConnection">reference to database connection</param>
@@ -36,7 +49,7 @@ namespace ACR.PRIVONO.Sites
 
 			try {
 				// Sets and tries to open the database connection
-				dbConnection.ConnectionString = Preferences
+				dbConnection.ConnectionString = Preferences.PrefsSingleton
 												.PreferencesConnectionString( true );
 				dbConnection.Open();
 				returnValue = true;

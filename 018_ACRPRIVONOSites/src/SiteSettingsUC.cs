@@ -12,6 +12,10 @@ namespace ACR.PRIVONO.Sites
 		private const string NetworkXmlKey = "NetworkList";
 		private const string NetworkXmlDelimiter = "|";
 		private const int MultiEntryControl = 10;
+		/// <summary>
+		/// Grid columns: the label is column 0 and the value control column 1.
+		/// </summary>
+		private enum GridColumns { Control = 1 }
 		private System.Windows.Forms.TreeView myTreeSettings;
 		public event System.EventHandler ButtonsOnDelegate;
 		protected virtual void ButtonsOnHandler(System.EventArgs e) {if (ButtonsOnDelegate != null) ButtonsOnDelegate(this, e);}

@@ -465,7 +465,7 @@ namespace ACR.PRIVONO.TrendReader
         {
             try
             {
-                EquationUtility.EqnUtilitySingleton = new EquationUtility();
+                ACR.PRIVONO.EquationUtility.EquationUtility.EqnUtilitySingleton = new ACR.PRIVONO.EquationUtility.EquationUtility();
             }
             catch (System.Exception ex)
             {

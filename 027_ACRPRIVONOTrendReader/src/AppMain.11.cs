@@ -7,9 +7,7 @@ using System.Reflection;
 using System.Security.Principal;
 using System.Windows.Forms;
 using C1.Win.C1Command;
-using C1.Win.C1Input;
 using C1.Win.C1FlexGrid;
-using C1.Win.C1TrueDBGrid;
 using AxSHDocVw;
 using System.Management;
 using System.Net.NetworkInformation;
@@ -229,7 +227,7 @@ namespace ACR.PRIVONO.TrendReader
                         else
                         {
                             Preferences.PrefsSingleton.PromptMsg(myMessages.NewLoggerDriver.DefaultValue, myMessages.NewLoggerDriver.ResourcedValue, driverName, driverNameResourced, OutputKey.Both);
-                            MBox.Show(this, driverNameResourced, myMessages.NewLoggerDriver.ResourcedValue, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                            MBox.Show(this, driverNameResourced, myMessages.NewLoggerDriver.ResourcedValue, MessageBoxButtons.OK, MessageBoxIcon.Warning, false);
                         }
                     }
                 }

@@ -339,7 +339,7 @@ namespace ACR.PRIVONO.TrendReader
                             mainConn.XDriver.LocalName = mainConn.XDriver.ConnectionName;
                             mainNode.Text = mainConn.XDriver.ConnectionName;
                             mainConn.XDriver.ConfigureInfo(false, false);
-                            Site.SiteSingleton.SetAsSelectedSite(mainConn.XDriver.LocalName, mainConn.XDriver.ConnectionName);
+                            ACR.PRIVONO.Sites.Site.SiteSingleton.SetAsSelectedSite(mainConn.XDriver.LocalName, mainConn.XDriver.ConnectionName);
                             ConnectionsNameChange(sConn.NameFromUser, mainConn.XDriver.LocalName);
                             mainNode.Tag = mainConn;
                             int imageNdx = mainConn.XDriver.GetIconIndex(BaseConnectionIconIndexKey.ENABLE_ICON);

@@ -277,12 +277,12 @@ namespace ACR.PRIVONO.TrendReader
 					if( (int)myTrackerInfo.IndexFocus < (int)LimbKey.SavedReports
 							&& (int)myTrackerInfo.IndexFocus >= (int)LimbKey.AccessEquipment )
 					{
-                        this.DisplayDataFiles(ref tmpNode, AppMain.LimbKey.MyData);
+                        this.DisplayDataFiles(ref tmpNode, LimbKey.MyData);
 					}
 					else if( (int)myTrackerInfo.IndexFocus < (int)LimbKey.Configuration
 						&& (int)myTrackerInfo.IndexFocus >= (int)LimbKey.SavedReports )
 					{
-                        this.DisplayDataFiles(ref tmpNode, AppMain.LimbKey.Desktop);
+                        this.DisplayDataFiles(ref tmpNode, LimbKey.Desktop);
 					}
 				}
 			}
@@ -359,7 +359,7 @@ namespace ACR.PRIVONO.TrendReader
                 }
                 else
                 {
-                    if ( IsExistings[(int)LimbIndexKey.LogViewer] )
+                    if ( IsExistings[(int)ComponentKey.DataFolders] )
                     {
                         this.RefreshDataList();
                     }
@@ -875,7 +875,7 @@ namespace ACR.PRIVONO.TrendReader
 				
 				// The log viewer action can be visible but still disabled when the log viewer does
 				// not exist.
-				if( IsExistings[(int)LimbIndexKey.LogViewer] )
+				if( IsExistings[(int)ComponentKey.DataFolders] )
 				{
 					c1CommandActionsLogViewer.Enabled = true;
 				}

@@ -691,7 +691,7 @@ namespace ACR.PRIVONO.TrendReader
                                 connObj.XDriver.LocalName,
                                 myMessages.Busy.ResourcedValue),
                             MessageBoxButtons.OK,
-                            MessageBoxIcon.Exclamation);
+                            MessageBoxIcon.Exclamation, false);
 
                         System.Windows.Forms.Application.DoEvents();
                     }
@@ -791,7 +791,7 @@ namespace ACR.PRIVONO.TrendReader
                                 connObj.XDriver.LocalName,
                                 myMessages.Busy.ResourcedValue),
                             MessageBoxButtons.OK,
-                            MessageBoxIcon.Exclamation);
+                            MessageBoxIcon.Exclamation, false);
 
                         System.Windows.Forms.Application.DoEvents();
                     }
@@ -891,7 +891,7 @@ namespace ACR.PRIVONO.TrendReader
                                 connObj.XDriver.LocalName,
                                 myMessages.Busy.ResourcedValue),
                             MessageBoxButtons.OK,
-                            MessageBoxIcon.Exclamation);
+                            MessageBoxIcon.Exclamation, false);
 
                         System.Windows.Forms.Application.DoEvents();
                     }

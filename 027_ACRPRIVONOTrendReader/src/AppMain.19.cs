@@ -692,6 +692,24 @@ namespace ACR.PRIVONO.TrendReader
 				);
 			}
 		}
+		/// <summary>
+		/// Gives the picture box the image stored under its name, if the resources hold one.
+		/// </summary>
+		private void LoadResourceImage(ref PictureBox argPicture, string resourceName)
+		{
+			try
+			{
+				System.Drawing.Image image = (System.Drawing.Image)RM.GetObject(resourceName, CI);
+				if (image != null)
+				{
+					argPicture.Image = image;
+				}
+			}
+			catch (Exception rException)
+			{
+				Preferences.PrefsSingleton.PromptErrorMsg(rException, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
+			}
+		}
 		private void LoadResourcesSubCtl()
 		{
 			try

@@ -229,7 +229,7 @@ namespace ACR.PRIVONO.TrendReader
         if (isClearLogger)
         {
           this.myLoggerSetupForm.SetClearLoggerMessage(ref dlgTitle, ref dlgMsg);
-          if (ACR.PRIVONO.TRPublic.MBox.Show(this, dlgMsg, dlgTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.OK)
+          if (ACR.PRIVONO.TRPublic.MBox.Show(this, dlgMsg, dlgTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation, false) == DialogResult.OK)
           {
             this.myLoggerSetupForm.ProcessClearLogger(true);
           }
@@ -273,7 +273,7 @@ namespace ACR.PRIVONO.TrendReader
       }
       finally
       {
-        ((System.ComponentModel.IDisposable)myLoggerSetupForm).Dispose();
+        ((System.IDisposable)myLoggerSetupForm).Dispose();
         this.myLoggerSetupForm = null;
         ACR.PRIVONO.TRPublic.Preferences.PrefsSingleton.RealtimeTopMostOn();
       }

@@ -8,7 +8,6 @@ using SHDocVw;
 
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.Graph;
-using ACR.PRIVONO.TRPublic.Preferences;
 using ACR.PRIVONO.TRPublic;
 using ACR.PRIVONO.Sites;
 using ACR.PRIVONO.XLoggers;
@@ -20,7 +19,7 @@ using ACR.PRIVONO.Calibration;
 using ACR.PRIVONO.Communications;
 using ACR.PRIVONO.Asplash;
 using ACR.PRIVONO.LegacyFiles;
-using ACR.PRIVONO.DataFolders.DataFolder;
+using static ACR.PRIVONO.DataFolders.DataFolder;
 using ACR.PRIVONO.EquationUtility;
 
 namespace ACR.PRIVONO.TrendReader
@@ -48,9 +47,9 @@ namespace ACR.PRIVONO.TrendReader
             catch (Exception exr)
             {
                 // An index that is negative or not a defined ComponentKey falls back to
-                // TrendReaderComponent, so Enum.GetName always gets a defined value and the target
+                // None, so Enum.GetName always gets a defined value and the target
                 // text never shows a blank name.
-                if (!Enum.IsDefined(typeof(ComponentKey), componentIndex) || componentIndex < 0) componentIndex = (int)ComponentKey.TrendReaderComponent;
+                if (!Enum.IsDefined(typeof(ComponentKey), componentIndex) || componentIndex < 0) componentIndex = (int)ComponentKey.None;
                 // exMessage must hold a {0} placeholder for the exception message and exTarget one
                 // for the component name; a format item above {0} makes string.Format throw inside
                 // the catch, and that exception is not handled here.
@@ -69,7 +68,7 @@ namespace ACR.PRIVONO.TrendReader
             }
             catch (Exception exr)
             {
-                if (!Enum.IsDefined(typeof(ComponentKey), componentIndex) || componentIndex < 0) componentIndex = (int)ComponentKey.TrendReaderComponent;
+                if (!Enum.IsDefined(typeof(ComponentKey), componentIndex) || componentIndex < 0) componentIndex = (int)ComponentKey.None;
                 ErrorMessageDisplays.ShowError(MethodInfo.GetCurrentMethod().Name, string.Format(exMessage, exr.Message), string.Format(exTarget, Enum.GetName(typeof(ComponentKey), (ComponentKey)componentIndex)), exStack + exStackContinue);
             }
         }
@@ -91,7 +90,7 @@ namespace ACR.PRIVONO.TrendReader
             }
             catch (Exception exr)
             {
-                if (!Enum.IsDefined(typeof(ComponentKey), componentIndex) || componentIndex < 0) componentIndex = (int)ComponentKey.TrendReaderComponent;
+                if (!Enum.IsDefined(typeof(ComponentKey), componentIndex) || componentIndex < 0) componentIndex = (int)ComponentKey.None;
                 ErrorMessageDisplays.ShowError(MethodInfo.GetCurrentMethod().Name, string.Format(exMessage, exr.Message), string.Format(exTarget, Enum.GetName(typeof(ComponentKey), (ComponentKey)componentIndex)), exStack + exStackContinue);
             }
         }
@@ -106,7 +105,7 @@ namespace ACR.PRIVONO.TrendReader
             }
             catch (Exception exr)
             {
-                if (!Enum.IsDefined(typeof(ComponentKey), componentIndex) || componentIndex < 0) componentIndex = (int)ComponentKey.TrendReaderComponent;
+                if (!Enum.IsDefined(typeof(ComponentKey), componentIndex) || componentIndex < 0) componentIndex = (int)ComponentKey.None;
                 ErrorMessageDisplays.ShowError(MethodInfo.GetCurrentMethod().Name, string.Format(exMessage, exr.Message), string.Format(exTarget, Enum.GetName(typeof(ComponentKey), (ComponentKey)componentIndex)), exStack + exStackContinue);
             }
         }
@@ -122,7 +121,7 @@ namespace ACR.PRIVONO.TrendReader
             }
             catch (Exception exr)
             {
-                if (!Enum.IsDefined(typeof(ComponentKey), componentIndex) || componentIndex < 0) componentIndex = (int)ComponentKey.TrendReaderComponent;
+                if (!Enum.IsDefined(typeof(ComponentKey), componentIndex) || componentIndex < 0) componentIndex = (int)ComponentKey.None;
                 ErrorMessageDisplays.ShowError(MethodInfo.GetCurrentMethod().Name, string.Format(exMessage, exr.Message), string.Format(exTarget, Enum.GetName(typeof(ComponentKey), (ComponentKey)componentIndex)), exStack + exStackContinue);
             }
         }
@@ -137,7 +136,7 @@ namespace ACR.PRIVONO.TrendReader
             {
                 // Command-line files are opened only when the DataFolders component was marked
                 // present; otherwise every argument is ignored without a message.
-                if (AppMain.IsExistings[(int)ComponentKey.DataFoldersComponent])
+                if (AppMain.IsExistings[(int)ComponentKey.DataFolders])
                 {
                     // Index 0 is skipped, so a single-element array opens nothing; this assumes
                     // the first element is the program path, as with
@@ -225,39 +224,39 @@ namespace ACR.PRIVONO.TrendReader
 		#region Enums
 		private enum ActionsToggleKey
 		{
-			ActionsToggle,
-			ActionsNewFolder,
-			ActionsLogViewer,
-			ActionsImport,
-			ActionsScanConnections,
-			ActionsReloadSites,
-			ActionsScanPort,
-			ActionsCloseConnection,
-			ActionsAddSite,
-			ActionsScanSite,
-			ActionsSiteDelete,
-			ActionsContact,
-			ActionsBackup,
-			ActionsLoggerSetup,
-			ActionsCloseLogger,
-            ActionsMaximizeRealtime,
-            ActionsRealtimeOff,
-            ActionsRealtimeOn,
-            ActionsLoggerHelp,
-            ActionsScheduleOn,
-            ActionsScheduleOff,
-            ActionsRefreshConnection,
-			ActionsOpen,
-			ActionsAddGraph,
-			ActionsSetSchedule,
-			ActionsRename,
-            ActionsApplySettings,
-            ActionsSettings,
-            ActionsSystemSettings,
-            ActionsLoggerClear,
-            ActionsLoggerOK,
-            ActionsLoggerApply,
-            ActionsLoggerCancel
+			Toggle,
+			NewFolder,
+			LogViewer,
+			Import,
+			ScanConnections,
+			ReloadSites,
+			ScanPort,
+			CloseConnection,
+			AddSite,
+			ScanSite,
+			SiteDelete,
+			Contact,
+			Backup,
+			LoggerSetup,
+			CloseLogger,
+            MaximizeRealtime,
+            RealtimeOff,
+            RealtimeOn,
+            LoggerHelp,
+            ScheduleOn,
+            ScheduleOff,
+            RefreshConnection,
+			Open,
+			AddGraph,
+			SetSchedule,
+			Rename,
+            ApplySettings,
+            Settings,
+            SystemSettings,
+            LoggerClear,
+            LoggerOK,
+            LoggerApply,
+            LoggerCancel
 
 		}
 		private enum CommandStateChangeKey
@@ -273,23 +272,23 @@ namespace ACR.PRIVONO.TrendReader
 		/// </summary>
 		private enum ComponentKey
 		{
-            TrendReaderComponent,
-            TRPublicComponent,
-            AsplashComponent,
-            CalibrationComponent,
-            TRFileFramesComponent,
-            CommunicationsComponent,
-            DataFoldersComponent,
-            EquationsComponent,
-            EquationUtilitiesComponent,
-            GraphsComponent,
-            GraphSettingsControlComponent,
-            LegacyFilesComponent,
-            RealtimeComponent,
-            SitesComponent,
-            TRDriversComponent,
-            XConnectionsComponent,
-            XLoggersComponent
+            None,
+            AcrPublic,
+            Asplash,
+            Calibration,
+            CFileFrame,
+            Communications,
+            DataFolders,
+            Equations,
+            EquationUtilities,
+            Graphs,
+            GraphSettingsControl,
+            LegacyFiles,
+            Realtime,
+            Sites,
+            TRDrivers,
+            XConnections,
+            XLoggers
 		}
 		private enum DisplayKey
 		{
@@ -310,6 +309,7 @@ namespace ACR.PRIVONO.TrendReader
 		private enum FirstScanKey
 		{
 			Uncompleted,
+			NotCompleted = Uncompleted,
 			Completed,
             CompletedAndChecked
 		}
@@ -345,7 +345,15 @@ namespace ACR.PRIVONO.TrendReader
 			DesktopIE = 63,
 			DesktopRecycleBin = 64,
 			DesktopFileGPW = 65,
-            DesktopFileEQU = 66
+            DesktopFileEQU = 66,
+			DesktopControlPanel = 67,
+			DesktopFileCSV = 68,
+			DesktopFileCustom = 69,
+			TreeConnections = Connection,
+			TreeConnectionsRedirectors = 13,
+			TreeConnectionsRedirectorLoggers = 14,
+			TreeSites = Site,
+			TreeSitesLoggers = SiteLogger
 		}
 		#endregion
 

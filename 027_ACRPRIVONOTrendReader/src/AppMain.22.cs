@@ -82,13 +82,13 @@ public partial class AppMain : System.Windows.Forms.Form
 
 	private enum ViewToggleKey
 	{
-		ViewGoToBack,
-		ViewGoToForward,
-		ViewGoToHome,
-		ViewRefresh,
-		ViewStop,
-		ViewGoToSearch,
-		ViewGoToUp
+		GoBack,
+		GoForward,
+		GoHome,
+		Refresh,
+		Stop,
+		GoSearch,
+		GoUp
 	}
 
 	private enum TrackerKey

@@ -12,13 +12,10 @@ using ACR.PRIVONO.Calibration;
 using ACR.PRIVONO.Communications;
 using ACR.PRIVONO.DataFolders;
 using ACR.PRIVONO.EquationUtility;
-using ACR.PRIVONO.FileFrames;
 using ACR.PRIVONO.Graph;
 using ACR.PRIVONO.LegacyFiles;
 using ACR.PRIVONO.Realtime;
 using ACR.PRIVONO.Sites;
-using ACR.PRIVONO.DataLoggerDrivers;
-using ACR.PRIVONO.DataLoggers;
 
 using SHDocVw;
 

@@ -12,10 +12,7 @@ using ACR.PRIVONO.TRFileFrames;
 using ACR.PRIVONO.LegacyFiles;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRPublic;
-using ACR.PRIVONO.TRPublic.Preferences;
-using ACR.PRIVONO.TREquations4;
-using ACR.PRIVONO.TRGraph;
-using ACR.PRIVONO.TRData;
+using static ACR.PRIVONO.TRPublic.Preferences;
 using ACR.PRIVONO.DataFolders;
 using ACR.PRIVONO.Calibration;
 
@@ -233,7 +230,7 @@ namespace ACR.PRIVONO.TrendReader
 				{
 					//if not found or invalid, notify the user
 					string title = myMessages.FileNotFound.ResourcedValue;
-					MBox.Show(this, title + ": " + fileName, title, MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MBox.Show(this, title + ": " + fileName, title, MessageBoxButtons.OK, MessageBoxIcon.Error, false);
 				}
 			}
 			catch(System.Exception eR)

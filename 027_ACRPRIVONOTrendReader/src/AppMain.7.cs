@@ -10,19 +10,15 @@ using System.Drawing.Imaging;
 using ACR.PRIVONO.TRPublic;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.Graph;
-using ACR.PRIVONO.TRPublic.Win32Native;
 using ACR.PRIVONO.EquationUtility;
 using ACR.PRIVONO.DataFolders;
 using ACR.PRIVONO.XConnections;
-using ACR.PRIVONO.XConnections.Communications;
 using ACR.PRIVONO.XLoggers;
-using ACR.PRIVONO.XLoggers.Csv;
 using ACR.PRIVONO.Calibration;
 using ACR.PRIVONO.Sites;
 using ACR.PRIVONO.LegacyFiles;
 using ACR.PRIVONO.Realtime;
 using ACR.PRIVONO.Asplash;
-using ACR.PRIVONO.Communications.LoggerMessages;
 using ACR.PRIVONO.Communications;
 
 using AxSHDocVw;
@@ -618,7 +614,7 @@ namespace ACR.PRIVONO.TrendReader
                                     ConnectionEventArgs evtArg = new ConnectionEventArgs();
                                     // The event ID is cast to int because ConnectionEventID is
                                     // assigned an int here.
-                                    evtArg.ConnectionEventID = (int)ConnectionEventArgs.EVENT_EDIT_CONNECTION_SETTINGS;
+                                    evtArg.ConnectionEventID = (int)BaseConnectionEventKey.EditSettingsEvent;
                                     evtArg.ConnectionName = connName;
                                     OnConnectionEditSettingsHandler(evtArg);
                                 }

@@ -66,7 +66,7 @@ namespace ACR.PRIVONO.TrendReader
                             conn.XDriver.ConfigureInfo(false, false);
 
                             //then, apply the new site singleton properties:
-                            Site.SiteSingleton.SetAsSelectedSite(conn.XDriver.LocalName, conn.XDriver.ConnectionName);
+                            ACR.PRIVONO.Sites.Site.SiteSingleton.SetAsSelectedSite(conn.XDriver.LocalName, conn.XDriver.ConnectionName);
                             
                             //Now safe to update the node classifications:
                             ConnectionsNameChange(connNode.Text, conn.XDriver.LocalName);

@@ -10,6 +10,7 @@ using ACR.PRIVONO.Communications;
 using ACR.PRIVONO.TRPublic;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.Sites;
+using EntryInfo = ACR.PRIVONO.Sites.EntryInfo;
 using ACR.PRIVONO.LegacyFiles;
 
 namespace ACR.PRIVONO.TrendReader
@@ -423,9 +424,9 @@ namespace ACR.PRIVONO.TrendReader
                 {
                     titleLeftDisplay = " " + sLogger.NameFromDriver;
                 }
-                if (Site.SiteSingleton.IsStatusName)
+                if (ACR.PRIVONO.Sites.Site.SiteSingleton.IsStatusName)
                 {
-                    nodeValue8021 += ": " + Site.SiteSingleton.GetDefaultStatusName(sLogger.NameFromDriver);
+                    nodeValue8021 += ": " + ACR.PRIVONO.Sites.Site.SiteSingleton.GetDefaultStatusName(sLogger.NameFromDriver);
                 }
                 TreeNode loggerInfoNode = new TreeNode(nodeValue8021, nodeImageType, nodeImageType);
 
@@ -489,8 +490,8 @@ namespace ACR.PRIVONO.TrendReader
             bool retVal = false;
             try
             {
-                string eiQuery = Site.SiteSingleton.GetLoggerInfoSettingsQuery(argLoggerName, argLocalName);
-                argEIList = Site.SiteSingleton.GetInfoSettingsTransMatchList(argConnType, argLoggType, "", eiQuery, true);
+                string eiQuery = ACR.PRIVONO.Sites.Site.SiteSingleton.GetLoggerInfoSettingsQuery(argLoggerName, argLocalName);
+                argEIList = ACR.PRIVONO.Sites.Site.SiteSingleton.GetInfoSettingsTransMatchList(argConnType, argLoggType, "", eiQuery, true);
                 // A list needs at least two entries to give anything to show, because the first
                 // entry is skipped.
                 if ((argEIList != null) && argEIList.Count > 1)

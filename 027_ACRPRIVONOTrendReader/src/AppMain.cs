@@ -10,26 +10,14 @@ using ACR.PRIVONO;
 using ACR.PRIVONO.Calibration;
 using ACR.PRIVONO.Communications;
 using ACR.PRIVONO.DataFolders;
-using ACR.PRIVONO.Drivers;
 using ACR.PRIVONO.EquationUtility;
-using ACR.PRIVONO.Files;
 using ACR.PRIVONO.Graph;
 using ACR.PRIVONO.LegacyFiles;
-using ACR.PRIVONO.Launch;
 using ACR.PRIVONO.Sites;
-using ACR.PRIVONO.SysOp;
-using ACR.Utils;
-using ACR.Utils.General;
-using ACR.Utils.Help;
-using ACR.Utils.Text;
-using ACR.Utils.Strings;
-using ACR.Utils.Forms;
 using C1.Win.C1Command;
-using VCWiz;
 using ACR.PRIVONO.XLoggers;
 using AxSHDocVw;
 using SHDocVw;
-using TrendReader.Utils;
 
 namespace ACR.PRIVONO.TrendReader
 {
@@ -158,6 +146,24 @@ namespace ACR.PRIVONO.TrendReader
     private bool m_WebEnabled;
 
     #endregion
+
+    /// <summary>
+    /// Builds the window and its messages, then makes Preferences.PrefsSingleton (PrePrepCritical)
+    /// before AppMain_Load runs, since every later step reports through it.
+    /// </summary>
+    public AppMain()
+    {
+      this.RM = new ResourceManager("ACR.PRIVONO.TrendReader.LocString", typeof(AppMain).Assembly);
+      this.CI = CultureInfo.CurrentUICulture;
+      this.TipPrefix = "tip";
+      this.myMessages = new ResourcedMessagesInfo(true);
+      InitializeComponent();
+      PrePrepCritical();
+      LoadResources();
+      // The window exists before Application.Run shows it, so the Hide and Show that
+      // AppMain_Load does around PrepGui map it again under Mono as they do under Windows.
+      CreateHandle();
+    }
 
     #region Form Components
 

@@ -23,6 +23,7 @@ using ACR.PRIVONO.XLoggers;
 using AxSHDocVw;
 using C1.Win.C1Command;
 using TABKEY = ACR.PRIVONO.Sites.TabKey;
+using EntryInfo = ACR.PRIVONO.Sites.EntryInfo;
 
 namespace ACR.PRIVONO.TrendReader
 {

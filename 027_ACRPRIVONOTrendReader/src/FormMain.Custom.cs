@@ -67,7 +67,7 @@ namespace ACR.PRIVONO.TrendReader
 				trNodes.Sites.Node.Nodes.Clear();
 				panelLeftSites.Controls.Clear();
 
-				SConnection siteConnection = null;
+				SConnection siteConnection = default;
 				foreach (TreeNode nodeSite in sitesNode.Nodes)
 				{
 					bool isDriverExist = false;

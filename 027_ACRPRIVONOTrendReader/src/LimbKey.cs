@@ -11,5 +11,9 @@ internal enum LimbKey
 	CommunicationDrivers,
 	Scheduler,
 	MyData,
-	Desktop
+	Desktop,
+	// Bounds of the LimbIndexKey ranges RefreshDataList reads: data 5x, desktop 6x.
+	AccessEquipment = 50,
+	SavedReports = 60,
+	Configuration = 70
 }

@@ -1,0 +1,122 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using ACR.PRIVONO.Communications;
+using ACR.PRIVONO.Sites;
+using ACR.PRIVONO.TRDrivers;
+using ACR.PRIVONO.TRPublic;
+using Xunit;
+
+namespace PRIVONO.Tests
+{
+	/// <summary>
+	/// Communication as the main program drives it: the sites tree is loaded on the
+	/// communications thread and handed back through LoadSitesEnd (AppMain.12 and LoadedSites).
+	/// </summary>
+	[Collection("TRPublic")]
+	public class CommunicationsTests : IDisposable
+	{
+		private readonly ArrayList m_Errors = new ArrayList();
+		private readonly Form m_OldMain = Prefs.FormMain;
+		private readonly Form m_Main = new Form();
+
+		public CommunicationsTests()
+		{
+			Prefs.FormMain = m_Main;
+			Prefs.OutputErrorMsg += OnError;
+		}
+
+		public void Dispose()
+		{
+			Prefs.OutputErrorMsg -= OnError;
+			Prefs.PlugIns.Clear();
+			Prefs.FormMain = m_OldMain;
+			m_Main.Dispose();
+		}
+
+		private void OnError(object sender, EventArgs e)
+		{
+			MessageLogErrorArgs args = e as MessageLogErrorArgs;
+			m_Errors.Add(args == null ? e.ToString() : args.ErrorMessageHeader + ": " + args.ErrorException);
+		}
+
+		private static Preferences Prefs
+		{
+			get { return Preferences.PrefsSingleton; }
+		}
+
+		[Fact]
+		public void TheSitesTreeIsLoadedOnTheCommunicationsThreadWithTheSavedSites()
+		{
+			BaseConnection ethernet = SitesTests.StartSites("EthernetConnection");
+			foreach (SConnection old in Site.SiteSingleton.GetSites(false))
+			{
+				Site.SiteSingleton.SiteDelete(old.NameFromUser);
+			}
+			string[] info = { Site.SiteSingleton.AppXmlInfo, ethernet.GetDeviceInfo(), ethernet.ConnectionName };
+			Assert.True(Site.SiteSingleton.SiteAdd("North field", "EthernetConnection", info));
+
+			// The tree still shows a site that is no longer saved.
+			TreeNode sitesNode = new TreeNode("Sites");
+			sitesNode.Nodes.Add(new TreeNode("Gone") { Tag = new SConnection { NameFromUser = "Gone" } });
+			TreeNode loaded = null;
+			Communication.LoadSitesEndHandler handler = node => loaded = node;
+			Communication.CommsSingleton.LoadSitesEnd += handler;
+			try
+			{
+				Communication.CommsSingleton.LoadSites(sitesNode);
+				Assert.True(Communication.CommsSingleton.SitesThread.Join(10000));
+			}
+			finally
+			{
+				Communication.CommsSingleton.LoadSitesEnd -= handler;
+				Site.SiteSingleton.SiteDelete("North field");
+			}
+
+			Assert.NotNull(loaded);
+			TreeNode site = Assert.Single(loaded.Nodes.Cast<TreeNode>());
+			Assert.Equal("North field", site.Text);
+			Assert.Equal("EthernetConnection", ((SConnection)site.Tag).DriverType);
+			Assert.True(site.ImageIndex >= 0);
+			// the tree the program showed is left for it to replace
+			Assert.Equal("Gone", Assert.Single(sitesNode.Nodes.Cast<TreeNode>()).Text);
+			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
+		}
+		[Fact]
+		public void ABackupShowsItsProgressAndClosingItBeforeTheEndCancelsTheBackup()
+		{
+			Communication.CommsSingleton = new Communication(true);
+			Communication.CommsSingleton.ConnectionsNode = new TreeNode("Connections");
+			ArrayList ends = new ArrayList();
+			Communication.BackupLoggerEndHandler handler = (status, args) => ends.Add(status + " " + args.LoggerName);
+			Communication.CommsSingleton.BackupLoggerEnd += handler;
+			try
+			{
+				// AppMain.2 opens the progress window as the download starts.
+				Communication.CommsSingleton.DisplayLoggerBackupProgress(1000, "COM1", "Logger 1", "L1");
+				ProgressDisplay progress = Communication.ProgressDisplays.Cast<ProgressDisplay>().Single(pd => pd.LoggerID == "L1");
+				Assert.True(progress.Visible);
+				progress.ProgressPoll(250, 1000);
+				Assert.Equal(250, progress.Position);
+				Assert.StartsWith("25", progress.Text);
+				// the user closes it before the end
+				progress.Close();
+				Assert.Equal(new[] { BackupKey.ProgressCancelled + " L1" }, ends.Cast<string>());
+
+				// a finished download closes its window without a cancel
+				Communication.CommsSingleton.DisplayLoggerBackupProgress(10, "COM1", "Logger 2", "L2");
+				progress = Communication.ProgressDisplays.Cast<ProgressDisplay>().Single(pd => pd.LoggerID == "L2");
+				progress.ProgressComplete(true);
+				Assert.False(progress.Visible);
+				Assert.Single(ends);
+			}
+			finally
+			{
+				Communication.CommsSingleton.BackupLoggerEnd -= handler;
+			}
+			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
+		}
+	}
+}

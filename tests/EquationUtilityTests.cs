@@ -1,0 +1,381 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ACR.PRIVONO.EquationUtility;
+using ACR.PRIVONO.TRPublic;
+using Xunit;
+
+namespace PRIVONO.Tests
+{
+	/// <summary>
+	/// The equation utility as the main program calls it (AppMain.7, AppMain2): its wizards are
+	/// driven through their own controls, as a user would, from a timer while they are open.
+	/// </summary>
+	[Collection("TRPublic")]
+	public class EquationUtilityTests
+	{
+		private readonly TRPublicFixture m_Fixture;
+
+		public EquationUtilityTests(TRPublicFixture fixture)
+		{
+			m_Fixture = fixture;
+			// AppMain.10 PrepEquationUtility
+			EquationUtility.EqnUtilitySingleton = new EquationUtility();
+		}
+
+		private static Preferences Prefs
+		{
+			get { return Preferences.PrefsSingleton; }
+		}
+
+		private static T Find<T>(Form form, string name) where T : Control
+		{
+			return (T)form.Controls.Find(name, true).Single();
+		}
+
+		/// <summary>
+		/// Starts a wizard through the program's call and drives it once it is open. Any other
+		/// modal window that opens meanwhile (a message box) is closed and fails the test; the wizard is
+		/// closed at the end whatever happens, so no modal loop is left running.
+		/// </summary>
+		private static void Drive<TForm>(Action start, Action<TForm> steps) where TForm : Form
+		{
+			Exception failure = null;
+			string stray = null;
+			bool driven = false;
+			DateTime until = DateTime.Now.AddSeconds(60);
+			Timer timer = new Timer { Interval = 100 };
+			Timer watchdog = new Timer { Interval = 500 };
+			watchdog.Tick += delegate
+			{
+				foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !(f is TForm)).ToList())
+				{
+					stray = stray ?? other.GetType().Name + ": " + string.Join(" ", other.Controls.Cast<Control>().Select(c => c.Text));
+					other.Close();
+				}
+				if (DateTime.Now > until)
+				{
+					foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
+				}
+			};
+			timer.Tick += delegate
+			{
+				TForm form = Application.OpenForms.OfType<TForm>().FirstOrDefault();
+				if (form == null || driven) return;
+				driven = true;
+				timer.Stop();
+				try { steps(form); }
+				catch (Exception e) { failure = e; }
+				finally { if (!form.IsDisposed) form.Close(); }
+			};
+			timer.Start();
+			watchdog.Start();
+			try { start(); }
+			finally { timer.Stop(); watchdog.Stop(); }
+			Assert.Null(stray);
+			Assert.True(driven);
+			if (failure != null) throw new Exception("wizard step failed", failure);
+		}
+
+		private static void Click(Form form, string button)
+		{
+			Find<Button>(form, button).PerformClick();
+			Application.DoEvents();
+		}
+
+		private static void Select(Form form, string combo, string text)
+		{
+			ComboBox box = Find<ComboBox>(form, combo);
+			int index = box.Items.Cast<object>().Select(o => o.ToString()).ToList().FindIndex(s => s.Contains(text));
+			Assert.True(index >= 0, combo + " has no " + text);
+			box.SelectedIndex = index;
+			Application.DoEvents();
+		}
+
+		// The JR/TRH/Nautilus driver as TRDriver lists a loaded plug-in, so its loggers are offered.
+		private static PlugIn LoadDriver()
+		{
+			PlugIn driver = new PlugIn(PlugInKey.LoggerDriver) { TypeString = "JR_TRH_NautilusLogger", IsDriverInDefaultsList = true };
+			Prefs.PlugIns.Add(driver);
+			return driver;
+		}
+
+		// A user equation for channel type 1 at resolution 0, which the JR1000 logger lists.
+		private static StruEquationInfo AddEquation(string source, int unit = 12)
+		{
+			string guid = Guid.NewGuid().ToString("N");
+			StruEquationInfo equ = new StruEquationInfo
+			{
+				EqnGUID = guid, EqnDescription = "Export " + guid.Substring(0, 6), EqnSource = source,
+				EqnFactory = false, EqnUnitNumber = unit, LoggerResolution = 0, EqnChannelType = 1, EqnNumber = new Random().Next(100, 30000)
+			};
+			Assert.True(Prefs.AddEquationToDB(equ));
+			return equ;
+		}
+
+		// Exports the equation through the export wizard, as AppMain.7's menu command does.
+		private static void Export(StruEquationInfo equ, string file)
+		{
+			PlugIn driver = LoadDriver();
+			try
+			{
+				Drive<ExportEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.ExportEquation()), form =>
+				{
+					Select(form, "comboLogger", "JR1000");
+					Select(form, "comboChannel", "[1]");
+					Select(form, "comboEquationNumber", equ.EqnDescription);
+					Click(form, "cmdNext");
+					Find<TextBox>(form, "textFilename").Text = file;
+					Click(form, "cmdNext");
+					Assert.Equal(file, Find<Label>(form, "lblSummaryFilename").Text);
+					Click(form, "cmdNext");
+				});
+			}
+			finally { Prefs.PlugIns.Remove(driver); }
+		}
+
+		[Fact]
+		public void AnEquationIsExportedToAnEqnFileAndItsInformationReadBack()
+		{
+			StruEquationInfo equ = AddEquation("ANSWER0 = SOURCE0 * 2");
+			string file = Path.Combine(m_Fixture.Folder, equ.EqnDescription + ".eqn");
+			Export(equ, file);
+
+			// AppMain2 shows an equation file's information from GetEquationInfo.
+			StruEquationInfo read = new StruEquationInfo();
+			Assert.True(EquationUtility.EqnUtilitySingleton.GetEquationInfo(file, ref read));
+			Assert.Equal(equ.EqnGUID, read.EqnGUID);
+			Assert.Equal(equ.EqnSource, read.EqnSource);
+			Assert.Equal(equ.EqnDescription, read.EqnDescription);
+			Assert.Equal(1, read.EqnChannelType);
+			Assert.Equal(equ.EqnNumber, read.EqnNumber);
+			Assert.Equal(12, read.EqnUnitNumber);
+			Assert.Equal((int)EnumEqnLoggerType.LOGGER_LEGACY, read.EqnLoggerType);
+		}
+
+		[Fact]
+		public void AnExportedEquationFileIsImportedBackIntoTheConfiguration()
+		{
+			StruEquationInfo equ = AddEquation("ANSWER0 = SOURCE0 + 5");
+			string file = Path.Combine(m_Fixture.Folder, equ.EqnDescription + ".eqn");
+			Export(equ, file);
+			equ.EqnLoggerType = 801;
+			Assert.True(Prefs.DeleteEquation(equ));
+			StruEquationInfo gone = new StruEquationInfo();
+			Assert.False(Prefs.GetEquationSource(equ.EqnGUID, ref gone));
+
+			// A file opened from the data folder tree (FormMain.Custom, AppMain.15).
+			Drive<NewImportEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.ImportEquation(file, null)), form =>
+			{
+				Assert.True(Find<Button>(form, "cmdNext").Enabled);
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+				Assert.True(form.IsCompilationPassed());
+				Click(form, "cmdNext");
+			});
+
+			StruEquationInfo read = new StruEquationInfo();
+			Assert.True(Prefs.GetEquationSource(equ.EqnGUID, ref read));
+			Assert.Equal(equ.EqnSource, read.EqnSource);
+			Assert.Equal(equ.EqnDescription, read.EqnDescription);
+		}
+
+		[Fact]
+		public void TheCompoundLineWizardSavesANewCompoundLineEquation()
+		{
+			string description = "Compound " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			Assert.True(EquationUtility.EqnUtilitySingleton.CompoundLineWizard(null));
+			NewCompoundLineWizard form = Application.OpenForms.OfType<NewCompoundLineWizard>().Single();
+			try
+			{
+				Application.DoEvents();
+				Find<RadioButton>(form, "radioButtonNew").Checked = true;
+				Click(form, "cmdNext");
+				Find<RadioButton>(form, "radioSysUnit").Checked = true;
+				Find<ComboBox>(form, "comboBoxSysUnit").SelectedIndex = 0;
+				Find<ComboBox>(form, "comboBoxSysSubunit").SelectedIndex = 0;
+				Click(form, "cmdNext");
+				Find<TextBox>(form, "textBoxDescription").Text = description;
+				Control editor = form.Controls.Find("syntaxEditor", true).Single();
+				editor.Text = "ANSWER0 = SOURCE0 + SOURCE1";
+				Click(form, "cmdNext");
+				Assert.Equal(description, Find<TextBox>(form, "textBoxDescOut").Text);
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+				Assert.True(form.IsDisposed);
+			}
+			finally { if (!form.IsDisposed) form.Close(); }
+
+			// Compound line equations are stored for logger type 0 on channel 0, listed as "description  [number]".
+			ArrayList list = new ArrayList();
+			Assert.True(Prefs.GetApplicableEquations(0, 0, ref list));
+			StruShortEquationInfo saved = list.Cast<StruShortEquationInfo>().Single(e => e.EqnDescription.StartsWith(description + " "));
+			StruEquationInfo read = new StruEquationInfo();
+			Assert.True(Prefs.GetEquationSource(saved.EqnGUID, ref read));
+			Assert.Contains("ANSWER0 = SOURCE0 + SOURCE1", read.EqnSource);
+			Assert.False(read.EqnFactory);
+		}
+
+		[Fact]
+		public void TheDeleteWizardRemovesTheChosenEquation()
+		{
+			StruEquationInfo equ = AddEquation("ANSWER0 = SOURCE0 - 1");
+			PlugIn driver = LoadDriver();
+			try
+			{
+				Drive<DeleteEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.DeleteEquation()), form =>
+				{
+					Select(form, "comboLogger", "JR1000");
+					Select(form, "comboChannel", "[1]");
+					Select(form, "comboEquationNumber", equ.EqnDescription);
+					Click(form, "cmdNext");
+					Click(form, "cmdNext");
+					Click(form, "cmdNext");
+				});
+			}
+			finally { Prefs.PlugIns.Remove(driver); }
+
+			StruEquationInfo read = new StruEquationInfo();
+			Assert.False(Prefs.GetEquationSource(equ.EqnGUID, ref read));
+		}
+
+		[Fact]
+		public void ANewEmptyEquationIsSavedAndOpenedInTheEditWizard()
+		{
+			string description = "New " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			PlugIn driver = LoadDriver();
+			try
+			{
+				Drive<NewEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.AddNewEquation(null)), form =>
+				{
+					Select(form, "comboLogger", "JR1000");
+					Select(form, "comboChannel", "[1]");
+					Find<ComboBox>(form, "comboBoxBaseEqu").SelectedIndex = 0;
+					Click(form, "cmdNext");
+					Find<RadioButton>(form, "radioNewEquSysUnit").Checked = true;
+					Select(form, "comboBoxNewEquSysUnit", "");
+					Find<ComboBox>(form, "comboBoxNewEquSysSubunit").SelectedIndex = 0;
+					Click(form, "cmdNext");
+					Find<RadioButton>(form, "radioEquTypeEmpty").Checked = true;
+					Click(form, "cmdNext");
+					ListBox reserved = Find<ListBox>(form, "listBoxReservedEqu");
+					int number = Enumerable.Range(1, 255).First(n => !reserved.Items.Cast<object>().Contains(n));
+					Find<TextBox>(form, "textBoxEquNumber").Text = number.ToString();
+					Find<TextBox>(form, "textEquDesc").Text = description;
+					Click(form, "cmdNext");
+					Click(form, "cmdNext");
+					Assert.True(form.IsEmptyEquation());
+					Click(form, "cmdNext");
+				});
+			}
+			finally { Prefs.PlugIns.Remove(driver); }
+
+			// An empty equation goes on to the edit wizard, located on the new equation, where its
+			// source is written and saved.
+			NewEditEquWizard edit = Application.OpenForms.OfType<NewEditEquWizard>().Single();
+			try
+			{
+				Assert.Equal(description, Find<TextBox>(edit, "textBoxChangeDesc").Text);
+				edit.Controls.Find("syntaxEditor", true).Single().Text = "ANSWER0 = SOURCE0 * 3";
+				Click(edit, "cmdNext");
+				Click(edit, "cmdNext");
+				Click(edit, "cmdNext");
+				Assert.True(edit.IsDisposed);
+			}
+			finally { if (!edit.IsDisposed) edit.Close(); }
+
+			ArrayList list = new ArrayList();
+			Assert.True(Prefs.GetApplicableEquations(801, 1, ref list));
+			StruShortEquationInfo saved = list.Cast<StruShortEquationInfo>().Single(e => e.EqnDescription.StartsWith(description + " "));
+			StruEquationInfo read = new StruEquationInfo();
+			Assert.True(Prefs.GetEquationSource(saved.EqnGUID, ref read));
+			Assert.Contains("ANSWER0 = SOURCE0 * 3", read.EqnSource);
+		}
+
+		[Fact]
+		public void AnImportedEquationWhoseGuidExistsOverwritesTheStoredOne()
+		{
+			StruEquationInfo equ = AddEquation("ANSWER0 = SOURCE0 / 4");
+			string file = Path.Combine(m_Fixture.Folder, equ.EqnDescription + ".eqn");
+			Export(equ, file);
+			StruEquationInfo changed = equ;
+			changed.EqnSource = "ANSWER0 = SOURCE0 / 8";
+			Assert.True(Prefs.AddEquationToDB(changed));
+
+			Drive<NewImportEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.ImportEquation(file, null)), form =>
+			{
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+			});
+
+			StruEquationInfo read = new StruEquationInfo();
+			Assert.True(Prefs.GetEquationSource(equ.EqnGUID, ref read));
+			Assert.Equal(equ.EqnSource, read.EqnSource);
+		}
+
+		[Fact]
+		public void AUserUnitTravelsWithTheExportedEquationAndItsLowestSubUnitIsTheDefault()
+		{
+			int unit = Prefs.GetNextAvailableUnitNumber();
+			StruUnitInfo info = new StruUnitInfo { Unit = unit, UnitDescription = "Flow", Dirty = DirtyFlags.ADDED };
+			ArrayList subunits = new ArrayList();
+			subunits.Add(new StruSubUnitInfo { Unit = unit, SubUnit = 2, SubUnitDescription = "Litres", SubUnitSymbol = "l/s", SubUnitScale = 1000, SubUnitOffset = 0 });
+			subunits.Add(new StruSubUnitInfo { Unit = unit, SubUnit = 1, SubUnitDescription = "Cubic metres", SubUnitSymbol = "m3/s", SubUnitScale = 1, SubUnitOffset = 0.5 });
+			Assert.True(Prefs.AddUnitToDB(ref info, ref subunits));
+			StruEquationInfo equ = AddEquation("ANSWER0 = SOURCE0", unit);
+			string file = Path.Combine(m_Fixture.Folder, equ.EqnDescription + ".eqn");
+			Export(equ, file);
+
+			StruEquationInfo read = new StruEquationInfo();
+			Assert.True(EquationUtility.EqnUtilitySingleton.GetEquationInfo(file, ref read));
+			Assert.Equal(unit, read.EqnUnitNumber);
+			Assert.Equal("Flow", read.EqnUnitDescription);
+			Assert.Equal(1, read.DefSubUnit);
+			Assert.Equal("m3/s", read.DefSubUnitSymbol);
+			Assert.Equal(0.5, read.DefSubUnitOffset);
+		}
+
+		[Fact]
+		public void AnOldEquFileIsConvertedToTheNewEquationForm()
+		{
+			string name = "OLD " + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+			int number = new Random().Next(31000, 32000);
+			string file = Path.Combine(m_Fixture.Folder, name + ".equ");
+			File.WriteAllText(file, "[INIT]\r\nNAME=" + name + "\r\nUNIT=V\r\nEQN=7\r\nAUTOSCALE=1\r\nTEMP = ABS(SOURCE0)\r\nANSWER0 = TEMP * 2\r\n");
+			PlugIn driver = LoadDriver();
+			try
+			{
+				Drive<NewImportEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.ImportEquation(file, null)), form =>
+				{
+					Assert.Equal("7", Find<TextBox>(form, "textEqu").Text);
+					Click(form, "cmdNext");
+					Select(form, "comboLogger", "JR1000");
+					Select(form, "comboChannel", "[1]");
+					Find<TextBox>(form, "textEqu").Text = number.ToString();
+					Click(form, "cmdNext");
+					Click(form, "cmdNext");
+					Click(form, "cmdNext");
+					Click(form, "cmdNext");
+					Click(form, "cmdNext");
+				});
+			}
+			finally { Prefs.PlugIns.Remove(driver); }
+
+			// The old header names the equation; ABS becomes Math.Abs and TEMP is declared.
+			ArrayList list = new ArrayList();
+			Assert.True(Prefs.GetApplicableEquations(801, 1, ref list));
+			StruShortEquationInfo saved = list.Cast<StruShortEquationInfo>().Single(e => e.EqnDescription.StartsWith(name + " "));
+			Assert.Equal(number, saved.EqnNumber);
+			StruEquationInfo read = new StruEquationInfo();
+			Assert.True(Prefs.GetEquationSource(saved.EqnGUID, ref read));
+			Assert.Contains("DIM TEMP", read.EqnSource.ToUpper());
+			Assert.Contains("TEMP = MATH.ABS(SOURCE0)", read.EqnSource);
+			Assert.Equal(1, read.EqnUnitNumber);
+		}
+	}
+}

@@ -1,0 +1,174 @@
+using System;
+using System.Collections;
+using System.Linq;
+using System.Windows.Forms;
+using ACR.PRIVONO.Communications;
+using ACR.PRIVONO.Setup;
+using ACR.PRIVONO.Sites;
+using ACR.PRIVONO.TRDrivers;
+using ACR.PRIVONO.TRPublic;
+using Xunit;
+
+namespace PRIVONO.Tests
+{
+	/// <summary>
+	/// Sites, the saved connections, as the main program joins them: the connection plug-ins and
+	/// their site defaults are loaded at start (AppMain.PrepSites, PrepCommunications and
+	/// PrepDriverDefaults), and the user adds, renames and deletes a site through Communication.
+	/// </summary>
+	[Collection("TRPublic")]
+	public class SitesTests : IDisposable
+	{
+		private readonly ArrayList m_Errors = new ArrayList();
+		private readonly Form m_OldMain = Prefs.FormMain;
+		private readonly Form m_Main = new Form();
+
+		public SitesTests()
+		{
+			// The main program's window (AppMain.9), on whose thread the drivers add their icons;
+			// it owns the dialogs the tests answer.
+			Prefs.FormMain = m_Main;
+			m_Main.Show();
+			m_Main.Activate();
+			Application.DoEvents();
+			Prefs.OutputErrorMsg += OnError;
+		}
+
+		public void Dispose()
+		{
+			Prefs.OutputErrorMsg -= OnError;
+			Prefs.PlugIns.Clear();
+			Prefs.FormMain = m_OldMain;
+			m_Main.Dispose();
+		}
+
+		private void OnError(object sender, EventArgs e)
+		{
+			MessageLogErrorArgs args = e as MessageLogErrorArgs;
+			m_Errors.Add(args == null ? e.ToString() : args.ErrorMessageHeader + ": " + args.ErrorException);
+		}
+
+		private static Preferences Prefs
+		{
+			get { return Preferences.PrefsSingleton; }
+		}
+
+		// AppMain.PrepDriverBases, PrepSites, PrepCommunications and PrepDriverDefaults.
+		internal static BaseConnection StartSites(string connectionType)
+		{
+			Setup.WritePlugIns(Setup.ProgramFolder());
+			Prefs.PlugIns.Clear();
+			TRDriver.TRDriverSingleton = new TRDriver();
+			Assert.True(new PlugInUtility().SetConnectionDriverList(true));
+			Site.SiteSingleton = new Site();
+			Communication.CommsSingleton = new Communication(true);
+			TRDriver.TRDriverSingleton.SetDefaultConnections();
+			foreach (BaseConnection bc in TRDriver.TRDriverSingleton.DefaultConnections)
+			{
+				bc.SetIconIndices();
+				bc.SetImageIndices();
+				Site.SiteSingleton.SetExclusiveListDefaults(bc.PlugInInfo.TypeString);
+				Site.SiteSingleton.SetScanOptionsSettingDefaults(bc.PlugInInfo.TypeString);
+			}
+			Site.SiteSingleton.SetAppInfoDefaults();
+			return TRDriver.TRDriverSingleton.DefaultConnections.Cast<BaseConnection>().Single(bc => bc.GetType().Name == connectionType);
+		}
+
+		private static SConnection[] SavedSites()
+		{
+			return Site.SiteSingleton.GetSites(false).Cast<SConnection>().ToArray();
+		}
+
+		[Fact]
+		public void AConnectionIsSavedAsASiteWithItsSettingsRenamedAndDeleted()
+		{
+			BaseConnection ethernet = StartSites("EthernetConnection");
+			foreach (SConnection old in SavedSites())
+			{
+				Site.SiteSingleton.SiteDelete(old.NameFromUser);
+			}
+			ethernet.XAppInfo = Site.SiteSingleton.AppXmlInfo;
+			ethernet.XDeviceInfo = ethernet.GetDeviceInfo();
+			TreeNode connNode = new TreeNode(ethernet.ConnectionName);
+			connNode.Tag = new MainConnection { XDriver = ethernet };
+
+			string id = "";
+			// The site is named in the input box; it is not made a system connection.
+			using (User user = new User("North field", "No"))
+			{
+				Assert.True(Communication.CommsSingleton.AddSite(connNode, ref id));
+			}
+			SConnection site = Assert.Single(SavedSites());
+			Assert.Equal("North field", site.NameFromUser);
+			Assert.Equal(ethernet.ConnectionName, site.NameFromDriver);
+			Assert.Equal("EthernetConnection", site.DriverType);
+			Assert.False(site.IsFlagged);
+			Assert.Equal(Site.SiteSingleton.AppXmlInfo, site.AppInfo);
+			// A scan of the site reads its saved settings back.
+			SConnection scanned = new SConnection { NameFromUser = "North field" };
+			Communication.CommsSingleton.SetSiteAppAndDevice(ref scanned);
+			Assert.Equal(Site.SiteSingleton.AppXmlInfo, scanned.AppInfo);
+
+			TreeNode siteNode = new TreeNode(site.NameFromUser);
+			siteNode.Tag = site;
+			using (User user = new User("South field"))
+			{
+				Assert.True(Communication.CommsSingleton.RenameSite(ref siteNode, "North field"));
+			}
+			Assert.Equal("South field", siteNode.Text);
+			Assert.Equal("South field", Assert.Single(SavedSites()).NameFromUser);
+
+			using (User user = new User("OK"))
+			{
+				Assert.True(Communication.CommsSingleton.DeleteSite(siteNode, ref id));
+			}
+			Assert.Empty(SavedSites());
+			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
+		}
+		[Fact]
+		public void TheSettingsDialogOfASavedSiteOpensAndASecondSiteOfTheSameNameIsRefused()
+		{
+			BaseConnection ethernet = StartSites("EthernetConnection");
+			foreach (SConnection old in SavedSites())
+			{
+				Site.SiteSingleton.SiteDelete(old.NameFromUser);
+			}
+			string[] info = { Site.SiteSingleton.AppXmlInfo, ethernet.GetDeviceInfo(), ethernet.ConnectionName };
+			Assert.True(Site.SiteSingleton.SiteAdd("North field", "EthernetConnection", info));
+			Assert.False(Site.SiteSingleton.SiteAdd("North field", "SerialConnection", info));
+			Assert.Equal("EthernetConnection", Assert.Single(SavedSites()).DriverType);
+
+			// AppMain.12 EditConnSiteSettings
+			TreeNode settingsNode = new TreeNode("North field");
+			SiteDisplay settings = new SiteDisplay(ref settingsNode, "North field", "EthernetConnection", false);
+			try
+			{
+				settings.Show();
+				Application.DoEvents();
+				Assert.Equal("Connection Settings North field", settings.Text);
+				settings.Close();
+				Assert.False(settings.Proceed);
+			}
+			finally
+			{
+				settings.Dispose();
+				Site.SiteSingleton.SiteDelete("North field");
+			}
+			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
+		}
+		[Fact]
+		public void OnlyNamedNonEmptyNetworkListsAreReadFromASitesSettings()
+		{
+			Site.SiteSingleton = new Site();
+			string app = "<AppInfo Header=\"Application\" Prompt=\"\" Control=\"4\">"
+				+ "<NetworkListJR Header=\"JR network\" Prompt=\"\" Control=\"7\" Options=\"100\">North|South</NetworkListJR>"
+				+ "<NetworkListOwl Header=\"Owl network\" Prompt=\"\" Control=\"7\" Options=\"100\"></NetworkListOwl>"
+				+ "<NetworkList Header=\"network\" Prompt=\"\" Control=\"7\" Options=\"100\">East</NetworkList>"
+				+ "<PreferredLoggers Header=\"Preferred loggers\" Prompt=\"\" Control=\"8\" Options=\"\">NetworkListJR</PreferredLoggers>"
+				+ "</AppInfo>";
+			string[] network = Assert.IsType<string[]>(Assert.Single(Site.SiteSingleton.GetNetworkLists(app)));
+			Assert.Equal(new[] { "JR", "North|South" }, network);
+			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
+		}
+	}
+}
