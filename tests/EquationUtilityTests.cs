@@ -72,7 +72,12 @@ namespace PRIVONO.Tests
 			};
 			timer.Start();
 			watchdog.Start();
-			try { start(); }
+			try
+			{
+				start();
+				// A wizard shown without blocking is driven once its form is open.
+				while (!driven && DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+			}
 			finally { timer.Stop(); watchdog.Stop(); }
 			Assert.Null(stray);
 			Assert.True(driven);

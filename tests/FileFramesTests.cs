@@ -16,34 +16,12 @@ namespace PRIVONO.Tests
 	/// .dlf file. Equations are compiled by VBCodeProvider, so stubs/vbnc must be on PATH.
 	/// </summary>
 	[Collection("TRPublic")]
-	public class FileFramesTests : IDisposable
+	public class FileFramesTests : ProgramTest
 	{
-		private readonly TRPublicFixture m_Fixture;
-		private readonly ArrayList m_Errors = new ArrayList();
-
-		public FileFramesTests(TRPublicFixture fixture)
+		public FileFramesTests(TRPublicFixture fixture) : base(fixture)
 		{
-			m_Fixture = fixture;
-			// The main program gives the file frames its status bar (AppMain.9).
-			Prefs.StatusBarDisplay = new StatusBar();
-			Prefs.OutputErrorMsg += OnError;
 		}
 
-		public void Dispose()
-		{
-			Prefs.OutputErrorMsg -= OnError;
-		}
-
-		private void OnError(object sender, EventArgs e)
-		{
-			MessageLogErrorArgs args = e as MessageLogErrorArgs;
-			m_Errors.Add(args == null ? e.ToString() : args.ErrorMessageHeader + ": " + args.ErrorException);
-		}
-
-		private static Preferences Prefs
-		{
-			get { return Preferences.PrefsSingleton; }
-		}
 
 		private const int JR1000 = 801;
 

@@ -19,33 +19,12 @@ namespace PRIVONO.Tests
 	/// statistics table.
 	/// </summary>
 	[Collection("TRPublic")]
-	public class GraphTests : IDisposable
+	public class GraphTests : ProgramTest
 	{
-		private readonly TRPublicFixture m_Fixture;
-		private readonly ArrayList m_Errors = new ArrayList();
-
-		public GraphTests(TRPublicFixture fixture)
+		public GraphTests(TRPublicFixture fixture) : base(fixture)
 		{
-			m_Fixture = fixture;
-			Prefs.StatusBarDisplay = new StatusBar();
-			Prefs.OutputErrorMsg += OnError;
 		}
 
-		public void Dispose()
-		{
-			Prefs.OutputErrorMsg -= OnError;
-		}
-
-		private void OnError(object sender, EventArgs e)
-		{
-			MessageLogErrorArgs args = e as MessageLogErrorArgs;
-			m_Errors.Add(args == null ? e.ToString() : args.ErrorMessageHeader + ": " + args.ErrorException);
-		}
-
-		private static Preferences Prefs
-		{
-			get { return Preferences.PrefsSingleton; }
-		}
 
 		// A downloaded two-channel logger saved as a .dlf file (as FileFramesTests makes one),
 		// then loaded as AppMain.GraphLoad does.

@@ -24,36 +24,16 @@ namespace PRIVONO.Tests
 	/// dialog is answered as a user would.
 	/// </summary>
 	[Collection("TRPublic")]
-	public class LegacyFilesTests : IDisposable
+	public class LegacyFilesTests : ProgramTest
 	{
-		private readonly TRPublicFixture m_Fixture;
-		private readonly ArrayList m_Errors = new ArrayList();
 		private StatusBar m_Status = new StatusBar();
 		private static readonly ResourceManager RM = new ResourceManager("ACR.PRIVONO.LegacyFiles.LocString", typeof(ImportTRW).Assembly);
 		private static readonly HashSet<int> Added = new HashSet<int>();
 
-		public LegacyFilesTests(TRPublicFixture fixture)
+		public LegacyFilesTests(TRPublicFixture fixture) : base(fixture)
 		{
-			m_Fixture = fixture;
-			Prefs.StatusBarDisplay = new StatusBar();
-			Prefs.OutputErrorMsg += OnError;
 		}
 
-		public void Dispose()
-		{
-			Prefs.OutputErrorMsg -= OnError;
-		}
-
-		private void OnError(object sender, EventArgs e)
-		{
-			MessageLogErrorArgs args = e as MessageLogErrorArgs;
-			m_Errors.Add(args == null ? e.ToString() : args.ErrorMessageHeader + ": " + args.ErrorException);
-		}
-
-		private static Preferences Prefs
-		{
-			get { return Preferences.PrefsSingleton; }
-		}
 
 		// A user equation of this number for one channel type, at the resolution of the shipped
 		// logger types.

@@ -17,6 +17,39 @@ using Xunit;
 namespace PRIVONO.Tests
 {
 	/// <summary>
+	/// A test of the program's own calls in the TRPublic collection: the parts get the status bar
+	/// that the main program gives them (AppMain.9), and the errors the program reports are kept.
+	/// </summary>
+	public abstract class ProgramTest : IDisposable
+	{
+		protected readonly TRPublicFixture m_Fixture;
+		protected readonly ArrayList m_Errors = new ArrayList();
+
+		protected ProgramTest(TRPublicFixture fixture)
+		{
+			m_Fixture = fixture;
+			Prefs.StatusBarDisplay = new StatusBar();
+			Prefs.OutputErrorMsg += OnError;
+		}
+
+		public void Dispose()
+		{
+			Prefs.OutputErrorMsg -= OnError;
+		}
+
+		private void OnError(object sender, EventArgs e)
+		{
+			MessageLogErrorArgs args = e as MessageLogErrorArgs;
+			m_Errors.Add(args == null ? e.ToString() : args.ErrorMessageHeader + ": " + args.ErrorException);
+		}
+
+		protected static Preferences Prefs
+		{
+			get { return Preferences.PrefsSingleton; }
+		}
+	}
+
+	/// <summary>
 	/// Points the program, through its own "change configuration folder" call, at a fresh
 	/// PRIVONO.config made by the setup step's SQL, and back at the end.
 	/// </summary>
