@@ -16,37 +16,8 @@ namespace PRIVONO.Tests
 	/// communications thread and handed back through LoadSitesEnd (AppMain.12 and LoadedSites).
 	/// </summary>
 	[Collection("TRPublic")]
-	public class CommunicationsTests : IDisposable
+	public class CommunicationsTests : MainWindowTest
 	{
-		private readonly ArrayList m_Errors = new ArrayList();
-		private readonly Form m_OldMain = Prefs.FormMain;
-		private readonly Form m_Main = new Form();
-
-		public CommunicationsTests()
-		{
-			Prefs.FormMain = m_Main;
-			Prefs.OutputErrorMsg += OnError;
-		}
-
-		public void Dispose()
-		{
-			Prefs.OutputErrorMsg -= OnError;
-			Prefs.PlugIns.Clear();
-			Prefs.FormMain = m_OldMain;
-			m_Main.Dispose();
-		}
-
-		private void OnError(object sender, EventArgs e)
-		{
-			MessageLogErrorArgs args = e as MessageLogErrorArgs;
-			m_Errors.Add(args == null ? e.ToString() : args.ErrorMessageHeader + ": " + args.ErrorException);
-		}
-
-		private static Preferences Prefs
-		{
-			get { return Preferences.PrefsSingleton; }
-		}
-
 		[Fact]
 		public void TheSitesTreeIsLoadedOnTheCommunicationsThreadWithTheSavedSites()
 		{

@@ -19,38 +19,8 @@ namespace PRIVONO.Tests
 	/// (AppMain.PrepDriverBases and PrepDriverDefaults).
 	/// </summary>
 	[Collection("TRPublic")]
-	public class ConnectionsTests : IDisposable
+	public class ConnectionsTests : MainWindowTest
 	{
-		private readonly ArrayList m_Errors = new ArrayList();
-		private readonly Form m_OldMain = Prefs.FormMain;
-		private readonly Form m_Main = new Form();
-
-		public ConnectionsTests()
-		{
-			// The main program's window (AppMain.9), on whose thread the drivers add their icons.
-			Prefs.FormMain = m_Main;
-			Prefs.OutputErrorMsg += OnError;
-		}
-
-		public void Dispose()
-		{
-			Prefs.OutputErrorMsg -= OnError;
-			Prefs.PlugIns.Clear();
-			Prefs.FormMain = m_OldMain;
-			m_Main.Dispose();
-		}
-
-		private void OnError(object sender, EventArgs e)
-		{
-			MessageLogErrorArgs args = e as MessageLogErrorArgs;
-			m_Errors.Add(args == null ? e.ToString() : args.ErrorMessageHeader + ": " + args.ErrorException);
-		}
-
-		private static Preferences Prefs
-		{
-			get { return Preferences.PrefsSingleton; }
-		}
-
 		private static TRDriver LoadConnections()
 		{
 			Setup.WritePlugIns(Setup.ProgramFolder());

@@ -17,40 +17,14 @@ namespace PRIVONO.Tests
 	/// PrepDriverDefaults), and the user adds, renames and deletes a site through Communication.
 	/// </summary>
 	[Collection("TRPublic")]
-	public class SitesTests : IDisposable
+	public class SitesTests : MainWindowTest
 	{
-		private readonly ArrayList m_Errors = new ArrayList();
-		private readonly Form m_OldMain = Prefs.FormMain;
-		private readonly Form m_Main = new Form();
-
 		public SitesTests()
 		{
-			// The main program's window (AppMain.9), on whose thread the drivers add their icons;
-			// it owns the dialogs the tests answer.
-			Prefs.FormMain = m_Main;
+			// The main window owns the dialogs the tests answer.
 			m_Main.Show();
 			m_Main.Activate();
 			Application.DoEvents();
-			Prefs.OutputErrorMsg += OnError;
-		}
-
-		public void Dispose()
-		{
-			Prefs.OutputErrorMsg -= OnError;
-			Prefs.PlugIns.Clear();
-			Prefs.FormMain = m_OldMain;
-			m_Main.Dispose();
-		}
-
-		private void OnError(object sender, EventArgs e)
-		{
-			MessageLogErrorArgs args = e as MessageLogErrorArgs;
-			m_Errors.Add(args == null ? e.ToString() : args.ErrorMessageHeader + ": " + args.ErrorException);
-		}
-
-		private static Preferences Prefs
-		{
-			get { return Preferences.PrefsSingleton; }
 		}
 
 		// AppMain.PrepDriverBases, PrepSites, PrepCommunications and PrepDriverDefaults.

@@ -17,6 +17,42 @@ using Xunit;
 namespace PRIVONO.Tests
 {
 	/// <summary>
+	/// A test that needs the main program's window (AppMain.9), on whose thread the drivers add
+	/// their icons. The errors the program reports are kept; the drivers loaded are dropped after.
+	/// </summary>
+	public abstract class MainWindowTest : IDisposable
+	{
+		protected readonly ArrayList m_Errors = new ArrayList();
+		private readonly Form m_OldMain = Prefs.FormMain;
+		protected readonly Form m_Main = new Form();
+
+		protected MainWindowTest()
+		{
+			Prefs.FormMain = m_Main;
+			Prefs.OutputErrorMsg += OnError;
+		}
+
+		public void Dispose()
+		{
+			Prefs.OutputErrorMsg -= OnError;
+			Prefs.PlugIns.Clear();
+			Prefs.FormMain = m_OldMain;
+			m_Main.Dispose();
+		}
+
+		private void OnError(object sender, EventArgs e)
+		{
+			MessageLogErrorArgs args = e as MessageLogErrorArgs;
+			m_Errors.Add(args == null ? e.ToString() : args.ErrorMessageHeader + ": " + args.ErrorException);
+		}
+
+		protected static Preferences Prefs
+		{
+			get { return Preferences.PrefsSingleton; }
+		}
+	}
+
+	/// <summary>
 	/// A test of the program's own calls in the TRPublic collection: the parts get the status bar
 	/// that the main program gives them (AppMain.9), and the errors the program reports are kept.
 	/// </summary>
