@@ -40,20 +40,22 @@ namespace PRIVONO.Tests
 			m_Messages.Add(args == null ? e.GetType().Name : args.MessageHeader + ": " + args.Message);
 		}
 
-		private static List<PlugIn> RegisteredLoggers()
+		// The Drivers entries as setup writes them, read back by PlugInUtility: the loggers of these
+		// types, in ordinal order of their type names.
+		internal static List<PlugIn> RegisteredLoggers(params string[] loggerTypes)
 		{
 			Setup.WritePlugIns(Setup.ProgramFolder());
 			Prefs.PlugIns.Clear();
 			Assert.True(new PlugInUtility().SetLoggerDriverList(true));
-			List<PlugIn> loggers = Prefs.PlugIns.Cast<PlugIn>().Where(p => LoggerTypes.Contains(p.TypeString)).ToList();
-			Assert.Equal(LoggerTypes, loggers.Select(p => p.TypeString).OrderBy(t => t));
+			List<PlugIn> loggers = Prefs.PlugIns.Cast<PlugIn>().Where(p => loggerTypes.Contains(p.TypeString)).OrderBy(p => p.TypeString, StringComparer.Ordinal).ToList();
+			Assert.Equal(loggerTypes, loggers.Select(p => p.TypeString));
 			return loggers;
 		}
 
 		[Fact]
 		public void TheProgramLoadsEachLoggerPlugInFromItsDriversEntry()
 		{
-			List<PlugIn> loggers = RegisteredLoggers();
+			List<PlugIn> loggers = RegisteredLoggers(LoggerTypes);
 			string file = typeof(TRDriver).Assembly.Location;
 			PlugIn connection = new PlugIn(PlugInKey.ConnectionDriver);
 			connection.Path = Path.GetDirectoryName(file) + Path.DirectorySeparatorChar;
@@ -130,7 +132,7 @@ namespace PRIVONO.Tests
 		[Fact]
 		public void AnOwlStatusIsReadAndItsSetupAndStatusPanelsOpen()
 		{
-			PlugIn owl = RegisteredLoggers().Single(p => p.TypeString == "OwlLogger");
+			PlugIn owl = RegisteredLoggers(LoggerTypes).Single(p => p.TypeString == "OwlLogger");
 			OwlDevice device = new OwlDevice();
 			device.PlugInInfo = new PlugIn(PlugInKey.ConnectionDriver);
 			char[] status = device.Status;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
-using ACR.PRIVONO.Setup;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRPublic;
 using Xunit;
@@ -40,20 +39,10 @@ namespace PRIVONO.Tests
 			m_Errors.Add(args == null ? e.GetType().Name : args.MessageHeader + ": " + args.Message);
 		}
 
-		private static List<PlugIn> RegisteredLoggers()
-		{
-			Setup.WritePlugIns(Setup.ProgramFolder());
-			Prefs.PlugIns.Clear();
-			Assert.True(new PlugInUtility().SetLoggerDriverList(true));
-			List<PlugIn> loggers = Prefs.PlugIns.Cast<PlugIn>().Where(p => LoggerTypes.Contains(p.TypeString)).OrderBy(p => p.TypeString, StringComparer.Ordinal).ToList();
-			Assert.Equal(LoggerTypes, loggers.Select(p => p.TypeString));
-			return loggers;
-		}
-
 		[Fact]
 		public void TheProgramLoadsEachSRLoggerPlugInFromItsDriversEntryAndShowsItsForms()
 		{
-			List<PlugIn> loggers = RegisteredLoggers();
+			List<PlugIn> loggers = LoggersTests.RegisteredLoggers(LoggerTypes);
 			string file = typeof(TRDriver).Assembly.Location;
 			PlugIn connection = new PlugIn(PlugInKey.ConnectionDriver);
 			connection.Path = Path.GetDirectoryName(file) + Path.DirectorySeparatorChar;
@@ -124,7 +113,7 @@ namespace PRIVONO.Tests
 
 		private static BaseLogger CreateLogger(string typeString)
 		{
-			PlugIn plugIn = RegisteredLoggers().Single(p => p.TypeString == typeString);
+			PlugIn plugIn = LoggersTests.RegisteredLoggers(LoggerTypes).Single(p => p.TypeString == typeString);
 			string file = typeof(TRDriver).Assembly.Location;
 			PlugIn connection = new PlugIn(PlugInKey.ConnectionDriver);
 			connection.Path = Path.GetDirectoryName(file) + Path.DirectorySeparatorChar;
