@@ -167,11 +167,19 @@ namespace PRIVONO.Tests
 				Assert.Equal("OWL 701", bl.LoggerDescription);
 				Assert.Equal(10u, bl.NumberOfReadings);
 
+				// Each panel opens on a panel of a window, at the size the logger gives, as the
+				// setup dialog (CommunicationDisplay) and the status canvas (Communication) open them.
 				bl.SetNewLoggerDisplay(true);
+				Panel setup = new Panel();
+				Panel canvas = new Panel();
+				form.Controls.Add(setup);
+				form.Controls.Add(canvas);
 				form.Show();
-				Assert.True(bl.ShowSetupGUI(form, new Rectangle(0, 0, 600, 400)), string.Join("\n", m_Messages));
-				Assert.True(bl.ShowStatusGUI(form, new Rectangle(0, 0, 600, 400)), string.Join("\n", m_Messages));
+				Assert.True(bl.ShowSetupGUI(setup, bl.SetupGUICoordinate), string.Join("\n", m_Messages));
+				Assert.True(bl.ShowStatusGUI(canvas, bl.StatusGUICoordinate), string.Join("\n", m_Messages));
 				Application.DoEvents();
+				// An error while painting would have closed the window.
+				Assert.False(form.IsDisposed);
 				// Reading the status initializes the channel's equation, which is reported.
 				Assert.All(m_Messages, e => Assert.EndsWith(": Equations Initialized", e));
 			}

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using ACR.PRIVONO.Setup;
 using ACR.PRIVONO.UpdateUtility;
 using Microsoft.Win32;
@@ -98,6 +99,9 @@ namespace PRIVONO.Tests
 			finally
 			{
 				Registry.CurrentUser.DeleteSubKeyTree(tree);
+				// Shown, the Updater ran its Load, which ends in Application.Exit: the quit message
+				// it left on this thread is taken here, so that it does not end a later test's dialog.
+				Application.DoEvents();
 			}
 		}
 	}
