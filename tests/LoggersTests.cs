@@ -13,28 +13,23 @@ using Xunit;
 namespace PRIVONO.Tests
 {
 	/// <summary>
-	/// The logger plug-ins as the program loads them at start: the setup step writes their Drivers
-	/// entries, PlugInUtility reads them (AppMain) and TRDriver makes each logger on a connection
-	/// (AppMain.PrepDriverDefaults).
+	/// A test of logger plug-ins: the messages and errors the program reports are kept.
 	/// </summary>
-	[Collection("TRPublic")]
-	public class LoggersTests
+	public abstract class LoggerPlugInTest
 	{
-		private static readonly string[] LoggerTypes = { "JR_TRH_NautilusLogger", "OwlLogger" };
-
-		private static Preferences Prefs
+		protected static Preferences Prefs
 		{
 			get { return Preferences.PrefsSingleton; }
 		}
 
-		private readonly List<string> m_Messages = new List<string>();
+		protected readonly List<string> m_Messages = new List<string>();
 
-		private void OnError(object sender, EventArgs e)
+		protected void OnError(object sender, EventArgs e)
 		{
 			m_Messages.Add(((MessageLogErrorArgs)e).ErrorException.ToString());
 		}
 
-		private void OnMessage(object sender, EventArgs e)
+		protected void OnMessage(object sender, EventArgs e)
 		{
 			MessageLogArgs args = e as MessageLogArgs;
 			m_Messages.Add(args == null ? e.GetType().Name : args.MessageHeader + ": " + args.Message);
@@ -42,7 +37,7 @@ namespace PRIVONO.Tests
 
 		// The Drivers entries as setup writes them, read back by PlugInUtility: the loggers of these
 		// types, in ordinal order of their type names.
-		internal static List<PlugIn> RegisteredLoggers(params string[] loggerTypes)
+		protected static List<PlugIn> RegisteredLoggers(params string[] loggerTypes)
 		{
 			Setup.WritePlugIns(Setup.ProgramFolder());
 			Prefs.PlugIns.Clear();
@@ -51,6 +46,17 @@ namespace PRIVONO.Tests
 			Assert.Equal(loggerTypes, loggers.Select(p => p.TypeString));
 			return loggers;
 		}
+	}
+
+	/// <summary>
+	/// The logger plug-ins as the program loads them at start: the setup step writes their Drivers
+	/// entries, PlugInUtility reads them (AppMain) and TRDriver makes each logger on a connection
+	/// (AppMain.PrepDriverDefaults).
+	/// </summary>
+	[Collection("TRPublic")]
+	public class LoggersTests : LoggerPlugInTest
+	{
+		private static readonly string[] LoggerTypes = { "JR_TRH_NautilusLogger", "OwlLogger" };
 
 		[Fact]
 		public void TheProgramLoadsEachLoggerPlugInFromItsDriversEntry()

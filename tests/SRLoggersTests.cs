@@ -17,32 +17,14 @@ namespace PRIVONO.Tests
 	/// connection (AppMain.PrepDriverDefaults).
 	/// </summary>
 	[Collection("TRPublic")]
-	public class SRLoggersTests
+	public class SRLoggersTests : LoggerPlugInTest
 	{
 		private static readonly string[] LoggerTypes = { "IRLogger", "SRPLogger", "SR_SRPLogger" };
-
-		private static Preferences Prefs
-		{
-			get { return Preferences.PrefsSingleton; }
-		}
-
-		private readonly List<string> m_Errors = new List<string>();
-
-		private void OnError(object sender, EventArgs e)
-		{
-			m_Errors.Add(((MessageLogErrorArgs)e).ErrorException.ToString());
-		}
-
-		private void OnMessage(object sender, EventArgs e)
-		{
-			MessageLogArgs args = e as MessageLogArgs;
-			m_Errors.Add(args == null ? e.GetType().Name : args.MessageHeader + ": " + args.Message);
-		}
 
 		[Fact]
 		public void TheProgramLoadsEachSRLoggerPlugInFromItsDriversEntryAndShowsItsForms()
 		{
-			List<PlugIn> loggers = LoggersTests.RegisteredLoggers(LoggerTypes);
+			List<PlugIn> loggers = RegisteredLoggers(LoggerTypes);
 			string file = typeof(TRDriver).Assembly.Location;
 			PlugIn connection = new PlugIn(PlugInKey.ConnectionDriver);
 			connection.Path = Path.GetDirectoryName(file) + Path.DirectorySeparatorChar;
@@ -100,7 +82,7 @@ namespace PRIVONO.Tests
 				Assert.IsAssignableFrom<ACR.SR_SRPLogger.SR_SRPLogger>(ir);
 				Assert.Equal(2001, ir.LoggerType);
 				Assert.Equal("IRDL", ir.LoggerName);
-				Assert.Empty(m_Errors);
+				Assert.Empty(m_Messages);
 			}
 			finally
 			{
@@ -113,7 +95,7 @@ namespace PRIVONO.Tests
 
 		private static BaseLogger CreateLogger(string typeString)
 		{
-			PlugIn plugIn = LoggersTests.RegisteredLoggers(LoggerTypes).Single(p => p.TypeString == typeString);
+			PlugIn plugIn = RegisteredLoggers(LoggerTypes).Single(p => p.TypeString == typeString);
 			string file = typeof(TRDriver).Assembly.Location;
 			PlugIn connection = new PlugIn(PlugInKey.ConnectionDriver);
 			connection.Path = Path.GetDirectoryName(file) + Path.DirectorySeparatorChar;
