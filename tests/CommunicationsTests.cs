@@ -22,10 +22,7 @@ namespace PRIVONO.Tests
 		public void TheSitesTreeIsLoadedOnTheCommunicationsThreadWithTheSavedSites()
 		{
 			BaseConnection ethernet = SitesTests.StartSites("EthernetConnection");
-			foreach (SConnection old in Site.SiteSingleton.GetSites(false))
-			{
-				Site.SiteSingleton.SiteDelete(old.NameFromUser);
-			}
+			SitesTests.DeleteSavedSites();
 			string[] info = { Site.SiteSingleton.AppXmlInfo, ethernet.GetDeviceInfo(), ethernet.ConnectionName };
 			Assert.True(Site.SiteSingleton.SiteAdd("North field", "EthernetConnection", info));
 

@@ -99,12 +99,17 @@ namespace PRIVONO.Tests
 			Application.DoEvents();
 		}
 
-		// The JR/TRH/Nautilus driver as TRDriver lists a loaded plug-in, so its loggers are offered.
-		private static PlugIn LoadDriver()
+		// Drives the wizard while the JR/TRH/Nautilus driver is listed as TRDriver lists a loaded
+		// plug-in, so its loggers are offered.
+		private static void DriveWithDriver<TForm>(Action start, Action<TForm> steps) where TForm : Form
 		{
 			PlugIn driver = new PlugIn(PlugInKey.LoggerDriver) { TypeString = "JR_TRH_NautilusLogger", IsDriverInDefaultsList = true };
 			Prefs.PlugIns.Add(driver);
-			return driver;
+			try
+			{
+				Drive(start, steps);
+			}
+			finally { Prefs.PlugIns.Remove(driver); }
 		}
 
 		// A user equation for channel type 1 at resolution 0, which the JR1000 logger lists.
@@ -120,33 +125,46 @@ namespace PRIVONO.Tests
 			return equ;
 		}
 
-		// Exports the equation through the export wizard, as AppMain.7's menu command does.
-		private static void Export(StruEquationInfo equ, string file)
+		// Exports the equation through the export wizard, as AppMain.7's menu command does, to an
+		// .eqn file of its description in the configuration folder; returns that file.
+		private string Export(StruEquationInfo equ)
 		{
-			PlugIn driver = LoadDriver();
-			try
+			string file = Path.Combine(m_Fixture.Folder, equ.EqnDescription + ".eqn");
+			DriveWithDriver<ExportEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.ExportEquation()), form =>
 			{
-				Drive<ExportEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.ExportEquation()), form =>
-				{
-					Select(form, "comboLogger", "JR1000");
-					Select(form, "comboChannel", "[1]");
-					Select(form, "comboEquationNumber", equ.EqnDescription);
-					Click(form, "cmdNext");
-					Find<TextBox>(form, "textFilename").Text = file;
-					Click(form, "cmdNext");
-					Assert.Equal(file, Find<Label>(form, "lblSummaryFilename").Text);
-					Click(form, "cmdNext");
-				});
-			}
-			finally { Prefs.PlugIns.Remove(driver); }
+				Select(form, "comboLogger", "JR1000");
+				Select(form, "comboChannel", "[1]");
+				Select(form, "comboEquationNumber", equ.EqnDescription);
+				Click(form, "cmdNext");
+				Find<TextBox>(form, "textFilename").Text = file;
+				Click(form, "cmdNext");
+				Assert.Equal(file, Find<Label>(form, "lblSummaryFilename").Text);
+				Click(form, "cmdNext");
+			});
+			return file;
+		}
+
+		// The equation saved for this logger type and channel, listed as "description  [number]".
+		private static StruShortEquationInfo Saved(int loggerType, int channel, string description)
+		{
+			ArrayList list = new ArrayList();
+			Assert.True(Prefs.GetApplicableEquations(loggerType, channel, ref list));
+			return list.Cast<StruShortEquationInfo>().Single(e => e.EqnDescription.StartsWith(description + " "));
+		}
+
+		// The stored equation of this GUID, which is there.
+		private static StruEquationInfo Stored(string guid)
+		{
+			StruEquationInfo read = new StruEquationInfo();
+			Assert.True(Prefs.GetEquationSource(guid, ref read));
+			return read;
 		}
 
 		[Fact]
 		public void AnEquationIsExportedToAnEqnFileAndItsInformationReadBack()
 		{
 			StruEquationInfo equ = AddEquation("ANSWER0 = SOURCE0 * 2");
-			string file = Path.Combine(m_Fixture.Folder, equ.EqnDescription + ".eqn");
-			Export(equ, file);
+			string file = Export(equ);
 
 			// AppMain2 shows an equation file's information from GetEquationInfo.
 			StruEquationInfo read = new StruEquationInfo();
@@ -164,8 +182,7 @@ namespace PRIVONO.Tests
 		public void AnExportedEquationFileIsImportedBackIntoTheConfiguration()
 		{
 			StruEquationInfo equ = AddEquation("ANSWER0 = SOURCE0 + 5");
-			string file = Path.Combine(m_Fixture.Folder, equ.EqnDescription + ".eqn");
-			Export(equ, file);
+			string file = Export(equ);
 			equ.EqnLoggerType = 801;
 			Assert.True(Prefs.DeleteEquation(equ));
 			StruEquationInfo gone = new StruEquationInfo();
@@ -182,8 +199,7 @@ namespace PRIVONO.Tests
 				Click(form, "cmdNext");
 			});
 
-			StruEquationInfo read = new StruEquationInfo();
-			Assert.True(Prefs.GetEquationSource(equ.EqnGUID, ref read));
+			StruEquationInfo read = Stored(equ.EqnGUID);
 			Assert.Equal(equ.EqnSource, read.EqnSource);
 			Assert.Equal(equ.EqnDescription, read.EqnDescription);
 		}
@@ -215,11 +231,7 @@ namespace PRIVONO.Tests
 			finally { if (!form.IsDisposed) form.Close(); }
 
 			// Compound line equations are stored for logger type 0 on channel 0, listed as "description  [number]".
-			ArrayList list = new ArrayList();
-			Assert.True(Prefs.GetApplicableEquations(0, 0, ref list));
-			StruShortEquationInfo saved = list.Cast<StruShortEquationInfo>().Single(e => e.EqnDescription.StartsWith(description + " "));
-			StruEquationInfo read = new StruEquationInfo();
-			Assert.True(Prefs.GetEquationSource(saved.EqnGUID, ref read));
+			StruEquationInfo read = Stored(Saved(0, 0, description).EqnGUID);
 			Assert.Contains("ANSWER0 = SOURCE0 + SOURCE1", read.EqnSource);
 			Assert.False(read.EqnFactory);
 		}
@@ -228,20 +240,15 @@ namespace PRIVONO.Tests
 		public void TheDeleteWizardRemovesTheChosenEquation()
 		{
 			StruEquationInfo equ = AddEquation("ANSWER0 = SOURCE0 - 1");
-			PlugIn driver = LoadDriver();
-			try
+			DriveWithDriver<DeleteEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.DeleteEquation()), form =>
 			{
-				Drive<DeleteEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.DeleteEquation()), form =>
-				{
-					Select(form, "comboLogger", "JR1000");
-					Select(form, "comboChannel", "[1]");
-					Select(form, "comboEquationNumber", equ.EqnDescription);
-					Click(form, "cmdNext");
-					Click(form, "cmdNext");
-					Click(form, "cmdNext");
-				});
-			}
-			finally { Prefs.PlugIns.Remove(driver); }
+				Select(form, "comboLogger", "JR1000");
+				Select(form, "comboChannel", "[1]");
+				Select(form, "comboEquationNumber", equ.EqnDescription);
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+			});
 
 			StruEquationInfo read = new StruEquationInfo();
 			Assert.False(Prefs.GetEquationSource(equ.EqnGUID, ref read));
@@ -251,32 +258,27 @@ namespace PRIVONO.Tests
 		public void ANewEmptyEquationIsSavedAndOpenedInTheEditWizard()
 		{
 			string description = "New " + Guid.NewGuid().ToString("N").Substring(0, 6);
-			PlugIn driver = LoadDriver();
-			try
+			DriveWithDriver<NewEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.AddNewEquation(null)), form =>
 			{
-				Drive<NewEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.AddNewEquation(null)), form =>
-				{
-					Select(form, "comboLogger", "JR1000");
-					Select(form, "comboChannel", "[1]");
-					Find<ComboBox>(form, "comboBoxBaseEqu").SelectedIndex = 0;
-					Click(form, "cmdNext");
-					Find<RadioButton>(form, "radioNewEquSysUnit").Checked = true;
-					Select(form, "comboBoxNewEquSysUnit", "");
-					Find<ComboBox>(form, "comboBoxNewEquSysSubunit").SelectedIndex = 0;
-					Click(form, "cmdNext");
-					Find<RadioButton>(form, "radioEquTypeEmpty").Checked = true;
-					Click(form, "cmdNext");
-					ListBox reserved = Find<ListBox>(form, "listBoxReservedEqu");
-					int number = Enumerable.Range(1, 255).First(n => !reserved.Items.Cast<object>().Contains(n));
-					Find<TextBox>(form, "textBoxEquNumber").Text = number.ToString();
-					Find<TextBox>(form, "textEquDesc").Text = description;
-					Click(form, "cmdNext");
-					Click(form, "cmdNext");
-					Assert.True(form.IsEmptyEquation());
-					Click(form, "cmdNext");
-				});
-			}
-			finally { Prefs.PlugIns.Remove(driver); }
+				Select(form, "comboLogger", "JR1000");
+				Select(form, "comboChannel", "[1]");
+				Find<ComboBox>(form, "comboBoxBaseEqu").SelectedIndex = 0;
+				Click(form, "cmdNext");
+				Find<RadioButton>(form, "radioNewEquSysUnit").Checked = true;
+				Select(form, "comboBoxNewEquSysUnit", "");
+				Find<ComboBox>(form, "comboBoxNewEquSysSubunit").SelectedIndex = 0;
+				Click(form, "cmdNext");
+				Find<RadioButton>(form, "radioEquTypeEmpty").Checked = true;
+				Click(form, "cmdNext");
+				ListBox reserved = Find<ListBox>(form, "listBoxReservedEqu");
+				int number = Enumerable.Range(1, 255).First(n => !reserved.Items.Cast<object>().Contains(n));
+				Find<TextBox>(form, "textBoxEquNumber").Text = number.ToString();
+				Find<TextBox>(form, "textEquDesc").Text = description;
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+				Assert.True(form.IsEmptyEquation());
+				Click(form, "cmdNext");
+			});
 
 			// An empty equation goes on to the edit wizard, located on the new equation, where its
 			// source is written and saved.
@@ -292,11 +294,7 @@ namespace PRIVONO.Tests
 			}
 			finally { if (!edit.IsDisposed) edit.Close(); }
 
-			ArrayList list = new ArrayList();
-			Assert.True(Prefs.GetApplicableEquations(801, 1, ref list));
-			StruShortEquationInfo saved = list.Cast<StruShortEquationInfo>().Single(e => e.EqnDescription.StartsWith(description + " "));
-			StruEquationInfo read = new StruEquationInfo();
-			Assert.True(Prefs.GetEquationSource(saved.EqnGUID, ref read));
+			StruEquationInfo read = Stored(Saved(801, 1, description).EqnGUID);
 			Assert.Contains("ANSWER0 = SOURCE0 * 3", read.EqnSource);
 		}
 
@@ -304,8 +302,7 @@ namespace PRIVONO.Tests
 		public void AnImportedEquationWhoseGuidExistsOverwritesTheStoredOne()
 		{
 			StruEquationInfo equ = AddEquation("ANSWER0 = SOURCE0 / 4");
-			string file = Path.Combine(m_Fixture.Folder, equ.EqnDescription + ".eqn");
-			Export(equ, file);
+			string file = Export(equ);
 			StruEquationInfo changed = equ;
 			changed.EqnSource = "ANSWER0 = SOURCE0 / 8";
 			Assert.True(Prefs.AddEquationToDB(changed));
@@ -318,8 +315,7 @@ namespace PRIVONO.Tests
 				Click(form, "cmdNext");
 			});
 
-			StruEquationInfo read = new StruEquationInfo();
-			Assert.True(Prefs.GetEquationSource(equ.EqnGUID, ref read));
+			StruEquationInfo read = Stored(equ.EqnGUID);
 			Assert.Equal(equ.EqnSource, read.EqnSource);
 		}
 
@@ -333,8 +329,7 @@ namespace PRIVONO.Tests
 			subunits.Add(new StruSubUnitInfo { Unit = unit, SubUnit = 1, SubUnitDescription = "Cubic metres", SubUnitSymbol = "m3/s", SubUnitScale = 1, SubUnitOffset = 0.5 });
 			Assert.True(Prefs.AddUnitToDB(ref info, ref subunits));
 			StruEquationInfo equ = AddEquation("ANSWER0 = SOURCE0", unit);
-			string file = Path.Combine(m_Fixture.Folder, equ.EqnDescription + ".eqn");
-			Export(equ, file);
+			string file = Export(equ);
 
 			StruEquationInfo read = new StruEquationInfo();
 			Assert.True(EquationUtility.EqnUtilitySingleton.GetEquationInfo(file, ref read));
@@ -352,32 +347,24 @@ namespace PRIVONO.Tests
 			int number = new Random().Next(31000, 32000);
 			string file = Path.Combine(m_Fixture.Folder, name + ".equ");
 			File.WriteAllText(file, "[INIT]\r\nNAME=" + name + "\r\nUNIT=V\r\nEQN=7\r\nAUTOSCALE=1\r\nTEMP = ABS(SOURCE0)\r\nANSWER0 = TEMP * 2\r\n");
-			PlugIn driver = LoadDriver();
-			try
+			DriveWithDriver<NewImportEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.ImportEquation(file, null)), form =>
 			{
-				Drive<NewImportEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.ImportEquation(file, null)), form =>
-				{
-					Assert.Equal("7", Find<TextBox>(form, "textEqu").Text);
-					Click(form, "cmdNext");
-					Select(form, "comboLogger", "JR1000");
-					Select(form, "comboChannel", "[1]");
-					Find<TextBox>(form, "textEqu").Text = number.ToString();
-					Click(form, "cmdNext");
-					Click(form, "cmdNext");
-					Click(form, "cmdNext");
-					Click(form, "cmdNext");
-					Click(form, "cmdNext");
-				});
-			}
-			finally { Prefs.PlugIns.Remove(driver); }
+				Assert.Equal("7", Find<TextBox>(form, "textEqu").Text);
+				Click(form, "cmdNext");
+				Select(form, "comboLogger", "JR1000");
+				Select(form, "comboChannel", "[1]");
+				Find<TextBox>(form, "textEqu").Text = number.ToString();
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+			});
 
 			// The old header names the equation; ABS becomes Math.Abs and TEMP is declared.
-			ArrayList list = new ArrayList();
-			Assert.True(Prefs.GetApplicableEquations(801, 1, ref list));
-			StruShortEquationInfo saved = list.Cast<StruShortEquationInfo>().Single(e => e.EqnDescription.StartsWith(name + " "));
+			StruShortEquationInfo saved = Saved(801, 1, name);
 			Assert.Equal(number, saved.EqnNumber);
-			StruEquationInfo read = new StruEquationInfo();
-			Assert.True(Prefs.GetEquationSource(saved.EqnGUID, ref read));
+			StruEquationInfo read = Stored(saved.EqnGUID);
 			Assert.Contains("DIM TEMP", read.EqnSource.ToUpper());
 			Assert.Contains("TEMP = MATH.ABS(SOURCE0)", read.EqnSource);
 			Assert.Equal(1, read.EqnUnitNumber);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
@@ -24,15 +23,30 @@ namespace PRIVONO.Tests
 
 		protected readonly List<string> m_Messages = new List<string>();
 
-		protected void OnError(object sender, EventArgs e)
+		private void OnError(object sender, EventArgs e)
 		{
 			m_Messages.Add(((MessageLogErrorArgs)e).ErrorException.ToString());
 		}
 
-		protected void OnMessage(object sender, EventArgs e)
+		private void OnMessage(object sender, EventArgs e)
 		{
 			MessageLogArgs args = e as MessageLogArgs;
 			m_Messages.Add(args == null ? e.GetType().Name : args.MessageHeader + ": " + args.Message);
+		}
+
+		// Keeps the messages and errors the program reports.
+		protected void KeepMessages()
+		{
+			Prefs.OutputErrorMsg += OnError;
+			Prefs.OutputMsg += OnMessage;
+		}
+
+		// Stops keeping the messages and drops the plug-ins the test registered.
+		protected void StopKeepingMessages()
+		{
+			Prefs.OutputErrorMsg -= OnError;
+			Prefs.OutputMsg -= OnMessage;
+			Prefs.PlugIns.Clear();
 		}
 
 		// The Drivers entries as setup writes them, read back by PlugInUtility: the loggers of these
@@ -45,6 +59,26 @@ namespace PRIVONO.Tests
 			List<PlugIn> loggers = Prefs.PlugIns.Cast<PlugIn>().Where(p => loggerTypes.Contains(p.TypeString)).OrderBy(p => p.TypeString, StringComparer.Ordinal).ToList();
 			Assert.Equal(loggerTypes, loggers.Select(p => p.TypeString));
 			return loggers;
+		}
+
+		// The BaseConnection of the TRDrivers assembly, as a connection plug-in.
+		protected static PlugIn BaseConnectionPlugIn()
+		{
+			return TRDriversTests.DriverPlugIn(PlugInKey.ConnectionDriver, "BaseConnection", "");
+		}
+
+		// Prefs.PlugIns as TRDriver reads them at start: the BaseConnection plug-in and the
+		// registered loggers of these types.
+		protected static void RegisterLoggersOnABaseConnection(params string[] loggerTypes)
+		{
+			List<PlugIn> loggers = RegisteredLoggers(loggerTypes);
+			PlugIn connection = BaseConnectionPlugIn();
+			Prefs.PlugIns.Clear();
+			Prefs.PlugIns.Add(connection);
+			foreach (PlugIn logger in loggers)
+			{
+				Prefs.PlugIns.Add(logger);
+			}
 		}
 	}
 
@@ -61,23 +95,9 @@ namespace PRIVONO.Tests
 		[Fact]
 		public void TheProgramLoadsEachLoggerPlugInFromItsDriversEntry()
 		{
-			List<PlugIn> loggers = RegisteredLoggers(LoggerTypes);
-			string file = typeof(TRDriver).Assembly.Location;
-			PlugIn connection = new PlugIn(PlugInKey.ConnectionDriver);
-			connection.Path = Path.GetDirectoryName(file) + Path.DirectorySeparatorChar;
-			connection.Filename = Path.GetFileName(file);
-			connection.Namespace = "ACR.PRIVONO.TRDrivers";
-			connection.TypeString = "BaseConnection";
-			connection.WorkingNames = "";
-			Prefs.PlugIns.Clear();
-			Prefs.PlugIns.Add(connection);
-			foreach (PlugIn logger in loggers)
-			{
-				Prefs.PlugIns.Add(logger);
-			}
+			RegisterLoggersOnABaseConnection(LoggerTypes);
 
-			Prefs.OutputErrorMsg += OnError;
-			Prefs.OutputMsg += OnMessage;
+			KeepMessages();
 			try
 			{
 				TRDriver.TRDriverSingleton = new TRDriver();
@@ -102,9 +122,7 @@ namespace PRIVONO.Tests
 			}
 			finally
 			{
-				Prefs.OutputErrorMsg -= OnError;
-				Prefs.OutputMsg -= OnMessage;
-				Prefs.PlugIns.Clear();
+				StopKeepingMessages();
 			}
 		}
 
@@ -151,8 +169,7 @@ namespace PRIVONO.Tests
 			"Boiler room".PadRight(43).CopyTo(0, status, 26, 43);	// title and file name
 			status[72] = (char)10;								// 10 readings
 
-			Prefs.OutputErrorMsg += OnError;
-			Prefs.OutputMsg += OnMessage;
+			KeepMessages();
 			Form form = new Form();
 			try
 			{
@@ -192,9 +209,7 @@ namespace PRIVONO.Tests
 			finally
 			{
 				form.Dispose();
-				Prefs.OutputErrorMsg -= OnError;
-				Prefs.OutputMsg -= OnMessage;
-				Prefs.PlugIns.Clear();
+				StopKeepingMessages();
 			}
 		}
 	}

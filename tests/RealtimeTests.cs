@@ -11,12 +11,12 @@ using Xunit;
 namespace PRIVONO.Tests
 {
 	/// <summary>
-	/// The realtime window reports its errors and reads its settings through the preferences,
-	/// which the main window makes first.
+	/// The windows report their errors and read their settings through the preferences, which
+	/// the main window makes first.
 	/// </summary>
-	public class RealtimeFixture
+	public class PreferencesFixture
 	{
-		public RealtimeFixture()
+		public PreferencesFixture()
 		{
 			if (Preferences.PrefsSingleton == null)
 			{
@@ -26,7 +26,7 @@ namespace PRIVONO.Tests
 	}
 
 	[CollectionDefinition("Realtime", DisableParallelization = true)]
-	public class RealtimeCollection : ICollectionFixture<RealtimeFixture>
+	public class RealtimeCollection : ICollectionFixture<PreferencesFixture>
 	{
 	}
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
@@ -24,23 +23,9 @@ namespace PRIVONO.Tests
 		[Fact]
 		public void TheProgramLoadsEachSRLoggerPlugInFromItsDriversEntryAndShowsItsForms()
 		{
-			List<PlugIn> loggers = RegisteredLoggers(LoggerTypes);
-			string file = typeof(TRDriver).Assembly.Location;
-			PlugIn connection = new PlugIn(PlugInKey.ConnectionDriver);
-			connection.Path = Path.GetDirectoryName(file) + Path.DirectorySeparatorChar;
-			connection.Filename = Path.GetFileName(file);
-			connection.Namespace = "ACR.PRIVONO.TRDrivers";
-			connection.TypeString = "BaseConnection";
-			connection.WorkingNames = "";
-			Prefs.PlugIns.Clear();
-			Prefs.PlugIns.Add(connection);
-			foreach (PlugIn logger in loggers)
-			{
-				Prefs.PlugIns.Add(logger);
-			}
+			RegisterLoggersOnABaseConnection(LoggerTypes);
 
-			Prefs.OutputErrorMsg += OnError;
-			Prefs.OutputMsg += OnMessage;
+			KeepMessages();
 			List<Form> forms = new List<Form>();
 			try
 			{
@@ -87,21 +72,14 @@ namespace PRIVONO.Tests
 			finally
 			{
 				forms.ForEach(f => f.Dispose());
-				Prefs.OutputErrorMsg -= OnError;
-				Prefs.OutputMsg -= OnMessage;
-				Prefs.PlugIns.Clear();
+				StopKeepingMessages();
 			}
 		}
 
 		private static BaseLogger CreateLogger(string typeString)
 		{
 			PlugIn plugIn = RegisteredLoggers(LoggerTypes).Single(p => p.TypeString == typeString);
-			string file = typeof(TRDriver).Assembly.Location;
-			PlugIn connection = new PlugIn(PlugInKey.ConnectionDriver);
-			connection.Path = Path.GetDirectoryName(file) + Path.DirectorySeparatorChar;
-			connection.Filename = Path.GetFileName(file);
-			connection.Namespace = "ACR.PRIVONO.TRDrivers";
-			connection.TypeString = "BaseConnection";
+			PlugIn connection = BaseConnectionPlugIn();
 			Prefs.PlugIns.Clear();
 			TRDriver drivers = new TRDriver();
 			BaseConnection bc = drivers.CreateBaseConnection(connection, new BaseConnectionIDInfo());

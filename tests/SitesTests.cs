@@ -53,14 +53,20 @@ namespace PRIVONO.Tests
 			return Site.SiteSingleton.GetSites(false).Cast<SConnection>().ToArray();
 		}
 
-		[Fact]
-		public void AConnectionIsSavedAsASiteWithItsSettingsRenamedAndDeleted()
+		// A test starts with no site saved.
+		internal static void DeleteSavedSites()
 		{
-			BaseConnection ethernet = StartSites("EthernetConnection");
 			foreach (SConnection old in SavedSites())
 			{
 				Site.SiteSingleton.SiteDelete(old.NameFromUser);
 			}
+		}
+
+		[Fact]
+		public void AConnectionIsSavedAsASiteWithItsSettingsRenamedAndDeleted()
+		{
+			BaseConnection ethernet = StartSites("EthernetConnection");
+			DeleteSavedSites();
 			ethernet.XAppInfo = Site.SiteSingleton.AppXmlInfo;
 			ethernet.XDeviceInfo = ethernet.GetDeviceInfo();
 			TreeNode connNode = new TreeNode(ethernet.ConnectionName);
@@ -103,10 +109,7 @@ namespace PRIVONO.Tests
 		public void TheSettingsDialogOfASavedSiteOpensAndASecondSiteOfTheSameNameIsRefused()
 		{
 			BaseConnection ethernet = StartSites("EthernetConnection");
-			foreach (SConnection old in SavedSites())
-			{
-				Site.SiteSingleton.SiteDelete(old.NameFromUser);
-			}
+			DeleteSavedSites();
 			string[] info = { Site.SiteSingleton.AppXmlInfo, ethernet.GetDeviceInfo(), ethernet.ConnectionName };
 			Assert.True(Site.SiteSingleton.SiteAdd("North field", "EthernetConnection", info));
 			Assert.False(Site.SiteSingleton.SiteAdd("North field", "SerialConnection", info));

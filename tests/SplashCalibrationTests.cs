@@ -11,22 +11,9 @@ using Xunit;
 
 namespace PRIVONO.Tests
 {
-	/// <summary>
-	/// Both forms report their errors through the preferences, which the main window makes first.
-	/// </summary>
-	public class SplashCalibrationFixture
-	{
-		public SplashCalibrationFixture()
-		{
-			if (Preferences.PrefsSingleton == null)
-			{
-				Preferences.PrefsSingleton = new Preferences();
-			}
-		}
-	}
-
+	// Both forms report their errors through the preferences, which the main window makes first.
 	[CollectionDefinition("SplashCalibration", DisableParallelization = true)]
-	public class SplashCalibrationCollection : ICollectionFixture<SplashCalibrationFixture>
+	public class SplashCalibrationCollection : ICollectionFixture<PreferencesFixture>
 	{
 	}
 

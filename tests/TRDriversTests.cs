@@ -25,7 +25,7 @@ namespace PRIVONO.Tests
 			get { return Preferences.PrefsSingleton; }
 		}
 
-		private static PlugIn DriverPlugIn(PlugInKey type, string typeString, string workingNames)
+		internal static PlugIn DriverPlugIn(PlugInKey type, string typeString, string workingNames)
 		{
 			string file = typeof(TRDriver).Assembly.Location;
 			PlugIn plugIn = new PlugIn(type);

@@ -17,27 +17,20 @@ using Xunit;
 namespace PRIVONO.Tests
 {
 	/// <summary>
-	/// A test that needs the main program's window (AppMain.9), on whose thread the drivers add
-	/// their icons. The errors the program reports are kept; the drivers loaded are dropped after.
+	/// A test of the program's own calls: the errors the program reports are kept.
 	/// </summary>
-	public abstract class MainWindowTest : IDisposable
+	public abstract class ProgramErrorsTest : IDisposable
 	{
 		protected readonly ArrayList m_Errors = new ArrayList();
-		private readonly Form m_OldMain = Prefs.FormMain;
-		protected readonly Form m_Main = new Form();
 
-		protected MainWindowTest()
+		protected ProgramErrorsTest()
 		{
-			Prefs.FormMain = m_Main;
 			Prefs.OutputErrorMsg += OnError;
 		}
 
-		public void Dispose()
+		public virtual void Dispose()
 		{
 			Prefs.OutputErrorMsg -= OnError;
-			Prefs.PlugIns.Clear();
-			Prefs.FormMain = m_OldMain;
-			m_Main.Dispose();
 		}
 
 		private void OnError(object sender, EventArgs e)
@@ -53,35 +46,40 @@ namespace PRIVONO.Tests
 	}
 
 	/// <summary>
+	/// A test that needs the main program's window (AppMain.9), on whose thread the drivers add
+	/// their icons. The errors the program reports are kept; the drivers loaded are dropped after.
+	/// </summary>
+	public abstract class MainWindowTest : ProgramErrorsTest
+	{
+		private readonly Form m_OldMain = Prefs.FormMain;
+		protected readonly Form m_Main = new Form();
+
+		protected MainWindowTest()
+		{
+			Prefs.FormMain = m_Main;
+		}
+
+		public override void Dispose()
+		{
+			base.Dispose();
+			Prefs.PlugIns.Clear();
+			Prefs.FormMain = m_OldMain;
+			m_Main.Dispose();
+		}
+	}
+
+	/// <summary>
 	/// A test of the program's own calls in the TRPublic collection: the parts get the status bar
 	/// that the main program gives them (AppMain.9), and the errors the program reports are kept.
 	/// </summary>
-	public abstract class ProgramTest : IDisposable
+	public abstract class ProgramTest : ProgramErrorsTest
 	{
 		protected readonly TRPublicFixture m_Fixture;
-		protected readonly ArrayList m_Errors = new ArrayList();
 
 		protected ProgramTest(TRPublicFixture fixture)
 		{
 			m_Fixture = fixture;
 			Prefs.StatusBarDisplay = new StatusBar();
-			Prefs.OutputErrorMsg += OnError;
-		}
-
-		public void Dispose()
-		{
-			Prefs.OutputErrorMsg -= OnError;
-		}
-
-		private void OnError(object sender, EventArgs e)
-		{
-			MessageLogErrorArgs args = e as MessageLogErrorArgs;
-			m_Errors.Add(args == null ? e.ToString() : args.ErrorMessageHeader + ": " + args.ErrorException);
-		}
-
-		protected static Preferences Prefs
-		{
-			get { return Preferences.PrefsSingleton; }
 		}
 	}
 

@@ -1,4 +1,3 @@
-using System.Threading;
 using System.Windows.Forms;
 using ACR.PRIVONO.TRPublic;
 
@@ -10,7 +9,6 @@ namespace ACR.PRIVONO.Asplash
 	/// </summary>
 	public static class Splash
 	{
-		private static readonly object myLock = new object();
 		private static AsplashScreen mySplash = null;
 		private static ProgressBar myProgress = null;
 		private static bool myIsPending = false;
@@ -80,43 +78,24 @@ namespace ACR.PRIVONO.Asplash
 			progress.SetBounds(0, splash.ClientSize.Height - 4, splash.ClientSize.Width, 4);
 			splash.Controls.Add(progress);
 			progress.BringToFront();
-			splash.FormClosed += delegate
-			{
-				lock (myLock)
-				{
-					mySplash = null;
-				}
-			};
+			splash.FormClosed += delegate { mySplash = null; };
 			splash.Show();
 			splash.Update();
-			lock (myLock)
-			{
-				mySplash = splash;
-				myProgress = progress;
-			}
+			mySplash = splash;
+			myProgress = progress;
 		}
 
 		/// <summary>
-		/// Runs a change on the splash, on the thread that made it, and repaints it; once the
-		/// splash has closed, changes are dropped.
+		/// Runs a change on the splash and repaints it; once the splash has closed, changes are
+		/// dropped.
 		/// </summary>
 		private static void Post(SplashChange change)
 		{
-			lock (myLock)
+			AsplashScreen splash = mySplash;
+			if (splash != null && !splash.IsDisposed)
 			{
-				if (mySplash != null)
-				{
-					AsplashScreen splash = mySplash;
-					ProgressBar progress = myProgress;
-					splash.Invoke((MethodInvoker)delegate
-					{
-						if (!splash.IsDisposed)
-						{
-							change(splash, progress);
-							splash.Update();
-						}
-					});
-				}
+				change(splash, myProgress);
+				splash.Update();
 			}
 		}
 	}

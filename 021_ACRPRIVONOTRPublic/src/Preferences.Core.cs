@@ -5,7 +5,6 @@ using System.Data.OleDb;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
-using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
 using ACR.PRIVONO.TRPublic.GraphSettingsControl;
@@ -689,6 +688,35 @@ namespace ACR.PRIVONO.TRPublic
 		}
 
 		/// <summary>
+		/// Runs work with a command on an open connection to the configuration database. An error
+		/// is reported under methodName and gives false; the connection is closed in any case.
+		/// </summary>
+		private bool RunCommand(string methodName, Action<OleDbCommand> work)
+		{
+			bool RetVal = true;
+			OleDbCommand cmd = new OleDbCommand();
+			try
+			{
+				cmd.Connection = OpenConnection();
+				work(cmd);
+			}
+			catch (Exception ex)
+			{
+				RetVal = false;
+				PromptErrorMsg(ex, methodName, "Preferences", OutputKey.ErrorOutput, true, false);
+			}
+			finally
+			{
+				if (cmd.Connection != null)
+				{
+					cmd.Connection.Close();
+				}
+				cmd.Dispose();
+			}
+			return RetVal;
+		}
+
+		/// <summary>
 		/// Sets the current directory to the given folder, or to the configuration folder.
 		/// </summary>
 		public void PresetCurrentDirectory(string folder)
@@ -765,12 +793,10 @@ namespace ACR.PRIVONO.TRPublic
 		/// </summary>
 		public bool GetSubUnitListFromDB(int unit, ref ArrayList subunitlist)
 		{
-			bool RetVal = true;
-			subunitlist.Clear();
-			OleDbCommand cmd = new OleDbCommand();
-			try
+			ArrayList list = subunitlist;
+			list.Clear();
+			return RunCommand("GetSubUnitListFromDB", delegate(OleDbCommand cmd)
 			{
-				cmd.Connection = OpenConnection();
 				cmd.CommandText = "SELECT tbl_sun.*, tbl_uni.UNI_DESCRIPTION FROM tbl_sun INNER JOIN tbl_uni ON tbl_uni.UNI_UNIT = tbl_sun.SUN_UNIT WHERE tbl_sun.SUN_UNIT = ? ORDER BY tbl_sun.SUN_SUBUNIT";
 				cmd.Parameters.AddWithValue("@unit", unit);
 				OleDbDataReader dr = cmd.ExecuteReader();
@@ -786,24 +812,10 @@ namespace ACR.PRIVONO.TRPublic
 					info.SubUnitScale = dr.GetDouble(dr.GetOrdinal("SUN_SCALE"));
 					info.SubUnitOffset = dr.GetDouble(dr.GetOrdinal("SUN_OFFSET"));
 					info.Dirty = DirtyFlags.UNCHANGED;
-					subunitlist.Add(info);
+					list.Add(info);
 				}
 				dr.Close();
-			}
-			catch (Exception ex)
-			{
-				RetVal = false;
-				PromptErrorMsg(ex, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
-			}
-			finally
-			{
-				if (cmd.Connection != null)
-				{
-					cmd.Connection.Close();
-				}
-				cmd.Dispose();
-			}
-			return RetVal;
+			});
 		}
 
 		/// <summary>
@@ -812,39 +824,26 @@ namespace ACR.PRIVONO.TRPublic
 		/// </summary>
 		public bool IsUnitAlive(int unit, ref ArrayList aliases)
 		{
-			OleDbCommand cmd = new OleDbCommand();
-			try
+			ArrayList names = aliases;
+			RunCommand("IsUnitAlive", delegate(OleDbCommand cmd)
 			{
-				cmd.Connection = OpenConnection();
 				cmd.CommandText = "SELECT EQULIST_DESC FROM tbl_equlist WHERE EQULIST_UNIT = ?";
 				cmd.Parameters.AddWithValue("@unit", unit);
 				OleDbDataReader dr = cmd.ExecuteReader();
 				while (dr.Read())
 				{
-					aliases.Add(TranslateFactoryInformation(dr.GetString(0)));
+					names.Add(TranslateFactoryInformation(dr.GetString(0)));
 				}
 				dr.Close();
 				cmd.CommandText = "SELECT CH_DESC FROM tbl_channel WHERE CH_UNIT = ?";
 				dr = cmd.ExecuteReader();
 				while (dr.Read())
 				{
-					aliases.Add(TranslateFactoryInformation(dr.GetString(0)));
+					names.Add(TranslateFactoryInformation(dr.GetString(0)));
 				}
 				dr.Close();
-			}
-			catch (Exception ex)
-			{
-				PromptErrorMsg(ex, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
-			}
-			finally
-			{
-				if (cmd.Connection != null)
-				{
-					cmd.Connection.Close();
-				}
-				cmd.Dispose();
-			}
-			return aliases.Count > 0;
+			});
+			return names.Count > 0;
 		}
 
 		/// <summary>
@@ -853,17 +852,15 @@ namespace ACR.PRIVONO.TRPublic
 		/// </summary>
 		public bool GetCurrentTemplateSubunitInfo(ref ArrayList unitList)
 		{
-			bool RetVal = true;
+			ArrayList list = unitList;
 			int template = (int)GraphTemplatesKey.FactoryACR;
 			GetDefaultPreferencesTemplate(ref template);
-			OleDbCommand cmd = new OleDbCommand();
-			try
+			return RunCommand("GetCurrentTemplateSubunitInfo", delegate(OleDbCommand cmd)
 			{
-				cmd.Connection = OpenConnection();
 				cmd.CommandText = "SELECT tbl_sun.* FROM tbl_axs INNER JOIN tbl_sun ON (tbl_sun.SUN_UNIT = tbl_axs.AXS_UNIT AND tbl_sun.SUN_SUBUNIT = tbl_axs.AXS_DEFSUBUNIT) WHERE tbl_axs.AXS_TEMPLATE = ? AND tbl_axs.AXS_UNIT = ?";
-				for (int k = 0; k < unitList.Count; k++)
+				for (int k = 0; k < list.Count; k++)
 				{
-					StruSubUnitInfo info = (StruSubUnitInfo)unitList[k];
+					StruSubUnitInfo info = (StruSubUnitInfo)list[k];
 					cmd.Parameters.Clear();
 					cmd.Parameters.AddWithValue("@template", template);
 					cmd.Parameters.AddWithValue("@unit", info.Unit);
@@ -883,23 +880,9 @@ namespace ACR.PRIVONO.TRPublic
 						info.Dirty = DirtyFlags.UNCHANGED;
 					}
 					dr.Close();
-					unitList[k] = info;
+					list[k] = info;
 				}
-			}
-			catch (Exception ex)
-			{
-				RetVal = false;
-				PromptErrorMsg(ex, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
-			}
-			finally
-			{
-				if (cmd.Connection != null)
-				{
-					cmd.Connection.Close();
-				}
-				cmd.Dispose();
-			}
-			return RetVal;
+			});
 		}
 
 		#endregion
@@ -937,32 +920,20 @@ namespace ACR.PRIVONO.TRPublic
 		public bool GetDefaultPreferencesTemplate(ref int templateNumber)
 		{
 			bool RetVal = false;
-			OleDbCommand cmd = new OleDbCommand();
-			try
+			int found = templateNumber;
+			RunCommand("GetDefaultPreferencesTemplate", delegate(OleDbCommand cmd)
 			{
-				cmd.Connection = OpenConnection();
 				cmd.CommandText = "SELECT TEM_NUMBER FROM TBL_TEM WHERE TEM_DEFAULT = ? ORDER BY TEM_NUMBER";
 				cmd.Parameters.AddWithValue("@default", true);
 				OleDbDataReader dr = cmd.ExecuteReader();
 				if (dr.Read())
 				{
-					templateNumber = dr.GetInt32(0);
+					found = dr.GetInt32(0);
 					RetVal = true;
 				}
 				dr.Close();
-			}
-			catch (Exception ex)
-			{
-				PromptErrorMsg(ex, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
-			}
-			finally
-			{
-				if (cmd.Connection != null)
-				{
-					cmd.Connection.Close();
-				}
-				cmd.Dispose();
-			}
+			});
+			templateNumber = found;
 			return RetVal;
 		}
 
@@ -972,10 +943,8 @@ namespace ACR.PRIVONO.TRPublic
 		public string GetAllPreferencesTemplates()
 		{
 			string templates = "";
-			OleDbCommand cmd = new OleDbCommand();
-			try
+			RunCommand("GetAllPreferencesTemplates", delegate(OleDbCommand cmd)
 			{
-				cmd.Connection = OpenConnection();
 				cmd.CommandText = "SELECT TEM_NUMBER, TEM_NAME, TEM_DEFAULT FROM TBL_TEM ORDER BY TEM_NUMBER";
 				OleDbDataReader dr = cmd.ExecuteReader();
 				while (dr.Read())
@@ -987,19 +956,7 @@ namespace ACR.PRIVONO.TRPublic
 					templates += dr.GetInt32(0) + "|" + TranslateFactoryInformation(dr.GetString(1)).Replace("|", " ") + "|" + dr.GetBoolean(2);
 				}
 				dr.Close();
-			}
-			catch (Exception ex)
-			{
-				PromptErrorMsg(ex, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
-			}
-			finally
-			{
-				if (cmd.Connection != null)
-				{
-					cmd.Connection.Close();
-				}
-				cmd.Dispose();
-			}
+			});
 			return templates;
 		}
 
@@ -1019,28 +976,14 @@ namespace ACR.PRIVONO.TRPublic
 		private bool TemplateExists(int templateNumber)
 		{
 			bool RetVal = false;
-			OleDbCommand cmd = new OleDbCommand();
-			try
+			RunCommand("TemplateExists", delegate(OleDbCommand cmd)
 			{
-				cmd.Connection = OpenConnection();
 				cmd.CommandText = "SELECT TEM_NUMBER FROM TBL_TEM WHERE TEM_NUMBER = ?";
 				cmd.Parameters.AddWithValue("@template", templateNumber);
 				OleDbDataReader dr = cmd.ExecuteReader();
 				RetVal = dr.Read();
 				dr.Close();
-			}
-			catch (Exception ex)
-			{
-				PromptErrorMsg(ex, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
-			}
-			finally
-			{
-				if (cmd.Connection != null)
-				{
-					cmd.Connection.Close();
-				}
-				cmd.Dispose();
-			}
+			});
 			return RetVal;
 		}
 
@@ -1058,10 +1001,8 @@ namespace ACR.PRIVONO.TRPublic
 
 		internal void InsertTemplateTable(int templateNumber, string templateName, bool templateDefault)
 		{
-			OleDbCommand cmd = new OleDbCommand();
-			try
+			RunCommand("InsertTemplateTable", delegate(OleDbCommand cmd)
 			{
-				cmd.Connection = OpenConnection();
 				if (templateDefault)
 				{
 					cmd.CommandText = "UPDATE TBL_TEM SET TEM_DEFAULT = ?";
@@ -1074,19 +1015,7 @@ namespace ACR.PRIVONO.TRPublic
 				cmd.Parameters.AddWithValue("@name", templateName ?? "");
 				cmd.Parameters.AddWithValue("@default", templateDefault);
 				cmd.ExecuteNonQuery();
-			}
-			catch (Exception ex)
-			{
-				PromptErrorMsg(ex, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
-			}
-			finally
-			{
-				if (cmd.Connection != null)
-				{
-					cmd.Connection.Close();
-				}
-				cmd.Dispose();
-			}
+			});
 		}
 
 		/// <summary>
@@ -1094,10 +1023,8 @@ namespace ACR.PRIVONO.TRPublic
 		/// </summary>
 		internal void InsertDefaultGraphCoreTable(int templateNumber)
 		{
-			OleDbCommand cmd = new OleDbCommand();
-			try
+			RunCommand("InsertDefaultGraphCoreTable", delegate(OleDbCommand cmd)
 			{
-				cmd.Connection = OpenConnection();
 				cmd.CommandText = "INSERT INTO TBL_GRP (GRP_TEMPLATE,GRP_BORDERSTYLE,GRP_VIEWINGSTYLE,GRP_LEGENDSTYLE,GRP_GRIDLINESTYLE,GRP_GRIDLINETYPE,GRP_GRIDLINESX,GRP_GRIDLINESY,GRP_GRIDINFRONT,GRP_DATASHADOWS,GRP_ZOOMINGSTYLE,GRP_HIDECOMMENTS,GRP_MARKDATAPOINTS,GRP_HIDEYAXIS,GRP_COLORGRAPHBACK,GRP_COLORDESKBACK,GRP_COLORGRAPHTEXT,GRP_COLORAXESGRIDLINE,GRP_COLORGRAPHSHADOW,GRP_COLORDTBACK,GRP_COLORDTFORE,GRP_MAINTITLEFONTNAME,GRP_MAINTITLEFONTSIZE,GRP_MAINTITLEFONTBOLD,GRP_MAINTITLEFONTITALIC,GRP_MAINTITLEFONTUNDERLINE,GRP_SUBTITLEFONTNAME,GRP_SUBTITLEFONTSIZE,GRP_SUBTITLEFONTBOLD,GRP_SUBTITLEFONTITALIC,GRP_SUBTITLEFONTUNDERLINE,GRP_LEGENDAXISFONTNAME,GRP_LEGENDAXISFONTSIZE,GRP_LEGENDAXISFONTBOLD,GRP_LEGENDAXISFONTITALIC,GRP_LEGENDAXISFONTUNDERLINE,GRP_SHOWLOGO,GRP_LOGOFILE,GRP_XDIVAUTO) "
 					+ "VALUES (?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)";
 				object[] values = {
@@ -1112,19 +1039,7 @@ namespace ACR.PRIVONO.TRPublic
 					cmd.Parameters.AddWithValue("@p" + k, values[k]);
 				}
 				cmd.ExecuteNonQuery();
-			}
-			catch (Exception ex)
-			{
-				PromptErrorMsg(ex, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
-			}
-			finally
-			{
-				if (cmd.Connection != null)
-				{
-					cmd.Connection.Close();
-				}
-				cmd.Dispose();
-			}
+			});
 		}
 
 		/// <summary>
@@ -1132,10 +1047,8 @@ namespace ACR.PRIVONO.TRPublic
 		/// </summary>
 		internal void InsertDefaultGraphLinesTable(int templateNumber)
 		{
-			OleDbCommand cmd = new OleDbCommand();
-			try
+			RunCommand("InsertDefaultGraphLinesTable", delegate(OleDbCommand cmd)
 			{
-				cmd.Connection = OpenConnection();
 				cmd.CommandText = "INSERT INTO TBL_LIN (LIN_TEMPLATE, LIN_NUMBER, LIN_PLOTSTYLE, LIN_COLOR) VALUES (?, ?, ?, ?)";
 				for (int line = 0; line < MAXGRAPHLINES; line++)
 				{
@@ -1146,19 +1059,7 @@ namespace ACR.PRIVONO.TRPublic
 					cmd.Parameters.AddWithValue("@color", DefaultLineColor(line).ToArgb());
 					cmd.ExecuteNonQuery();
 				}
-			}
-			catch (Exception ex)
-			{
-				PromptErrorMsg(ex, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
-			}
-			finally
-			{
-				if (cmd.Connection != null)
-				{
-					cmd.Connection.Close();
-				}
-				cmd.Dispose();
-			}
+			});
 		}
 
 		/// <summary>
@@ -1175,29 +1076,15 @@ namespace ACR.PRIVONO.TRPublic
 		/// </summary>
 		private void ExecuteTemplateStatements(int templateNumber, params string[] statements)
 		{
-			OleDbCommand cmd = new OleDbCommand();
-			try
+			RunCommand("ExecuteTemplateStatements", delegate(OleDbCommand cmd)
 			{
-				cmd.Connection = OpenConnection();
 				cmd.Parameters.AddWithValue("@template", templateNumber);
 				foreach (string statement in statements)
 				{
 					cmd.CommandText = statement;
 					cmd.ExecuteNonQuery();
 				}
-			}
-			catch (Exception ex)
-			{
-				PromptErrorMsg(ex, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
-			}
-			finally
-			{
-				if (cmd.Connection != null)
-				{
-					cmd.Connection.Close();
-				}
-				cmd.Dispose();
-			}
+			});
 		}
 
 		/// <summary>

@@ -34,16 +34,11 @@ namespace C1.Win.C1FlexGrid
 
 	public class RangeEventArgs : EventArgs
 	{
-		public CellRange OldRange, NewRange;
-		public RangeEventArgs(CellRange oldRange, CellRange newRange) { OldRange = oldRange; NewRange = newRange; }
 	}
 
 	public class BeforeMouseDownEventArgs : EventArgs
 	{
-		public MouseButtons Button;
-		public int X, Y;
 		public bool Cancel;
-		public BeforeMouseDownEventArgs(MouseEventArgs e) { Button = e.Button; X = e.X; Y = e.Y; }
 	}
 
 	public class KeyPressEditEventArgs : KeyPressEventArgs
@@ -54,8 +49,7 @@ namespace C1.Win.C1FlexGrid
 
 	public class KeyEditEventArgs : KeyEventArgs
 	{
-		public int Row, Col;
-		public KeyEditEventArgs(int row, int col, Keys keyData) : base(keyData) { Row = row; Col = col; }
+		public KeyEditEventArgs(Keys keyData) : base(keyData) { }
 	}
 
 	public enum TextAlignEnum { LeftCenter, CenterCenter, RightCenter }
@@ -799,10 +793,9 @@ namespace C1.Win.C1FlexGrid
 			CellRange sel = GetCellRange(Row, Col, RowSel, ColSel);
 			if (sel.r1 == lastSel.r1 && sel.c1 == lastSel.c1 && sel.r2 == lastSel.r2 && sel.c2 == lastSel.c2)
 				return;
-			CellRange old = lastSel;
 			lastSel = sel;
 			SelChange?.Invoke(this, EventArgs.Empty);
-			AfterSelChange?.Invoke(this, new RangeEventArgs(old, sel));
+			AfterSelChange?.Invoke(this, new RangeEventArgs());
 		}
 
 		// The cursor moved: an edit in progress ends, then LeaveCell and EnterCell.
@@ -831,7 +824,7 @@ namespace C1.Win.C1FlexGrid
 			mouse = e.Location;
 			if (BeforeMouseDown != null)
 			{
-				BeforeMouseDownEventArgs args = new BeforeMouseDownEventArgs(e);
+				BeforeMouseDownEventArgs args = new BeforeMouseDownEventArgs();
 				BeforeMouseDown(this, args);
 				if (args.Cancel)
 					return;
@@ -955,7 +948,7 @@ namespace C1.Win.C1FlexGrid
 
 		void Editor_KeyDown(object sender, KeyEventArgs e)
 		{
-			KeyEditEventArgs args = new KeyEditEventArgs(editRow, editCol, e.KeyData);
+			KeyEditEventArgs args = new KeyEditEventArgs(e.KeyData);
 			KeyDownEdit?.Invoke(this, args);
 			if (args.Handled)
 			{

@@ -146,21 +146,22 @@ namespace Gigasoft.ProEssentials
 
 		public static int SetViewportOrgEx(IntPtr hdc, int x, int y, ref Structs.Point old)
 		{
-			int[] s = State(hdc);
-			old.X = s[1];
-			old.Y = s[2];
-			s[1] = x;
-			s[2] = y;
-			return 1;
+			return Exchange(hdc, 1, x, y, ref old);
 		}
 
 		public static int SetViewportExtEx(IntPtr hdc, int x, int y, ref Structs.Point old)
 		{
+			return Exchange(hdc, 3, x, y, ref old);
+		}
+
+		/// <summary>Puts (x, y) into the state at index and index + 1, handing back the pair it held in old.</summary>
+		static int Exchange(IntPtr hdc, int index, int x, int y, ref Structs.Point old)
+		{
 			int[] s = State(hdc);
-			old.X = s[3];
-			old.Y = s[4];
-			s[3] = x;
-			s[4] = y;
+			old.X = s[index];
+			old.Y = s[index + 1];
+			s[index] = x;
+			s[index + 1] = y;
 			return 1;
 		}
 

@@ -18,11 +18,6 @@ namespace Jet
 		{
 		}
 
-		public OleDbCommand(string cmdText)
-		{
-			CommandText = cmdText;
-		}
-
 		public OleDbCommand(string cmdText, OleDbConnection connection)
 		{
 			CommandText = cmdText;

@@ -33,24 +33,6 @@ namespace Jet
 			set { base.SelectCommand = value; }
 		}
 
-		public new OleDbCommand InsertCommand
-		{
-			get { return (OleDbCommand)base.InsertCommand; }
-			set { base.InsertCommand = value; }
-		}
-
-		public new OleDbCommand UpdateCommand
-		{
-			get { return (OleDbCommand)base.UpdateCommand; }
-			set { base.UpdateCommand = value; }
-		}
-
-		public new OleDbCommand DeleteCommand
-		{
-			get { return (OleDbCommand)base.DeleteCommand; }
-			set { base.DeleteCommand = value; }
-		}
-
 		protected override void OnRowUpdating(RowUpdatingEventArgs value)
 		{
 			if (RowUpdating != null)
