@@ -52,9 +52,10 @@ namespace ACR.PRIVONO.Setup
 			return 0;
 		}
 
+		// The folder the program runs from (bin/), also under a test runner that shadow-copies assemblies.
 		public static string ProgramFolder()
 		{
-			return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+			return AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
 		}
 
 		private static void WriteRegistry(string folder)

@@ -27,14 +27,7 @@ namespace PRIVONO.Tests
 
 		public DataFoldersFixture()
 		{
-			string setup = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ACR.PRIVONO.Setup.exe");
-			using (Process process = Process.Start(new ProcessStartInfo("mono", "\"" + setup + "\"") { UseShellExecute = false }))
-			{
-				process.WaitForExit();
-				Assert.Equal(0, process.ExitCode);
-			}
-			double now = 0, expiry = 0;
-			Assert.True(!RegistryUtility.GetIsDemo(true) || RegistryUtility.GetTrialDaysLeft(true, ref now, ref expiry) > 0, "the trial has expired");
+			RunSetupBehindTheTrialCheck();
 
 			if (Preferences.PrefsSingleton == null)
 			{
@@ -51,6 +44,19 @@ namespace PRIVONO.Tests
 			Folder = NewFolder() + "\\";
 			prefs.CreatePreferencesPath(Folder);
 			DataFolder.DataFolderSingleton = new DataFolder();
+		}
+
+		// The installer's setup step, then the licence/trial check the main window starts with.
+		public static void RunSetupBehindTheTrialCheck()
+		{
+			string setup = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ACR.PRIVONO.Setup.exe");
+			using (Process process = Process.Start(new ProcessStartInfo("mono", "\"" + setup + "\"") { UseShellExecute = false }))
+			{
+				process.WaitForExit();
+				Assert.Equal(0, process.ExitCode);
+			}
+			double now = 0, expiry = 0;
+			Assert.True(!RegistryUtility.GetIsDemo(true) || RegistryUtility.GetTrialDaysLeft(true, ref now, ref expiry) > 0, "the trial has expired");
 		}
 
 		// The main window's icon lists hold the program's icons before any file icon is added.

@@ -84,7 +84,7 @@ namespace PRIVONO.Tests
 	}
 
 	/// <summary>
-	/// Points the program, through its own "change configuration folder" call, at a fresh
+	/// Does what the installer did, then points the program, through its own "change configuration folder" call, at a fresh
 	/// PRIVONO.config made by the setup step's SQL, and back at the end.
 	/// </summary>
 	public class TRPublicFixture : IDisposable
@@ -94,6 +94,7 @@ namespace PRIVONO.Tests
 
 		public TRPublicFixture()
 		{
+			DataFoldersFixture.RunSetupBehindTheTrialCheck();
 			Folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + "\\";
 			Directory.CreateDirectory(Folder);
 			Setup.CreateDatabase(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PRIVONO.config.sql"), Folder + Preferences.PreferencesDBName(true));
