@@ -404,11 +404,11 @@ namespace PRIVONO.Tests
 		[Fact]
 		public void AGpwFileOpensItsTrwFilesWithTheChannelsZoomAndTitlesItSaved()
 		{
-			Trw("BOILER.TRW", 2, 240, 12, Last, 1, 60, "Boiler",
+			Trw("Boiler.trw", 2, 240, 12, Last, 1, 60, "Boiler",
 				new TrwChannel { Number = 0, Equation = (ushort)RhTenths, Readings = new ushort[] { 1, 2, 3, 4, 5 } },
 				new TrwChannel { Number = 1, Equation = (ushort)RhTenths, Readings = new ushort[] { 6, 7, 8, 9, 10 } });
 			// the readings run from 8:00 to 8:04; the saved view from 8:01 to 8:03
-			string path = Gpw(102, Last.AddMinutes(-3), Last.AddMinutes(-1), "boiler.trw1");
+			string path = Gpw(102, Last.AddMinutes(-3), Last.AddMinutes(-1), "Boiler.trw1");
 			CFileFrame frame = new CFileFrame();
 			// AppMain.GraphLoad, GPW files
 			Assert.True(new ImportGPW().LoadGPW(path, ref frame, ref m_Status), string.Join("\n", m_Errors.ToArray()));
@@ -419,7 +419,8 @@ namespace PRIVONO.Tests
 			Assert.Equal(new float[] { 0.6f, 0.7f, 0.8f, 0.9f, 1 }, Eng(logger, 1));
 			Assert.False(frame.NewGraph);
 			Assert.Equal(1, frame.Graph.ZoomStyle);
-			Assert.Equal(1, frame.Graph.ZoomHorScrollPos);
+			// the graph's scroll position is 1-based: the second sample, 8:01
+			Assert.Equal(2, frame.Graph.ZoomHorScrollPos);
 			Assert.Equal(3, frame.Graph.ZoomPointsToGraph);
 			Assert.Equal(14, frame.Graph.FontMainTitle.Size);
 			Assert.Equal(System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic, frame.Graph.FontMainTitle.Style);
@@ -536,7 +537,38 @@ namespace PRIVONO.Tests
 			// 25.3 C is code 130; -40 C is 0; above 85 C is 64000; a reading under another number
 			// counts as 0 C
 			Assert.Equal(new ushort[] { 130 * 256, 0, 64000, 80 * 256 }, Raw(logger));
+			Assert.Equal(new float[] { 25, -40, 85, 0 }, Eng(logger, 0));
 			Assert.Equal("1A2B", frame.Graph.MainTitle);
+		}
+
+		[Fact]
+		public void SmtAndTrwFilesOfTheImportersLoggerTypesShowTheirReadings()
+		{
+			string smt = Smt("fridge.smt", "Fridge", "01", Last, 0, 85, -40, "Air", 25, 90, -40);
+			string trw = Trw("types.trw", 0, 7, 14, Last, 1, 60, "T", new TrwChannel { Equation = (ushort)RhTenths, Readings = new ushort[] { 10 } });
+			CFileFrame frame = new CFileFrame();
+			// no equation dialog: it would be cancelled
+			using (new User(false))
+			{
+				Assert.True(new ImportSMT().LoadSMT(new string[] { smt }, ref frame, ref m_Status));
+				Assert.True(new ImportTRW().LoadTRW(new string[] { trw }, ref frame, ref m_Status));
+			}
+			Assert.Empty(m_Errors);
+			// degrees C in half degrees from -40, 85 C the top of the scale
+			Assert.True(frame.Logger[0].Channel[0].Show);
+			Assert.Equal(new float[] { 25, 85, -40 }, Eng(frame.Logger[0], 0));
+			Assert.Equal(201, frame.Logger[1].LoggerType);
+			Assert.Equal(new float[] { 1 }, Eng(frame.Logger[1], 0));
+		}
+
+		[Fact]
+		public void TheDataFolderReadsAFileUnderItsNameAsGiven()
+		{
+			string smt = Smt("Cellar.smt", "Cellar", "02", Last, 0, 85, -40, "Air", 20);
+			// AppMain.DisplayDataFiles, a file chosen in the data folder
+			Preferences.StruDLFTRWInfo info;
+			Assert.True(Prefs.GetDataFileInfo(smt, out info));
+			Assert.Equal("Cellar", info.GraphTitle);
 		}
 
 		[Fact]

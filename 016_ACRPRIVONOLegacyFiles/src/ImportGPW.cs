@@ -111,7 +111,6 @@ namespace ACR.PRIVONO.LegacyFiles {
 				// handles it.
 				DSPath = StrFileBuff.Substring(0, StrFileBuff.IndexOf('\r'));
 				StrFileNames = StrFileBuff.Substring(StrFileBuff.IndexOf('\r') + 1);
-				StrFileNames = StrFileNames.ToUpper();
 				if (DSPath.Length > 0) {
 					if (DSPath.LastIndexOf('\\') == DSPath.Length - 1) { // ends with '\\'
 						DSPath = DSPath.Remove(DSPath.Length - 1, 1);
@@ -125,7 +124,7 @@ namespace ACR.PRIVONO.LegacyFiles {
 					// When ".TRW" is missing, IndexOf gives -1 and fp is 3, so the entry keeps no
 					// channel list. Files and Channels then differ in length, and Channels[i]
 					// below assumes they match.
-					int fp = Files[i].IndexOf(".TRW") + 4;
+					int fp = Files[i].ToUpper().IndexOf(".TRW") + 4;
 					if (fp > 0) {
 						string sChan = Files[i].Substring(fp,  Files[i].Length - fp);
 						Files[i] = Files[i].Substring(0, fp);
@@ -224,7 +223,8 @@ namespace ACR.PRIVONO.LegacyFiles {
 				}
 
 				// The zoom start and length are in samples: seconds divided by the first logger's
-				// sample rate. For example, 120 s at a rate of 2 gives a start of 60.
+				// sample rate. For example, 120 s at a rate of 2 gives a start of 60, which the
+				// graph's 1-based scroll position takes as 61.
 				double gpwZoomStartPos = gpwStart.Subtract(myDoc.Logger[0].GetStartTime()).TotalSeconds /
 										 myDoc.Logger[0].SampleRate;
 
@@ -237,7 +237,7 @@ namespace ACR.PRIVONO.LegacyFiles {
 				// The zoom is applied only if it starts after the first sample and covers more
 				// than one point; otherwise the graph opens unzoomed.
 				if ((gpwZoomStartPos > 0) && (gpwZoomPoints > 1)) {
-					myDoc.Graph.ZoomHorScrollPos = (int)gpwZoomStartPos;
+					myDoc.Graph.ZoomHorScrollPos = (int)gpwZoomStartPos + 1;
 					myDoc.Graph.ZoomPointsToGraph = (int)gpwZoomPoints;
 					myDoc.Graph.ZoomStyle = 1;
 					myDoc.NewGraph = false;

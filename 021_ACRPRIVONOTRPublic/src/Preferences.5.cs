@@ -255,25 +255,25 @@ namespace ACR.PRIVONO.TRPublic {
 			DLFTRWStruct = new StruDLFTRWInfo ();
 
 			try {
-				Filename = Filename.ToUpper ();
+				string Upper = Filename.ToUpper ();
 				// The extension is taken from the last four characters after upper-casing, so
 				// ".dlf" and ".DLF" match alike. A name shorter than four characters throws here,
 				// and the catch turns that into a false return.
-				if ( Filename.Substring ( Filename.Length - 4, 4 ) == ".DLF" ) {
+				if ( Upper.Substring ( Upper.Length - 4, 4 ) == ".DLF" ) {
 					GetDataFileInfoDLF ( Filename, ref DLFTRWStruct, ref ret );
 				}
-				else if ( Filename.Substring ( Filename.Length - 4, 4 ) == ".TRW" || Filename.Substring ( Filename.Length - 4, 4 ) == ".DTR" ) {
+				else if ( Upper.Substring ( Upper.Length - 4, 4 ) == ".TRW" || Upper.Substring ( Upper.Length - 4, 4 ) == ".DTR" ) {
 					GetDataFileInfoTRW ( Filename, ref DLFTRWStruct, ref ret );
 				}
-				else if ( Filename.Substring ( Filename.Length - 4, 4 ) == ".GPW" ) {
+				else if ( Upper.Substring ( Upper.Length - 4, 4 ) == ".GPW" ) {
 					// A .GPW graph links several .TRW files and calls back into this method for
 					// each one. A .GPW that named another .GPW would be read the same way.
 					GetDataFileInfoGPW ( Filename, ref DLFTRWStruct, ref ret );
 				}
-				else if ( Filename.Substring ( Filename.Length - 4, 4 ) == ".SMT" ) {
+				else if ( Upper.Substring ( Upper.Length - 4, 4 ) == ".SMT" ) {
 					GetDataFileInfoSMT ( Filename, ref DLFTRWStruct, ref ret );
 				}
-				else if ( Filename.Substring ( Filename.Length - 4, 4 ) == ".DTA" ) {
+				else if ( Upper.Substring ( Upper.Length - 4, 4 ) == ".DTA" ) {
 					GetDataFileInfoDTA ( Filename, ref DLFTRWStruct, ref ret );
 				}
 				else {

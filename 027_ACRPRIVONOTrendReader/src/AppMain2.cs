@@ -590,10 +590,9 @@ namespace ACR.PRIVONO.TrendReader
 				iFlag = Convert.ToInt32(limb) * 10;
 
 				pathOld = DataFolder.DataFolderSingleton.GetPath(this.treeLeft.SelectedNode);
-				// The path is compared in upper case. This works for lookups on the
-				// case-insensitive Windows file system, and the upper-cased form is also what the
-				// file checks below receive.
-				pathFromFile = pathOld.ToUpper();
+				// The file checks below receive the path as given; the name tests upper-case their
+				// own copies.
+				pathFromFile = pathOld;
 
 				if(limb == LimbKey.Desktop)
 				{
