@@ -569,6 +569,10 @@ namespace PRIVONO.Tests
 			Preferences.StruDLFTRWInfo info;
 			Assert.True(Prefs.GetDataFileInfo(smt, out info));
 			Assert.Equal("Cellar", info.GraphTitle);
+			// a .gpw lists the loggers of the .trw files it names, found under their names as given
+			Trw("Boiler.trw", 2, 240, 12, Last, 1, 60, "Boiler", new TrwChannel { Equation = (ushort)RhTenths, Readings = new ushort[] { 1 } });
+			Assert.True(Prefs.GetDataFileInfo(Gpw(102, Last, Last, "Boiler.trw1"), out info));
+			Assert.Single(info.Loggers);
 		}
 
 		[Fact]

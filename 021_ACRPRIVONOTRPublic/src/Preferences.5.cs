@@ -491,9 +491,6 @@ namespace ACR.PRIVONO.TRPublic {
 				// follow, each separated by a carriage return.
 				PathOfTRWs = LongString.Substring ( 0, LongString.IndexOf ( '\r' ) );
 				NamesOfTRWs = LongString.Substring ( LongString.IndexOf ( '\r' ) + 1 );
-				// Names are upper-cased so that the ".TRW" search below matches whatever case was
-				// stored.
-				NamesOfTRWs = NamesOfTRWs.ToUpper ();
 				if ( PathOfTRWs.Length > 0 ) {
 					// A trailing backslash is dropped because one is added again when each name is
 					// joined to the folder.
@@ -505,7 +502,8 @@ namespace ACR.PRIVONO.TRPublic {
 				for ( int i = 0; i < PossibleTRWs.Length; i++ ) {
 					// Anything after ".TRW" on a line is cut off, and each name is made into a
 					// full path in the linked folder.
-					int Pos = PossibleTRWs [ i ].IndexOf ( ".TRW" ) + 4;
+					// The ".TRW" search compares an upper-cased copy: the name is kept as stored.
+					int Pos = PossibleTRWs [ i ].ToUpper ().IndexOf ( ".TRW" ) + 4;
 					PossibleTRWs [ i ] = PossibleTRWs [ i ].Substring ( 0, Pos );
 					PossibleTRWs [ i ] = PathOfTRWs + "\\" + PossibleTRWs [ i ];
 				}
