@@ -1,0 +1,42 @@
+using System.Linq;
+using System.Windows.Forms;
+using ACR.PRIVONO.Communications;
+using Xunit;
+
+namespace PRIVONO.Tests
+{
+	/// <summary>
+	/// The IC-102 and LIC-102 USB cables, reached through the D2XX library (stubs/ftd2xx), as the
+	/// main program scans its connections (AppMain.17 ScanConnections, ScannedConnections).
+	/// </summary>
+	[Collection("TRPublic")]
+	public class UsbCablesTests : MainWindowTest
+	{
+		[Fact]
+		public void ScanConnectionsFindsTheIC102AndLIC102Cables()
+		{
+			SitesTests.StartSites("IC102Connection");
+			TreeNode scanned = null;
+			Communication.ScanConnectionsEndHandler handler = (node, connections) => scanned = node;
+			Communication.CommsSingleton.ScanConnectionsEnd += handler;
+			Communication.CommsSingleton.IconifyConnectionEvent += (sender, e) => { };
+			try
+			{
+				TreeNode connections = new TreeNode("Connections");
+				Communication.CommsSingleton.ScanConnections(ref connections);
+				Assert.True(Communication.CommsSingleton.ConnectionsThread.Join(30000));
+			}
+			finally
+			{
+				Communication.CommsSingleton.ScanConnectionsEnd -= handler;
+			}
+
+			string[] names = scanned.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+			Assert.Contains("IC102 FT102A01", names);
+			Assert.Contains("LIC102 FT102B01", names);
+			// Every connection's settings lack the Autoscan tag, which GetAutoscanSetting logs as it is.
+			string[] errors = m_Errors.Cast<string>().Where(e => !e.StartsWith("GetAutoscanSetting")).ToArray();
+			Assert.True(errors.Length == 0, string.Join("\n", errors));
+		}
+	}
+}
