@@ -4040,10 +4040,10 @@ namespace ACR.PRIVONO.Sites
 					 node.InnerText != null &&
 					 node.InnerText.Length > 0 ) {
 
-					// Checks to see that the nodeText isn't empty and contains
-					// the supplied text
+					// Checks to see that the nodeText isn't empty and names
+					// the supplied text among its comma separated names
 					if ( nodeText != null &&
-						 node.InnerText.IndexOf( nodeText ) >= 0 ) {
+						 Array.IndexOf( node.InnerText.Replace( " ", "" ).Split( ',' ), nodeText ) >= 0 ) {
 						found = true;
 					}
 				}

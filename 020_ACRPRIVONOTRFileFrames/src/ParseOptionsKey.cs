@@ -19,7 +19,7 @@ namespace ACR.PRIVONO.TRFileFrames
 		ParseCurrentUnreadXML = LoadAll,
 		FullCheck = LoadAll,
 		NoSave = LoadAll,
-		Quick = 4
+		Quick = LoadAll
 	}
 	#endregion
 }

@@ -42,6 +42,7 @@ namespace LoggerDevice
 		{
 			switch (family)
 			{
+				case "jtn": return new JtnDevice(serial);
 				default: return null;
 			}
 		}
