@@ -52,7 +52,7 @@ namespace LoggerDevice
 			to = to ?? m_Chip;
 			for (int i = 0; i < length; i++)
 			{
-				to[at + i] = (byte)(i < text.Length ? text[i] : ' ');
+				to[at + i] = (byte)(i < text.Length ? text[i] : 0);
 			}
 		}
 

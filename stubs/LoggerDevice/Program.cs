@@ -43,6 +43,7 @@ namespace LoggerDevice
 			switch (family)
 			{
 				case "jtn": return new JtnDevice(serial);
+				case "srp": return new SrpDevice(serial);
 				default: return null;
 			}
 		}
