@@ -34,9 +34,7 @@ namespace PRIVONO.Tests
 			string[] names = scanned.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
 			Assert.Contains("IC102 FT102A01", names);
 			Assert.Contains("LIC102 FT102B01", names);
-			// Every connection's settings lack the Autoscan tag, which GetAutoscanSetting logs as it is.
-			string[] errors = m_Errors.Cast<string>().Where(e => !e.StartsWith("GetAutoscanSetting")).ToArray();
-			Assert.True(errors.Length == 0, string.Join("\n", errors));
+			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
 		}
 	}
 }
