@@ -19,6 +19,7 @@ namespace PRIVONO.Tests
 			TreeNode scanned = null;
 			Communication.ScanConnectionsEndHandler handler = (node, connections) => scanned = node;
 			Communication.CommsSingleton.ScanConnectionsEnd += handler;
+			// AppMain.10 gives each connection found its icons.
 			Communication.CommsSingleton.IconifyConnectionEvent += (sender, e) => { };
 			try
 			{
