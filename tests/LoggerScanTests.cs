@@ -104,5 +104,27 @@ namespace PRIVONO.Tests
 				listener.Stop();
 			}
 		}
+
+		[Fact]
+		public void EachLoggerOfTheConnectionIsAddedToItsPreferredLoggersByItsWholeName()
+		{
+			KeepMessages();
+			try
+			{
+				StartEthernet("SRPLogger", "SR_SRPLogger");
+				// AppMain.PrepDriverDefaults, for each logger of the connection.
+				Site.SiteSingleton.SetPreferredLoggerDefaults("SR_SRPLogger", "EthernetConnection");
+				Site.SiteSingleton.SetPreferredLoggerDefaults("SRPLogger", "EthernetConnection");
+				XmlDocument app = new XmlDocument();
+				app.LoadXml(((string[])Site.SiteSingleton.InfoDefaultAppAndDeviceList("EthernetConnection")[0])[0]);
+				string[] preferred = app.SelectSingleNode("//PreferredLoggers").InnerText.Split(',').Select(n => n.Trim()).ToArray();
+				Assert.Contains("SR_SRPLogger", preferred);
+				Assert.Contains("SRPLogger", preferred);
+			}
+			finally
+			{
+				StopKeepingMessages();
+			}
+		}
 	}
 }
