@@ -90,6 +90,67 @@ namespace PRIVONO.Tests
 			}
 		}
 		[Fact]
+		public void TheStatisticsPageStillShowsAfterTheTableIsMaximized()
+		{
+			CFileFrame frame = DataFile("table.dlf", new ushort[] { 100, 5, 300, 9 });
+			GraphForm graph = new GraphForm(ref frame);
+			try
+			{
+				graph.Show();
+				Application.DoEvents();
+				// View > Table maximized
+				typeof(GraphForm).GetMethod("c1Command68_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(graph, new object[] { null, null });
+				Application.DoEvents();
+				Assert.True(Find<C1FlexGrid>(graph, "fgStats").Visible);
+				Assert.Empty(m_Errors);
+			}
+			finally
+			{
+				graph.Dispose();
+			}
+		}
+		[Fact]
+		public void EditingACommentChangesItsTextAndKeepsItsPosition()
+		{
+			CFileFrame frame = DataFile("comment.dlf", new ushort[] { 100, 5, 300, 9 });
+			frame.Graph.AddComment(0, 0, "|H3.00|192.88|Valve opened", 2, CommentTypeKey.SubString, 305);
+			GraphForm graph = new GraphForm(ref frame);
+			string shown = null;
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += delegate
+			{
+				CommentsForm form = Application.OpenForms.OfType<CommentsForm>().FirstOrDefault();
+				if (form == null) return;
+				timer.Stop();
+				TextBox text = form.Controls.OfType<TextBox>().First();
+				shown = text.Text;
+				text.Text = "Valve shut";
+				form.Controls.OfType<Button>().First().PerformClick();
+			};
+			try
+			{
+				graph.Show();
+				Application.DoEvents();
+				// as the right-click menu sets it on the comment, then its Edit command
+				GraphForm.CCommentInfoClass info = (GraphForm.CCommentInfoClass)typeof(GraphForm).GetField("CommentInfo", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(graph);
+				info.myAddingComment = false;
+				info.myCommentIndex = 0;
+				info.myCommentText = "|H3.00|192.88|Valve opened";
+				timer.Start();
+				typeof(GraphForm).GetMethod("c1Command38_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(graph, new object[] { null, null });
+				Assert.Equal("Valve opened", shown);
+				CGraph.CComments comment = new CGraph.CComments();
+				Assert.True(frame.Graph.GetComment(0, ref comment));
+				Assert.Equal("|H3.00|192.88|Valve shut", comment.Text);
+				Assert.Empty(m_Errors);
+			}
+			finally
+			{
+				timer.Dispose();
+				graph.Dispose();
+			}
+		}
+		[Fact]
 		public void APrintedPageCarriesTheGraph()
 		{
 			CFileFrame frame = DataFile("print.dlf", new ushort[] { 100, 5, 300, 9, 200, 7 });

@@ -17,6 +17,7 @@ namespace ACR.PRIVONO.Graph
 		private Button btnCancel = new Button();
 		private GraphForm.CCommentInfoClass myCommentInfo;
 		private int myX, myY, myOwnerWidth;
+		private string myPosition;
 		CultureInfo MyCI = System.Threading.Thread.CurrentThread.CurrentCulture;
 		ResourceManager MyResource = new ResourceManager("ACR.PRIVONO.Graph.LocString", Assembly.GetExecutingAssembly());
 
@@ -33,7 +34,9 @@ namespace ACR.PRIVONO.Graph
 			ClientSize = new System.Drawing.Size(300, 115);
 			txtComment.Multiline = true;
 			txtComment.SetBounds(10, 10, 280, 60);
-			txtComment.Text = CommentInfo.myCommentText;
+			// A stored "|H3.00|192.88|Valve opened" keeps its position; only the text after the last '|' is edited.
+			myPosition = CommentInfo.myCommentText.Substring(0, CommentInfo.myCommentText.LastIndexOf('|') + 1);
+			txtComment.Text = CommentInfo.myCommentText.Substring(myPosition.Length);
 			btnOK.Text = MyResource.GetString("btnOK", MyCI);
 			btnCancel.Text = MyResource.GetString("btnCancel", MyCI);
 			btnOK.SetBounds(130, 80, 75, 25);
@@ -59,7 +62,8 @@ namespace ACR.PRIVONO.Graph
 
 		private void btnOK_Click(object sender, EventArgs e)
 		{
-			myCommentInfo.myCommentText = txtComment.Text.Trim();
+			string text = txtComment.Text.Trim();
+			myCommentInfo.myCommentText = text.Length > 0 ? myPosition + text : text;
 			DialogResult = DialogResult.OK;
 		}
 	}

@@ -160,6 +160,23 @@ namespace C1.Win.C1Command
 
 		public void BeginInit() { }
 		public void EndInit() { }
+
+		protected override Control.ControlCollection CreateControlsInstance()
+		{
+			return new PageCollection(this);
+		}
+
+		/// <summary>A page added again stays where it is (a TabControl would hide it).</summary>
+		private class PageCollection : TabControl.ControlCollection
+		{
+			public PageCollection(C1DockingTab owner) : base(owner) { }
+
+			public override void Add(Control value)
+			{
+				if(!Contains(value))
+					base.Add(value);
+			}
+		}
 	}
 
 	public class C1DockingTabPage : TabPage
