@@ -198,6 +198,9 @@ namespace ACR.PRIVONO.TrendReader
                     #region Logger View
 
                     case (int)HierarchyCommsLimbIndex.LoggerView:
+                    case (int)LimbIndexKey.DataFileGPW:
+                    case (int)LimbIndexKey.DesktopFileDLForTRW:
+                    case (int)LimbIndexKey.DesktopFileGPW:
 
                         viewVisibles[(int)ViewKey.Connection]   = true;
                         viewVisibles[(int)ViewKey.Logger]       = true;

@@ -199,7 +199,7 @@ namespace ACR.PRIVONO.TrendReader {
 		private void PrepFileWatchers() {
 			try {
 				string path = Preferences.PreferencesPath();
-				myCommandLineFileWatcher = new CommandLineFileWatcher(path);
+				myCommandLineFileWatcher = new CommandLineFileWatcher(path.TrimEnd('\\'));
 				myCommandLineFileWatcher.WatchedFileChangedEnd += new CommandLineFileWatcher.WatchedFileChangedEndHandler(this.OnFileChanged);
 			} catch(Exception ex) {
 				Preferences.PrefsSingleton.PromptErrorMsg(ex, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.MsgAndOutputFile, true);

@@ -179,6 +179,9 @@ namespace ACR.PRIVONO.TrendReader
                                                                              ref this.myMessages.ValidSerialNumberHeader.DefaultValue);
                 this.myMessages.Welcome.ResourcedValue = this.GetResettingResource(this.myMessages.Welcome.NameValue,
                                                                              ref this.myMessages.Welcome.DefaultValue);
+
+                //  Context Sensitive Help File
+                this.ConfigureHelp(this.myValues.HelpFile);
             }
             catch (Exception ex)
             {

@@ -298,6 +298,10 @@ namespace ACR.PRIVONO.TrendReader {
                         } else {
                            CloseAllConnections(true);											//Close and connections, and their comms objects
                            ThreadStopper();													//Close any running threads	and web connections	
+                           // The messages these steps queued are shown now: each pumps the message
+                           // loop, which after the window has gone would take the quit message that
+                           // ends Application.Run.
+                           Application.DoEvents();
                         }
                     }
 				}
@@ -404,7 +408,7 @@ namespace ACR.PRIVONO.TrendReader {
                         IsDesktop = false;
                         // Data and desktop nodes are listed only when the data folder exists, so a
                         // missing folder leaves the middle view unchanged instead of throwing.
-                        if (IsExistings[(int)LimbIndexKey.DataFolder]) {
+                        if (IsExistings[(int)FolderKey.MainDataFolder]) {
                             DisplayDataFilesFromLeft(NodeKey, ref myNode);
                         }
                         break;
@@ -412,7 +416,7 @@ namespace ACR.PRIVONO.TrendReader {
 				case LimbKey.Desktop:
                         IsData = true;
                         IsDesktop = true;
-                        if (IsExistings[(int)LimbIndexKey.DataFolder]) {
+                        if (IsExistings[(int)FolderKey.MainDataFolder]) {
                             DisplayDataFilesFromLeft(NodeKey, ref myNode);
                         }
                         break;
@@ -459,7 +463,7 @@ namespace ACR.PRIVONO.TrendReader {
                 case LimbKey.MyData:
                 case LimbKey.Desktop:
                         TreeNode dirNode = e.Node;
-                        if (IsExistings[(int)LimbIndexKey.DataFolder]) {
+                        if (IsExistings[(int)FolderKey.MainDataFolder]) {
                             TreeLeftPreExpand(ref dirNode);
                         }
                         break;
@@ -601,7 +605,7 @@ namespace ACR.PRIVONO.TrendReader {
 				// top-level limbs cannot be deleted.
 				if (e.KeyCode == Keys.Delete && treeLeft.SelectedNode != null && treeLeft.SelectedNode.Parent != null && treeLeft.SelectedNode.Parent.Parent != null) {
 					TreeNode myNode = treeLeft.SelectedNode;
-                    if (IsExistings[(int)LimbIndexKey.DataFolder]) {
+                    if (IsExistings[(int)FolderKey.MainDataFolder]) {
                         TreeLeftDeleteItem(ref myNode, myTrackerInfo.IndexFocus);
                     }
                 }

@@ -8,28 +8,34 @@ namespace ACR.PRIVONO.TrendReader
 	/// </summary>
 	public partial class AppMain
 	{
-		/// <summary>Branches of the calibration, communications, playback and site hierarchies (SetVisibleActionsAndView); none of them is a LimbIndexKey branch, so each has its own value.</summary>
-		private enum HierarchySiteLimbIndex { AllLoggers = 100 }
-		private enum HierarchyCommsLimbIndex { AllConnections = 110, CommPort, Connection, Logger, SetupLogger, SetupCG, LoggerView }
-		private enum HierarchyPlaybackLimbIndex { Grid = 120, GridVChannel, Graph, Realtime, File, CalibGrid, CalibClientGrid }
-		private enum HierarchyCalibrationLimbIndex { AllCalibData = 130, MetaData, ClientManaged, FactoryManaged, AnalogCalibs, AnalogCalib, AnalogCalibsNew, AnalogCalibWizard, AnalogCalibsMaster, AnalogCalib1Point, AnalogCalib2Point, AnalogCalibMultiPoint, CalibrationFile, CalibrationClient, CalibHistory }
+		/// <summary>The cases of SetVisibleActionsAndView under the LimbIndexKey branch each serves; a name no branch uses keeps a value from 100 up.</summary>
+		private enum HierarchySiteLimbIndex { AllLoggers = LimbIndexKey.TrendReaderRoot }
+		private enum HierarchyCommsLimbIndex { AllConnections = LimbIndexKey.Connections, CommPort = LimbIndexKey.Sites, Connection = LimbIndexKey.Connection, Logger = 110, SetupLogger = LimbIndexKey.Logger, SetupCG = 111, LoggerView = LimbIndexKey.DataFileDLForTRW }
+		private enum HierarchyPlaybackLimbIndex { Grid = LimbIndexKey.DataRecycleBin, GridVChannel = LimbIndexKey.DesktopRecycleBin, Graph = 120, Realtime, File, CalibGrid = LimbIndexKey.DesktopFolder, CalibClientGrid = LimbIndexKey.DataFolder }
+		private enum HierarchyCalibrationLimbIndex { AllCalibData = 130, MetaData, ClientManaged, FactoryManaged = LimbIndexKey.Site, AnalogCalibs = 133, AnalogCalib, AnalogCalibsNew, AnalogCalibWizard, AnalogCalibsMaster, AnalogCalib1Point = LimbIndexKey.DataFileEQU, AnalogCalib2Point = LimbIndexKey.DesktopFileEQU, AnalogCalibMultiPoint = 138, CalibrationFile, CalibrationClient, CalibHistory = LimbIndexKey.SiteLogger }
 
-		/// <summary>Index into the view flags of SetVisibleActionsAndView.</summary>
-		private enum ViewKey { Connection, Logger, Folder, View, Data, Grid }
+		/// <summary>The view flags of SetVisibleActionsAndView, as ViewToggleKey indexes.</summary>
+		private enum ViewKey { Connection = ViewToggleKey.GoBack, Logger = ViewToggleKey.GoForward, Folder = ViewToggleKey.Refresh, View = ViewToggleKey.GoHome, Data = ViewToggleKey.GoUp, Grid = ViewToggleKey.GoSearch }
 
-		/// <summary>Index into the action flags of SetVisibleActionsAndView; the names ActionsToggleKey also has take its value.</summary>
+		/// <summary>The action flags of SetVisibleActionsAndView, as the ActionsToggleKey index of the command whose handler serves that case's branch.</summary>
 		private enum ActionKey
 		{
-			LoggerSetup = ActionsToggleKey.LoggerSetup,
+			LoggerSetup = ActionsToggleKey.Settings,
 			LoggerBackup = ActionsToggleKey.Backup,
 			LoggerClear = ActionsToggleKey.LoggerClear,
-			LoggerOK = ActionsToggleKey.LoggerOK,
-			LoggerApply = ActionsToggleKey.LoggerApply,
-			LoggerCancel = ActionsToggleKey.LoggerCancel,
-			ComPortSelect, ConnectionSelect, LoggerTypeSelect, LoggerIdSelect, Disconnect, LoggerGotoSetup, ComPortInspect, ConnectionDelete,
-			ConnectionInfo, AddNewLogger, LoggerDownload, LoggerRevert, VChannelWizard, FormsShowHide, GridGenerate, GridGenerateAll,
-			GridOpenLoad, GridRemove, GraphOpen, CalibFile, CalibDetail, CalibCancel, CalibSubmit, CalibMethod, CalibManipulate,
-			CalibEnter, CalibRevert, CalibView, CalibHis
+			LoggerOK = ActionsToggleKey.MaximizeRealtime,
+			LoggerApply = ActionsToggleKey.RealtimeOn,
+			LoggerCancel = ActionsToggleKey.RealtimeOff,
+			ComPortSelect = ActionsToggleKey.ScanConnections, ConnectionSelect = ActionsToggleKey.ReloadSites,
+			LoggerTypeSelect = ActionsToggleKey.ScanPort, LoggerIdSelect = ActionsToggleKey.RefreshConnection, Disconnect = ActionsToggleKey.CloseConnection,
+			LoggerGotoSetup = ActionsToggleKey.AddSite, ComPortInspect = ActionsToggleKey.Settings, ConnectionDelete = ActionsToggleKey.CloseConnection,
+			ConnectionInfo = ActionsToggleKey.SystemSettings, AddNewLogger = ActionsToggleKey.ScanPort, LoggerDownload = ActionsToggleKey.Contact,
+			LoggerRevert = ActionsToggleKey.LoggerSetup, VChannelWizard = ActionsToggleKey.LoggerHelp, FormsShowHide = ActionsToggleKey.CloseLogger,
+			GridGenerate = ActionsToggleKey.Open, GridGenerateAll = ActionsToggleKey.AddGraph, GridOpenLoad = ActionsToggleKey.Open,
+			GridRemove = ActionsToggleKey.Toggle, GraphOpen = ActionsToggleKey.Open, CalibFile = ActionsToggleKey.Rename,
+			CalibDetail = ActionsToggleKey.Toggle, CalibCancel = ActionsToggleKey.NewFolder, CalibSubmit = ActionsToggleKey.NewFolder,
+			CalibMethod = ActionsToggleKey.ScanSite, CalibManipulate = ActionsToggleKey.Import, CalibEnter = ActionsToggleKey.ApplySettings,
+			CalibRevert = ActionsToggleKey.SiteDelete, CalibView = ActionsToggleKey.SiteDelete, CalibHis = ActionsToggleKey.ScanSite
 		}
 
 		/// <summary>Index into IsExistings (ComponentKey order) for the tools that need a component.</summary>
