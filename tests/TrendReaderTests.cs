@@ -1,12 +1,17 @@
 using System;
+using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using ACR.PRIVONO.Asplash;
 using ACR.PRIVONO.Setup;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRPublic;
 using ACR.PRIVONO.TrendReader;
+using AxSHDocVw;
+using C1.Win.C1Command;
 using Xunit;
 
 namespace PRIVONO.Tests
@@ -18,22 +23,83 @@ namespace PRIVONO.Tests
 	[Collection("TRPublic")]
 	public class TrendReaderTests
 	{
-		[Fact]
-		public void TheMainWindowOpensBehindTheTrialCheckWithItsPreferencesAndDrivers()
+		private const BindingFlags Members = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic;
+
+		// Main up to Application.Run: the startup component check behind the trial check, then the main window.
+		private static AppMain NewMainWindow()
 		{
 			Setup.WritePlugIns(Setup.ProgramFolder());
 			double now = 0, expiry = 0;
 			Assert.True(!RegistryUtility.GetIsDemo(true) || RegistryUtility.GetTrialDaysLeft(true, ref now, ref expiry) > 0, "the trial has expired");
+			Assert.True((bool)Call(null, "StartupLaunchCheck"));
+			return new AppMain();
+		}
 
+		// The main window shown, the job done on it, and the window closed again.
+		private static void WithMainWindow(Action<AppMain> job)
+		{
 			Preferences oldPrefs = Preferences.PrefsSingleton;
-			MethodInfo launchCheck = typeof(AppMain).GetMethod("StartupLaunchCheck", BindingFlags.NonPublic | BindingFlags.Static);
-			Assert.True((bool)launchCheck.Invoke(null, null));
-			AppMain main = new AppMain();
+			AppMain main = NewMainWindow();
 			try
 			{
 				main.Show();
 				Application.DoEvents();
+				job(main);
+			}
+			finally
+			{
+				main.Close();
+				main.Dispose();
+				Splash.CloseSplashScreen();
+				Preferences.PrefsSingleton = oldPrefs;
+			}
+		}
 
+		private static object Call(object main, string method, params object[] args)
+		{
+			return typeof(AppMain).GetMethod(method, Members).Invoke(main, args);
+		}
+
+		private static T Get<T>(object owner, string field)
+		{
+			return (T)owner.GetType().GetField(field, Members | BindingFlags.Public).GetValue(owner);
+		}
+
+		// A branch of the explorer tree (trNodes), selected as a click selects it.
+		private static void Select(AppMain main, string limb)
+		{
+			Get<TreeView>(main, "treeLeft").SelectedNode = Get<TreeNode>(Get<object>(Get<object>(main, "trNodes"), limb), "Node");
+			Application.DoEvents();
+		}
+
+		// A data folder holding one file, applied as the Preferences screen applies one (ApplyDataFolder), then selected.
+		private static void WithDataFolder(Action<AppMain> job)
+		{
+			string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(Path.Combine(folder, "run1.dlf"), "");
+			WithMainWindow(main =>
+			{
+				try
+				{
+					Preferences.PrefsSingleton.DataFolder = folder;
+					Call(main, "ApplyDataFolder");
+					Select(main, "MyData");
+					job(main);
+				}
+				finally
+				{
+					Preferences.PrefsSingleton.DataFolder = "";
+				}
+			});
+		}
+
+		[Fact]
+		public void TheMainWindowOpensBehindTheTrialCheckWithItsPreferencesAndDrivers()
+		{
+			Preferences oldPrefs = Preferences.PrefsSingleton;
+			WithMainWindow(main =>
+			{
 				Assert.True(main.Visible);
 				Assert.NotSame(oldPrefs, Preferences.PrefsSingleton);
 				Assert.Same(main, Preferences.PrefsSingleton.FormMain);
@@ -42,10 +108,101 @@ namespace PRIVONO.Tests
 				Assert.Contains(plugIns, p => p.PlugInType == PlugInKey.Connection);
 				Assert.Contains(plugIns, p => p.PlugInType == PlugInKey.Logger);
 				Assert.NotEmpty(TRDriver.TRDriverSingleton.LoggerDriversHash);
+			});
+		}
+
+		[Fact]
+		public void TheDataFolderBranchShowsItsActionsAndGoToCommands()
+		{
+			WithDataFolder(main =>
+			{
+				Assert.True(Get<C1ContextMenu>(main, "c1CommandActions").Visible);
+				Assert.True(Get<C1Command>(main, "c1CommandActionsNewFolder").Visible);
+				Assert.True(Get<C1Command>(main, "c1CommandActionsToggle").Visible);
+				Assert.False(Get<C1Command>(main, "c1CommandActionsOpen").Visible);
+				Assert.True(Get<C1Command>(main, "c1CommandViewGoToUp").Visible);
+			});
+		}
+
+		[Fact]
+		public void TheDataFolderBranchListsItsFiles()
+		{
+			WithDataFolder(main => Assert.Contains(Get<ListView>(main, "lvData").Items.Cast<ListViewItem>(), i => i.Text == "run1.dlf"));
+		}
+
+		[Fact]
+		public void TheDataFoldersGoButtonPaintsItsImage()
+		{
+			WithDataFolder(main =>
+			{
+				Button go = Get<Button>(main, "buttonGoToFolder");
+				using (Bitmap shot = new Bitmap(go.Width, go.Height))
+				{
+					go.DrawToBitmap(shot, new Rectangle(Point.Empty, go.Size));
+				}
+			});
+		}
+
+		[Fact]
+		public void HelpOpensTheProgramsHelpFile()
+		{
+			WithMainWindow(main => Assert.Equal(Preferences.PathToHelpFiles() + "TRS2.chm", Get<HelpProvider>(main, "helpPro").HelpNamespace));
+		}
+
+		[Fact]
+		public void EachBranchSendsItsQuickStartPageAndBackReturnsToTheLast()
+		{
+			// The pages the build ships, where the installed program keeps them (its folder, as the registry names it).
+			Directory.CreateDirectory(Preferences.PathToHtmlFiles());
+			foreach (string page in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Html")))
+				File.Copy(page, Preferences.PathToHtmlFiles() + Path.GetFileName(page), true);
+			WithMainWindow(main =>
+			{
+				AxWebBrowser browser = Get<AxWebBrowser>(main, "axWBrowser");
+				Select(main, "Connections");
+				Assert.EndsWith("qsgConnections.htm", browser.Text);
+				Call(main, "c1CommandViewGoToBack_Click", null, null);
+				Assert.EndsWith("qsgTrendReader.htm", browser.Text);
+			});
+		}
+
+		[Fact]
+		public void TheFilesASecondCopyHandsOnReachTheFirst()
+		{
+			WithMainWindow(main =>
+			{
+				// As WriteCommandLineArgs writes them: the program, then the files to open.
+				string handOver = Preferences.PreferencesPath() + DateTime.UtcNow.Ticks + ".tfw";
+				File.WriteAllLines(handOver, new[] { "TrendReader.exe", Path.Combine(Path.GetTempPath(), "none.dlf") });
+				for (int i = 0; i < 50 && File.Exists(handOver); i++)
+				{
+					Thread.Sleep(100);
+					Application.DoEvents();
+				}
+				Assert.False(File.Exists(handOver), "the first copy never took the file");
+			});
+		}
+
+		[Fact]
+		public void FileExitEndsTheMessageLoop()
+		{
+			Preferences oldPrefs = Preferences.PrefsSingleton;
+			AppMain main = NewMainWindow();
+			bool ended = true;
+			System.Windows.Forms.Timer exit = new System.Windows.Forms.Timer { Interval = 500 };
+			System.Windows.Forms.Timer guard = new System.Windows.Forms.Timer { Interval = 30000 };
+			exit.Tick += (s, e) => { exit.Stop(); Call(main, "c1CommandFileExit_Click", null, null); };
+			guard.Tick += (s, e) => { guard.Stop(); ended = false; Application.ExitThread(); };
+			main.Load += (s, e) => { exit.Start(); guard.Start(); };
+			try
+			{
+				Application.Run(main);
+				Assert.True(ended, "Application.Run went on after File > Exit");
 			}
 			finally
 			{
-				main.Close();
+				guard.Dispose();
+				exit.Dispose();
 				main.Dispose();
 				Splash.CloseSplashScreen();
 				Preferences.PrefsSingleton = oldPrefs;
