@@ -42,6 +42,9 @@ namespace LoggerDevice
 		{
 			switch (family)
 			{
+				case "owl": return new OwlDevice(serial);
+				case "srx": return new SrxDevice(serial, new byte[] { 0x20, 0x00, 0x00 }, "SRX stand-in");
+				case "ir": return new SrxDevice(serial, new byte[] { 0x20, 0x01, 0x00 }, "IRDL stand-in");
 				default: return null;
 			}
 		}
