@@ -45,6 +45,7 @@ namespace LoggerDevice
 				case "owl": return new OwlDevice(serial);
 				case "srx": return new SrxDevice(serial, new byte[] { 0x20, 0x00, 0x00 }, "SRX stand-in");
 				case "ir": return new SrxDevice(serial, new byte[] { 0x20, 0x01, 0x00 }, "IRDL stand-in");
+				case "jtn": return new JtnDevice(serial);
 				default: return null;
 			}
 		}
