@@ -46,6 +46,7 @@ namespace LoggerDevice
 				case "srx": return new SrxDevice(serial, new byte[] { 0x20, 0x00, 0x00 }, "SRX stand-in");
 				case "ir": return new SrxDevice(serial, new byte[] { 0x20, 0x01, 0x00 }, "IRDL stand-in");
 				case "jtn": return new JtnDevice(serial);
+				case "srp": return new SrpDevice(serial);
 				default: return null;
 			}
 		}
