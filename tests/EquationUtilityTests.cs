@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using ACR.PRIVONO.EquationUtility;
 using ACR.PRIVONO.TRPublic;
+using C1.Win.C1FlexGrid;
 using Xunit;
 
 namespace PRIVONO.Tests
@@ -37,10 +38,11 @@ namespace PRIVONO.Tests
 
 		/// <summary>
 		/// Starts a wizard through the program's call and drives it once it is open. Any other
-		/// modal window that opens meanwhile (a message box) is closed and fails the test; the wizard is
-		/// closed at the end whatever happens, so no modal loop is left running.
+		/// modal window that opens meanwhile (a message box) is closed and fails the test, unless the
+		/// steps expect a message, when one must open; the wizard is closed at the end whatever
+		/// happens, so no modal loop is left running.
 		/// </summary>
-		private static void Drive<TForm>(Action start, Action<TForm> steps) where TForm : Form
+		private static void Drive<TForm>(Action start, Action<TForm> steps, bool message = false) where TForm : Form
 		{
 			Exception failure = null;
 			string stray = null;
@@ -62,8 +64,9 @@ namespace PRIVONO.Tests
 			};
 			timer.Tick += delegate
 			{
+				// The steps wait while a message is open, such as one the wizard shows as it loads.
 				TForm form = Application.OpenForms.OfType<TForm>().FirstOrDefault();
-				if (form == null || driven) return;
+				if (form == null || driven || Application.OpenForms.Cast<Form>().Any(f => f.Modal && !(f is TForm))) return;
 				driven = true;
 				timer.Stop();
 				try { steps(form); }
@@ -79,7 +82,7 @@ namespace PRIVONO.Tests
 				while (!driven && DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
 			}
 			finally { timer.Stop(); watchdog.Stop(); }
-			Assert.Null(stray);
+			if (message) Assert.NotNull(stray); else Assert.Null(stray);
 			Assert.True(driven);
 			if (failure != null) throw new Exception("wizard step failed", failure);
 		}
@@ -101,13 +104,13 @@ namespace PRIVONO.Tests
 
 		// Drives the wizard while the JR/TRH/Nautilus driver is listed as TRDriver lists a loaded
 		// plug-in, so its loggers are offered.
-		private static void DriveWithDriver<TForm>(Action start, Action<TForm> steps) where TForm : Form
+		private static void DriveWithDriver<TForm>(Action start, Action<TForm> steps, bool message = false) where TForm : Form
 		{
 			PlugIn driver = new PlugIn(PlugInKey.LoggerDriver) { TypeString = "JR_TRH_NautilusLogger", IsDriverInDefaultsList = true };
 			Prefs.PlugIns.Add(driver);
 			try
 			{
-				Drive(start, steps);
+				Drive(start, steps, message);
 			}
 			finally { Prefs.PlugIns.Remove(driver); }
 		}
@@ -368,6 +371,102 @@ namespace PRIVONO.Tests
 			Assert.Contains("DIM TEMP", read.EqnSource.ToUpper());
 			Assert.Contains("TEMP = MATH.ABS(SOURCE0)", read.EqnSource);
 			Assert.Equal(1, read.EqnUnitNumber);
+		}
+
+		[Fact]
+		public void AnImportedLoggerEquationThatFailsToCompileOpensInTheEditWizard()
+		{
+			StruEquationInfo equ = AddEquation("ANSWER0 = SOURCE0 +* 2");
+			string file = Export(equ);
+
+			// The failure is reported, and Finish opens the repair window for it.
+			DriveWithDriver<NewImportEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.ImportEquation(file, null)), form =>
+			{
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+				Assert.False(form.IsCompilationPassed());
+				Click(form, "cmdNext");
+			}, true);
+
+			try
+			{
+				Assert.Empty(Application.OpenForms.OfType<NewCompoundLineWizard>());
+				NewEditEquWizard edit = Application.OpenForms.OfType<NewEditEquWizard>().Single();
+				Assert.Equal(equ.EqnDescription, Find<TextBox>(edit, "textBoxChangeDesc").Text);
+			}
+			finally
+			{
+				foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f is NewEditEquWizard || f is NewCompoundLineWizard).ToList()) f.Close();
+			}
+		}
+
+		[Fact]
+		public void TheUnitDialogsStayOpenOnABlankUnitOrAZeroScaleAndTakeTheCorrectedEntry()
+		{
+			// OlympiaPreferencesForm.4 shows both dialogs and adds the entry when they return OK.
+			AddNewUnit unit = new AddNewUnit();
+			DialogResult result = DialogResult.None;
+			Drive<AddNewUnit>(() => result = unit.ShowDialog(), form =>
+			{
+				Find<TextBox>(form, "textBoxUnit").Text = "";
+				Click(form, "btnAdd");
+				Assert.Equal(DialogResult.None, form.DialogResult);
+				Find<TextBox>(form, "textBoxUnit").Text = "Flow";
+				Find<TextBox>(form, "textBoxSubunitDesc").Text = "Litres per second";
+				Click(form, "btnAdd");
+			}, true);
+			Assert.Equal(DialogResult.OK, result);
+			Assert.Equal("Flow", unit.GetUnitCategory());
+
+			InputSubUnit subunit = new InputSubUnit();
+			Drive<InputSubUnit>(() => result = subunit.ShowDialog(), form =>
+			{
+				Find<TextBox>(form, "txtDesc").Text = "Litres";
+				form.cmbSymbols.Text = "l/s";
+				Find<TextBox>(form, "txtScale").Text = "0";
+				Find<TextBox>(form, "txtOffset").Text = "0";
+				Click(form, "btnOK");
+				Assert.Equal(DialogResult.None, form.DialogResult);
+				Find<TextBox>(form, "txtScale").Text = "1000";
+				Click(form, "btnOK");
+			}, true);
+			Assert.Equal(DialogResult.OK, result);
+		}
+
+		[Fact]
+		public void ALinearEquationIsGeneratedFromTwoPointsAndSavedWithNoMessage()
+		{
+			string description = "Linear " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			DriveWithDriver<NewEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.AddNewEquation(null)), form =>
+			{
+				Select(form, "comboLogger", "JR1000");
+				Select(form, "comboChannel", "[1]");
+				Find<ComboBox>(form, "comboBoxBaseEqu").SelectedIndex = 0;
+				Click(form, "cmdNext");
+				Find<RadioButton>(form, "radioNewEquSysUnit").Checked = true;
+				Select(form, "comboBoxNewEquSysUnit", "");
+				Find<ComboBox>(form, "comboBoxNewEquSysSubunit").SelectedIndex = 0;
+				Click(form, "cmdNext");
+				Find<RadioButton>(form, "radioEquTypeLinear").Checked = true;
+				Click(form, "cmdNext");
+				C1FlexGrid points = Find<C1FlexGrid>(form, "paralist");
+				points[1, 1] = 0.0;
+				points[1, 2] = 0.0;
+				points[2, 1] = 100.0;
+				points[2, 2] = 50.0;
+				Click(form, "buttonTest");
+				Click(form, "cmdNext");
+				ListBox reserved = Find<ListBox>(form, "listBoxReservedEqu");
+				int number = Enumerable.Range(1, 255).First(n => !reserved.Items.Cast<object>().Contains(n));
+				Find<TextBox>(form, "textBoxEquNumber").Text = number.ToString();
+				Find<TextBox>(form, "textEquDesc").Text = description;
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+			});
+
+			Assert.Contains("ANSWER0= 0.5*X", Stored(Saved(801, 1, description).EqnGUID).EqnSource);
 		}
 	}
 }

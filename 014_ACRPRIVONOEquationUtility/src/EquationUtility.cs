@@ -69,14 +69,14 @@ namespace ACR.PRIVONO.EquationUtility
                     if (!importwizard.IsCompilationPassed())
                     {
                         // Each failed equation gets its own modeless wizard, so several windows
-                        // can open at once. Compound equations are found by number alone, others
-                        // by logger type, channel type and number, and the wizard moves on a page
-                        // only when that lookup succeeds.
+                        // can open at once. Compound equations (logger type 0 on channel 0) are
+                        // found by number alone, others by logger type, channel type and number,
+                        // and the wizard moves on a page only when that lookup succeeds.
                         ArrayList faileds = importwizard.GetFailedEquations();
                         for (int i = 0; i < faileds.Count; i++)
                         {
                             StruEquationInfo info = (StruEquationInfo)faileds[i];
-                            if (info.EqnLoggerType == (int)EnumEqnLoggerType.COMPOUND)
+                            if (info.EqnLoggerType == (int)EnumEqnLoggerType.COMPOUND && info.EqnChannelType == 0)
                             {
                                 NewCompoundLineWizard wizard = new NewCompoundLineWizard();
                                 wizard.Show();
@@ -125,7 +125,7 @@ namespace ACR.PRIVONO.EquationUtility
                         for (int i = 0; i < faileds.Count; i++)
                         {
                             StruEquationInfo info = (StruEquationInfo)faileds[i];
-                            if (info.EqnLoggerType == (int)EnumEqnLoggerType.COMPOUND)
+                            if (info.EqnLoggerType == (int)EnumEqnLoggerType.COMPOUND && info.EqnChannelType == 0)
                             {
                                 NewCompoundLineWizard wizard = new NewCompoundLineWizard();
                                 wizard.Show();

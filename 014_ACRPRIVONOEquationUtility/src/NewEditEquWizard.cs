@@ -1429,12 +1429,15 @@ namespace ACR.PRIVONO.EquationUtility
 		{
 			// Several m_lglist entries can share a resolution ID, and the first whose channel and
 			// equation are found wins. On failure the combos are left on the last entry tried.
+			// Logger type 0, which an import gives every legacy equation, is the unshown entry 0,
+			// so the shown legacy loggers are tried for it.
 			bool found = false;
 			try
 			{
 				for (int i = 1; i < m_lglist.Count; i++)
 				{
-					if (((StruLoggerSubGroupInfo) m_lglist[i]).SubGroup_Resolution_ID == lgtype)
+					StruLoggerSubGroupInfo sgi = (StruLoggerSubGroupInfo) m_lglist[i];
+					if (sgi.SubGroup_Resolution_ID == lgtype || (lgtype == (int) EnumEqnLoggerType.LOGGER_LEGACY && sgi.SubGroup_Resolution == 0))
 					{
 						if (LocateEquation(i, lgtype, chtype, equnumber))
 						{

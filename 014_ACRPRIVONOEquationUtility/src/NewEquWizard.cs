@@ -2542,7 +2542,7 @@ namespace ACR.PRIVONO.EquationUtility
 			try
 			{
 				this.textPolyOrder.Text = this.textPolyOrder.Text.Trim();
-				if (this.textPolyOrder.Text.Length > 0)
+				if (this.textPolyOrder.Enabled && this.textPolyOrder.Text.Length > 0)
 				{
 					int x = Int32.Parse(this.textPolyOrder.Text);
 					// Linear has its own type, so a polynomial needs order 2 or more. A

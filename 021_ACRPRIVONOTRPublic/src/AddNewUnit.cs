@@ -37,9 +37,6 @@ namespace ACR.PRIVONO.TRPublic
         // Required designer variable.
         private System.ComponentModel.Container components = null;
 
-        // a flag to indicate whether complete closing of the form should be cancelled during validation processing.
-        private bool myCancelClosing = false;
-
         #endregion // Data members
 
 		#region Constructor
@@ -157,7 +154,6 @@ namespace ACR.PRIVONO.TRPublic
             // 
             // btnAdd
             // 
-            this.btnAdd.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnAdd.FlatStyle = System.Windows.Forms.FlatStyle.System;
             this.btnAdd.Location = new System.Drawing.Point(208, 104);
             this.btnAdd.Name = "btnAdd";
@@ -196,7 +192,6 @@ namespace ACR.PRIVONO.TRPublic
             this.Name = "AddNewUnit";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "AddNewUnit";
-            this.Closing += new System.ComponentModel.CancelEventHandler(this.AddNewUnit_Closing);
             this.Load += new System.EventHandler(this.AddNewUnit_Load);
             this.ResumeLayout(false);
         }
@@ -258,23 +253,22 @@ namespace ACR.PRIVONO.TRPublic
 			}
 
 			symbolList.Clear();
-            // The dialog starts with closing allowed.
-            myCancelClosing = false;
         }
 
         private void btnAdd_Click(object sender, System.EventArgs e)
         {
-            // The Add button carries DialogResult.OK, so the modal dialog tries to close after
-            // this handler returns; the flag set here lets AddNewUnit_Closing cancel that close
-            // while any field is blank.
-            myCancelClosing = ! IsValidUnit();
-            
-            if(myCancelClosing)
+            // The Add button has no DialogResult of its own: the dialog closes with OK only when
+            // no field is blank.
+            if( ! IsValidUnit())
         	{
         		MessageBox.Show( Preferences.RM.GetString( "InputBlank", Preferences.CI ),
         			Preferences.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 
         	}
+            else
+            {
+                this.DialogResult = DialogResult.OK;
+            }
         }
 
         private void btnMap_Click(object sender, System.EventArgs e)
@@ -317,19 +311,6 @@ namespace ACR.PRIVONO.TRPublic
 
         private void comboBoxSymbol_Validating(object sender, System.ComponentModel.CancelEventArgs e)
         {
-        }
-
-        private void AddNewUnit_Closing(object sender, System.ComponentModel.CancelEventArgs e)
-        {
-            // if the canceling flag is on it means input validation has prevented the user from adding new unit with a valid data,
-            // so, we need to cancel closing the form in order for the user to put a valid data or click on the Cancel button.
-            if(myCancelClosing)
-            {
-                // Clear the flag so a later close, such as Cancel or the title-bar button, is not
-                // blocked as well.
-                myCancelClosing = false;
-                e.Cancel = true;
-            }
         }
         #endregion // Event Handlers
     }

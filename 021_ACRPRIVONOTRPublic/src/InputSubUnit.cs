@@ -10,15 +10,13 @@ namespace ACR.PRIVONO.TRPublic
     using System.Windows.Forms;
 
     /// <summary>
-    /// Dialog for a sub-unit's description, symbol, scale and offset. OK closes the form through
-    /// its DialogResult unless btnOK_Click sets myCancelClosing, which makes the Closing handler
-    /// veto that close.
+    /// Dialog for a sub-unit's description, symbol, scale and offset. OK has no DialogResult of
+    /// its own: btnOK_Click closes the form with OK unless a check sets myCancelClosing.
     /// </summary>
     public class InputSubUnit : Form
     {
         /// <summary>
-        /// Set by btnOK_Click and read once by InputSubUnit_Closing. The Click handler runs before
-        /// Closing, so the flag decides the close that the same click triggers.
+        /// Set by btnOK_Click when a check fails, which keeps the dialog open.
         /// </summary>
         private bool myCancelClosing;
         private Button btnOK;
@@ -94,7 +92,6 @@ namespace ACR.PRIVONO.TRPublic
             this.txtOffset.TextAlign = HorizontalAlignment.Right;
             this.txtOffset.KeyPress += new KeyPressEventHandler(this.NumberOnlyBox_KeyPress);
             this.txtOffset.Validating += new CancelEventHandler(this.txtOffset_Validating);
-            this.btnOK.DialogResult = DialogResult.OK;
             this.btnOK.FlatStyle = FlatStyle.System;
             this.btnOK.Location = new Point(0xd0, 0x68);
             this.btnOK.Name = "btnOK";
@@ -174,21 +171,7 @@ namespace ACR.PRIVONO.TRPublic
             base.Name = "InputSubUnit";
             base.ShowInTaskbar = false;
             base.StartPosition = FormStartPosition.CenterParent;
-            base.Closing += new CancelEventHandler(this.InputSubUnit_Closing);
             base.ResumeLayout(false);
-        }
-
-        /// <summary>
-        /// Resets the flag as it cancels, so only the rejected OK click is blocked. A later Cancel
-        /// or close still goes through.
-        /// </summary>
-        private void InputSubUnit_Closing(object sender, CancelEventArgs e)
-        {
-            if (this.myCancelClosing)
-            {
-                this.myCancelClosing = false;
-                e.Cancel = true;
-            }
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -253,6 +236,10 @@ namespace ACR.PRIVONO.TRPublic
                 {
                     MessageBox.Show(Preferences.RM.GetString("ZeroScale", Preferences.CI), Preferences.AppName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     this.myCancelClosing = true;
+                }
+                if (!this.myCancelClosing)
+                {
+                    base.DialogResult = DialogResult.OK;
                 }
             }
             catch (Exception exception)
