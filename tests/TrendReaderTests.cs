@@ -187,23 +187,30 @@ namespace PRIVONO.Tests
 		public void FileExitEndsTheMessageLoop()
 		{
 			Preferences oldPrefs = Preferences.PrefsSingleton;
-			AppMain main = NewMainWindow();
-			bool ended = true;
-			System.Windows.Forms.Timer exit = new System.Windows.Forms.Timer { Interval = 500 };
-			System.Windows.Forms.Timer guard = new System.Windows.Forms.Timer { Interval = 30000 };
-			exit.Tick += (s, e) => { exit.Stop(); Call(main, "c1CommandFileExit_Click", null, null); };
-			guard.Tick += (s, e) => { guard.Stop(); ended = false; Application.ExitThread(); };
-			main.Load += (s, e) => { exit.Start(); guard.Start(); };
+			Exception error = null;
+			// Main's message loop on a thread of its own, so a loop that never ends can't hold the tests.
+			Thread program = new Thread(() =>
+			{
+				try
+				{
+					AppMain main = NewMainWindow();
+					System.Windows.Forms.Timer exit = new System.Windows.Forms.Timer { Interval = 500 };
+					exit.Tick += (s, e) => { exit.Stop(); Call(main, "c1CommandFileExit_Click", null, null); };
+					main.Load += (s, e) => exit.Start();
+					Application.Run(main);
+				}
+				catch (Exception x) { error = x; }
+			});
+			program.IsBackground = true;
+			program.SetApartmentState(ApartmentState.STA);
 			try
 			{
-				Application.Run(main);
-				Assert.True(ended, "Application.Run went on after File > Exit");
+				program.Start();
+				Assert.True(program.Join(60000), "Application.Run went on after File > Exit");
+				Assert.Null(error);
 			}
 			finally
 			{
-				guard.Dispose();
-				exit.Dispose();
-				main.Dispose();
 				Splash.CloseSplashScreen();
 				Preferences.PrefsSingleton = oldPrefs;
 			}
