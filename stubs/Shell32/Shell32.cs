@@ -62,6 +62,8 @@ namespace Shell32
 		{
 			if (path == null || !Directory.Exists(path))
 				return;
+			// The full path, so that the items of the root "\" are "\root", not "\\root".
+			path = Path.GetFullPath(path);
 			foreach (string dir in Directory.GetDirectories(path))
 				items.Add(new FolderItem(dir, true));
 			foreach (string file in Directory.GetFiles(path))
