@@ -1027,7 +1027,9 @@ namespace C1.Win.C1FlexGrid
 
 		internal void SyncRows()
 		{
-			if (!redraw || syncing)
+			// Rows removed while Redraw is off leave the view at once, as they leave the real
+			// grid's, so a click there finds no row; other changes wait for Redraw.
+			if (!redraw && base.Rows.Count <= (cols.Count > 0 ? rows.Count : 0) || syncing)
 				return;
 			syncing = true;
 			try
