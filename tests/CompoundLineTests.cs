@@ -11,6 +11,9 @@ using Xunit;
 
 namespace PRIVONO.Tests
 {
+	/// <summary>
+	/// Graph > Compound lines > Add in the graph window of a data file, as the user drives it.
+	/// </summary>
 	[Collection("TRPublic")]
 	public class CompoundLineTests : ProgramTest
 	{
@@ -18,6 +21,7 @@ namespace PRIVONO.Tests
 		{
 		}
 
+		// A downloaded two-channel logger saved as a .dlf file and loaded, as GraphTests makes one.
 		private CFileFrame DataFile(string name, ushort[] raw)
 		{
 			string status = "<Logger>\r\n<SN>4711</SN>\r\n<Name>Boiler</Name>\r\n<Type>801</Type>\r\n<SampleRate>60</SampleRate>\r\n"
