@@ -98,6 +98,15 @@ namespace ACR.PRIVONO.Graph
 		}
 		private void GraphForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
+			// The window bounds are stored before the unsaved-changes prompt runs, so they are
+			// kept even if the close is cancelled.
+			this.GraphForm_LocationChanged(null, null);
+			// Form_QueryUnload decides the cancel; a cancelled close leaves every handler attached.
+			e.Cancel = this.Form_QueryUnload();
+			if (e.Cancel)
+			{
+				return;
+			}
 			this.c1CommandDock1.ControlAdded -= new System.Windows.Forms.ControlEventHandler(this.c1CommandDock1_Added);
 			this.c1CommandDock3.ControlAdded -= new System.Windows.Forms.ControlEventHandler(this.c1CommandDock_GeneralFloatTweak);
 			this.c1CommandDock4.ControlAdded -= new System.Windows.Forms.ControlEventHandler(this.c1CommandDock_GeneralFloatTweak);
@@ -215,12 +224,6 @@ namespace ACR.PRIVONO.Graph
 				this.helpProvider.SetHelpKeyword(ctrl, null);
 				this.helpProvider.ResetShowHelp(ctrl);
 			}
-			// The window bounds are stored before the unsaved-changes prompt runs, so they are
-			// kept even if the close is cancelled.
-			this.GraphForm_LocationChanged(null, null);
-			// Form_QueryUnload decides the cancel; everything above runs whether or not closing
-			// goes ahead.
-			e.Cancel = this.Form_QueryUnload();
 			// This form is still in ChildFormsCollection, because Load added it and nothing here
 			// removes it, so a count of 1 means it is the last child. With the main window hidden,
 			// closing that last child ends the application.

@@ -95,10 +95,11 @@ namespace ACR.PRIVONO.Graph
                                     {
                                         allChannelsHidden = false;
                                         // investigate traces values (current points to graph only, for better perf)
+                                        // The scroll position and tmpEndPoint are 1-based; the cells read are 0-based.
                                         int tmpEndPoint = peGraph.PeUserInterface.Scrollbar.HorzScrollPos
                                             + peGraph.PeUserInterface.Scrollbar.PointsToGraph - 1;
 
-                                        for (int valIndex = peGraph.PeUserInterface.Scrollbar.HorzScrollPos;
+                                        for (int valIndex = peGraph.PeUserInterface.Scrollbar.HorzScrollPos - 1;
                                             valIndex < tmpEndPoint;
                                             valIndex++)
                                         {

@@ -618,16 +618,21 @@ namespace Gigasoft.ProEssentials
 					using (Pen pen = new Pen(mono ? text : Or(PeColor.SubsetColors[s], Color.Blue)))
 					{
 						var run = new List<PointF>();
+						int nulls = 0;
 						for (int p = First; p <= Last + 1; p++)
 						{
 							float v = p <= Last ? y[s * points + p - 1] : 0;
 							if (p <= Last && !IsNull(v))
 							{
+								nulls = 0;
 								run.Add(new PointF(XPixel(r, p), YPixel(r, low, high, v)));
 								if (PePlot.MarkDataPoints || PeColor.ViewingStyle == ViewingStyle.MonoWithSymbols)
 									Symbol(g, pen, PeLegend.SubsetPointTypes[s], run[run.Count - 1]);
 								continue;
 							}
+							// Null points are bridged: the line breaks only where values lie more than LineGapThreshold points apart.
+							if (p <= Last && ++nulls < PePlot.Option.LineGapThreshold)
+								continue;
 							if (run.Count > 1)
 								g.DrawLines(pen, run.ToArray());
 							run.Clear();
