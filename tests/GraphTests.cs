@@ -154,5 +154,70 @@ namespace PRIVONO.Tests
 				prefs.Dispose();
 			}
 		}
+
+		// Answers each message box shown while the action runs by pressing the button named.
+		private static void Answering(string button, Action action)
+		{
+			using (Timer timer = new Timer { Interval = 50 })
+			{
+				timer.Tick += (s, e) =>
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic) != null).ToArray())
+						box.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
+				};
+				timer.Start();
+				action();
+			}
+		}
+
+		[Fact]
+		public void FileCloseStillClosesAGraphWhoseCloseWasCancelled()
+		{
+			CFileFrame frame = DataFile("close.dlf", new ushort[] { 100, 5, 300, 9 });
+			GraphForm graph = new GraphForm(ref frame);
+			try
+			{
+				graph.Show();
+				Application.DoEvents();
+				graph.DirtyFlag = true;
+				// File > Close: the unsaved-changes prompt answered Cancel, then No
+				C1.Win.C1Command.C1CommandLink link = (C1.Win.C1Command.C1CommandLink)typeof(GraphForm).GetField("c1CommandLink64", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(graph);
+				ToolStripItem close = ((System.Collections.Generic.List<ToolStripItem>)link.GetType().GetField("Items", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(link)).OfType<ToolStripMenuItem>().First();
+				Answering("Cancel", () => close.PerformClick());
+				Assert.False(graph.IsDisposed);
+				Answering("No", () => close.PerformClick());
+				Assert.True(graph.IsDisposed);
+			}
+			finally
+			{
+				if (!graph.IsDisposed)
+					graph.Dispose();
+			}
+		}
+
+		[Fact]
+		public void AZoomedGraphScalesItsYAxisToThePointsShown()
+		{
+			CFileFrame frame = DataFile("zoom.dlf", new ushort[] { 100, 5, 300, 9, 200, 7, 50, 1 });
+			// the zoom a .gpw file leaves (ImportGPW.LoadGPW): the second and third samples
+			frame.Graph.ZoomHorScrollPos = 2;
+			frame.Graph.ZoomPointsToGraph = 2;
+			frame.Graph.ZoomStyle = 1;
+			frame.NewGraph = false;
+			GraphForm graph = new GraphForm(ref frame);
+			try
+			{
+				graph.Show();
+				Application.DoEvents();
+				Gigasoft.ProEssentials.Pego chart = (Gigasoft.ProEssentials.Pego)typeof(GraphForm).GetField("peGraph", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(graph);
+				chart.PeGrid.WorkingAxis = 0;
+				Assert.InRange(chart.PeGrid.Configure.ManualMaxY, 300, 330);
+				Assert.InRange(chart.PeGrid.Configure.ManualMinY, -30, 7);
+			}
+			finally
+			{
+				graph.Dispose();
+			}
+		}
 	}
 }
