@@ -219,5 +219,40 @@ namespace PRIVONO.Tests
 				graph.Dispose();
 			}
 		}
+
+		[Fact]
+		public void AGraphOfTwoLoggersDrawsTheSlowerLoggersLine()
+		{
+			DataFile("slow.dlf", new ushort[] { 100, 5, 300, 9, 200, 7 });
+			// a second logger sampling every 30 s: the 60 s logger has a value at every other graph point
+			CFileFrame fast = DataFile("fast.dlf", new ushort[] { 10, 1, 20, 2, 30, 3, 40, 4, 50, 5 });
+			fast.Logger[0].SampleRate = 30;
+			fast.Logger[0].SerialNumber = 4712;
+			Assert.True(fast.Save(m_Fixture.Folder + "fast.dlf"), string.Join("\n", m_Errors.ToArray()));
+			CFileFrame frame = new CFileFrame();
+			Assert.True(frame.Load(new string[] { m_Fixture.Folder + "slow.dlf", m_Fixture.Folder + "fast.dlf" }, false), string.Join("\n", m_Errors.ToArray()));
+			Assert.True(frame.InitializeFileFrameGraph());
+			GraphForm graph = new GraphForm(ref frame);
+			try
+			{
+				graph.Show();
+				Application.DoEvents();
+				Gigasoft.ProEssentials.Pego chart = (Gigasoft.ProEssentials.Pego)typeof(GraphForm).GetField("peGraph", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(graph);
+				Bitmap picture = new Bitmap(chart.Width, chart.Height);
+				chart.DrawToBitmap(picture, new Rectangle(0, 0, chart.Width, chart.Height));
+				// the plot area: its right and bottom edges are given as width and height
+				Rectangle plot = chart.PeFunction.GetRectGraph();
+				Color line = frame.Logger.Single(l => l.SampleRate == 60).Channel[0].LineColor;
+				bool drawn = false;
+				for (int x = plot.Left + 1; x < plot.Width - 1 && !drawn; x++)
+					for (int y = plot.Top + 1; y < plot.Height - 1 && !drawn; y++)
+						drawn = picture.GetPixel(x, y).ToArgb() == line.ToArgb();
+				Assert.True(drawn);
+			}
+			finally
+			{
+				graph.Dispose();
+			}
+		}
 	}
 }
