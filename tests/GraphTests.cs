@@ -215,5 +215,105 @@ namespace PRIVONO.Tests
 				prefs.Dispose();
 			}
 		}
+
+		// Answers each message box shown while the action runs by pressing the button named.
+		private static void Answering(string button, Action action)
+		{
+			using (Timer timer = new Timer { Interval = 50 })
+			{
+				timer.Tick += (s, e) =>
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic) != null).ToArray())
+						box.Controls.OfType<Button>().Single(b => b.Text == button).PerformClick();
+				};
+				timer.Start();
+				action();
+			}
+		}
+
+		[Fact]
+		public void FileCloseStillClosesAGraphWhoseCloseWasCancelled()
+		{
+			CFileFrame frame = DataFile("close.dlf", new ushort[] { 100, 5, 300, 9 });
+			GraphForm graph = new GraphForm(ref frame);
+			try
+			{
+				graph.Show();
+				Application.DoEvents();
+				graph.DirtyFlag = true;
+				// File > Close: the unsaved-changes prompt answered Cancel, then No
+				C1.Win.C1Command.C1CommandLink link = (C1.Win.C1Command.C1CommandLink)typeof(GraphForm).GetField("c1CommandLink64", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(graph);
+				ToolStripItem close = ((System.Collections.Generic.List<ToolStripItem>)link.GetType().GetField("Items", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(link)).OfType<ToolStripMenuItem>().First();
+				Answering("Cancel", () => close.PerformClick());
+				Assert.False(graph.IsDisposed);
+				Answering("No", () => close.PerformClick());
+				Assert.True(graph.IsDisposed);
+			}
+			finally
+			{
+				if (!graph.IsDisposed)
+					graph.Dispose();
+			}
+		}
+
+		[Fact]
+		public void AZoomedGraphScalesItsYAxisToThePointsShown()
+		{
+			CFileFrame frame = DataFile("zoom.dlf", new ushort[] { 100, 5, 300, 9, 200, 7, 50, 1 });
+			// the zoom a .gpw file leaves (ImportGPW.LoadGPW): the second and third samples
+			frame.Graph.ZoomHorScrollPos = 2;
+			frame.Graph.ZoomPointsToGraph = 2;
+			frame.Graph.ZoomStyle = 1;
+			frame.NewGraph = false;
+			GraphForm graph = new GraphForm(ref frame);
+			try
+			{
+				graph.Show();
+				Application.DoEvents();
+				Gigasoft.ProEssentials.Pego chart = (Gigasoft.ProEssentials.Pego)typeof(GraphForm).GetField("peGraph", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(graph);
+				chart.PeGrid.WorkingAxis = 0;
+				Assert.InRange(chart.PeGrid.Configure.ManualMaxY, 300, 330);
+				Assert.InRange(chart.PeGrid.Configure.ManualMinY, -30, 7);
+			}
+			finally
+			{
+				graph.Dispose();
+			}
+		}
+
+		[Fact]
+		public void AGraphOfTwoLoggersDrawsTheSlowerLoggersLine()
+		{
+			DataFile("slow.dlf", new ushort[] { 100, 5, 300, 9, 200, 7 });
+			// a second logger sampling every 30 s: the 60 s logger has a value at every other graph point
+			CFileFrame fast = DataFile("fast.dlf", new ushort[] { 10, 1, 20, 2, 30, 3, 40, 4, 50, 5 });
+			fast.Logger[0].SampleRate = 30;
+			fast.Logger[0].SerialNumber = 4712;
+			Assert.True(fast.Save(m_Fixture.Folder + "fast.dlf"), string.Join("\n", m_Errors.ToArray()));
+			CFileFrame frame = new CFileFrame();
+			Assert.True(frame.Load(new string[] { m_Fixture.Folder + "slow.dlf", m_Fixture.Folder + "fast.dlf" }, false), string.Join("\n", m_Errors.ToArray()));
+			Assert.True(frame.InitializeFileFrameGraph());
+			GraphForm graph = new GraphForm(ref frame);
+			try
+			{
+				graph.Show();
+				Application.DoEvents();
+				Gigasoft.ProEssentials.Pego chart = (Gigasoft.ProEssentials.Pego)typeof(GraphForm).GetField("peGraph", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(graph);
+				Bitmap picture = new Bitmap(chart.Width, chart.Height);
+				chart.DrawToBitmap(picture, new Rectangle(0, 0, chart.Width, chart.Height));
+				// the plot area: its right and bottom edges are given as width and height
+				Rectangle plot = chart.PeFunction.GetRectGraph();
+				Color line = frame.Logger.Single(l => l.SampleRate == 60).Channel[0].LineColor;
+				bool drawn = false;
+				for (int x = plot.Left + 1; x < plot.Width - 1 && !drawn; x++)
+					for (int y = plot.Top + 1; y < plot.Height - 1 && !drawn; y++)
+						drawn = picture.GetPixel(x, y).ToArgb() == line.ToArgb();
+				Assert.True(drawn);
+			}
+			finally
+			{
+				graph.Dispose();
+			}
+		}
 	}
 }
