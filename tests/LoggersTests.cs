@@ -201,6 +201,9 @@ namespace PRIVONO.Tests
 				Assert.True(bl.ShowSetupGUI(setup, bl.SetupGUICoordinate), string.Join("\n", m_Messages));
 				Assert.True(bl.ShowStatusGUI(canvas, bl.StatusGUICoordinate), string.Join("\n", m_Messages));
 				Application.DoEvents();
+				// The panel takes the height its grid's rows give it (Communication sizes the canvas
+				// from it).
+				Assert.True(bl.StatusGUICoordinate.Height > 0);
 				// An error while painting would have closed the window.
 				Assert.False(form.IsDisposed);
 				// Reading the status initializes the channel's equation, which is reported.

@@ -3,7 +3,8 @@
 // rows and columns are ordinary cells drawn with the Fixed style. It draws the cells itself (styles,
 // data maps and formats, check boxes, tree nodes, merged and spilled text). An edit lays a TextBox
 // or ComboBox over the cell and raises BeforeEdit, StartEdit, SetupEditor, ValidateEdit (which can
-// refuse the value) and AfterEdit; a selection change raises SelChange and AfterSelChange.
+// refuse the value) and AfterEdit; a selection change raises SelChange and AfterSelChange; a node
+// collapsed or expanded, by a click or in code, raises AfterCollapse.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -185,7 +186,7 @@ namespace C1.Win.C1FlexGrid
 		internal Node(Row row) { this.row = row; }
 
 		public int Level { get { return level; } set { level = value; row.Grid.SyncRows(); } }
-		public bool Collapsed { get { return collapsed; } set { collapsed = value; row.Grid.SyncRows(); } }
+		public bool Collapsed { get { return collapsed; } set { if (collapsed == value) return; collapsed = value; row.Grid.SyncRows(); row.Grid.OnAfterCollapse(row.Index); } }
 		public bool Expanded { get { return !Collapsed; } set { Collapsed = !value; } }
 	}
 
@@ -840,7 +841,6 @@ namespace C1.Win.C1FlexGrid
 			if (col == tree.Column && rows[row].IsNode && x < TreeOffset(row))
 			{
 				rows[row].Node.Collapsed = !rows[row].Node.Collapsed;
-				AfterCollapse?.Invoke(this, new RowColEventArgs(row, col));
 			}
 			else if (GetCellCheck(row, col) != CheckEnum.None && x < TextOffset(row, col) && CanEdit(row, col))
 			{
@@ -1024,6 +1024,11 @@ namespace C1.Win.C1FlexGrid
 		}
 
 		// --- DataGridView plumbing ---
+
+		internal void OnAfterCollapse(int row)
+		{
+			AfterCollapse?.Invoke(this, new RowColEventArgs(row, tree.Column));
+		}
 
 		internal void SyncRows()
 		{
