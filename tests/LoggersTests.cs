@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using System.Xml;
 using ACR.PRIVONO.Setup;
 using ACR.PRIVONO.TRDrivers;
+using ACR.PRIVONO.TRFileFrames;
 using ACR.PRIVONO.TRPublic;
 using Xunit;
 
@@ -127,8 +128,10 @@ namespace PRIVONO.Tests
 		}
 
 		/// <summary>
-		/// Stands in for an OWL logger on a Lite-Link cable: echoes the 4-byte command and answers
-		/// the status command 'S' with the 105-byte status frame, whose bytes sum to 0xFF.
+		/// Stands in for an OWL logger on a Lite-Link cable: echoes the command and answers the
+		/// status command 'S' with the 105-byte status frame and the block command 'A' n with the
+		/// 258-byte block n (its number less one, then one reading a byte after the mode byte 255),
+		/// each summing to 0xFF.
 		/// </summary>
 		private class OwlDevice : BaseConnection
 		{
@@ -136,28 +139,38 @@ namespace PRIVONO.Tests
 
 			public override bool Contact(ref char[] sendstr, int sendlen, ref char[] recvstr, ref int recvlen)
 			{
-				if (sendstr[0] != 'S')
+				char[] answer = Status;
+				if (sendstr[0] == 'A')
+				{
+					answer = new char[258];
+					answer[0] = (char)(sendstr[1] - 1);
+					answer[1] = (char)255;
+					for (int i = 2; i < 257; i++)
+					{
+						answer[i] = (char)(20 + i % 5);
+					}
+				}
+				else if (sendstr[0] != 'S')
 				{
 					return false;
 				}
 				int sum = 0;
-				for (int i = 0; i < 104; i++)
+				for (int i = 0; i < answer.Length - 1; i++)
 				{
-					sum += Status[i];
+					sum += answer[i];
 				}
-				Status[104] = (char)((0xFF - sum) & 0xFF);
+				answer[answer.Length - 1] = (char)((0xFF - sum) & 0xFF);
 				Array.Copy(sendstr, recvstr, sendlen);
-				Array.Copy(Status, 0, recvstr, sendlen, Status.Length);
-				recvlen = sendlen + Status.Length;
+				Array.Copy(answer, 0, recvstr, sendlen, answer.Length);
+				recvlen = sendlen + answer.Length;
 				return true;
 			}
 		}
 
-		[Fact]
-		public void AnOwlStatusIsReadAndItsSetupAndStatusPanelsOpen()
+		// An OWL logger on the device: serial 12345, one reading every minute, 10 readings.
+		private BaseLogger OwlLoggerOn(OwlDevice device)
 		{
 			PlugIn owl = RegisteredLoggers(LoggerTypes).Single(p => p.TypeString == "OwlLogger");
-			OwlDevice device = new OwlDevice();
 			device.PlugInInfo = new PlugIn(PlugInKey.ConnectionDriver);
 			char[] status = device.Status;
 			status[0] = (char)0x30; status[1] = (char)0x39;		// serial number 12345
@@ -168,15 +181,21 @@ namespace PRIVONO.Tests
 			status[24] = status[25] = (char)1;					// range mask and configuration
 			"Boiler room".PadRight(43).CopyTo(0, status, 26, 43);	// title and file name
 			status[72] = (char)10;								// 10 readings
+			TRDriver.TRDriverSingleton = new TRDriver();
+			BaseLogger bl = TRDriver.TRDriverSingleton.CreateBaseLogger(device, owl);
+			bl.ConnInfo = "<ConnectionInfo></ConnectionInfo>";
+			bl.SetLoggerInfo("<LoggerInfo><CableType>LITE-LINK</CableType><BlockSize>64</BlockSize><Retries>1</Retries></LoggerInfo>");
+			return bl;
+		}
 
+		[Fact]
+		public void AnOwlStatusIsReadAndItsSetupAndStatusPanelsOpen()
+		{
+			BaseLogger bl = OwlLoggerOn(new OwlDevice());
 			KeepMessages();
 			Form form = new Form();
 			try
 			{
-				TRDriver.TRDriverSingleton = new TRDriver();
-				BaseLogger bl = TRDriver.TRDriverSingleton.CreateBaseLogger(device, owl);
-				bl.ConnInfo = "<ConnectionInfo></ConnectionInfo>";
-				bl.SetLoggerInfo("<LoggerInfo><CableType>LITE-LINK</CableType><BlockSize>64</BlockSize><Retries>1</Retries></LoggerInfo>");
 				string xml = "";
 				Assert.True(BaseContactResultKey.Success == bl.GetStatusXML(ref xml), string.Join("\n", m_Messages));
 				Assert.True(xml.Length > 0, string.Join("\n", m_Messages));
@@ -214,6 +233,25 @@ namespace PRIVONO.Tests
 				form.Dispose();
 				StopKeepingMessages();
 			}
+		}
+
+		[Fact]
+		public void AnOwlDownloadReportsItsProgressAndEndUnderTheLoggersName()
+		{
+			BaseLogger bl = OwlLoggerOn(new OwlDevice());
+			// As Communication.BackupLoggerNode starts a download: a new graph frame, the status read
+			// into it, then the download.
+			bl.GraphFrame = new CFileFrame();
+			Assert.True(BaseContactResultKey.Success == bl.GetLoggerStatus(BaseLoggerFileFrameKey.Backup, ParseOptionsKey.NoSave, false));
+			// Communication matches the download's progress window and its end to the logger by name.
+			List<string> names = new List<string>();
+			System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+			bl.LoggerBackingUp += (sender, e) => names.Add(e.LoggerName);
+			bl.BackupFinished += (sender, e) => { names.Add(e.LoggerName + (e.Success ? "" : " failed")); finished.Set(); };
+			Assert.True(bl.StartBackupData());
+			Assert.True(finished.WaitOne(20000));
+			Assert.NotEmpty(names);
+			Assert.All(names, name => Assert.Equal(bl.LoggerName, name));
 		}
 	}
 }

@@ -38,7 +38,7 @@ namespace ACR.OwlLogger
         private string strNull = null;
         internal static CultureInfo CI = Thread.CurrentThread.CurrentCulture;
         internal static ResourceManager RM = new ResourceManager("ACR.OwlLogger.LocString", System.Reflection.Assembly.GetExecutingAssembly());
-        private string strLoggername;
+        private string strLoggername = "OWL";
 
         internal string EndTimeString 
         {
