@@ -86,5 +86,24 @@ namespace PRIVONO.Tests
 			}
 			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
 		}
+
+		[Fact]
+		public void ASetupAndABackupAreHandedBackToTheProgramMarkedForTheirJob()
+		{
+			Communication.CommsSingleton = new Communication(true);
+			TreeNode loggerNode = new TreeNode("Logger 1");
+			TreeNode connNode = new TreeNode("COM1") { Tag = new MainConnection { XDriver = new BaseConnection() } };
+			ArrayList ends = new ArrayList();
+			Communication.EditLoggerSetupEndHandler setupEnd = (ref TreeNode l, ref TreeNode c, bool isClear) => ends.Add(((MainConnection)c.Tag).XDriver.XCommsProcessStatus);
+			Communication.EditLoggerBackupEndHandler backupEnd = (ref TreeNode l, ref TreeNode c) => ends.Add(((MainConnection)c.Tag).XDriver.XCommsProcessStatus);
+			Communication.CommsSingleton.EditLoggerSetupEnd += setupEnd;
+			Communication.CommsSingleton.EditLoggerBackupEnd += backupEnd;
+			// AppMain.2 opens the setup dialog only for Setup, and starts a download only for Backup.
+			Communication.CommsSingleton.EditLoggerSetup(ref loggerNode, ref connNode, true);
+			Assert.True(((MainConnection)connNode.Tag).XWorkThread.Join(10000));
+			Communication.CommsSingleton.EditLoggerBackup(ref loggerNode, ref connNode);
+			Assert.True(((MainConnection)connNode.Tag).XWorkThread.Join(10000));
+			Assert.Equal(new object[] { CommsProcessKey.Setup, CommsProcessKey.Backup }, ends.Cast<object>());
+		}
 	}
 }
