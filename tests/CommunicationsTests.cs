@@ -105,5 +105,33 @@ namespace PRIVONO.Tests
 			Assert.True(((MainConnection)connNode.Tag).XWorkThread.Join(10000));
 			Assert.Equal(new object[] { CommsProcessKey.Setup, CommsProcessKey.Backup }, ends.Cast<object>());
 		}
+
+		/// <summary>A logger whose setup, which clears its readings, is counted.</summary>
+		private class ClearedLogger : BaseLogger
+		{
+			public int Setups;
+
+			public override bool SetupLogger()
+			{
+				Setups++;
+				return true;
+			}
+		}
+
+		[Fact]
+		public void ClearDataSetsUpTheLoggerWithoutShowingTheSetupDialog()
+		{
+			SitesTests.StartSites("EthernetConnection");
+			ClearedLogger logger = new ClearedLogger { LoggerName = "SRX 12345" };
+			TreeNode loggerNode = new TreeNode("Logger 1") { Tag = new MainLogger { XDriver = logger } };
+			TreeNode connNode = new TreeNode("COM1") { Tag = new MainConnection { XDriver = new BaseConnection() } };
+			// As AppMain.DisplayLoggerSetup clears a logger once the user has agreed.
+			using (CommunicationDisplay display = new CommunicationDisplay(ref loggerNode, ref connNode))
+			{
+				display.ProcessClearLogger(true);
+			}
+			Assert.Equal(1, logger.Setups);
+			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
+		}
 	}
 }

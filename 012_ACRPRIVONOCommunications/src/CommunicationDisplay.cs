@@ -60,7 +60,8 @@ namespace ACR.PRIVONO.Communications
         #region Public Fields
 
         /// <summary>
-        /// Taken from myLoggerNode.Tag whenever a snapshot is taken and again on load.
+        /// Taken from myLoggerNode.Tag when the dialog is made, whenever a snapshot is taken and
+        /// again on load.
         /// </summary>
         public MainLogger LoggerM;
 
@@ -99,6 +100,7 @@ namespace ACR.PRIVONO.Communications
             InitializeComponent();
             myLoggerNode = loggerNode;
             myConnNode = connNode;
+            LoggerM = (MainLogger)loggerNode.Tag;
             myMessages = new ResourcedMessagesInfo(true);
             LoadResources();
             LoadResourcesStructs();
