@@ -93,6 +93,71 @@ namespace PRIVONO.Tests
 			return doc.DocumentElement[name].InnerText;
 		}
 
+		/// <summary>
+		/// Stands in for an SR logger, serial 12345, on an RFA cable (no echo): each command letter is
+		/// answered with the serial number, the bytes kept for that letter and their 16-bit sum; the
+		/// wake-up of all loggers gets no answer.
+		/// </summary>
+		private class SRDevice : BaseConnection
+		{
+			public readonly Dictionary<char, char[]> Answers = new Dictionary<char, char[]>
+			{
+				{ '9', new char[3] }, { 'N', new char[102] }, { 'S', new char[98] }, { 's', new char[129] }, { 'Q', new char[91] }, { 'R', new char[16] }
+			};
+
+			public override bool Contact(ref char[] sendstr, int sendlen, ref char[] recvstr, ref int recvlen)
+			{
+				char[] answer;
+				if (!Answers.TryGetValue(sendstr[1], out answer))
+				{
+					recvlen = 0;
+					return true;
+				}
+				char[] reply = ("\x39\x30\0" + new string(answer) + "\0\0").ToCharArray();
+				int sum = reply.Take(reply.Length - 2).Sum(c => (int)c);
+				reply[reply.Length - 2] = (char)((sum >> 8) & 0xFF);
+				reply[reply.Length - 1] = (char)(sum & 0xFF);
+				reply.CopyTo(recvstr, 0);
+				recvlen = reply.Length;
+				return true;
+			}
+		}
+
+		// An SR logger on the device, with one installed channel whose readings are kept raw.
+		private static BaseLogger SRLoggerOn(SRDevice device)
+		{
+			device.Answers['S'][26 - 3] = (char)1;			// channel 0 installed
+			device.Answers['S'][74 - 3] = (char)16;			// memory blocks
+			device.Answers['S'][76 - 3] = (char)8;
+			device.Answers['s'][4 - 3] = (char)1;			// channel 0 active
+			device.Answers['s'][10 - 3] = (char)1;			// channel type 1
+			device.Answers['s'][109 - 3] = device.Answers['s'][110 - 3] = (char)0xFF;	// resolution mask: raw
+			PlugIn plugIn = RegisteredLoggers(LoggerTypes).Single(p => p.TypeString == "SR_SRPLogger");
+			device.PlugInInfo = new PlugIn(PlugInKey.ConnectionDriver);
+			TRDriver.TRDriverSingleton = new TRDriver();
+			BaseLogger logger = TRDriver.TRDriverSingleton.CreateBaseLogger(device, plugIn);
+			logger.SetLoggerInfo("<LoggerInfo><CableType>RFA</CableType></LoggerInfo>");
+			return logger;
+		}
+
+		[Fact]
+		public void AnSRLoggerIsIdentifiedFromItsStatusAndChannels()
+		{
+			BaseLogger logger = SRLoggerOn(new SRDevice());
+			KeepMessages();
+			try
+			{
+				string xml = "";
+				Assert.True(BaseContactResultKey.ResponseSuccess == logger.GetStatusXML(ref xml), string.Join("\n", m_Messages));
+				Assert.Equal("SRX 12345", logger.LoggerName);
+				Assert.Single(logger.Channels);
+			}
+			finally
+			{
+				StopKeepingMessages();
+			}
+		}
+
 		[Fact]
 		public void TheSRLoggerConnectionSettingsFallBackToTheirDefaultsAndAnUnknownCableIsTheIC101()
 		{
