@@ -159,6 +159,18 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
+		public void AnSRLoggersRealtimeReadsEachChannelsCurrentValue()
+		{
+			SRDevice device = new SRDevice();
+			BaseLogger logger = SRLoggerOn(device);
+			string xml = "";
+			Assert.True(BaseContactResultKey.ResponseSuccess == logger.GetStatusXML(ref xml));
+			device.Answers['R'][0] = (char)0x12;			// channel 0 reads 0x1234
+			device.Answers['R'][1] = (char)0x34;
+			Assert.Equal(new ushort[] { 0x1234 }, logger.GetRawValueAllChannels());
+		}
+
+		[Fact]
 		public void TheSRLoggerConnectionSettingsFallBackToTheirDefaultsAndAnUnknownCableIsTheIC101()
 		{
 			BaseLogger logger = CreateLogger("SR_SRPLogger");

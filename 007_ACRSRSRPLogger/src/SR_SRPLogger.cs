@@ -1004,6 +1004,51 @@ namespace ACR.SR_SRPLogger
 			}
 		}
 
+		/// <summary>
+		/// Reads the live value of every channel with the realtime command: after the serial number
+		/// the reply holds one value (high byte first) for each in-situ channel number, turned into
+		/// factory raw values as the downloaded readings are. Other channels read 0. A zero-length
+		/// array means the logger did not answer.
+		/// </summary>
+		public override ushort[] GetRawValueAllChannels()
+		{
+			ushort[] ret = new ushort[0];
+			try
+			{
+				char[] buffer = new char[(int)SendRealtimeCmdOffset.CurCmdLength];
+				int blen = 0;
+				IsCancelRetries = false;
+				int DataLength = m_ProtocolSRX.GetRealtimeCmd(ref buffer, ref blen, int.Parse(m_SerialNumber));
+				if (m_InterfaceTypeSRX == SRXInterfaceType.Interface_IC101)
+					DataLength += blen;
+				char[] databuffer = new char[DataLength + blen];
+				if (ContactConn(buffer, blen, ref databuffer, ref DataLength, m_RetriesSRX, "_GetRawValueAllChannels: Realtime") != BaseContactResultKey.ResponseSuccess)
+					return ret;
+
+				ushort[] raw = new ushort[Channels.Count];
+				for (int i = 0; i < Channels.Count; i++)
+				{
+					int at = 3 + 2 * Channels[i].ChannelNumber;
+					if (Channels[i].ChannelNumber >= MaximumNumberOfInSituSRX)
+						continue;
+					ushort xx = (ushort)(databuffer[at] << 8 | databuffer[at + 1]);
+					if (CFileFrame.GetIsChannelConfigurable(Channels[i].ChannelType))
+						xx = (ushort)((xx & 0xF000) | ((ushort)((xx & 0x0FFF) * Channels[i].FactSpan + Channels[i].FactZero) & 0x0FFF));
+					else if (Channels[i].ResolutionMask != 0xFFFF)
+						xx = (ushort)(xx * Channels[i].FactSpan + Channels[i].FactZero);
+					raw[i] = xx;
+					((CSRXChannel)Channels[i]).RawValue = xx;
+				}
+				return raw;
+			}
+			catch (Exception exc)
+			{
+				Preferences.PrefsSingleton.PromptErrorMsg(exc, System.Reflection.MethodBase.GetCurrentMethod().Name + ExcptInfo,
+					System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name);
+				return ret;
+			}
+		}
+
 		public override void RefreshRealtime()
 		{
 			if (LoggerDisplay != null)
