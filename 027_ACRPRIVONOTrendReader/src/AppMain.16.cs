@@ -979,6 +979,13 @@ namespace ACR.PRIVONO.TrendReader
         {
             try
             {
+                // One tick a second: realtime every 2 ticks, loggers every 60, connections every
+                // 300; the count wraps at 300, a multiple of each.
+                MainTimerPeriod = 1000;
+                MainIntervalRealtimes = 2;
+                MainIntervalLoggers = 60;
+                MainIntervalConnections = 300;
+                MainTimerMaximum = 300;
                 myCallBack = new TimerCallback(OnMainTimerTick);
                 myScanTimer = new System.Threading.Timer(myCallBack, null, 0, MainTimerPeriod);
             }

@@ -282,6 +282,7 @@ namespace ACR.PRIVONO.TrendReader
                 if (realtimeOn)
                 {
                     loggerM.XDriver.RealtimeCapabilityStatus = BaseLoggerRealtimeKey.Enabled;
+                    ((MainConnection)loggerNode.Parent.Tag).XDriver.XRealtimeStatus = BaseLoggerRealtimeKey.Enabled;
                     c1CommandActionsMaximizeRealtime.Visible = true;
                     c1CommandActionsRealtimeOn.Visible = false;
                     c1CommandActionsRealtimeOff.Visible = true;
