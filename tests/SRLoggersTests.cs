@@ -57,6 +57,8 @@ namespace PRIVONO.Tests
 					form.Controls.Add(canvas);
 					form.Show();
 					Assert.True(bl.ShowSetupGUI(form, new Rectangle(0, 0, 600, 400)));
+					// The setup dialog (CommunicationDisplay) sizes itself from what the panel sets.
+					Assert.True(bl.SetupGUICoordinate.Height > 0, bl.PlugInInfo.TypeString);
 					Assert.True(bl.ShowStatusGUI(canvas, bl.StatusGUICoordinate));
 					Application.DoEvents();
 					// An error while painting would have closed the window.

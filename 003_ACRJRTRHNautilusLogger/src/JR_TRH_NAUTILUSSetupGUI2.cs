@@ -1019,6 +1019,7 @@ namespace ACR.JR_TRH_NautilusLogger
 			}
 			Rectangle sz = lg.SetupGUICoordinate;
 			sz.Height = (count+2) * 21;
+			lg.SetupGUICoordinate = sz;
 		}
 
 		/// <summary>

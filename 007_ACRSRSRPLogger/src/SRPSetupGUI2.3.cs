@@ -215,8 +215,17 @@ namespace ACR.SR_SRPLogger
                         }
                     }
                 }
-                
-                
+
+                // The dialog is sized from the rows shown: (visible rows + 2) × 21 px.
+                int numVisible = 0;
+                for (int i = 0; i < this.LoggerStatus.Rows.Count; i++)
+                {
+                    if (this.LoggerStatus.Rows[i].Visible)
+                        numVisible++;
+                }
+                System.Drawing.Rectangle setupCoordinate = lg.SetupGUICoordinate;
+                setupCoordinate.Height = (numVisible + 2) * 21;
+                lg.SetupGUICoordinate = setupCoordinate;
             }
             catch (Exception ex)
             {

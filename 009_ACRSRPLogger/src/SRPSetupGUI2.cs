@@ -1887,9 +1887,9 @@ namespace ACR.SRPLogger
 				}
 
 				Rectangle	newCoordinate = lg.SetupGUICoordinate;
-				// Height is (visible rows + 2) × 21 px, e.g. 10 visible rows gives 252. The value
-				// is only held in a local copy.
+				// Height is (visible rows + 2) × 21 px, e.g. 10 visible rows gives 252.
 				newCoordinate.Height = (numvisible + 2)*21;
+				lg.SetupGUICoordinate = newCoordinate;
 			}
 			catch(Exception except)
 			{

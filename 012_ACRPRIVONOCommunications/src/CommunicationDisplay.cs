@@ -108,14 +108,14 @@ namespace ACR.PRIVONO.Communications
         }
 
         /// <summary>
-        /// Puts the driver's setup control into the center panel at the driver's setup size and
-        /// sizes the form around it.
+        /// Puts the driver's setup control into the center panel, then sizes the form around the
+        /// setup size the control has given the driver.
         /// </summary>
         private void DrawLoggerSetupGUI()
         {
             myLoggerBound = LoggerM.XDriver.SetupGUICoordinate;
-            Resizer(myLoggerBound.Size);
             LoggerM.XDriver.ShowSetupGUI(panelCenter, myLoggerBound);
+            Resizer(LoggerM.XDriver.SetupGUICoordinate.Size);
         }
 
         #region Protected Destructors
