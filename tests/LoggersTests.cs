@@ -118,6 +118,8 @@ namespace PRIVONO.Tests
 					bl.SetIconIndices();
 					bl.SetImageIndices();
 					Assert.InRange(bl.GetIconIndex(BaseLoggerIconIndexKey.LargeIcon), large, Prefs.ImageListIconsLarge.Images.Count - 1);
+					// A scan offers realtime for the loggers whose driver reads live values (not the OWL).
+					Assert.Equal(bl.PlugInInfo.TypeString != "OwlLogger", bl.IsRealtimeCapable);
 				}
 				Assert.Empty(m_Messages);
 			}

@@ -100,6 +100,7 @@ namespace ACR.JR_TRH_NautilusLogger
 			m_Ram = new char[2 + 255];
 			m_DBConnection = new OleDbConnection();
 			m_HelpProvider = new HelpProvider();
+			m_IsRealtimeCapable = true;
 		}
 
 		#region Public Access Methods

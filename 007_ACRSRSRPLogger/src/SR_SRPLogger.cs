@@ -55,6 +55,7 @@ namespace ACR.SR_SRPLogger
 			m_LoggerType = LoggerVariantType.UnknownLogger;
 			m_MaximumNumberOfChannels = (ushort)(m_MaximumNumberOfInSituSRX + m_MaximumNumberOfExSituSRX);
 			m_CopyChannelStatus = new char[m_MaximumNumberOfChannels][];
+			m_IsRealtimeCapable = true;
 			FamilyName = "SRX";
 			m_LoggerName = FamilyName;
 			m_LoggerAlarm = new CSRXLoggerAlarm(this);

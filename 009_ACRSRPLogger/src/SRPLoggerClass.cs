@@ -98,6 +98,7 @@ namespace ACR.SRPLogger
 			m_Protocol = new CSRPProtocol();
 			m_DBConnection = new OleDbConnection();
 			m_HelpProvider = new System.Windows.Forms.HelpProvider();
+			m_IsRealtimeCapable = true;
 			ConfigureHelp();
 		}
 
