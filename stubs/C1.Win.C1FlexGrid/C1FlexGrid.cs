@@ -1039,7 +1039,12 @@ namespace C1.Win.C1FlexGrid
 			{
 				int count = cols.Count > 0 ? rows.Count : 0;
 				if (base.Rows.Count != count)
+				{
+					// The current cell leaves before its row goes, while it still exists.
+					if (CurrentCellAddress.Y >= count)
+						CurrentCell = null;
 					RowCount = count;
+				}
 				int hiddenBelow = int.MaxValue;
 				for (int r = 0; r < count; r++)
 				{
