@@ -206,7 +206,7 @@ namespace C1.Win.C1FlexGrid
 		internal RowCol(C1FlexGridBase grid) { Grid = grid; }
 
 		public abstract int Index { get; }
-		public bool Visible { get { return visible; } set { visible = value; Grid.SyncRows(); } }
+		public virtual bool Visible { get { return visible; } set { visible = value; Grid.SyncRows(); } }
 
 		public CellStyle StyleNew
 		{
@@ -228,6 +228,27 @@ namespace C1.Win.C1FlexGrid
 		public Node Node { get { return node ?? (node = new Node(this)); } }
 		public object this[int col] { get { return Grid.GetData(Index, col); } set { Grid.SetData(Index, col, value); } }
 		public int Height { get { return height < 0 ? Grid.Rows.DefaultSize : height; } set { height = value; Grid.SyncRows(); } }
+
+		/// <summary>A row under a collapsed node is hidden with it.</summary>
+		public override bool Visible
+		{
+			get
+			{
+				int level = IsNode ? Node.level : int.MaxValue;
+				for (int r = Index - 1; r >= 0 && level > 0; r--)
+				{
+					Row above = Grid.Rows[r];
+					if (above.IsNode && above.Node.level < level)
+					{
+						if (above.Node.collapsed)
+							return false;
+						level = above.Node.level;
+					}
+				}
+				return visible;
+			}
+			set { base.Visible = value; }
+		}
 	}
 
 	public class Column : RowCol
