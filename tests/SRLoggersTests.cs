@@ -44,6 +44,8 @@ namespace PRIVONO.Tests
 					bl.SetIconIndices();
 					bl.SetImageIndices();
 					Assert.True(bl.GetIconIndex(BaseLoggerIconIndexKey.LargeIcon) >= 0);
+					// A scan offers realtime for the logger (Communication.5).
+					Assert.True(bl.IsRealtimeCapable);
 
 					// The setup panel opens in a window and the status panel on a canvas in it, sized
 					// by the logger (Communication.DrawLoggerStatusGUI), for a logger whose
@@ -57,6 +59,8 @@ namespace PRIVONO.Tests
 					form.Controls.Add(canvas);
 					form.Show();
 					Assert.True(bl.ShowSetupGUI(form, new Rectangle(0, 0, 600, 400)));
+					// The setup dialog (CommunicationDisplay) sizes itself from what the panel sets.
+					Assert.True(bl.SetupGUICoordinate.Height > 0, bl.PlugInInfo.TypeString);
 					Assert.True(bl.ShowStatusGUI(canvas, bl.StatusGUICoordinate));
 					Application.DoEvents();
 					// An error while painting would have closed the window.
@@ -91,6 +95,83 @@ namespace PRIVONO.Tests
 			XmlDocument doc = new XmlDocument();
 			doc.LoadXml(logger.GetLoggerInfo());
 			return doc.DocumentElement[name].InnerText;
+		}
+
+		/// <summary>
+		/// Stands in for an SR logger, serial 12345, on an RFA cable (no echo): each command letter is
+		/// answered with the serial number, the bytes kept for that letter and their 16-bit sum; the
+		/// wake-up of all loggers gets no answer.
+		/// </summary>
+		private class SRDevice : BaseConnection
+		{
+			public readonly Dictionary<char, char[]> Answers = new Dictionary<char, char[]>
+			{
+				{ '9', new char[3] }, { 'N', new char[102] }, { 'S', new char[98] }, { 's', new char[129] }, { 'Q', new char[91] }, { 'R', new char[16] }
+			};
+
+			public override bool Contact(ref char[] sendstr, int sendlen, ref char[] recvstr, ref int recvlen)
+			{
+				char[] answer;
+				if (!Answers.TryGetValue(sendstr[1], out answer))
+				{
+					recvlen = 0;
+					return true;
+				}
+				char[] reply = ("\x39\x30\0" + new string(answer) + "\0\0").ToCharArray();
+				int sum = reply.Take(reply.Length - 2).Sum(c => (int)c);
+				reply[reply.Length - 2] = (char)((sum >> 8) & 0xFF);
+				reply[reply.Length - 1] = (char)(sum & 0xFF);
+				reply.CopyTo(recvstr, 0);
+				recvlen = reply.Length;
+				return true;
+			}
+		}
+
+		// An SR logger on the device, with one installed channel whose readings are kept raw.
+		private static BaseLogger SRLoggerOn(SRDevice device)
+		{
+			device.Answers['S'][26 - 3] = (char)1;			// channel 0 installed
+			device.Answers['S'][74 - 3] = (char)16;			// memory blocks
+			device.Answers['S'][76 - 3] = (char)8;
+			device.Answers['s'][4 - 3] = (char)1;			// channel 0 active
+			device.Answers['s'][10 - 3] = (char)1;			// channel type 1
+			device.Answers['s'][109 - 3] = device.Answers['s'][110 - 3] = (char)0xFF;	// resolution mask: raw
+			PlugIn plugIn = RegisteredLoggers(LoggerTypes).Single(p => p.TypeString == "SR_SRPLogger");
+			device.PlugInInfo = new PlugIn(PlugInKey.ConnectionDriver);
+			TRDriver.TRDriverSingleton = new TRDriver();
+			BaseLogger logger = TRDriver.TRDriverSingleton.CreateBaseLogger(device, plugIn);
+			logger.SetLoggerInfo("<LoggerInfo><CableType>RFA</CableType></LoggerInfo>");
+			return logger;
+		}
+
+		[Fact]
+		public void AnSRLoggerIsIdentifiedFromItsStatusAndChannels()
+		{
+			BaseLogger logger = SRLoggerOn(new SRDevice());
+			KeepMessages();
+			try
+			{
+				string xml = "";
+				Assert.True(BaseContactResultKey.ResponseSuccess == logger.GetStatusXML(ref xml), string.Join("\n", m_Messages));
+				Assert.Equal("SRX 12345", logger.LoggerName);
+				Assert.Single(logger.Channels);
+			}
+			finally
+			{
+				StopKeepingMessages();
+			}
+		}
+
+		[Fact]
+		public void AnSRLoggersRealtimeReadsEachChannelsCurrentValue()
+		{
+			SRDevice device = new SRDevice();
+			BaseLogger logger = SRLoggerOn(device);
+			string xml = "";
+			Assert.True(BaseContactResultKey.ResponseSuccess == logger.GetStatusXML(ref xml));
+			device.Answers['R'][0] = (char)0x12;			// channel 0 reads 0x1234
+			device.Answers['R'][1] = (char)0x34;
+			Assert.Equal(new ushort[] { 0x1234 }, logger.GetRawValueAllChannels());
 		}
 
 		[Fact]

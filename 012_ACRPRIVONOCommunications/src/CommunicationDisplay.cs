@@ -60,7 +60,8 @@ namespace ACR.PRIVONO.Communications
         #region Public Fields
 
         /// <summary>
-        /// Taken from myLoggerNode.Tag whenever a snapshot is taken and again on load.
+        /// Taken from myLoggerNode.Tag when the dialog is made, whenever a snapshot is taken and
+        /// again on load.
         /// </summary>
         public MainLogger LoggerM;
 
@@ -99,6 +100,7 @@ namespace ACR.PRIVONO.Communications
             InitializeComponent();
             myLoggerNode = loggerNode;
             myConnNode = connNode;
+            LoggerM = (MainLogger)loggerNode.Tag;
             myMessages = new ResourcedMessagesInfo(true);
             LoadResources();
             LoadResourcesStructs();
@@ -106,14 +108,14 @@ namespace ACR.PRIVONO.Communications
         }
 
         /// <summary>
-        /// Puts the driver's setup control into the center panel at the driver's setup size and
-        /// sizes the form around it.
+        /// Puts the driver's setup control into the center panel, then sizes the form around the
+        /// setup size the control has given the driver.
         /// </summary>
         private void DrawLoggerSetupGUI()
         {
             myLoggerBound = LoggerM.XDriver.SetupGUICoordinate;
-            Resizer(myLoggerBound.Size);
             LoggerM.XDriver.ShowSetupGUI(panelCenter, myLoggerBound);
+            Resizer(LoggerM.XDriver.SetupGUICoordinate.Size);
         }
 
         #region Protected Destructors

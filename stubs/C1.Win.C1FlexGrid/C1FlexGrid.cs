@@ -3,7 +3,8 @@
 // rows and columns are ordinary cells drawn with the Fixed style. It draws the cells itself (styles,
 // data maps and formats, check boxes, tree nodes, merged and spilled text). An edit lays a TextBox
 // or ComboBox over the cell and raises BeforeEdit, StartEdit, SetupEditor, ValidateEdit (which can
-// refuse the value) and AfterEdit; a selection change raises SelChange and AfterSelChange.
+// refuse the value) and AfterEdit; a selection change raises SelChange and AfterSelChange; a node
+// collapsed or expanded, by a click or in code, raises AfterCollapse.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -185,7 +186,7 @@ namespace C1.Win.C1FlexGrid
 		internal Node(Row row) { this.row = row; }
 
 		public int Level { get { return level; } set { level = value; row.Grid.SyncRows(); } }
-		public bool Collapsed { get { return collapsed; } set { collapsed = value; row.Grid.SyncRows(); } }
+		public bool Collapsed { get { return collapsed; } set { if (collapsed == value) return; collapsed = value; row.Grid.SyncRows(); row.Grid.OnAfterCollapse(row.Index); } }
 		public bool Expanded { get { return !Collapsed; } set { Collapsed = !value; } }
 	}
 
@@ -205,7 +206,7 @@ namespace C1.Win.C1FlexGrid
 		internal RowCol(C1FlexGridBase grid) { Grid = grid; }
 
 		public abstract int Index { get; }
-		public bool Visible { get { return visible; } set { visible = value; Grid.SyncRows(); } }
+		public virtual bool Visible { get { return visible; } set { visible = value; Grid.SyncRows(); } }
 
 		public CellStyle StyleNew
 		{
@@ -227,6 +228,27 @@ namespace C1.Win.C1FlexGrid
 		public Node Node { get { return node ?? (node = new Node(this)); } }
 		public object this[int col] { get { return Grid.GetData(Index, col); } set { Grid.SetData(Index, col, value); } }
 		public int Height { get { return height < 0 ? Grid.Rows.DefaultSize : height; } set { height = value; Grid.SyncRows(); } }
+
+		/// <summary>A row under a collapsed node is hidden with it.</summary>
+		public override bool Visible
+		{
+			get
+			{
+				int level = IsNode ? Node.level : int.MaxValue;
+				for (int r = Index - 1; r >= 0 && level > 0; r--)
+				{
+					Row above = Grid.Rows[r];
+					if (above.IsNode && above.Node.level < level)
+					{
+						if (above.Node.collapsed)
+							return false;
+						level = above.Node.level;
+					}
+				}
+				return visible;
+			}
+			set { base.Visible = value; }
+		}
 	}
 
 	public class Column : RowCol
@@ -840,7 +862,6 @@ namespace C1.Win.C1FlexGrid
 			if (col == tree.Column && rows[row].IsNode && x < TreeOffset(row))
 			{
 				rows[row].Node.Collapsed = !rows[row].Node.Collapsed;
-				AfterCollapse?.Invoke(this, new RowColEventArgs(row, col));
 			}
 			else if (GetCellCheck(row, col) != CheckEnum.None && x < TextOffset(row, col) && CanEdit(row, col))
 			{
@@ -1025,6 +1046,11 @@ namespace C1.Win.C1FlexGrid
 
 		// --- DataGridView plumbing ---
 
+		internal void OnAfterCollapse(int row)
+		{
+			AfterCollapse?.Invoke(this, new RowColEventArgs(row, tree.Column));
+		}
+
 		internal void SyncRows()
 		{
 			// Rows removed while Redraw is off leave the view at once, as they leave the real
@@ -1036,7 +1062,12 @@ namespace C1.Win.C1FlexGrid
 			{
 				int count = cols.Count > 0 ? rows.Count : 0;
 				if (base.Rows.Count != count)
+				{
+					// The current cell leaves before its row goes, while it still exists.
+					if (CurrentCellAddress.Y >= count)
+						CurrentCell = null;
 					RowCount = count;
+				}
 				int hiddenBelow = int.MaxValue;
 				for (int r = 0; r < count; r++)
 				{
