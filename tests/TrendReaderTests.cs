@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using ACR.PRIVONO.Asplash;
 using ACR.PRIVONO.Setup;
 using ACR.PRIVONO.TRDrivers;
+using ACR.PRIVONO.TRFileFrames;
 using ACR.PRIVONO.TRPublic;
 using ACR.PRIVONO.TrendReader;
 using AxSHDocVw;
@@ -214,6 +215,54 @@ namespace PRIVONO.Tests
 				Splash.CloseSplashScreen();
 				Preferences.PrefsSingleton = oldPrefs;
 			}
+		}
+
+		// A downloaded one-channel logger saved as run2.dlf in the data folder (as GraphTests saves one),
+		// the branch listed again and the file's row picked in the list.
+		private static ListViewItem PickDataFile(AppMain main)
+		{
+			CFileFrame frame = new CFileFrame();
+			frame.SetNumberOfLoggers(1);
+			frame.Logger[0].XMLStatus = "<Logger>\r\n<SN>4711</SN>\r\n<Name>Boiler</Name>\r\n<Type>801</Type>\r\n<SampleRate>60</SampleRate>\r\n"
+				+ "<StartTime>" + new DateTime(2026, 3, 1, 8, 0, 0).ToOADate() + "</StartTime>\r\n<RangeSize>0</RangeSize>\r\n<Channel Number=\"0\">\r\n<Enabled>True</Enabled>\r\n<Description>Flow</Description>\r\n<ChType>1</ChType>\r\n<Equation>0</Equation>\r\n</Channel>\r\n</Logger>";
+			Assert.True(frame.Logger[0].ParseXML(ParseOptionsKey.LoadAll));
+			Assert.True(frame.InitializeEquations(0));
+			frame.Logger[0].AddRawData(new ushort[] { 100, 300 });
+			frame.BuildGraphInternally = true;
+			Assert.True(frame.InitializeFileFrameGraph());
+			Assert.True(frame.Save(Path.Combine(Preferences.PrefsSingleton.DataFolder, "run2.dlf")));
+			Select(main, "Desktop");
+			Select(main, "MyData");
+			ListViewItem item = Get<ListView>(main, "lvData").Items.Cast<ListViewItem>().First(i => i.Text == "run2.dlf");
+			item.Selected = true;
+			return item;
+		}
+
+		[Fact]
+		public void TheDataFolderListsMenuOffersADataFilesOpenAndAddToGraphList()
+		{
+			WithDataFolder(main =>
+			{
+				PickDataFile(main);
+				Call(main, "c1CommandWork_Popup", null, EventArgs.Empty);
+				Assert.True(Get<C1Command>(main, "c1CommandWorkOpen").Visible);
+				Assert.True(Get<C1Command>(main, "c1CommandWorkAddGraph").Visible);
+			});
+		}
+
+		[Fact]
+		public void TheGraphListsRemoveButtonShowsOnceTheListHasFiles()
+		{
+			WithDataFolder(main =>
+			{
+				PickDataFile(main);
+				Call(main, "c1CommandWork_Popup", null, EventArgs.Empty);
+				Call(main, "c1CommandWorkAddGraph_Click", null, null);
+				Application.DoEvents();
+				C1ToolBar bar = Get<C1ToolBar>(main, "c1ToolBarListActions");
+				Assert.NotEmpty(Get<TreeView>(main, "treeRight").Nodes);
+				Assert.All(bar.Items.Cast<ToolStripItem>().Where(i => i.Available), i => Assert.True(i.Bounds.Bottom <= bar.Height, i.Text));
+			});
 		}
 	}
 }

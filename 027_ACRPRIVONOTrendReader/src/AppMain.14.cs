@@ -418,9 +418,6 @@ namespace ACR.PRIVONO.TrendReader
 							if(IsExistings[6])
 							{
 								SetPathFromListView(ref fileNamePath, workInfo);
-								// The path is upper-cased before the file-info lookup, so the
-								// lookup key does not depend on case.
-								fileNamePath = fileNamePath.ToUpper();
 								if(Preferences.PrefsSingleton.GetDataFileInfo(fileNamePath, out dlfileTRfileInfo))
 								{
 									fileNode = (TreeNode)workInfo.WorkNode.Clone();

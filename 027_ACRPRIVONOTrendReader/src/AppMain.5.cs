@@ -767,7 +767,7 @@ namespace ACR.PRIVONO.TrendReader
                 LimbKey limbKey = LimbPointer(indexedNode);
 
                 string currPath = DataFolder.DataFolderSingleton.GetPath(indexedNode);
-                string uCurPath = currPath.ToUpper();
+                string uCurPath = currPath;
                 string myMessage = "";
 
                 // The tens digit comes from the LimbKey value and the units digit from the checks

@@ -116,6 +116,8 @@ namespace C1.Win.C1Command
 				button.AutoSize = false;
 				button.Size = new Size(Math.Max(size.Width, minButtonSize), Math.Max(size.Height, minButtonSize));
 			}
+			// Sizing a button alone does not lay the bar out again, which fits it to the bar's height.
+			PerformLayout();
 		}
 	}
 
