@@ -173,9 +173,6 @@ namespace ACR.PRIVONO.TrendReader
 									SetPathFromListView(ref dataFile
 										, dfi
 									);
-									// Upper-cased before the lookup, so the data file info is
-									// found whatever the case of the listed path.
-									dataFile = dataFile.ToUpper();
 									if (Preferences.PrefsSingleton.GetDataFileInfo(dataFile
 										, out struFileInfo
 									))
