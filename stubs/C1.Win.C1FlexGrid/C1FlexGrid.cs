@@ -186,7 +186,7 @@ namespace C1.Win.C1FlexGrid
 		internal Node(Row row) { this.row = row; }
 
 		public int Level { get { return level; } set { level = value; row.Grid.SyncRows(); } }
-		public bool Collapsed { get { return collapsed; } set { if (collapsed == value) return; collapsed = value; row.Grid.SyncRows(); row.Grid.OnAfterCollapse(row.Index); } }
+		public bool Collapsed { get { return collapsed; } set { if (collapsed == value) return; collapsed = value; row.Grid.CollapsedNodes += value ? 1 : -1; row.Grid.SyncRows(); row.Grid.OnAfterCollapse(row.Index); } }
 		public bool Expanded { get { return !Collapsed; } set { Collapsed = !value; } }
 	}
 
@@ -206,7 +206,7 @@ namespace C1.Win.C1FlexGrid
 		internal RowCol(C1FlexGridBase grid) { Grid = grid; }
 
 		public abstract int Index { get; }
-		public bool Visible { get { return visible; } set { visible = value; Grid.SyncRows(); } }
+		public virtual bool Visible { get { return visible; } set { visible = value; Grid.SyncRows(); } }
 
 		public CellStyle StyleNew
 		{
@@ -228,6 +228,29 @@ namespace C1.Win.C1FlexGrid
 		public Node Node { get { return node ?? (node = new Node(this)); } }
 		public object this[int col] { get { return Grid.GetData(Index, col); } set { Grid.SetData(Index, col, value); } }
 		public int Height { get { return height < 0 ? Grid.Rows.DefaultSize : height; } set { height = value; Grid.SyncRows(); } }
+
+		/// <summary>A row under a collapsed node is hidden with it.</summary>
+		public override bool Visible
+		{
+			get
+			{
+				if (Grid.CollapsedNodes == 0)
+					return visible;
+				int level = IsNode ? Node.level : int.MaxValue;
+				for (int r = Index - 1; r >= 0 && level > 0; r--)
+				{
+					Row above = Grid.Rows[r];
+					if (above.IsNode && above.Node.level < level)
+					{
+						if (above.Node.collapsed)
+							return false;
+						level = above.Node.level;
+					}
+				}
+				return visible;
+			}
+			set { base.Visible = value; }
+		}
 	}
 
 	public class Column : RowCol
@@ -1024,6 +1047,9 @@ namespace C1.Win.C1FlexGrid
 		}
 
 		// --- DataGridView plumbing ---
+
+		// Nodes collapsed since the grid was made; while none is, no row is hidden under one.
+		internal int CollapsedNodes;
 
 		internal void OnAfterCollapse(int row)
 		{
