@@ -308,6 +308,8 @@ namespace PRIVONO.Tests
 			{
 				main.Close();
 				main.Dispose();
+				// The main timer of a closed window would go on asking the tree's loggers.
+				((System.Threading.Timer)Private(main, "myScanTimer"))?.Dispose();
 				Splash.CloseSplashScreen();
 				Preferences.PrefsSingleton = oldPrefs;
 			}
