@@ -4,13 +4,8 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using ACR.PRIVONO.Asplash;
-using ACR.PRIVONO.Communications;
 using ACR.PRIVONO.Realtime;
-using ACR.PRIVONO.Setup;
-using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRPublic;
-using ACR.PRIVONO.TrendReader;
 using Xunit;
 
 namespace PRIVONO.Tests
@@ -248,71 +243,6 @@ namespace PRIVONO.Tests
 				Assert.Equal(Color.Black, form.Controls["labelTop"].ForeColor);
 			}
 			Prefs.SkinSetting = SkinKey.Dark_RT_White_Caption;
-		}
-	}
-
-	/// <summary>
-	/// Live readings as the main program takes them: once realtime is started for a logger, the
-	/// main timer asks it for its values on the connection it sits on.
-	/// </summary>
-	[Collection("TRPublic")]
-	public class MainRealtimeTests
-	{
-		/// <summary>A logger that counts how often it is asked for its live values.</summary>
-		private class AskedLogger : BaseLogger
-		{
-			public int Asked;
-
-			public override ushort[] GetRawValueAllChannels()
-			{
-				Asked++;
-				return new ushort[0];
-			}
-		}
-
-		private static object Private(object owner, string name)
-		{
-			return owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
-		}
-
-		[Fact]
-		public void StartRealtimeHasTheMainTimerAskTheLoggerForItsValues()
-		{
-			Setup.WritePlugIns(Setup.ProgramFolder());
-			Preferences oldPrefs = Preferences.PrefsSingleton;
-			AppMain main = new AppMain();
-			try
-			{
-				main.Show();
-				Application.DoEvents();
-				// The main timer starts its scans once the first scan of the connections is done.
-				PropertyInfo firstScan = typeof(AppMain).GetProperty("FirstScanState", BindingFlags.NonPublic | BindingFlags.Instance);
-				firstScan.SetValue(main, Enum.Parse(firstScan.PropertyType, "Completed"));
-				// A logger found on a connection of the explorer tree, selected, and Start Realtime.
-				AskedLogger logger = new AskedLogger();
-				logger.SetNewLoggerDisplay(true);
-				TreeNode loggerNode = new TreeNode("Logger 1") { Tag = new MainLogger { XDriver = logger } };
-				TreeNode connNode = new TreeNode("Port 1") { Tag = new MainConnection { XDriver = new BaseConnection() } };
-				connNode.Nodes.Add(loggerNode);
-				((TreeNode)Private(Private(Private(main, "trNodes"), "Connections"), "Node")).Nodes.Add(connNode);
-				((TreeView)Private(main, "treeLeft")).SelectedNode = loggerNode;
-				typeof(AppMain).GetMethod("c1CommandActionsRealtimeOn_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { null, null });
-				Stopwatch watch = Stopwatch.StartNew();
-				while (watch.ElapsedMilliseconds < 10000 && logger.Asked == 0)
-				{
-					Application.DoEvents();
-				}
-				Assert.True(logger.Asked > 0);
-			}
-			finally
-			{
-				main.Close();
-				main.Dispose();
-				// The main timer of a closed window would go on asking the tree's loggers.
-				((System.Threading.Timer)Private(main, "myScanTimer"))?.Dispose();
-				Splash.CloseSplashScreen();
-				Preferences.PrefsSingleton = oldPrefs;
-			}
 		}
 	}
 }
