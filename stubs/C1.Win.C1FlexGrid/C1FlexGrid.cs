@@ -186,7 +186,7 @@ namespace C1.Win.C1FlexGrid
 		internal Node(Row row) { this.row = row; }
 
 		public int Level { get { return level; } set { level = value; row.Grid.SyncRows(); } }
-		public bool Collapsed { get { return collapsed; } set { if (collapsed == value) return; collapsed = value; row.Grid.SyncRows(); row.Grid.OnAfterCollapse(row.Index); } }
+		public bool Collapsed { get { return collapsed; } set { if (collapsed == value) return; collapsed = value; row.Grid.CollapsedNodes += value ? 1 : -1; row.Grid.SyncRows(); row.Grid.OnAfterCollapse(row.Index); } }
 		public bool Expanded { get { return !Collapsed; } set { Collapsed = !value; } }
 	}
 
@@ -234,6 +234,8 @@ namespace C1.Win.C1FlexGrid
 		{
 			get
 			{
+				if (Grid.CollapsedNodes == 0)
+					return visible;
 				int level = IsNode ? Node.level : int.MaxValue;
 				for (int r = Index - 1; r >= 0 && level > 0; r--)
 				{
@@ -1045,6 +1047,9 @@ namespace C1.Win.C1FlexGrid
 		}
 
 		// --- DataGridView plumbing ---
+
+		// Nodes collapsed since the grid was made; while none is, no row is hidden under one.
+		internal int CollapsedNodes;
 
 		internal void OnAfterCollapse(int row)
 		{
