@@ -93,6 +93,22 @@ namespace PRIVONO.Tests
 			Application.DoEvents();
 		}
 
+		// Equations > New: JR1000's channel [1], the first base equation and the system unit, then
+		// the equation type.
+		private static void ChooseChannelUnitAndType(Form form, string type)
+		{
+			Select(form, "comboLogger", "JR1000");
+			Select(form, "comboChannel", "[1]");
+			Find<ComboBox>(form, "comboBoxBaseEqu").SelectedIndex = 0;
+			Click(form, "cmdNext");
+			Find<RadioButton>(form, "radioNewEquSysUnit").Checked = true;
+			Select(form, "comboBoxNewEquSysUnit", "");
+			Find<ComboBox>(form, "comboBoxNewEquSysSubunit").SelectedIndex = 0;
+			Click(form, "cmdNext");
+			Find<RadioButton>(form, type).Checked = true;
+			Click(form, "cmdNext");
+		}
+
 		private static void Select(Form form, string combo, string text)
 		{
 			ComboBox box = Find<ComboBox>(form, combo);
@@ -263,16 +279,7 @@ namespace PRIVONO.Tests
 			string description = "New " + Guid.NewGuid().ToString("N").Substring(0, 6);
 			DriveWithDriver<NewEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.AddNewEquation(null)), form =>
 			{
-				Select(form, "comboLogger", "JR1000");
-				Select(form, "comboChannel", "[1]");
-				Find<ComboBox>(form, "comboBoxBaseEqu").SelectedIndex = 0;
-				Click(form, "cmdNext");
-				Find<RadioButton>(form, "radioNewEquSysUnit").Checked = true;
-				Select(form, "comboBoxNewEquSysUnit", "");
-				Find<ComboBox>(form, "comboBoxNewEquSysSubunit").SelectedIndex = 0;
-				Click(form, "cmdNext");
-				Find<RadioButton>(form, "radioEquTypeEmpty").Checked = true;
-				Click(form, "cmdNext");
+				ChooseChannelUnitAndType(form, "radioEquTypeEmpty");
 				ListBox reserved = Find<ListBox>(form, "listBoxReservedEqu");
 				int number = Enumerable.Range(1, 255).First(n => !reserved.Items.Cast<object>().Contains(n));
 				Find<TextBox>(form, "textBoxEquNumber").Text = number.ToString();
@@ -440,16 +447,7 @@ namespace PRIVONO.Tests
 			string description = "Linear " + Guid.NewGuid().ToString("N").Substring(0, 6);
 			DriveWithDriver<NewEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.AddNewEquation(null)), form =>
 			{
-				Select(form, "comboLogger", "JR1000");
-				Select(form, "comboChannel", "[1]");
-				Find<ComboBox>(form, "comboBoxBaseEqu").SelectedIndex = 0;
-				Click(form, "cmdNext");
-				Find<RadioButton>(form, "radioNewEquSysUnit").Checked = true;
-				Select(form, "comboBoxNewEquSysUnit", "");
-				Find<ComboBox>(form, "comboBoxNewEquSysSubunit").SelectedIndex = 0;
-				Click(form, "cmdNext");
-				Find<RadioButton>(form, "radioEquTypeLinear").Checked = true;
-				Click(form, "cmdNext");
+				ChooseChannelUnitAndType(form, "radioEquTypeLinear");
 				C1FlexGrid points = Find<C1FlexGrid>(form, "paralist");
 				points[1, 1] = 0.0;
 				points[1, 2] = 0.0;
