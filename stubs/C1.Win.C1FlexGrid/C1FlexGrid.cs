@@ -1013,15 +1013,16 @@ namespace C1.Win.C1FlexGrid
 				}
 				object value = ed.Text;
 				IDictionary map = GetDataMap(row, col);
+				Type type = GetDataType(row, col);
 				if (map != null)
 				{
+					// The chosen item's key, stored as the cell's data type.
 					foreach (DictionaryEntry entry in map)
 						if (Convert.ToString(entry.Value) == ed.Text)
-							value = entry.Key;
+							value = type != null && entry.Key is IConvertible ? Convert.ChangeType(entry.Key, type, CultureInfo.CurrentCulture) : entry.Key;
 				}
 				else
 				{
-					Type type = GetDataType(row, col);
 					if (type != null && type != typeof(string))
 					{
 						try
