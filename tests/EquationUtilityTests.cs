@@ -109,6 +109,15 @@ namespace PRIVONO.Tests
 			Click(form, "cmdNext");
 		}
 
+		// The wizard's number page: the first number not reserved, and the description.
+		private static void NumberAndDescribe(Form form, string description)
+		{
+			ListBox reserved = Find<ListBox>(form, "listBoxReservedEqu");
+			int number = Enumerable.Range(1, 255).First(n => !reserved.Items.Cast<object>().Contains(n));
+			Find<TextBox>(form, "textBoxEquNumber").Text = number.ToString();
+			Find<TextBox>(form, "textEquDesc").Text = description;
+		}
+
 		private static void Select(Form form, string combo, string text)
 		{
 			ComboBox box = Find<ComboBox>(form, combo);
@@ -280,10 +289,7 @@ namespace PRIVONO.Tests
 			DriveWithDriver<NewEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.AddNewEquation(null)), form =>
 			{
 				ChooseChannelUnitAndType(form, "radioEquTypeEmpty");
-				ListBox reserved = Find<ListBox>(form, "listBoxReservedEqu");
-				int number = Enumerable.Range(1, 255).First(n => !reserved.Items.Cast<object>().Contains(n));
-				Find<TextBox>(form, "textBoxEquNumber").Text = number.ToString();
-				Find<TextBox>(form, "textEquDesc").Text = description;
+				NumberAndDescribe(form, description);
 				Click(form, "cmdNext");
 				Click(form, "cmdNext");
 				Assert.True(form.IsEmptyEquation());
@@ -455,10 +461,7 @@ namespace PRIVONO.Tests
 				points[2, 2] = 50.0;
 				Click(form, "buttonTest");
 				Click(form, "cmdNext");
-				ListBox reserved = Find<ListBox>(form, "listBoxReservedEqu");
-				int number = Enumerable.Range(1, 255).First(n => !reserved.Items.Cast<object>().Contains(n));
-				Find<TextBox>(form, "textBoxEquNumber").Text = number.ToString();
-				Find<TextBox>(form, "textEquDesc").Text = description;
+				NumberAndDescribe(form, description);
 				Click(form, "cmdNext");
 				Click(form, "cmdNext");
 				Click(form, "cmdNext");
