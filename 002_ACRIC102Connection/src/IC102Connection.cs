@@ -2121,8 +2121,7 @@ namespace ACR.IC102Connection
 			catch (NullReferenceException)
 			{
 				// A NullReferenceException means the index table is not built yet. It is built
-				// once and the lookup is retried. If SetIconIndices was only queued on the UI
-				// thread, the retry can fail again and throw.
+				// once and the lookup is retried.
 				SetIconIndices();
 				if (ConnIDInfo.DeviceUse == DeviceUseKey.UseVCP)
 					return IconIndices[(int)argIconIndexKey][1];
@@ -2215,11 +2214,11 @@ namespace ACR.IC102Connection
 			string excptLbl = "";
 			try
 			{
-				// Images must be added on the UI thread, so a call from another thread is posted
-				// there and returns at once.
+				// Images must be added on the UI thread, so a call from another thread runs there
+				// and waits until the indices are set.
 				if (Preferences.PrefsSingleton.FormMain.InvokeRequired)
 				{
-					Preferences.PrefsSingleton.FormMain.BeginInvoke(new SetIconIndicesDelegate(SetIconIndices));
+					Preferences.PrefsSingleton.FormMain.Invoke(new SetIconIndicesDelegate(SetIconIndices));
 					return;
 				}
 				excptLbl = " : " + ConnIDInfo.ConnectionName;

@@ -2037,7 +2037,7 @@ namespace ACR.LIC102Connection
         }
         /// <summary>
         /// Image lists belong to the main form, so the work is moved to the UI thread when called
-        /// from another thread; the call then returns before the indices are set.
+        /// from another thread; the call then waits until the indices are set.
         /// </summary>
         public override void SetIconIndices()
         {
@@ -2048,7 +2048,7 @@ namespace ACR.LIC102Connection
                 if (PrefsSingleton.FormMain.InvokeRequired)
                 {
 
-                    PrefsSingleton.FormMain.BeginInvoke(new SetIconIndicesDelegate(this.SetIconIndices));
+                    PrefsSingleton.FormMain.Invoke(new SetIconIndicesDelegate(this.SetIconIndices));
                     return;
                 }
 
