@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
 using ACR.PRIVONO.Setup;
+using C1.Win.C1FlexGrid;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRFileFrames;
 using ACR.PRIVONO.TRPublic;
@@ -234,6 +235,66 @@ namespace PRIVONO.Tests
 			{
 				form.Dispose();
 				StopKeepingMessages();
+			}
+		}
+
+		/// <summary>
+		/// Stands in for a cable to the JR/TRH/Nautilus logger device stand-in: echoes the command
+		/// (IC-101) ahead of the device's answer.
+		/// </summary>
+		private class JtnDevice : BaseConnection
+		{
+			private readonly LoggerDevice.Device m_Device = LoggerDevice.Program.Create("jtn", 12345);
+
+			public override bool Contact(ref char[] sendstr, int sendlen, ref char[] recvstr, ref int recvlen)
+			{
+				byte[] answer = m_Device.Answer(sendstr.Take(sendlen).Select(c => (byte)c).ToArray());
+				if (answer == null)
+				{
+					return false;
+				}
+				Array.Copy(sendstr, recvstr, sendlen);
+				Array.Copy(answer.Select(b => (char)b).ToArray(), 0, recvstr, sendlen, answer.Length);
+				recvlen = sendlen + answer.Length;
+				return true;
+			}
+		}
+
+		[Fact]
+		public void AJtnDescriptionTypedInItsSetupPanelIsWrittenToTheLogger()
+		{
+			JtnDevice device = new JtnDevice();
+			device.PlugInInfo = new PlugIn(PlugInKey.ConnectionDriver);
+			PlugIn jtn = RegisteredLoggers(LoggerTypes).Single(p => p.TypeString == "JR_TRH_NautilusLogger");
+			TRDriver.TRDriverSingleton = new TRDriver();
+			BaseLogger bl = TRDriver.TRDriverSingleton.CreateBaseLogger(device, jtn);
+			bl.ConnInfo = "<ConnectionInfo></ConnectionInfo>";
+			bl.SetLoggerInfo("<LoggerInfo></LoggerInfo>");
+			Form form = new Form();
+			try
+			{
+				string xml = "";
+				Assert.True(BaseContactResultKey.Success == bl.GetStatusXML(ref xml));
+				bl.SetNewLoggerDisplay(true);
+				Panel setup = new Panel();
+				form.Controls.Add(setup);
+				form.Show();
+				Assert.True(bl.ShowSetupGUI(setup, bl.SetupGUICoordinate));
+				// The user types a new description into the row labelled Description.
+				C1FlexGrid grid = (C1FlexGrid)setup.Controls.Find("LoggerStatus", true).Single();
+				int row = Enumerable.Range(0, grid.Rows.Count).Single(r => Equals("Description", grid[r, 0]));
+				grid.Select(row, 2);
+				typeof(Control).GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { new KeyPressEventArgs('P') });
+				grid.Editor.Text = "Pump house";
+				grid.FinishEditing(false);
+				// Apply writes the setup to the logger; the next Contact reads the new description.
+				Assert.True(bl.SetupLogger());
+				Assert.True(BaseContactResultKey.Success == bl.GetStatusXML(ref xml));
+				Assert.EndsWith(" - Pump house", bl.LoggerDescription);
+			}
+			finally
+			{
+				form.Dispose();
 			}
 		}
 

@@ -458,8 +458,6 @@ namespace ACR.JR_TRH_NautilusLogger
 					crcm0.Data = MemoryUsage.FIFO;
 				}		
 				
-				iCurRow = LoggerStatus.Rows.Count;
-				LoggerStatus.Rows.Add();
 				CellRange crcm1 = LoggerStatus.GetCellRange(iCurRow, 3, iCurRow, 3);
 				// Logger types 805 and 806 get a single NA choice, and AfterEdit ignores
 				// compression edits for them.
