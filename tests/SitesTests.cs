@@ -134,6 +134,63 @@ namespace PRIVONO.Tests
 			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
 		}
 		[Fact]
+		public void AfterDoNotShowIsTickedTheNextScanOfTheSiteSkipsTheDriverSelector()
+		{
+			BaseConnection ethernet = StartSites("EthernetConnection");
+			// AppMain.PrepDriverBases and PrepDriverDefaults: a logger of the connection, offered by the selector.
+			Assert.True(new PlugInUtility().SetLoggerDriverList(true));
+			TRDriver.TRDriverSingleton.SetDefaultLoggers(ethernet);
+			foreach (BaseLogger bl in TRDriver.TRDriverSingleton.DefaultLoggers) { bl.SetIconIndices(); bl.SetImageIndices(); }
+			Site.SiteSingleton.SetPreferredLoggerDefaults("JR_TRH_NautilusLogger", "EthernetConnection");
+			DeleteSavedSites();
+			string[] info = { Site.SiteSingleton.AppXmlInfo, ethernet.GetDeviceInfo(), ethernet.ConnectionName };
+			Assert.True(Site.SiteSingleton.SiteAdd("North field", "EthernetConnection", info));
+			ethernet.LocalName = "North field";
+			try
+			{
+				// AppMain.17 SelectLoggerDrivers: the user ticks "Do not show this form again" and presses OK.
+				using (SiteDriverSelector selector = new SiteDriverSelector { ConnType = "EthernetConnection", SiteName = "North field" })
+				{
+					selector.Show();
+					Application.DoEvents();
+					((CheckBox)selector.Controls.Find("checkDoNotShow", true).Single()).Checked = true;
+					((Button)selector.Controls.Find("buttonOK", true).Single()).PerformClick();
+					Assert.True(selector.IsAppliedDefaults);
+				}
+				// AppMain SiteRefreshSwitch reads the site's settings back; ScanPortForLoggers skips the selector in DefaultMode.
+				ethernet.XAppInfo = Assert.Single(SavedSites()).AppInfo;
+				ethernet.ConfigureInfo(false, false);
+				Assert.Equal(SiteScanOptionsKey.DefaultMode, ethernet.XScanOptionsSetting);
+			}
+			finally
+			{
+				Site.SiteSingleton.SiteDelete("North field");
+			}
+			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
+		}
+		[Fact]
+		public void APreferredLoggerMovedDownInTheSiteSettingsStaysPreferred()
+		{
+			BaseConnection ethernet = StartSites("EthernetConnection");
+			// AppMain.PrepDriverBases and PrepDriverDefaults: the loggers of the connection.
+			Assert.True(new PlugInUtility().SetLoggerDriverList(true));
+			TRDriver.TRDriverSingleton.SetDefaultLoggers(ethernet);
+			// SiteSettingsUC opens the preferred loggers row of a connection's settings in SiteInput.
+			ACR.PRIVONO.Sites.EntryInfo preferred = new ACR.PRIVONO.Sites.EntryInfo { TagName = "PreferredLoggers", Header = "Preferred loggers", Prompt = "", Control = (int)SiteControl.CheckDriversList,
+				Options = "JR_TRH_NautilusLogger, SRPLogger, OwlLogger", Value = "JR_TRH_NautilusLogger, SRPLogger" };
+			using (SiteInput input = new SiteInput(new ArrayList { preferred }, ""))
+			{
+				input.Show();
+				Application.DoEvents();
+				// The first entry is selected; the down arrow is clicked.
+				typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+					.Invoke(input.Controls.Find("pictureDown", true).Single(), new object[] { EventArgs.Empty });
+				input.ProcessInputs(false);
+				Assert.Equal("SRPLogger, JR_TRH_NautilusLogger", ((ACR.PRIVONO.Sites.EntryInfo)Assert.Single(input.EntryList)).Value);
+			}
+			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
+		}
+		[Fact]
 		public void OnlyNamedNonEmptyNetworkListsAreReadFromASitesSettings()
 		{
 			Site.SiteSingleton = new Site();

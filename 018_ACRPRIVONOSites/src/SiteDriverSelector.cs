@@ -879,7 +879,7 @@ namespace ACR.PRIVONO.Sites
 				if (this.checkDoNotShow.Checked)
 				{
 					this.SetAsScanOptionsDefaults(
-                        SiteScanOptionsKey.DoNotShow.ToString());
+                        ((int)SiteScanOptionsKey.DoNotShow).ToString());
 				}
 			}
 			catch (System.Exception exc)

@@ -893,8 +893,8 @@ namespace ACR.PRIVONO.Sites
 					// to itemIndex + 1 and is removed there. Items are re-added as their display
 					// text, so non-string items become strings.
 					checkedInput.Items.Insert(itemIndex - 1, checkedInput.GetItemText(checkedInput.SelectedItem));
-					checkedInput.SetItemChecked(itemIndex - 1, isItemChecked);
 					checkedInput.Items.RemoveAt(itemIndex + 1);
+					checkedInput.SetItemChecked(itemIndex - 1, isItemChecked);
 					checkedInput.SelectedIndex = itemIndex - 1;
 				}
 				else if(!toggleUp && checkedInput.SelectedIndex >= 0 && checkedInput.Items.Count >= checkedInput.SelectedIndex + 2)
@@ -905,8 +905,8 @@ namespace ACR.PRIVONO.Sites
 					// original is removed. For [A, B, C] with B selected this gives [A, B, C, B]
 					// then [A, C, B], with B at index 2.
 					checkedInput.Items.Insert(itemIndex + 2, checkedInput.GetItemText(checkedInput.SelectedItem));
-					checkedInput.SetItemChecked(itemIndex + 2, isItemChecked);
 					checkedInput.Items.RemoveAt(itemIndex);
+					checkedInput.SetItemChecked(itemIndex + 1, isItemChecked);
 					checkedInput.SelectedIndex = itemIndex + 1;
 				}
 			}

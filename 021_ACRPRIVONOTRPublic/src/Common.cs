@@ -142,7 +142,7 @@ namespace ACR.PRIVONO.TRPublic
 			Quick = StopWhenAnyFound,
 			On = Continuous,
 			AutoOn = Continuous,
-			USER_OPTION = 4,
+			USER_OPTION = Off,
 			AutoScanLoad = 5,
 			Dawn = 6,
 			Dusk = 7,
