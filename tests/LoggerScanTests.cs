@@ -9,6 +9,7 @@ using ACR.PRIVONO.Communications;
 using ACR.PRIVONO.Sites;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRPublic;
+using C1.Win.C1FlexGrid;
 using Xunit;
 
 namespace PRIVONO.Tests
@@ -102,6 +103,33 @@ namespace PRIVONO.Tests
 			{
 				StopKeepingMessages();
 				listener.Stop();
+			}
+		}
+
+		[Fact]
+		public void TheSrpStatusPanelShowsItsSummaryOnTheStatusLine()
+		{
+			KeepMessages();
+			Form form = new Form();
+			try
+			{
+				StartEthernet("SRPLogger");
+				BaseLogger bl = TRDriver.TRDriverSingleton.DefaultLoggers.Cast<BaseLogger>().Single(l => l.PlugInInfo.TypeString == "SRPLogger");
+				// Communication.DrawLoggerStatusGUI: the status panel on a canvas of the window.
+				bl.SetNewLoggerDisplay(true);
+				Panel canvas = new Panel();
+				form.Controls.Add(canvas);
+				form.Show();
+				Assert.True(bl.ShowStatusGUI(canvas, bl.StatusGUICoordinate), string.Join("\n", m_Messages));
+				C1FlexGrid grid = bl.LoggerDisplay.StatusControl.Controls.OfType<C1FlexGrid>().Single();
+				// Row 1, collapsed, sums up the status beside its caption, and shows it.
+				Assert.Equal("Empty Logger  ( 0.00% Full )", grid.GetDataDisplay(1, 2));
+				Assert.NotEqual(DisplayEnum.None, grid.GetCellStyle(1, 2).Display);
+			}
+			finally
+			{
+				form.Dispose();
+				StopKeepingMessages();
 			}
 		}
 

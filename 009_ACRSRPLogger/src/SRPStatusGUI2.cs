@@ -48,7 +48,7 @@ namespace ACR.SRPLogger
 		/// active channel.
 		/// </summary>
 		private short ClickItem;
-		private int ChannelRowStart;
+		private int ChannelRowStart = int.MaxValue;
 
 		public SRPStatusGUI2(SRPLogger argSRPLogger)
 		{
@@ -1120,7 +1120,7 @@ namespace ACR.SRPLogger
 					}
 				}
 			}
-			else if (e.Row == 1 || e.Row == ChannelRowStart + 3 || e.Row == ChannelRowStart + 6 || e.Row == ChannelRowStart + 8 || e.Row == ChannelRowStart + 11 || e.Row == ChannelRowStart + 13
+			else if (e.Row == ChannelRowStart + 1 || e.Row == ChannelRowStart + 3 || e.Row == ChannelRowStart + 6 || e.Row == ChannelRowStart + 8 || e.Row == ChannelRowStart + 11 || e.Row == ChannelRowStart + 13
 				 || e.Row == ChannelRowStart + 16 || e.Row == ChannelRowStart + 18 || e.Row == ChannelRowStart + 21 || e.Row == ChannelRowStart + 23 || e.Row == ChannelRowStart + 26 || e.Row == ChannelRowStart + 28 || e.Row == ChannelRowStart + 31 || e.Row == ChannelRowStart + 33 || e.Row == ChannelRowStart + 36 || e.Row == ChannelRowStart + 38)
 			{
 				if (this.LoggerStatus.Rows[e.Row].Node.Collapsed)
