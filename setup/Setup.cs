@@ -9,8 +9,9 @@ namespace ACR.PRIVONO.Setup
 {
 	/// <summary>
 	/// Does what the installer did, and may run any number of times: points the configuration path
-	/// at the program folder, registers each plug-in found there, records the install date when none
-	/// is recorded, and creates the shipped databases that are missing. No serial number is written.
+	/// at the program folder, registers each plug-in found there, records the install date and the
+	/// version shown when none is recorded, and creates the shipped databases that are missing. No
+	/// serial number is written.
 	/// </summary>
 	public static class Setup
 	{
@@ -64,6 +65,11 @@ namespace ACR.PRIVONO.Setup
 			using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(TrendReaderBaseTree))
 			{
 				key.SetValue("TRPublicPath", folderPath);
+				// The version the About box shows; written once, as the install date.
+				if (key.GetValue("VersionDisplayed") == null)
+				{
+					key.SetValue("VersionDisplayed", AssemblyName.GetAssemblyName(Path.Combine(folder, "ACR.PRIVONO.TrendReader.exe")).Version.ToString());
+				}
 			}
 			// Read by RegistryUtility as month-day-year with dashes; written once, never replaced.
 			using (RegistryKey key = Registry.ClassesRoot.CreateSubKey(TrendReaderBaseTree + @"\ProgID"))

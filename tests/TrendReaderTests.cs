@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -122,6 +121,7 @@ namespace PRIVONO.Tests
 				Assert.True(Get<C1Command>(main, "c1CommandActionsToggle").Visible);
 				Assert.False(Get<C1Command>(main, "c1CommandActionsOpen").Visible);
 				Assert.True(Get<C1Command>(main, "c1CommandViewGoToUp").Visible);
+				Assert.NotNull(Get<Button>(main, "buttonGoToFolder").Image);
 			});
 		}
 
@@ -132,16 +132,26 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
-		public void TheDataFoldersGoButtonPaintsItsImage()
+		public void BothMessagePanesKeepTheEarlierMessages()
 		{
-			WithDataFolder(main =>
+			WithMainWindow(main =>
 			{
-				Button go = Get<Button>(main, "buttonGoToFolder");
-				using (Bitmap shot = new Bitmap(go.Width, go.Height))
+				Preferences.PrefsSingleton.PromptMsg("Scan", "first message", 0);
+				Preferences.PrefsSingleton.PromptMsg("Scan", "second message", 0);
+				Application.DoEvents();
+				foreach (string pane in new[] { "richOutput", "richBrief" })
 				{
-					go.DrawToBitmap(shot, new Rectangle(Point.Empty, go.Size));
+					Assert.Contains("first message", Get<RichTextBox>(main, pane).Text);
+					Assert.Contains("second message", Get<RichTextBox>(main, pane).Text);
 				}
 			});
+		}
+
+		[Fact]
+		public void TheStartAppliesThePreferencesWithoutAnError()
+		{
+			// As the pane shows an error that the window reports: its class, then the error.
+			WithMainWindow(main => Assert.DoesNotContain("AppMain: Object reference not set", Get<RichTextBox>(main, "richOutput").Text));
 		}
 
 		[Fact]

@@ -35,13 +35,14 @@ namespace ACR.PRIVONO.TrendReader {
 		// EVENTS HANDLERS  -----------------------------------------
 
 		void OnConnectionIconify(object sender, ConnectionEventArgs e) {
-			// Connection events can arrive off the UI thread, so the work is posted to the form's
-			// thread. InvalidOperationException, which is thrown when the window handle is missing
-			// or the form is closing, is dropped silently.
+			// Connection events can arrive off the UI thread, so the work is done on the form's
+			// thread, and the scan waits for it: the scan reads the icon indices right after.
+			// InvalidOperationException, which is thrown when the window handle is missing or the
+			// form is closing, is dropped silently.
 			try {
 				OnConnectionIconifyDelegate cid = new OnConnectionIconifyDelegate(OnConnectionIconifyHandler);
 				object[] paramList = new object[2] { sender, e };
-				this.BeginInvoke(cid, paramList);
+				this.Invoke(cid, paramList);
 			}
 			catch (System.InvalidOperationException) { }
 			catch (System.Exception objError) {

@@ -435,6 +435,8 @@ namespace ACR.PRIVONO.TrendReader {
                 Preferences.SetEngMode("acreng", isEng);
                 m_WebEnabled = Preferences.GetEngMode();
                 statusMain.Visible = Preferences.PrefsSingleton.StatusBarMain;
+                // The panes clear once they reach a rich edit box's default text limit.
+                MaxOutputLength = 32767;
                 trNodes = new TRTreeNodes(this);
             } catch (Exception ex) {
                 Preferences.PrefsSingleton.PromptErrorMsg(ex, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name,

@@ -290,7 +290,7 @@ namespace C1.Win.C1Command
 
 	/// <summary>
 	/// Holds a form's commands and their image list. LayoutLoad is raised when the owner form
-	/// loads, the point where the layout (kept in Layout) is in place.
+	/// loads, after the form's own Load handlers, the point where the layout (kept in Layout) is in place.
 	/// </summary>
 	public class C1CommandHolder : Component, ISupportInitialize
 	{
@@ -326,13 +326,7 @@ namespace C1.Win.C1Command
 		public ContainerControl Owner
 		{
 			get { return owner; }
-			set
-			{
-				owner = value;
-				Form form = value as Form;
-				if(form != null)
-					form.Load += (s, e) => { if(LayoutLoad != null) LayoutLoad(this, EventArgs.Empty); };
-			}
+			set { owner = value; }
 		}
 
 		/// <summary>Right-clicking control opens menu.</summary>
@@ -348,7 +342,13 @@ namespace C1.Win.C1Command
 		}
 
 		public void BeginInit() { }
-		public void EndInit() { }
+		// The designer ends the holder's initialization after it has hooked the form's Load.
+		public void EndInit()
+		{
+			Form form = owner as Form;
+			if(form != null)
+				form.Load += (s, e) => { if(LayoutLoad != null) LayoutLoad(this, EventArgs.Empty); };
+		}
 	}
 
 	/// <summary>Builds ToolStrip items from links and keeps them showing their commands.</summary>
