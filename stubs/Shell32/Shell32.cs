@@ -13,7 +13,7 @@ namespace Shell32
 
 	public class ShellClass : Shell
 	{
-		/// <summary>A path, or a special folder number (CSIDL, the values of Environment.SpecialFolder). Null when no such folder exists.</summary>
+		/// <summary>A path, or a special folder number (CSIDL, the values of Environment.SpecialFolder). Null when no folder at that path exists.</summary>
 		public Folder NameSpace(object vDir)
 		{
 			string path = vDir as string;
@@ -23,6 +23,7 @@ namespace Shell32
 				path = Enum.IsDefined(typeof(Environment.SpecialFolder), csidl) ? Environment.GetFolderPath((Environment.SpecialFolder)csidl) : "";
 				if (path.Length == 0)
 					return new Folder(null); // a virtual folder (Internet, Recycle Bin, ...) with no place in the file system
+				Directory.CreateDirectory(path); // the shell's special folders, the Desktop among them, always exist
 			}
 			return Directory.Exists(path) ? new Folder(path) : null;
 		}
