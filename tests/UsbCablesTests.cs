@@ -17,38 +17,13 @@ namespace PRIVONO.Tests
 		public void ScanConnectionsFindsTheIC102AndLIC102Cables()
 		{
 			SitesTests.StartSites("IC102Connection");
-			TreeNode scanned = null;
-			Communication.ScanConnectionsEndHandler handler = (node, connections) => scanned = node;
-			Communication.CommsSingleton.ScanConnectionsEnd += handler;
-			// AppMain.10 gives each connection found its icons.
-			Communication.CommsSingleton.IconifyConnectionEvent += (sender, e) => { };
-			try
-			{
-				TreeNode connections = new TreeNode("Connections");
-				Communication.CommsSingleton.ScanConnections(ref connections);
-				Assert.True(Communication.CommsSingleton.ConnectionsThread.Join(30000));
-			}
-			finally
-			{
-				Communication.CommsSingleton.ScanConnectionsEnd -= handler;
-			}
-
-			string[] names = scanned.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
-			Assert.Contains("IC102 FT102A01", names);
-			Assert.Contains("LIC102 FT102B01", names);
-			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
-		}
-
-		[Fact]
-		public void ScanConnectionsOffTheWindowThreadWaitsForTheCableIcons()
-		{
-			SitesTests.StartSites("IC102Connection");
 			// The window exists, as at start-up: the scan thread's icons are added on its thread,
 			// after the scan has asked for them (AppMain.18 only posts them).
 			IntPtr handle = m_Main.Handle;
 			TreeNode scanned = null;
 			Communication.ScanConnectionsEndHandler handler = (node, connections) => scanned = node;
 			Communication.CommsSingleton.ScanConnectionsEnd += handler;
+			// AppMain.10 gives each connection found its icons; here the scan alone asks for them.
 			Communication.CommsSingleton.IconifyConnectionEvent += (sender, e) => { };
 			try
 			{
@@ -65,6 +40,7 @@ namespace PRIVONO.Tests
 			string[] names = scanned.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
 			Assert.Contains("IC102 FT102A01", names);
 			Assert.Contains("LIC102 FT102B01", names);
+			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
 		}
 	}
 }
