@@ -56,15 +56,29 @@ namespace PRIVONO.Tests
 			return (T)parent.Controls.Find(name, true).First();
 		}
 
-		[Fact]
-		public void AGraphWindowShowsTheFilesReadingsInItsTables()
+		// The graph window of the frame, shown as GraphShowHandler shows it, for the test; then closed.
+		private static void Showing(CFileFrame frame, Action<GraphForm> test)
 		{
-			CFileFrame frame = DataFile("graph.dlf", new ushort[] { 100, 5, 300, 9, 200, 7 });
 			GraphForm graph = new GraphForm(ref frame);
 			try
 			{
 				graph.Show();
 				Application.DoEvents();
+				test(graph);
+			}
+			finally
+			{
+				if (!graph.IsDisposed)
+					graph.Dispose();
+			}
+		}
+
+		[Fact]
+		public void AGraphWindowShowsTheFilesReadingsInItsTables()
+		{
+			CFileFrame frame = DataFile("graph.dlf", new ushort[] { 100, 5, 300, 9, 200, 7 });
+			Showing(frame, graph =>
+			{
 				Assert.Empty(m_Errors);
 				Assert.Equal(frame.FileName, graph.Text);
 
@@ -83,31 +97,20 @@ namespace PRIVONO.Tests
 				Assert.Equal("Flow", stats[4, 2]);
 				Assert.Equal(new double[] { 100, 300, 200 }, new[] { 4, 5, 6 }.Select(c => Convert.ToDouble(stats[4, c])).ToArray());
 				Assert.Equal(new double[] { 5, 9, 7 }, new[] { 4, 5, 6 }.Select(c => Convert.ToDouble(stats[5, c])).ToArray());
-			}
-			finally
-			{
-				graph.Dispose();
-			}
+			});
 		}
 		[Fact]
 		public void TheStatisticsPageStillShowsAfterTheTableIsMaximized()
 		{
 			CFileFrame frame = DataFile("table.dlf", new ushort[] { 100, 5, 300, 9 });
-			GraphForm graph = new GraphForm(ref frame);
-			try
+			Showing(frame, graph =>
 			{
-				graph.Show();
-				Application.DoEvents();
 				// View > Table maximized
 				typeof(GraphForm).GetMethod("c1Command68_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(graph, new object[] { null, null });
 				Application.DoEvents();
 				Assert.True(Find<C1FlexGrid>(graph, "fgStats").Visible);
 				Assert.Empty(m_Errors);
-			}
-			finally
-			{
-				graph.Dispose();
-			}
+			});
 		}
 		[Fact]
 		public void EditingACommentChangesItsTextAndKeepsItsPosition()
@@ -154,11 +157,8 @@ namespace PRIVONO.Tests
 		public void APrintedPageCarriesTheGraph()
 		{
 			CFileFrame frame = DataFile("print.dlf", new ushort[] { 100, 5, 300, 9, 200, 7 });
-			GraphForm graph = new GraphForm(ref frame);
-			try
+			Showing(frame, graph =>
 			{
-				graph.Show();
-				Application.DoEvents();
 				// the page the printer asks for once the Print command's dialog is closed with OK,
 				// drawn on a bitmap in place of a printer
 				PrintDocument document = (PrintDocument)typeof(GraphForm).GetField("printDocument1", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(graph);
@@ -176,11 +176,7 @@ namespace PRIVONO.Tests
 					for (int y = 0; y < page.Height && !drawn; y += 2)
 						drawn = page.GetPixel(x, y).ToArgb() == line.ToArgb();
 				Assert.True(drawn);
-			}
-			finally
-			{
-				graph.Dispose();
-			}
+			});
 		}
 		[Fact]
 		public void AFileWithoutABuiltGraphGetsNoWindow()
@@ -235,11 +231,8 @@ namespace PRIVONO.Tests
 		public void FileCloseStillClosesAGraphWhoseCloseWasCancelled()
 		{
 			CFileFrame frame = DataFile("close.dlf", new ushort[] { 100, 5, 300, 9 });
-			GraphForm graph = new GraphForm(ref frame);
-			try
+			Showing(frame, graph =>
 			{
-				graph.Show();
-				Application.DoEvents();
 				graph.DirtyFlag = true;
 				// File > Close: the unsaved-changes prompt answered Cancel, then No
 				C1.Win.C1Command.C1CommandLink link = (C1.Win.C1Command.C1CommandLink)typeof(GraphForm).GetField("c1CommandLink64", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(graph);
@@ -248,12 +241,7 @@ namespace PRIVONO.Tests
 				Assert.False(graph.IsDisposed);
 				Answering("No", () => close.PerformClick());
 				Assert.True(graph.IsDisposed);
-			}
-			finally
-			{
-				if (!graph.IsDisposed)
-					graph.Dispose();
-			}
+			});
 		}
 
 		[Fact]
@@ -265,20 +253,13 @@ namespace PRIVONO.Tests
 			frame.Graph.ZoomPointsToGraph = 2;
 			frame.Graph.ZoomStyle = 1;
 			frame.NewGraph = false;
-			GraphForm graph = new GraphForm(ref frame);
-			try
+			Showing(frame, graph =>
 			{
-				graph.Show();
-				Application.DoEvents();
-				Gigasoft.ProEssentials.Pego chart = (Gigasoft.ProEssentials.Pego)typeof(GraphForm).GetField("peGraph", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(graph);
+				Gigasoft.ProEssentials.Pego chart = Find<Gigasoft.ProEssentials.Pego>(graph, "peGraph");
 				chart.PeGrid.WorkingAxis = 0;
 				Assert.InRange(chart.PeGrid.Configure.ManualMaxY, 300, 330);
 				Assert.InRange(chart.PeGrid.Configure.ManualMinY, -30, 7);
-			}
-			finally
-			{
-				graph.Dispose();
-			}
+			});
 		}
 
 		[Fact]
@@ -293,12 +274,9 @@ namespace PRIVONO.Tests
 			CFileFrame frame = new CFileFrame();
 			Assert.True(frame.Load(new string[] { m_Fixture.Folder + "slow.dlf", m_Fixture.Folder + "fast.dlf" }, false), string.Join("\n", m_Errors.ToArray()));
 			Assert.True(frame.InitializeFileFrameGraph());
-			GraphForm graph = new GraphForm(ref frame);
-			try
+			Showing(frame, graph =>
 			{
-				graph.Show();
-				Application.DoEvents();
-				Gigasoft.ProEssentials.Pego chart = (Gigasoft.ProEssentials.Pego)typeof(GraphForm).GetField("peGraph", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(graph);
+				Gigasoft.ProEssentials.Pego chart = Find<Gigasoft.ProEssentials.Pego>(graph, "peGraph");
 				Bitmap picture = new Bitmap(chart.Width, chart.Height);
 				chart.DrawToBitmap(picture, new Rectangle(0, 0, chart.Width, chart.Height));
 				// the plot area: its right and bottom edges are given as width and height
@@ -309,11 +287,7 @@ namespace PRIVONO.Tests
 					for (int y = plot.Top + 1; y < plot.Height - 1 && !drawn; y++)
 						drawn = picture.GetPixel(x, y).ToArgb() == line.ToArgb();
 				Assert.True(drawn);
-			}
-			finally
-			{
-				graph.Dispose();
-			}
+			});
 		}
 	}
 }
