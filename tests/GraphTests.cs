@@ -245,6 +245,24 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
+		public void AGraphWindowOpensAtTheSavedSize()
+		{
+			CFileFrame frame = DataFile("size.dlf", new ushort[] { 100, 5, 300, 9 });
+			FormWindowState state = Preferences.PrefsSingleton.GraphWindowState;
+			Preferences.PrefsSingleton.GraphWindowState = FormWindowState.Normal;
+			Preferences.PrefsSingleton.GraphWindowWidth = 700;
+			try
+			{
+				// saved at every close, so a size that grew at each opening would grow without end
+				Showing(frame, graph => Assert.Equal(700, graph.Width));
+			}
+			finally
+			{
+				Preferences.PrefsSingleton.GraphWindowState = state;
+			}
+		}
+
+		[Fact]
 		public void AZoomedGraphScalesItsYAxisToThePointsShown()
 		{
 			CFileFrame frame = DataFile("zoom.dlf", new ushort[] { 100, 5, 300, 9, 200, 7, 50, 1 });

@@ -7,6 +7,17 @@ namespace ACR.PRIVONO.Graph
 	{
 		private void GraphForm_Load(object sender, EventArgs e)
 		{
+			//Position and size the window accordingly. Done here, after the form has scaled itself
+			//to its font, so the saved size is not scaled again at every opening.
+			if (this.WindowState == FormWindowState.Normal) 
+			{
+				// The saved bounds are applied only in the normal state. A maximized window keeps
+				// its own size.
+				this.Top	= ACR.PRIVONO.TRPublic.Preferences.PrefsSingleton.GraphWindowTop;
+				this.Left	= ACR.PRIVONO.TRPublic.Preferences.PrefsSingleton.GraphWindowLeft;
+				this.Width	= ACR.PRIVONO.TRPublic.Preferences.PrefsSingleton.GraphWindowWidth;
+				this.Height	= ACR.PRIVONO.TRPublic.Preferences.PrefsSingleton.GraphWindowHeight;
+			}
 			// The flag stays true for the whole Apply sequence and is cleared just before
 			// ShowGraph.
 			this.m_FirstLoadGraph = true;

@@ -395,16 +395,6 @@ namespace ACR.PRIVONO.Graph
 			//Maximize window if it was previously maximized.
 			this.WindowState = Preferences.PrefsSingleton.GraphWindowState;
 				
-			//Position and size the window accordingly. 
-			if (this.WindowState == FormWindowState.Normal) 
-			{
-				// The saved bounds are applied only in the normal state. A maximized window keeps
-				// its own size.
-				this.Top	= Preferences.PrefsSingleton.GraphWindowTop;
-				this.Left	= Preferences.PrefsSingleton.GraphWindowLeft;
-				this.Width	= Preferences.PrefsSingleton.GraphWindowWidth;
-				this.Height	= Preferences.PrefsSingleton.GraphWindowHeight;
-			}
 			//If this graph was Minimized when closing, then reopen it maximized.
 			if (this.WindowState == FormWindowState.Minimized)
 			{
