@@ -417,7 +417,7 @@ namespace C1.Win.C1FlexGrid
 		CellRange lastSel = new CellRange();
 		Control editor;
 		int editRow = -1, editCol = -1;
-		Point mouse;
+		Point mouse, pressed = new Point(-1, -1);
 
 		public event RowColEventHandler BeforeEdit, StartEdit, AfterEdit, SetupEditor, CellButtonClick, AfterCollapse;
 		public event ValidateEditEventHandler ValidateEdit;
@@ -846,6 +846,7 @@ namespace C1.Win.C1FlexGrid
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			mouse = e.Location;
+			pressed = new Point(-1, -1);
 			if (BeforeMouseDown != null)
 			{
 				BeforeMouseDownEventArgs args = new BeforeMouseDownEventArgs();
@@ -876,8 +877,18 @@ namespace C1.Win.C1FlexGrid
 			}
 			else if (GetComboList(row, col) == "..." && x > cols[col].Width - 18)
 			{
-				CellButtonClick?.Invoke(this, new RowColEventArgs(row, col));
+				pressed = new Point(col, row);
 			}
+		}
+
+		// A cell button clicks when the press on it is released over it.
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			mouse = e.Location;
+			base.OnMouseUp(e);
+			if (pressed.X >= 0 && pressed.X == MouseCol && pressed.Y == MouseRow && e.X - GetCellDisplayRectangle(pressed.X, pressed.Y, false).X > cols[pressed.X].Width - 18)
+				CellButtonClick?.Invoke(this, new RowColEventArgs(pressed.Y, pressed.X));
+			pressed = new Point(-1, -1);
 		}
 
 		protected override void OnCellDoubleClick(DataGridViewCellEventArgs e)
