@@ -126,6 +126,17 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
+		public void TheStartShowsTheRootsGoToAndRefreshCommands()
+		{
+			WithMainWindow(main =>
+			{
+				Assert.Same(Get<TreeView>(main, "treeLeft").Nodes[0], Get<TreeView>(main, "treeLeft").SelectedNode);
+				Assert.True(Get<C1Command>(main, "c1CommandViewGoToHome").Visible);
+				Assert.True(Get<C1Command>(main, "c1CommandViewRefresh").Visible);
+			});
+		}
+
+		[Fact]
 		public void TheDataFolderBranchListsItsFiles()
 		{
 			WithDataFolder(main => Assert.Contains(Get<ListView>(main, "lvData").Items.Cast<ListViewItem>(), i => i.Text == "run1.dlf"));

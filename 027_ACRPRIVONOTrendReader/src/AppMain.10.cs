@@ -144,6 +144,9 @@ namespace ACR.PRIVONO.TrendReader
                 if (null != this.trNodes.TrendReaderRoot.Node)
                 {
                     this.trNodes.TrendReaderRoot.Node.EnsureVisible();
+                    // The sites' rebuild also turns the toggling on, but it may run after this
+                    // selection and select the same node again, which raises no AfterSelect.
+                    IsToggleActionsAndView = true;
                     this.treeLeft.SelectedNode = this.treeLeft.Nodes[0];
 
                     // The shortcut key is 1-based for the child nodes: key value n selects child
