@@ -143,6 +143,19 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
+		public void TheDesktopBranchShowsItsFolderAndActionsAtTheFirstClick()
+		{
+			// With the Desktop shortcut off, as by default, the start still loads the Desktop's folder.
+			WithMainWindow(main =>
+			{
+				Assert.False(Preferences.PrefsSingleton.ShortcutsDesktop);
+				Select(main, "Desktop");
+				Assert.True(Get<C1Command>(main, "c1CommandActionsNewFolder").Visible);
+				Assert.DoesNotContain("DataFolder: Object reference not set", Get<RichTextBox>(main, "richOutput").Text);
+			});
+		}
+
+		[Fact]
 		public void BothMessagePanesKeepTheEarlierMessages()
 		{
 			WithMainWindow(main =>

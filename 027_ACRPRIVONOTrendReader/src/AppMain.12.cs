@@ -707,12 +707,12 @@ namespace ACR.PRIVONO.TrendReader
                         rootNode.Nodes.Add(nextNode);
                         c1OBarLeft.Pages[ButtonCount].Text = nextNode.Text;
                         ButtonCount++;
-                        // The Desktop limb and its page are always added when it exists, but its
-                        // folder contents are loaded and expanded only when desktop shortcuts are
+                        nextNode = TreeInitLimb(trNodes.Desktop.Key, nextNode);
+                        // The Desktop limb and its page are always added and its folder contents
+                        // loaded when it exists, but it is expanded only when desktop shortcuts are
                         // enabled in preferences.
                         if(Preferences.PrefsSingleton.ShortcutsDesktop)
                         { 
-                            nextNode = TreeInitLimb(trNodes.Desktop.Key, nextNode);
                             if (trNodes.Desktop.IsExpandedAtStart)
                             {
                                 nextNode.Expand();
