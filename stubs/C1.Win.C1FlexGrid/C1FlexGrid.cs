@@ -83,13 +83,13 @@ namespace C1.Win.C1FlexGrid
 		Color? backColor, foreColor;
 		Font font;
 		TextAlignEnum? textAlign;
+		string comboList;
 		public string Name;
 		public CellBorder Border = new CellBorder();
 		public DisplayEnum Display;
 		public ImageAlignEnum ImageAlign;
 		public bool WordWrap;
 		public System.Drawing.Printing.Margins Margins = new System.Drawing.Printing.Margins(0, 0, 0, 0);
-		public string ComboList;
 		public IDictionary DataMap;
 		public Type DataType;
 		public string Format;
@@ -105,6 +105,7 @@ namespace C1.Win.C1FlexGrid
 		public Color ForeColor { get { return foreColor ?? (BasedOn != null ? BasedOn.ForeColor : SystemColors.WindowText); } set { foreColor = value; } }
 		public Font Font { get { return font ?? BasedOn?.Font; } set { font = value; } } // none set: the grid's font
 		public TextAlignEnum TextAlign { get { return textAlign ?? (BasedOn != null ? BasedOn.TextAlign : TextAlignEnum.LeftCenter); } set { textAlign = value; } }
+		public string ComboList { get { return comboList ?? BasedOn?.ComboList; } set { comboList = value; } }
 
 		// Reads "Key:Value;Key:Value;" as written by the designer.
 		internal void Parse(string text)
