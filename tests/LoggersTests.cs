@@ -82,6 +82,59 @@ namespace PRIVONO.Tests
 				Prefs.PlugIns.Add(logger);
 			}
 		}
+
+		/// <summary>
+		/// Stands in for a cable to a logger device stand-in: echoes the command (IC-101) ahead of
+		/// the device's answer.
+		/// </summary>
+		private class DeviceCable : BaseConnection
+		{
+			private readonly LoggerDevice.Device m_Device;
+
+			public DeviceCable(string family, int serial)
+			{
+				m_Device = LoggerDevice.Program.Create(family, serial);
+			}
+
+			public override bool Contact(ref char[] sendstr, int sendlen, ref char[] recvstr, ref int recvlen)
+			{
+				byte[] answer = m_Device.Answer(sendstr.Take(sendlen).Select(c => (byte)c).ToArray());
+				if (answer == null)
+				{
+					return false;
+				}
+				Array.Copy(sendstr, recvstr, sendlen);
+				Array.Copy(answer.Select(b => (char)b).ToArray(), 0, recvstr, sendlen, answer.Length);
+				recvlen = sendlen + answer.Length;
+				return true;
+			}
+		}
+
+		// The logger of this plug-in on a cable to the device of this family and serial number, its
+		// status read as a new logger's.
+		protected BaseLogger LoggerOnTheDevice(string family, int serial, PlugIn logger)
+		{
+			DeviceCable device = new DeviceCable(family, serial);
+			device.PlugInInfo = new PlugIn(PlugInKey.ConnectionDriver);
+			TRDriver.TRDriverSingleton = new TRDriver();
+			BaseLogger bl = TRDriver.TRDriverSingleton.CreateBaseLogger(device, logger);
+			bl.ConnInfo = "<ConnectionInfo></ConnectionInfo>";
+			bl.SetLoggerInfo("<LoggerInfo></LoggerInfo>");
+			string xml = "";
+			Assert.True(BaseContactResultKey.Success == bl.GetStatusXML(ref xml), string.Join("\n", m_Messages));
+			bl.SetNewLoggerDisplay(true);
+			return bl;
+		}
+
+		// The logger's setup panel, shown on the form.
+		protected static Panel ShowSetup(BaseLogger bl, Form form)
+		{
+			Panel setup = new Panel();
+			form.Controls.Add(setup);
+			form.Show();
+			Assert.True(bl.ShowSetupGUI(setup, bl.SetupGUICoordinate));
+			return setup;
+		}
 	}
 
 	/// <summary>
@@ -238,48 +291,14 @@ namespace PRIVONO.Tests
 			}
 		}
 
-		/// <summary>
-		/// Stands in for a cable to the JR/TRH/Nautilus logger device stand-in: echoes the command
-		/// (IC-101) ahead of the device's answer.
-		/// </summary>
-		private class JtnDevice : BaseConnection
-		{
-			private readonly LoggerDevice.Device m_Device = LoggerDevice.Program.Create("jtn", 12345);
-
-			public override bool Contact(ref char[] sendstr, int sendlen, ref char[] recvstr, ref int recvlen)
-			{
-				byte[] answer = m_Device.Answer(sendstr.Take(sendlen).Select(c => (byte)c).ToArray());
-				if (answer == null)
-				{
-					return false;
-				}
-				Array.Copy(sendstr, recvstr, sendlen);
-				Array.Copy(answer.Select(b => (char)b).ToArray(), 0, recvstr, sendlen, answer.Length);
-				recvlen = sendlen + answer.Length;
-				return true;
-			}
-		}
-
 		[Fact]
 		public void AJtnDescriptionTypedInItsSetupPanelIsWrittenToTheLogger()
 		{
-			JtnDevice device = new JtnDevice();
-			device.PlugInInfo = new PlugIn(PlugInKey.ConnectionDriver);
-			PlugIn jtn = RegisteredLoggers(LoggerTypes).Single(p => p.TypeString == "JR_TRH_NautilusLogger");
-			TRDriver.TRDriverSingleton = new TRDriver();
-			BaseLogger bl = TRDriver.TRDriverSingleton.CreateBaseLogger(device, jtn);
-			bl.ConnInfo = "<ConnectionInfo></ConnectionInfo>";
-			bl.SetLoggerInfo("<LoggerInfo></LoggerInfo>");
+			BaseLogger bl = LoggerOnTheDevice("jtn", 12345, RegisteredLoggers(LoggerTypes).Single(p => p.TypeString == "JR_TRH_NautilusLogger"));
 			Form form = new Form();
 			try
 			{
-				string xml = "";
-				Assert.True(BaseContactResultKey.Success == bl.GetStatusXML(ref xml));
-				bl.SetNewLoggerDisplay(true);
-				Panel setup = new Panel();
-				form.Controls.Add(setup);
-				form.Show();
-				Assert.True(bl.ShowSetupGUI(setup, bl.SetupGUICoordinate));
+				Panel setup = ShowSetup(bl, form);
 				// The user types a new description into the row labelled Description.
 				C1FlexGrid grid = (C1FlexGrid)setup.Controls.Find("LoggerStatus", true).Single();
 				int row = Enumerable.Range(0, grid.Rows.Count).Single(r => Equals("Description", grid[r, 0]));
@@ -289,6 +308,7 @@ namespace PRIVONO.Tests
 				grid.FinishEditing(false);
 				// Apply writes the setup to the logger; the next Contact reads the new description.
 				Assert.True(bl.SetupLogger());
+				string xml = "";
 				Assert.True(BaseContactResultKey.Success == bl.GetStatusXML(ref xml));
 				Assert.EndsWith(" - Pump house", bl.LoggerDescription);
 			}

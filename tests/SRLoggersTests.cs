@@ -175,6 +175,28 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
+		public void TheSrpSetupPanelFindsTheFactoryEquationOfEachChannelTypeOfTheDevice()
+		{
+			PlugIn srp = RegisteredLoggers(LoggerTypes).Single(p => p.TypeString == "SRPLogger");
+			KeepMessages();
+			Form form = new Form();
+			try
+			{
+				BaseLogger bl = LoggerOnTheDevice("srp", 23456, srp);
+				ShowSetup(bl, form);
+				// Channel 2 reports the SRP voltage type; its equations build its rows as the others'.
+				Assert.Equal(ACR.PRIVONO.TRFileFrames.ChannelTypeKey.srpVoltage, bl.Channels[2].ChannelType);
+				Assert.All(bl.Channels.Cast<BaseChannel>(), c => Assert.True(c.AvailableEquationList.Contains((ushort)0)));
+				Assert.Empty(m_Messages);
+			}
+			finally
+			{
+				form.Dispose();
+				StopKeepingMessages();
+			}
+		}
+
+		[Fact]
 		public void TheSRLoggerConnectionSettingsFallBackToTheirDefaultsAndAnUnknownCableIsTheIC101()
 		{
 			BaseLogger logger = CreateLogger("SR_SRPLogger");
