@@ -3,8 +3,10 @@
 // rows and columns are ordinary cells drawn with the Fixed style. It draws the cells itself (styles,
 // data maps and formats, check boxes, tree nodes, merged and spilled text). An edit lays a TextBox
 // or ComboBox over the cell and raises BeforeEdit, StartEdit, SetupEditor, ValidateEdit (which can
-// refuse the value) and AfterEdit; a selection change raises SelChange and AfterSelChange; a node
-// collapsed or expanded, by a click or in code, raises AfterCollapse.
+// refuse the value) and AfterEdit; the edit of a "..." cell (its button, F2 or a key) raises
+// CellButtonClick between StartEdit and AfterEdit in place of an editor; a selection change raises
+// SelChange and AfterSelChange; a node collapsed or expanded, by a click or in code, raises
+// AfterCollapse.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -882,13 +884,13 @@ namespace C1.Win.C1FlexGrid
 			}
 		}
 
-		// A cell button clicks when the press on it is released over it.
+		// A cell button clicks when the press on it is released over it: an edit of the cell, as F2's.
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
 			mouse = e.Location;
 			base.OnMouseUp(e);
 			if (pressed.X >= 0 && pressed.X == MouseCol && pressed.Y == MouseRow && e.X - GetCellDisplayRectangle(pressed.X, pressed.Y, false).X > cols[pressed.X].Width - 18)
-				CellButtonClick?.Invoke(this, new RowColEventArgs(pressed.Y, pressed.X));
+				StartEditing(pressed.Y, pressed.X, null);
 			pressed = new Point(-1, -1);
 		}
 
@@ -937,7 +939,10 @@ namespace C1.Win.C1FlexGrid
 			string list = GetComboList(row, col);
 			if (list == "...")
 			{
+				// The button's handler is the edit; it may restyle the cell, not only set its data.
 				CellButtonClick?.Invoke(this, new RowColEventArgs(row, col));
+				Invalidate();
+				AfterEdit?.Invoke(this, new RowColEventArgs(row, col));
 				return false;
 			}
 			IDictionary map = GetDataMap(row, col);
