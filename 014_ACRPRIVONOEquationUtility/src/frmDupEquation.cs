@@ -65,6 +65,14 @@ namespace ACR.PRIVONO.EquationUtility
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
+			// The ratios are taken from the designed sizes, before the form scales itself to its
+			// font, so the Resize that the scaling raises keeps the proportions. For example,
+			// 448/624 gives 0.718, so an 800-pixel-wide form gets a 574-pixel left pane.
+			m_ratio1 = (float)this.panelTopLeft.Width/(float)this.panelTop.Width;
+			m_ratio2 = (float)this.panelBottomLeft.Width/(float)this.panelBottom.Width;
+			// This is measured against the form's full Height, which is the same value
+			// frmDupEquation_Resize multiplies by.
+			m_ratiohorizon = (float)this.panelTop.Height/(float)this.Height;
 			// One parser serves both editors. The registered namespaces, type and object are there
 			// for highlighting the equation source.
 			Parser.RegisterNamespace("System");
@@ -606,15 +614,10 @@ namespace ACR.PRIVONO.EquationUtility
 
 		private void frmDupEquation_Load(object sender, System.EventArgs e)
 		{
-			// The ratios stay zero until this point, so the Resize handler only keeps proportions
-			// once Load has run. For example, 448/624 gives 0.718, so an 800-pixel-wide form gets
-			// a 574-pixel left pane.
-			m_ratio1 = (float)this.panelTopLeft.Width/(float)this.panelTop.Width;
-			m_ratio2 = (float)this.panelBottomLeft.Width/(float)this.panelBottom.Width;
-			// This is measured against the form's full Height, which is the same value
-			// frmDupEquation_Resize multiplies by.
-			m_ratiohorizon = (float)this.panelTop.Height/(float)this.Height;
-			// Resource strings replace the designer texts here, after the ratios are captured.
+			// Scaling to the font, before Load, sized the panes by these ratios and then scaled
+			// them once more with their panels, so the ratios are applied again here.
+			frmDupEquation_Resize(this, e);
+			// Resource strings replace the designer texts here.
 			LoadResource();
 		}
 
