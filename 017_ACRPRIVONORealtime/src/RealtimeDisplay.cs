@@ -75,6 +75,13 @@ namespace ACR.PRIVONO.Realtime
       {
          InitializeComponent();
 
+         // A label draws nothing under Mono when its line is taller than the label, so the title
+         // and reading templates take at least their font's line height, and the row grows by as much.
+         this.pictureMiddle.Height -= this.labelMiddle.Height + this.labelDisplay.Height;
+         this.labelMiddle.Height = Math.Max(this.labelMiddle.Height, TextRenderer.MeasureText(this.labelMiddle.Text, this.labelMiddle.Font).Height);
+         this.labelDisplay.Height = Math.Max(this.labelDisplay.Height, TextRenderer.MeasureText(this.labelDisplay.Text, this.labelDisplay.Font).Height);
+         this.pictureMiddle.Height += this.labelMiddle.Height + this.labelDisplay.Height;
+
          PrefsSingleton.ChildFormsCollection.Add(this);
 
          RealtimeLoggers = argRealtimingList;
