@@ -923,9 +923,12 @@ namespace C1.Win.C1FlexGrid
 			return AllowEditing && rows[row].AllowEditing && cols[col].AllowEditing && row >= rows.Fixed && col >= cols.Fixed;
 		}
 
+		// A merged run is one cell: the edit is its first cell's, the editor covers the run.
 		bool StartEditing(int row, int col, string typed)
 		{
 			FinishEditing(false);
+			int last;
+			MergeRun(row, col, false, out col, out last);
 			if (!CanEdit(row, col))
 				return false;
 			if (Row != row || Col != col)
@@ -965,6 +968,9 @@ namespace C1.Win.C1FlexGrid
 				ed = new TextBox();
 			}
 			Rectangle rc = GetCellDisplayRectangle(col, row, false);
+			for (int c = col + 1; c <= last; c++)
+				if (cols[c].visible)
+					rc.Width += base.Columns[c].Width;
 			ed.Bounds = rc;
 			ed.Font = FontOf(GetCellStyleDisplay(row, col));
 			ed.Text = typed ?? GetDataDisplay(row, col);
@@ -1016,7 +1022,7 @@ namespace C1.Win.C1FlexGrid
 			if (editor == null)
 				return;
 			Control ed = editor;
-			int row = editRow, col = editCol;
+			int row = editRow, col = editCol, first, last;
 			if (!cancel)
 			{
 				ValidateEditEventArgs args = new ValidateEditEventArgs(row, col);
@@ -1053,7 +1059,8 @@ namespace C1.Win.C1FlexGrid
 						}
 					}
 				}
-				SetData(row, col, value);
+				MergeRun(row, col, false, out first, out last);
+				SetData(GetCellRange(row, col, row, last), value);
 			}
 			editor = null;
 			editRow = editCol = -1;
@@ -1162,12 +1169,11 @@ namespace C1.Win.C1FlexGrid
 		}
 
 		// The cells of a row drawn as one with this one: equal neighbours when the row allows
-		// merging and, with Spill, the empty cells right of a text.
-		void MergeRun(int row, int col, out int first, out int last)
+		// merging and, with spill, the empty cells right of a text.
+		void MergeRun(int row, int col, bool spill, out int first, out int last)
 		{
 			first = last = col;
 			bool merge = AllowMerging != AllowMergingEnum.None && rows[row].AllowMerging;
-			bool spill = AllowMerging == AllowMergingEnum.Spill;
 			if (!merge && !spill || GetCellCheck(row, col) != CheckEnum.None || col == tree.Column)
 				return;
 			string text = DisplayText(row, col);
@@ -1234,7 +1240,7 @@ namespace C1.Win.C1FlexGrid
 				e.Graphics.DrawLine(line, b.Right - 1, b.Top, b.Right - 1, b.Bottom - 1);
 			}
 			// A merged cell draws its slice of the text laid over the whole run.
-			MergeRun(row, col, out first, out last);
+			MergeRun(row, col, AllowMerging == AllowMergingEnum.Spill, out first, out last);
 			Rectangle run = new Rectangle(b.X, b.Y, 0, b.Height);
 			for (int c = first; c <= last; c++)
 				if (cols[c].visible)
