@@ -156,6 +156,19 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
+		public void TheLoggerBranchLeavesStartRealtimeToTheLoggersRealtimeState()
+		{
+			// 12: the logger branch (LimbIndexKey.Logger); the logger display then shows Start for a capable logger.
+			WithMainWindow(main =>
+			{
+				Call(main, "ToggleActionsAndView", 12);
+				Assert.True(Get<C1Command>(main, "c1CommandActionsMaximizeRealtime").Visible);
+				Assert.True(Get<C1Command>(main, "c1CommandActionsRealtimeOff").Visible);
+				Assert.False(Get<C1Command>(main, "c1CommandActionsRealtimeOn").Visible);
+			});
+		}
+
+		[Fact]
 		public void BothMessagePanesKeepTheEarlierMessages()
 		{
 			WithMainWindow(main =>

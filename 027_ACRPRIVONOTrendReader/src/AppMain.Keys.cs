@@ -24,7 +24,7 @@ namespace ACR.PRIVONO.TrendReader
 			LoggerBackup = ActionsToggleKey.Backup,
 			LoggerClear = ActionsToggleKey.LoggerClear,
 			LoggerOK = ActionsToggleKey.MaximizeRealtime,
-			LoggerApply = ActionsToggleKey.RealtimeOn,
+			LoggerApply = ActionsToggleKey.MaximizeRealtime,
 			LoggerCancel = ActionsToggleKey.RealtimeOff,
 			ComPortSelect = ActionsToggleKey.ScanConnections, ConnectionSelect = ActionsToggleKey.ReloadSites,
 			LoggerTypeSelect = ActionsToggleKey.ScanPort, LoggerIdSelect = ActionsToggleKey.RefreshConnection, Disconnect = ActionsToggleKey.CloseConnection,
