@@ -228,7 +228,19 @@ namespace C1.Win.C1FlexGrid
 		internal Row(C1FlexGridBase grid) : base(grid) { }
 
 		public override int Index { get { return Grid.Rows.IndexOf(this); } }
-		public Node Node { get { return node ?? (node = new Node(this)); } }
+		/// <summary>A node row's own node; any other row's is its parent's, the nearest node row above it, or null where there is none.</summary>
+		public Node Node
+		{
+			get
+			{
+				if (IsNode)
+					return node ?? (node = new Node(this));
+				for (int r = Index - 1; r >= 0; r--)
+					if (Grid.Rows[r].IsNode)
+						return Grid.Rows[r].Node;
+				return null;
+			}
+		}
 		public object this[int col] { get { return Grid.GetData(Index, col); } set { Grid.SetData(Index, col, value); } }
 		public int Height { get { return height < 0 ? Grid.Rows.DefaultSize : height; } set { height = value; Grid.SyncRows(); } }
 
