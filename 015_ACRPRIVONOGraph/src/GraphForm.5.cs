@@ -222,7 +222,8 @@ namespace ACR.PRIVONO.Graph {
 											//............................................................
 											//unexpand all the rows to original state
 											for(int i = 0; i < fgStats.Rows.Count; i++)
-												fgStats.Rows[i].Node.Collapsed = wasCollapsed[i];
+												if(fgStats.Rows[i].IsNode)
+													fgStats.Rows[i].Node.Collapsed = wasCollapsed[i];
 										}//(fgStats.Rows.Count > 0)
 									break;
 							}//switch
