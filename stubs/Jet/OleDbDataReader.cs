@@ -80,7 +80,7 @@ namespace Jet
 		{
 			object value = m_Reader.GetValue(ordinal);
 			Type type = GetFieldType(ordinal);
-			if (value is IConvertible && !(value is string) && type.IsPrimitive && value.GetType() != type)
+			if (value is IConvertible && !(value is string) && !(value is DBNull) && type.IsPrimitive && value.GetType() != type)
 			{
 				value = Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 			}
