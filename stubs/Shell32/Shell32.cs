@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 
 namespace Shell32
 {
@@ -65,9 +66,10 @@ namespace Shell32
 				return;
 			// The full path, so that the items of the root "\" are "\root", not "\\root".
 			path = Path.GetFullPath(path);
-			foreach (string dir in Directory.GetDirectories(path))
+			// By name, as the Windows shell lists a folder; Linux gives no order.
+			foreach (string dir in Directory.GetDirectories(path).OrderBy(name => name, StringComparer.OrdinalIgnoreCase))
 				items.Add(new FolderItem(dir, true));
-			foreach (string file in Directory.GetFiles(path))
+			foreach (string file in Directory.GetFiles(path).OrderBy(name => name, StringComparer.OrdinalIgnoreCase))
 				items.Add(new FolderItem(file, false));
 		}
 
