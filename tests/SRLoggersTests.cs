@@ -197,6 +197,30 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
+		public void TheSrpStatusGivesEachAlarmLimitReadFromTheLoggerInEngineeringUnits()
+		{
+			PlugIn srp = RegisteredLoggers(LoggerTypes).Single(p => p.TypeString == "SRPLogger");
+			BaseLogger bl = LoggerOnTheDevice("srp", 23456, srp);
+			// The first status builds the logger's equations (SRPLogger.StatusUpdated); a Contact then
+			// reads the status again. The device holds high alarm 4095 on each channel.
+			string xml = "";
+			Assert.True(BaseContactResultKey.Success == bl.GetStatusXML(ref xml));
+			Assert.Equal(BaseContactResultKey.ContactSuccess, bl.InitializeFrameLogger(BaseLoggerFileFrameKey.SRP, ACR.PRIVONO.TRFileFrames.ParseOptionsKey.ParseAll, xml, true));
+			Assert.True(BaseContactResultKey.Success == bl.GetStatusXML(ref xml));
+
+			// The status panel, Setup and GetAlarmCondition use the limit in engineering units.
+			BaseChannel channel = bl.Channels[0];
+			ACR.PRIVONO.TRFileFrames.LoggerEngRawArgs high = new ACR.PRIVONO.TRFileFrames.LoggerEngRawArgs();
+			high.Channel = 0;
+			high.Raw = channel.ChannelAlarm.HighAlarmRaw;
+			high.TempComp = 25;
+			Assert.Equal(4095, high.Raw);
+			Assert.True(bl.RealtimeFrameLogger.ConvertRaw2Eng(high));
+			Assert.NotEqual(0, high.Eng);
+			Assert.Equal(high.Eng, channel.ChannelAlarm.HighAlarmEng);
+		}
+
+		[Fact]
 		public void TheSRLoggerConnectionSettingsFallBackToTheirDefaultsAndAnUnknownCableIsTheIC101()
 		{
 			BaseLogger logger = CreateLogger("SR_SRPLogger");

@@ -1372,7 +1372,7 @@ namespace ACR.SRPLogger
 					args = new LoggerEngRawArgs();
 					args.Channel = ch;
 					args.ChannelType = Channels[ch].ChannelType;
-					args.EventID = (int)enumEventID.ChannelRawAlarmLow;
+					args.EventID = (int)enumEventID.ChannelEngAlarmLow;
 					args.Raw = Channels[ch].ChannelAlarm.LowAlarmRaw;
 					args.LoggerName = LoggerName;
 					args.UseArgsMaxMinLimits = true;
@@ -1390,7 +1390,7 @@ namespace ACR.SRPLogger
 					args = new LoggerEngRawArgs();
 					args.Channel = ch;
 					args.ChannelType = Channels[ch].ChannelType;
-					args.EventID = (int)enumEventID.ChannelRawAlarmHigh;
+					args.EventID = (int)enumEventID.ChannelEngAlarmHigh;
 					args.Raw = Channels[ch].ChannelAlarm.HighAlarmRaw;
 					args.UseArgsMaxMinLimits = true;
 					args.RawMin = (ushort)(Math.Round((double)Channels[ch].FactZero * (double)Channels[ch].FactSpan));
