@@ -233,6 +233,8 @@ namespace PRIVONO.Tests
 			status[4] = (char)1;								// hardware code 1: logger type 701
 			status[10] = (char)15;								// interval 15 ticks of 4 s
 			status[18] = (char)32;								// memory size
+			status[13] = (char)200;								// high alarm, raw
+			status[14] = (char)50;								// low alarm, raw
 			status[19] = status[20] = status[21] = (char)128;	// calibration 0
 			status[24] = status[25] = (char)1;					// range mask and configuration
 			"Boiler room".PadRight(43).CopyTo(0, status, 26, 43);	// title and file name
@@ -281,6 +283,10 @@ namespace PRIVONO.Tests
 				Assert.True(bl.StatusGUICoordinate.Height > 0);
 				// An error while painting would have closed the window.
 				Assert.False(form.IsDisposed);
+				// Working out the range's ends for the panels (OwlLogger.CalculateRaw) keeps the
+				// logger's alarm limits.
+				Assert.Equal(200, bl.Channels[0].ChannelAlarm.HighAlarmRaw);
+				Assert.Equal(50, bl.Channels[0].ChannelAlarm.LowAlarmRaw);
 				// Reading the status initializes the channel's equation, which is reported.
 				Assert.All(m_Messages, e => Assert.EndsWith(": Equations Initialized", e));
 			}

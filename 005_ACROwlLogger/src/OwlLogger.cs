@@ -1070,7 +1070,7 @@ namespace ACR.OwlLogger
                 
                 largs.Channel=0;
                 largs.ChannelType = this.Channels[0].ChannelType;
-                largs.EventID=(int)enumEventID.ChannelRawAlarmLow;
+                largs.EventID=(int)enumEventID.ChannelEngMin;
                 largs.Raw=0;
                 largs.LoggerName = this.LoggerName;
                 this.ConvertRaw2Eng(largs);
@@ -1079,7 +1079,7 @@ namespace ACR.OwlLogger
                 largs=new LoggerEngRawArgs();
                 largs.Channel=0;
                 largs.ChannelType = this.Channels[0].ChannelType;
-                largs.EventID=(int)enumEventID.ChannelRawAlarmHigh;
+                largs.EventID=(int)enumEventID.ChannelEngMax;
                 // 248 is used as the top raw value when the full engineering span is worked out.
                 largs.Raw=248;
                 largs.LoggerName = this.LoggerName;
