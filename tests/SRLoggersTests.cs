@@ -196,16 +196,17 @@ namespace PRIVONO.Tests
 			}
 		}
 
-		[Fact]
-		public void TheSrpStatusGivesEachAlarmLimitReadFromTheLoggerInEngineeringUnits()
+		[Theory]
+		[InlineData("SRPLogger", "srp", BaseLoggerFileFrameKey.SRP, ACR.PRIVONO.TRFileFrames.ParseOptionsKey.ParseAll)]
+		[InlineData("SR_SRPLogger", "srx", BaseLoggerFileFrameKey.SRXFile, ACR.PRIVONO.TRFileFrames.ParseOptionsKey.ParseCurrentUnreadXML)]
+		public void AContactGivesEachAlarmLimitReadFromTheLoggerInEngineeringUnits(string typeString, string family, BaseLoggerFileFrameKey frame, ACR.PRIVONO.TRFileFrames.ParseOptionsKey parse)
 		{
-			PlugIn srp = RegisteredLoggers(LoggerTypes).Single(p => p.TypeString == "SRPLogger");
-			BaseLogger bl = LoggerOnTheDevice("srp", 23456, srp);
-			// The first status builds the logger's equations (SRPLogger.StatusUpdated); a Contact then
-			// reads the status again. The device holds high alarm 4095 on each channel.
+			BaseLogger bl = LoggerOnTheDevice(family, 23456, RegisteredLoggers(LoggerTypes).Single(p => p.TypeString == typeString));
+			// The first status builds the logger's equations (the driver's StatusUpdated); a Contact
+			// then reads the status again.
 			string xml = "";
 			Assert.True(BaseContactResultKey.Success == bl.GetStatusXML(ref xml));
-			Assert.Equal(BaseContactResultKey.ContactSuccess, bl.InitializeFrameLogger(BaseLoggerFileFrameKey.SRP, ACR.PRIVONO.TRFileFrames.ParseOptionsKey.ParseAll, xml, true));
+			Assert.Equal(BaseContactResultKey.ContactSuccess, bl.InitializeFrameLogger(frame, parse, xml, true));
 			Assert.True(BaseContactResultKey.Success == bl.GetStatusXML(ref xml));
 
 			// The status panel, Setup and GetAlarmCondition use the limit in engineering units.
@@ -214,7 +215,6 @@ namespace PRIVONO.Tests
 			high.Channel = 0;
 			high.Raw = channel.ChannelAlarm.HighAlarmRaw;
 			high.TempComp = 25;
-			Assert.Equal(4095, high.Raw);
 			Assert.True(bl.RealtimeFrameLogger.ConvertRaw2Eng(high));
 			Assert.NotEqual(0, high.Eng);
 			Assert.Equal(high.Eng, channel.ChannelAlarm.HighAlarmEng);

@@ -4268,7 +4268,7 @@ namespace ACR.SR_SRPLogger
 					e = new LoggerEngRawArgs();
 					e.Channel = i1;
 					e.ChannelType = Channels[i1].ChannelType;
-					e.EventID = (byte)SRXEventID.ChannelRawAlarmLow;
+					e.EventID = (byte)SRXEventID.ChannelEngAlarmLow;
 					e.Raw = Channels[i1].ChannelAlarm.LowAlarmRaw;
 					e.LoggerName = m_LoggerName;
 					if (chan.CompensateChannel >= 0 && chan.CompensateChannel < MaximumNumberOfChannels - 1)
@@ -4280,7 +4280,7 @@ namespace ACR.SR_SRPLogger
 					e = new LoggerEngRawArgs();
 					e.Channel = i1;
 					e.ChannelType = Channels[i1].ChannelType;
-					e.EventID = (byte)SRXEventID.ChannelRawAlarmHigh;
+					e.EventID = (byte)SRXEventID.ChannelEngAlarmHigh;
 					e.Raw = Channels[i1].ChannelAlarm.HighAlarmRaw;
 					e.LoggerName = m_LoggerName;
 					if (chan.CompensateChannel >= 0 && chan.CompensateChannel < MaximumNumberOfChannels - 1)
@@ -4342,7 +4342,7 @@ namespace ACR.SR_SRPLogger
 				e = new LoggerEngRawArgs();
 				e.Channel = i1;
 				e.ChannelType = Channels[i1].ChannelType;
-				e.EventID = (byte)SRXEventID.ChannelRawAlarmLow;
+				e.EventID = (byte)SRXEventID.ChannelEngAlarmLow;
 				e.Raw = Channels[i1].ChannelAlarm.LowAlarmRaw;
 				e.LoggerName = m_LoggerName;
 				if (chan.CompensateChannel >= 0 && chan.CompensateChannel < MaximumNumberOfChannels - 1)
@@ -4354,7 +4354,7 @@ namespace ACR.SR_SRPLogger
 				e = new LoggerEngRawArgs();
 				e.Channel = i1;
 				e.ChannelType = Channels[i1].ChannelType;
-				e.EventID = (byte)SRXEventID.ChannelRawAlarmHigh;
+				e.EventID = (byte)SRXEventID.ChannelEngAlarmHigh;
 				e.Raw = Channels[i1].ChannelAlarm.HighAlarmRaw;
 				e.LoggerName = m_LoggerName;
 				if (chan.CompensateChannel >= 0 && chan.CompensateChannel < MaximumNumberOfChannels - 1)
