@@ -4242,7 +4242,7 @@ namespace ACR.SR_SRPLogger
 					LoggerEngRawArgs e = new LoggerEngRawArgs();
 					e.Channel = i1;
 					e.ChannelType = Channels[i1].ChannelType;
-					e.EventID = (byte)SRXEventID.ChannelRawRealtime;
+					e.EventID = (byte)SRXEventID.ChannelEngMax;
 					e.Raw = (ushort)(0xFFFF & chan.ResolutionMask);
 					e.LoggerName = m_LoggerName;
 					// Outside the valid compensation range, 25 is used as the compensation
@@ -4256,7 +4256,7 @@ namespace ACR.SR_SRPLogger
 					e = new LoggerEngRawArgs();
 					e.Channel = i1;
 					e.ChannelType = Channels[i1].ChannelType;
-					e.EventID = (byte)SRXEventID.ChannelEngRealtime;
+					e.EventID = (byte)SRXEventID.ChannelEngMin;
 					e.Raw = 0;
 					e.LoggerName = m_LoggerName;
 					if (chan.CompensateChannel >= 0 && chan.CompensateChannel < MaximumNumberOfChannels - 1)
@@ -4318,7 +4318,7 @@ namespace ACR.SR_SRPLogger
 				LoggerEngRawArgs e = new LoggerEngRawArgs();
 				e.Channel = i1;
 				e.ChannelType = Channels[i1].ChannelType;
-				e.EventID = (byte)SRXEventID.ChannelRawRealtime;
+				e.EventID = (byte)SRXEventID.ChannelEngMax;
 				e.Raw = (ushort)(0xFFFF & chan.ResolutionMask);
 				e.LoggerName = m_LoggerName;
 				if (chan.CompensateChannel >= 0 && chan.CompensateChannel < MaximumNumberOfChannels - 1)
@@ -4330,7 +4330,7 @@ namespace ACR.SR_SRPLogger
 				e = new LoggerEngRawArgs();
 				e.Channel = i1;
 				e.ChannelType = Channels[i1].ChannelType;
-				e.EventID = (byte)SRXEventID.ChannelEngRealtime;
+				e.EventID = (byte)SRXEventID.ChannelEngMin;
 				e.Raw = 0;
 				e.LoggerName = m_LoggerName;
 				if (chan.CompensateChannel >= 0 && chan.CompensateChannel < MaximumNumberOfChannels - 1)
