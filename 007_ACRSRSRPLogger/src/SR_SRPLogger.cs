@@ -1403,6 +1403,11 @@ namespace ACR.SR_SRPLogger
 							}
 						}
 					}
+					// The restored channels are new objects: their engineering alarm limits are
+					// worked out again from the restored raws, and their units are taken again
+					// from the realtime frame.
+					UpdateAlarms();
+					ChangeSubunitSymbols(BaseLoggerFileFrameKey.RealtimeFileFrame);
 				}
 			}
 			catch (Exception exc)
