@@ -210,14 +210,20 @@ namespace PRIVONO.Tests
 			Assert.True(BaseContactResultKey.Success == bl.GetStatusXML(ref xml));
 
 			// The status panel, Setup and GetAlarmCondition use the limit in engineering units.
-			BaseChannel channel = bl.Channels[0];
 			ACR.PRIVONO.TRFileFrames.LoggerEngRawArgs high = new ACR.PRIVONO.TRFileFrames.LoggerEngRawArgs();
 			high.Channel = 0;
-			high.Raw = channel.ChannelAlarm.HighAlarmRaw;
+			high.Raw = bl.Channels[0].ChannelAlarm.HighAlarmRaw;
 			high.TempComp = 25;
 			Assert.True(bl.RealtimeFrameLogger.ConvertRaw2Eng(high));
 			Assert.NotEqual(0, high.Eng);
-			Assert.Equal(high.Eng, channel.ChannelAlarm.HighAlarmEng);
+			Assert.Equal(high.Eng, bl.Channels[0].ChannelAlarm.HighAlarmEng);
+			string unit = bl.Channels[0].UnitStr;
+			Assert.NotEmpty(unit);
+
+			// Cancelling Setup without applying puts back the channels as the logger gave them.
+			bl.CancelSetup();
+			Assert.Equal(high.Eng, bl.Channels[0].ChannelAlarm.HighAlarmEng);
+			Assert.Equal(unit, bl.Channels[0].UnitStr);
 		}
 
 		[Fact]
