@@ -232,9 +232,9 @@ namespace PRIVONO.Tests
 			status[0] = (char)0x30; status[1] = (char)0x39;		// serial number 12345
 			status[4] = (char)1;								// hardware code 1: logger type 701
 			status[10] = (char)15;								// interval 15 ticks of 4 s
-			status[18] = (char)32;								// memory size
 			status[13] = (char)200;								// high alarm, raw
 			status[14] = (char)50;								// low alarm, raw
+			status[18] = (char)32;								// memory size
 			status[19] = status[20] = status[21] = (char)128;	// calibration 0
 			status[24] = status[25] = (char)1;					// range mask and configuration
 			"Boiler room".PadRight(43).CopyTo(0, status, 26, 43);	// title and file name
