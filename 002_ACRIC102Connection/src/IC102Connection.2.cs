@@ -311,6 +311,7 @@ namespace ACR.IC102Connection
                     m_UpdaterStartTime = DateTime.UtcNow;
                     m_UpdaterIsUpdating = true;
                     UpdateSRX();
+                    if (m_UpdaterIsFirmwareLoaded) nTextPosition = m_UpdaterFailText.Length;
                 }
                 else nTextPosition = 5;
             }
