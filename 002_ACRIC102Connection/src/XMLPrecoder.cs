@@ -126,10 +126,10 @@ namespace ACR.IC102Connection
                                 // first sleep, so setup time is charged against
                                 // UpdaterProcessTimeout.
                                 processTimer = DateTime.UtcNow.Subtract(stopTimer);
-                                // TimeSpan.Seconds is only the seconds component (0 to 59), not
-                                // the total, so a run of 75 seconds reads as 15 here; the timeout
-                                // check relies on that value, not on TotalSeconds.
-                                while (processTimer.Seconds < Updater.UpdaterProcessTimeout && Updater.UpdaterIsUpdating == true)
+                                // TotalSeconds is the whole elapsed time, not the seconds
+                                // component (0 to 59), so a run of 75 seconds reads as 75 here;
+                                // the timeout check relies on that value.
+                                while (processTimer.TotalSeconds < Updater.UpdaterProcessTimeout && Updater.UpdaterIsUpdating == true)
                                 {
                                     Updater.ShowProgress();
 
