@@ -725,7 +725,7 @@ namespace ACR.JR_TRH_NautilusLogger
 			{
 				list.Add(0, 0);
 				SampleSecStyle.DataMap = list;
-				LoggerStatus[LoggerStatus.RowSel, 4] = string.Format("{0}", (int)0);
+				LoggerStatus[3, 4] = string.Format("{0}", (int)0);
 			}
 			else if(restValue == 0)
 			{				
