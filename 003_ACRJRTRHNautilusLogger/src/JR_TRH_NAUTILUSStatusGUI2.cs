@@ -792,15 +792,15 @@ namespace ACR.JR_TRH_NautilusLogger {
             ClickItem = -1;
             int nMouseRow = LoggerStatus.MouseRow;
             if (nMouseRow >= ChannelRowStart) {
-                // Rows are grouped six at a time from ChannelRowStart, and the first row of the
+                // Rows are grouped three at a time from ChannelRowStart, and the first row of the
                 // group is read back.
                 short sReport = (short)(((short)(nMouseRow-ChannelRowStart))
-                    / 6);
+                    / 3);
                 if (sReport < 0) {
                     ClickItem = sReport;
                     return;                    
                 }
-                sReport = (short)(sReport*6
+                sReport = (short)(sReport*3
                     + ChannelRowStart);
 
                 C1.Win.C1FlexGrid.CellRange cr
