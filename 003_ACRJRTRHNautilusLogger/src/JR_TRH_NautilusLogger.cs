@@ -1429,7 +1429,7 @@ namespace ACR.JR_TRH_NautilusLogger
                 }
 
 				if(m_NumActive ==2 && startaddress %2 ==1)
-					startaddress = 1;
+					startaddress -= 1;
 
                 // The range length includes both ends. For example, 0..80 s at 8 s is 11 samples,
                 // 22 values on 2 channels.
@@ -1461,6 +1461,7 @@ namespace ACR.JR_TRH_NautilusLogger
 				else
 				{
                     to_db = length - (32768 - startaddress);
+                    chip = startchip;
                     CJTNBackUpData backData = new CJTNBackUpData();
                     backData.Chip = chip;
                     backData.StartAddress = startaddress;
@@ -1473,7 +1474,7 @@ namespace ACR.JR_TRH_NautilusLogger
                             chip = startchip;
                         else
                         {
-                            if ((chip + 1) > m_NumOfChips)
+                            if ((chip + 1) >= m_NumOfChips)
                                 chip = 0;
                             else
                                 chip++;
