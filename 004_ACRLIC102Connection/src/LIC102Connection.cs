@@ -892,7 +892,7 @@ namespace ACR.LIC102Connection
                             }
                             else
                             {
-                                status = FT_Read(ConnIDInfo.USBHandle, intermedbuffer, iNumGot, ref NumSent);
+                                status = FT_Read(ConnIDInfo.USBHandle, intermedbuffer, Math.Min(iNumGot, intermedbuffer.Length), ref NumSent);
                             }
                             if (NumSent > 0)
                             {
