@@ -631,6 +631,7 @@ namespace ACR.OwlLogger
             try
             {
                 int outlen;
+                this.m_CancelBackupData = false;
                 BaseContactResultKey rs = CheckLoggerId();
                 if(rs==BaseContactResultKey.Failed||rs==BaseContactResultKey.LoggerSNChanged)
                 {
@@ -924,6 +925,7 @@ namespace ACR.OwlLogger
                 return false;
             }
 
+            this.m_CancelBackupData = false;
             this.m_OwlBackupStartTime=m_TimeDelayStart;
             this.TimeBackupStart=this.TimeStart;
             this.m_OwlBackupEndTime=this.m_dteEndTime;
@@ -1707,10 +1709,10 @@ namespace ACR.OwlLogger
                 cmd.Connection=Preferences.PrefsSingleton.OpenConnection();
                 this.intMask = owlMask ;
                 this.intConfig = owlConfig ;
-                strmask = this.intMask.ToString();
-                strconfig = this.intConfig.ToString();
-                // The decimal length decides the padding, so values from 10 to 15 get "0xA"
-                // instead of "0x0A".
+                strmask = this.intMask.ToString("X");
+                strconfig = this.intConfig.ToString("X");
+                // The hex length decides the padding, so a single hex digit such as A becomes
+                // "0x0A".
                 if (strmask.Length == 1)
                     strmask = "0x0" + this.intMask.ToString("X");
                 else
