@@ -95,7 +95,10 @@ namespace ACR.OwlLogger
                 // Bring up the status interface
                 ToolBarControl.SendToBack();
 
-                LoggerStatusUC.BringToFront();
+                if (LoggerStatusUC != null)
+                {
+                    LoggerStatusUC.BringToFront();
+                }
             }
             catch (Exception exp)
             {
