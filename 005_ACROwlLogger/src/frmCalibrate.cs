@@ -544,11 +544,11 @@ namespace ACR.OwlLogger
 				string _msg = string.Empty;
 				if ((txtFirstLoggerValue.Text.Length > 0) && (txtFirstActualValue.Text.Length > 0) && (txtSecondLoggerValue.Text.Length > 0) && (txtSecondActualValue.Text.Length > 0))
 				{
-					double num1 = Convert.ToDouble(txtFirstActualValue.Text.Trim());
-					double num2 = Convert.ToDouble(txtSecondActualValue.Text.Trim());
+					double num1 = Convert.ToDouble(txtFirstActualValue.Text.Trim(), System.Globalization.CultureInfo.InvariantCulture);
+					double num2 = Convert.ToDouble(txtSecondActualValue.Text.Trim(), System.Globalization.CultureInfo.InvariantCulture);
 
-					double num3 = Convert.ToDouble(txtFirstLoggerValue.Text.Trim());
-					double num4 = Convert.ToDouble(txtSecondLoggerValue.Text.Trim());
+					double num3 = Convert.ToDouble(txtFirstLoggerValue.Text.Trim(), System.Globalization.CultureInfo.InvariantCulture);
+					double num4 = Convert.ToDouble(txtSecondLoggerValue.Text.Trim(), System.Globalization.CultureInfo.InvariantCulture);
 					
 
 					// Slope of true value against logger reading. With doubles, equal logger
@@ -564,11 +564,11 @@ namespace ACR.OwlLogger
 					// 10 and 20 against true values 12 and 22 give slope 1 and offset 2.
 					double num6 = num1 - (num5 * num3);
 
-					// The offset is scaled by the range size and the slope, then the sum with the
-					// old zero is divided by 100. With old zero 0, range size 100 and the example
-					// above: (0 + 2*100/(100*1)) / 100 = 0.02.
-					dblNewZero = dblOldZero + (num6 * 100) / (dblFullSize * num5);
-					dblNewZero = dblNewZero / 100.0;
+					// The offset is scaled by the range size and the slope, divided by 100 and
+					// added to the old zero. With old zero 0, range size 100 and the example
+					// above: 0 + (2*100/(100*1)) / 100 = 0.02.
+					dblNewZero = (num6 * 100) / (dblFullSize * num5);
+					dblNewZero = dblOldZero + dblNewZero / 100.0;
 					
 					// The old span is a percentage, so it becomes a gain factor, and the slope is
 					// applied on top of it. For example, slope 1.02 and old span 0 give 1.02, so
@@ -623,8 +623,8 @@ namespace ACR.OwlLogger
 					{
 						// The zero is stored as CalibrationLow and the span as CalibrationMid, the
 						// same fields SetDefaults reads them from.
-						mobjOWLLogger.Channels[0].CalibrationLow = Convert.ToDouble(txtZero.Text.Trim());
-						mobjOWLLogger.Channels[0].CalibrationMid = Convert.ToDouble(txtSpan.Text.Trim());
+						mobjOWLLogger.Channels[0].CalibrationLow = Convert.ToDouble(txtZero.Text.Trim().Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+						mobjOWLLogger.Channels[0].CalibrationMid = Convert.ToDouble(txtSpan.Text.Trim().Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
 						Close();
 					}
 				}			
