@@ -356,8 +356,8 @@ namespace ACR.OwlLogger
       string strConfig = string.Empty;
       try
       {
-        strMask = mobjOWLLogger.owlMask.ToString();
-        strConfig = mobjOWLLogger.owlConfig.ToString();
+        strMask = mobjOWLLogger.owlMask.ToString("X");
+        strConfig = mobjOWLLogger.owlConfig.ToString("X");
 
         m_objOWLSetupGUI.High = mobjOWLLogger.Channels[0].CalibrationHigh;
         m_objOWLSetupGUI.Low = mobjOWLLogger.Channels[0].CalibrationLow;
