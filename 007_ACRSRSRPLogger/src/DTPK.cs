@@ -220,6 +220,7 @@ namespace ACR.SR_SRPLogger
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.TopMost = true;
             this.Load += new System.EventHandler(this.DTPK_Load);
+            this.Closed += new System.EventHandler(this.DTPK_Closed);
             this.ResumeLayout(false);
 
         }
@@ -397,6 +398,13 @@ namespace ACR.SR_SRPLogger
         {
             // Undoes block changes made while the dialog was open.
             lg.m_NumBlocks = LoggerOrgNumBlock;
+        }
+
+        private void DTPK_Closed(object sender, System.EventArgs e)
+        {
+            // Undoes block changes when the dialog closes without OK.
+            if (this.DialogResult != DialogResult.OK)
+                lg.m_NumBlocks = LoggerOrgNumBlock;
         }
 
         private void comboHour_SelectedIndexChanged(object sender, System.EventArgs e)
