@@ -69,7 +69,7 @@ namespace ACR.SR_SRPLogger {
                         //Sample rate has to be in one of the defined range
                         for (int ii = 0; ii < this.lg.m_FastSampleList.Length; ii++) {
                            if (this.lg.SampleRate < lg.m_FastSampleList[ii]) {
-                              this.lg.SampleRate = this.lg.m_FastSampleList[ii - 1];
+                              this.lg.SampleRate = this.lg.m_FastSampleList[ii > 0 ? ii - 1 : 0];
                               break;
                            }
                         }
@@ -87,9 +87,9 @@ namespace ACR.SR_SRPLogger {
                            CellRange range = this.LoggerStatus.GetCellRange(e.Row, 4, e.Row, 5);
                            range.Data = false;
                         }
-                        // The alarm was set to false just above, so this check is always false
-                        // here and the alarm checkbox is never cleared by this branch.
-                        if (this.lg.IsAlarmDialoutSupported && this.lg.LoggerAlarm.IsEnabled) {
+                        // The alarm was set to false just above, so the grid checkbox is tested
+                        // and cleared when it is still checked.
+                        if (this.lg.IsAlarmDialoutSupported && this.LoggerStatus.GetCellCheck(this.ROW_ALARM_CAP, 0) == CheckEnum.Checked) {
                            this.LoggerStatus.SetCellCheck(this.ROW_ALARM_CAP, 0, CheckEnum.Unchecked);
                         }
                      } else {
