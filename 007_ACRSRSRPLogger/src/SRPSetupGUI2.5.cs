@@ -27,9 +27,9 @@ namespace ACR.SR_SRPLogger
                         if (frmst.ShowDialog() == DialogResult.OK)
                         {
                             lg.TimeDelayStart = frmst.GetTime();
-                            // Writing through a two-column range puts the new start time in the
-                            // clicked cell and the cell to its right.
-                            CellRange cr = LoggerStatus.GetCellRange(e.Row, e.Col, e.Row, e.Col + 1);
+                            // Writing through a two-column range puts the new start time in both
+                            // start-time cells, columns 3 and 4.
+                            CellRange cr = LoggerStatus.GetCellRange(e.Row, 3, e.Row, 4);
                             cr.Data = lg.TimeDelayStart;
                         }
                     }
