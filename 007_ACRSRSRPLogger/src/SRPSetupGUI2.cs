@@ -125,6 +125,7 @@ namespace ACR.SR_SRPLogger
 						if(tmpd < 60) {
 							   LoggerStatus[ROW_INTERVAL_CONTENT, 4]  =string.Format("{0}  ",(int)tmpd);
 								Sample_Sec= (ushort)tmpd;
+								Sample_Min = 0;
 							tmpd = (long)tmpd;
 							tmpd = lg.SampleRate - tmpd;
 							tmpd*=1000;
