@@ -720,9 +720,9 @@ namespace ACR.SR_SRPLogger {
 						case 0: LoggerStatus[l,2] = "2400"; break;
 						case 1: LoggerStatus[l,2] = "4800"; break;
 						case 2: LoggerStatus[l,2] = "9600"; break;
-						case 3: LoggerStatus[l,2] = "11400"; break;
-						case 4: LoggerStatus[l,2] = "119200"; break;
-						case 5: LoggerStatus[l,2] = "22800"; break;
+						case 3: LoggerStatus[l,2] = "14400"; break;
+						case 4: LoggerStatus[l,2] = "19200"; break;
+						case 5: LoggerStatus[l,2] = "28800"; break;
 						case 6: LoggerStatus[l,2] = "38400"; break;
 						case 7: LoggerStatus[l,2] = "57600"; break;
 						case 8: 
