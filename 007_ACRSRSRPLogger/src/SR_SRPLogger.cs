@@ -2575,7 +2575,7 @@ namespace ACR.SR_SRPLogger
 				if (Preferences.PrefsSingleton.OpenDbConnection(ref cn))
 				{
 
-					objCommand.Connection = Preferences.PrefsSingleton.OpenConnection();
+					objCommand.Connection = cn;
 					objCommand.CommandText = "SELECT * FROM {0}  WHERE {1}.CC_CONFIGID = {2}" + " ORDER BY {1}.CC_ORDER ASC";
 					objCommand.CommandText = String.Format(objCommand.CommandText, "tbl_channelconfig",
 						"tbl_channelconfig", chConfigTypeNumber.ToString());
@@ -2636,7 +2636,7 @@ namespace ACR.SR_SRPLogger
 					bool bIsRange = srxChannel.RangeGainMapping.IsRange;
 					int mapping = srxChannel.RangeGainMapping.Mapping;
 
-					objCommand.Connection = Preferences.PrefsSingleton.OpenConnection();
+					objCommand.Connection = cn;
 					objCommand.CommandText = "SELECT * FROM {0}" +
 						"  WHERE {1}.CC_CONFIGID = {2}" +
 						" AND {1}.CC_SHUNT = {3}" +
@@ -2698,7 +2698,7 @@ namespace ACR.SR_SRPLogger
 				{
 					int type = srxChannel.RangeGainMapping.ChannelConfigurableTypeNumber;
 
-					objCommand.Connection = Preferences.PrefsSingleton.OpenConnection();
+					objCommand.Connection = cn;
 					objCommand.CommandText = "SELECT * FROM {0}" +
 						"  WHERE {1}.CC_CONFIGID = {2}"
 						+ " AND {1}.CC_ORDER = {3}";
@@ -2755,7 +2755,7 @@ namespace ACR.SR_SRPLogger
 				if (Preferences.PrefsSingleton.OpenDbConnection(ref cn))
 				{
 
-					objCommand.Connection = Preferences.PrefsSingleton.OpenConnection();
+					objCommand.Connection = cn;
 					objCommand.CommandText = "SELECT * FROM {0}" +
 						"  WHERE {1}.CH_ID = {2}";
 					objCommand.CommandText = String.Format(objCommand.CommandText,
@@ -4537,7 +4537,7 @@ namespace ACR.SR_SRPLogger
 				ParseStatusExSitu(ChannelSourceTypeKey.SR_SRP_ExSitu);
 				ResetNetworkBus();
 
-				if (result == BaseContactResultKey.ResponseFail)
+				if (result != BaseContactResultKey.ResponseSuccess)
 					return result;
 
 				// After the first successful full read, the channel set-ups are read again only
