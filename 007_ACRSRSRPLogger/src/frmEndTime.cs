@@ -239,8 +239,10 @@ namespace ACR.SR_SRPLogger
 			if(checkdatetimepiker < checkdatetime)
 				checkdatetimepiker = checkdatetime;
             // The picker range starts now and ends at now plus the full-memory duration. The shown
-            // value is the later of now and TimeDelayStart.
+            // value is the later of now and TimeDelayStart, limited to MaxDate.
             dateTimePickerTime.MaxDate=checkdatetime.AddSeconds(temp);
+			if(checkdatetimepiker > dateTimePickerTime.MaxDate)
+				checkdatetimepiker = dateTimePickerTime.MaxDate;
 			dateTimePickerTime.MinDate = checkdatetime;
 			dateTimePickerTime.Value=checkdatetimepiker;
 			UpdateLabels();
@@ -258,8 +260,8 @@ namespace ACR.SR_SRPLogger
             // the scroll bar range leave it unchanged.
             double num=totalSeconds.TotalSeconds*lg.NumberOfActiveChannels;
             num/=lg.SampleRate;
-			uint num2=(uint)num;
-			if(num>num2)
+			uint num2=(uint)(num/2048.0);
+			if(num>(double)num2*2048)
 				num2=(uint)(num/2048.0)+1;
 			else
 				num2=(uint)(num/2048.0);
