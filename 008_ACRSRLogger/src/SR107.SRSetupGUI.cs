@@ -46,7 +46,7 @@ namespace ACR.SRLogger
 					// channels to read.
 					if ( string.Equals(sbin.Substring(index,1), "1"))
 					{
-						m_objSmartReader.dblLow[index] = System.Convert.ToDouble(SmartReaderGrid.GetDataDisplay(nextRow,1));
+						m_objSmartReader[index].CalibrationLow = System.Convert.ToDouble(SmartReaderGrid.GetDataDisplay(nextRow,1));
 						m_objSmartReader[index].CalibrationMid = System.Convert.ToDouble(SmartReaderGrid.GetDataDisplay(nextRow,2));
 						m_objSmartReader[index].CalibrationHigh = System.Convert.ToDouble(SmartReaderGrid.GetDataDisplay(nextRow,3));
 
