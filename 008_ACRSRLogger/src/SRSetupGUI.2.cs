@@ -235,6 +235,7 @@ namespace ACR.SRLogger
 								if (m_objSmartReader[0].IsSpanning)
 								{
 									SmartReaderGrid.FocusRect=FocusRectEnum.Solid;
+									SmartReaderGrid.Cols[e.Col].ComboList="";
 								}
 								else 
 								{
@@ -260,6 +261,7 @@ namespace ACR.SRLogger
 								if(m_objSmartReader[1].IsSpanning)
 								{
 									SmartReaderGrid.FocusRect=FocusRectEnum.Solid;
+									SmartReaderGrid.Cols[e.Col].ComboList="";
 								}
 								else 
 								{
@@ -285,6 +287,7 @@ namespace ACR.SRLogger
 								if(m_objSmartReader[2].IsSpanning)
 								{
 									SmartReaderGrid.FocusRect=FocusRectEnum.Solid;
+									SmartReaderGrid.Cols[e.Col].ComboList="";
 								}
 								else 
 								{
@@ -310,6 +313,7 @@ namespace ACR.SRLogger
 								if(m_objSmartReader[3].IsSpanning)
 								{
 									SmartReaderGrid.FocusRect=FocusRectEnum.Solid;
+									SmartReaderGrid.Cols[e.Col].ComboList="";
 								}
 								else 
 								{
@@ -335,6 +339,7 @@ namespace ACR.SRLogger
 								if(m_objSmartReader[4].IsSpanning)
 								{
 									SmartReaderGrid.FocusRect=FocusRectEnum.Solid;
+									SmartReaderGrid.Cols[e.Col].ComboList="";
 								}
 								else 
 								{
@@ -360,6 +365,7 @@ namespace ACR.SRLogger
 								if(m_objSmartReader[5].IsSpanning)
 								{
 									SmartReaderGrid.FocusRect=FocusRectEnum.Solid;
+									SmartReaderGrid.Cols[e.Col].ComboList="";
 								}
 								else 
 								{
@@ -385,6 +391,7 @@ namespace ACR.SRLogger
 								if(m_objSmartReader[6].IsSpanning)
 								{
 									SmartReaderGrid.FocusRect=FocusRectEnum.Solid;
+									SmartReaderGrid.Cols[e.Col].ComboList="";
 								}
 								else 
 								{
@@ -410,6 +417,7 @@ namespace ACR.SRLogger
 								if(m_objSmartReader[7].IsSpanning)
 								{
 									SmartReaderGrid.FocusRect=FocusRectEnum.Solid;
+									SmartReaderGrid.Cols[e.Col].ComboList="";
 								}
 								else 
 								{
