@@ -137,7 +137,7 @@ namespace ACR.SRLogger
                             foreach (var b in strData
                                 .Where(b => (b >= 'A') && (b < '[') || (b >= 'a') && (b < '{')))
                             {
-                                strData = m_objSmartReader.Channels[intCnt].CalibrationLow.ToString("F4");
+                                strData = m_objSmartReader.Channels[intCnt].CalibrationMid.ToString("F4");
                                 break;
                             }
 
@@ -147,9 +147,9 @@ namespace ACR.SRLogger
                             {
                                 strNumber = m_objSmartReader.ValidateText(strData);
                                 if ((strNumber.Length > 0x1) && (strNumber.Substring(0x1, 0x1) == "-"))
-                                    strNumber = m_objSmartReader.Channels[intCnt].CalibrationLow.ToString("F4");
+                                    strNumber = m_objSmartReader.Channels[intCnt].CalibrationMid.ToString("F4");
                                 if ((strNumber == "-") | (strNumber == string.Empty))
-                                    strNumber = m_objSmartReader.Channels[intCnt].CalibrationLow.ToString("F4");
+                                    strNumber = m_objSmartReader.Channels[intCnt].CalibrationMid.ToString("F4");
                                 dblValue = Convert.ToDouble(strNumber);
                                 if (dblValue > 4.9609375)
                                     dblValue = 4.9609375;
@@ -176,7 +176,7 @@ namespace ACR.SRLogger
                             foreach (var b in strData
                                 .Where(b => (b >= 'A') && (b < '[') || (b >= 'a') && (b < '{')))
                             {
-                                strData = m_objSmartReader.Channels[intCnt].CalibrationLow.ToString("F4");
+                                strData = m_objSmartReader.Channels[intCnt].CalibrationHigh.ToString("F4");
                                 break;
                             }
 
@@ -186,9 +186,9 @@ namespace ACR.SRLogger
                             {
                                 strNumber = m_objSmartReader.ValidateText(strData);
                                 if ((strNumber.Length > 0x1) && (strNumber.Substring(0x1, 0x1) == "-"))
-                                    strNumber = m_objSmartReader.Channels[intCnt].CalibrationLow.ToString("F4");
+                                    strNumber = m_objSmartReader.Channels[intCnt].CalibrationHigh.ToString("F4");
                                 if ((strNumber == "-") | (strNumber == string.Empty))
-                                    strNumber = m_objSmartReader.Channels[intCnt].CalibrationLow.ToString("F4");
+                                    strNumber = m_objSmartReader.Channels[intCnt].CalibrationHigh.ToString("F4");
                                 dblValue = Convert.ToDouble(strNumber);
                                 if (dblValue > 4.9609375)
                                     dblValue = 4.9609375;
@@ -218,7 +218,7 @@ namespace ACR.SRLogger
                                 foreach (var b in strData
                                     .Where(b => (b >= 'A') && (b < '[') || (b >= 'a') && (b < '{')))
                                 {
-                                    strData = m_objSmartReader.Channels[intCnt].CalibrationLow.ToString();
+                                    strData = m_objSmartReader.Channels[intCnt].FactSpan.ToString();
                                     break;
                                 }
 
@@ -232,9 +232,9 @@ namespace ACR.SRLogger
                                     // catch instead of falling back.
                                     dblValue = Convert.ToDouble(strNumber);
                                     if ((strNumber.Length > 0x1) && (strNumber.Substring(0x1, 0x1) == "-"))
-                                        strNumber = m_objSmartReader.Channels[intCnt].CalibrationLow.ToString("F4");
+                                        strNumber = m_objSmartReader.Channels[intCnt].FactSpan.ToString("F4");
                                     if ((strNumber == "-") | (strNumber == string.Empty))
-                                        strNumber = m_objSmartReader.Channels[intCnt].CalibrationLow.ToString("F4");
+                                        strNumber = m_objSmartReader.Channels[intCnt].FactSpan.ToString("F4");
                                     // The span range is -32.0 to 31.75.
                                     if (dblValue > 31.75)
                                         dblValue = 31.75;
