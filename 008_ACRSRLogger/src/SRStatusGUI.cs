@@ -1970,7 +1970,8 @@ namespace ACR.SRLogger
 					e.X, 
 					e.Y);
 
-                this.m_objSmartReader.StatusGUIMouseClicked(ee);
+                if (e.Button == MouseButtons.Right)
+                    this.m_objSmartReader.StatusGUIMouseClicked(ee);
 
             }
             catch (Exception Exc)
@@ -2024,9 +2025,9 @@ namespace ACR.SRLogger
             int row2 = ((C1.Win.C1FlexGrid.C1FlexGrid)sender).MouseRow;
 
 
-			// This forwards the real button from e.Button, unlike MouseDown. A single click
-			// therefore reaches StatusGUIMouseClicked twice, once as Right and once with the
-			// actual button.
+			// This forwards the real button from e.Button, while MouseDown forwards only right
+			// clicks. A right click therefore reaches StatusGUIMouseClicked twice, once from
+			// each handler.
 			LoggerMouseClickArgs ee = new LoggerMouseClickArgs(
                 e.Button,
                 this.m_objSmartReader.LoggerName, 
