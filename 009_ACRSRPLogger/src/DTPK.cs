@@ -238,6 +238,7 @@ namespace ACR.SRPLogger
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.TopMost = true;
 			this.Load += new System.EventHandler(this.DTPK_Load);
+			this.Closed += new System.EventHandler(this.DTPK_Closed);
 			this.ResumeLayout(false);
 
 		}
@@ -358,6 +359,13 @@ namespace ACR.SRPLogger
 		private void btCancel_Click(object sender, System.EventArgs e)
 		{
 			lg.m_NumBlocks = LoggerOrgNumBlock;
+		}
+
+		private void DTPK_Closed(object sender, System.EventArgs e)
+		{
+			// Undoes block changes when the dialog closes without OK.
+			if(this.DialogResult != DialogResult.OK)
+				lg.m_NumBlocks = LoggerOrgNumBlock;
 		}
 
 		private void comboHour_SelectedIndexChanged(object sender, System.EventArgs e)
