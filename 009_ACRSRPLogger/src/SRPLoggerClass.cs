@@ -2560,7 +2560,7 @@ namespace ACR.SRPLogger
 						factorZero += hsb;
 						// The zero factor is stored offset by 32768, so a word of 32768 means a
 						// zero of 0 and 32700 means -68.
-						atemp.FactZero = factorZero - 32768;
+						atemp.FactZero = (int)factorZero - 32768;
 
 						lsb = (byte)in_buffer[162+(j*2)];
 						hsb = (byte)in_buffer[162+(j*2)+1];
