@@ -611,6 +611,7 @@ namespace ACR.SRPLogger
 							// For an interval from 1 s up to but not including 60 s, seconds and
 							// milliseconds are split, e.g. 1.5 s gives 1 s and 500 ms.
 							LoggerStatus[3, 4] = "0 ";
+							Sample_Min = 0;
 							LoggerStatus[3, 5] = string.Format("{0}  ", (int)sampleRate);
 							Sample_Sec = (ushort)sampleRate;
 							long halfSec = (long)sampleRate;
