@@ -263,8 +263,8 @@ namespace ACR.SRPLogger
 			double secs = span.TotalSeconds * lg.NumberOfActiveChannels;
 			secs /= lg.SampleRate;
 
-			uint Blocks = (uint)secs;
-			if(secs > Blocks) Blocks = (uint)(secs / 500) + 1;
+			uint Blocks = (uint)(secs / 500);
+			if(secs > (double)Blocks * 500) Blocks = (uint)(secs / 500) + 1;
 			else Blocks = (uint)(secs / 500);
 			Blocks *= 500;
 			// A result outside the slider range leaves the slider where it was, but the labels
