@@ -882,12 +882,12 @@ namespace ACR.PRIVONO.Calibration
 				foreach (Control oControl in this.Controls)
 				{
 					// Setting Text to "" raises each box's TextChanged, which re-runs
-					// CalculateEnablerCheck and leaves Calculate disabled. In 2-point mode this
-					// also blanks the hidden mid boxes.
+					// CalculateEnablerCheck and leaves Calculate disabled. In 2-point mode the
+					// hidden mid boxes are set to "0" instead, as radio3Point_CheckedChanged does.
 					if (oControl.GetType() == oTextBox.GetType())
 					{
 						oTextBox = (TextBox) oControl;
-						oTextBox.Text = "";
+						oTextBox.Text = (radio2Point.Checked && (oTextBox == textReferenceMid || oTextBox == textMeasuredMid)) ? "0" : "";
 					}
 					else if (oControl.GetType() == oComboBox.GetType())
 					{
