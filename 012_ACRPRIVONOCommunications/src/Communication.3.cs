@@ -394,7 +394,39 @@ namespace ACR.PRIVONO.Communications
 								// Show backup settings form, and force enable overwrite button
 								isForceBackupSettingsForm = true;
 							}
+						} else {
+							Preferences.PrefsSingleton.PromptMsg(
+								loggerM.XDriver.LocalName, 
+								"The data file belongs to a different logger! Select a different filename or overwrite.",
+								OutputKey.Normal
+							);
+
+							if (isShowMessage) {
+								MBox.Show(
+									"The data file belongs to a different logger! Select a different filename or overwrite.", 
+									loggerM.XDriver.LocalName, MessageBoxButtons.OK, MessageBoxIcon.Warning, false
+								);
+							}
+
+							// Show backup settings form, and force enable overwrite button
+							isForceBackupSettingsForm = true;
 						}
+					} else {
+						Preferences.PrefsSingleton.PromptMsg(
+							loggerM.XDriver.LocalName, 
+							"The data file holds more than one logger! Select a different filename or overwrite.",
+							OutputKey.Normal
+						);
+
+						if (isShowMessage) {
+							MBox.Show(
+								"The data file holds more than one logger! Select a different filename or overwrite.", 
+								loggerM.XDriver.LocalName, MessageBoxButtons.OK, MessageBoxIcon.Warning, false
+							);
+						}
+
+						// Show backup settings form, and force enable overwrite button
+						isForceBackupSettingsForm = true;
 					}
 
 				} else {
