@@ -75,7 +75,7 @@ namespace ACR.PRIVONO.Communications
 				// The insert ID and time are recorded only when one of these patterns appears
 				// after the first character. Any other USB event leaves the previous insert record
 				// unchanged.
-				string[] xUSBArray = new string[] { "USB\\\\VID_0403&PID_E540", "FTDIBUS\\\\VID_0403+PID_E541+" };
+				string[] xUSBArray = new string[] { "USB\\\\VID_0403&PID_E540", "USB\\\\VID_0403&PID_E541" };
 				for (int i = 0; i < xUSBArray.Length; i++)
 				{
 					if (argID.IndexOf(xUSBArray[i]) > 0)
