@@ -196,7 +196,7 @@ namespace ACR.PRIVONO.Communications {
 									// A new logger object and driver are built for each network
 									// address so each tree node keeps its own driver; connection
 									// and logger info are copied from the first driver instance.
-									for(int interval=0;interval<startInterval;interval++) {
+									for(int interval=0;interval<startInterval&&driverList<selectedPreferredList.Count;interval++) {
 										#region " Private "
 										mainConn=(MainConnection)threadedConnNode.Tag;
 										isCancelledRetries=mainConn.XDriver.XIsCancelledRetries;
