@@ -576,9 +576,13 @@ namespace ACR.PRIVONO.Communications
         {
             try
             {
-                // Close raises Closing. The flag is not cleared here, so after OK the handler
-                // still checks IsDirty and may ask again.
+                // Close raises Closing. The flag is cleared after a successful apply, so the
+                // handler only asks again when changes remain unapplied.
                 OkChanges();
+                if (myUserResponse == DialogResult.OK)
+                {
+                    PrepForEdit(false);
+                }
                 this.Close();
             }
             catch (Exception err)
