@@ -144,7 +144,7 @@ namespace ACR.PRIVONO.Communications
 					BackupStarted.DefaultValue = "Backup Started";
 					BackupStarted.ResourcedValue = BackupStarted.DefaultValue;
 					BackupStartFailure.NameValue = "msgBackupStartFailure";
-					BackupStartFailure.DefaultValue = "Backup Started";
+					BackupStartFailure.DefaultValue = "Backup Start Failure";
 					BackupStartFailure.ResourcedValue = BackupStartFailure.DefaultValue;
 					// The "zmsg" prefix is part of the key itself and must stay as written for the
 					// lookup to succeed.
