@@ -576,9 +576,8 @@ namespace ACR.PRIVONO.Communications
 
 			try
 			{
-				// The tree holds a single cloned root, so this loop looks at that root and, when
-				// loggers exist, at its direct children only. Ticks deeper than that do not enable
-				// Next.
+				// The tree holds a single cloned root, so this loop looks at that root and at its
+				// direct children only. Ticks deeper than that do not enable Next.
 				foreach(TreeNode l_TreeNode in treeDrivers.Nodes)
 				{
 					if (l_TreeNode.Checked == true)
@@ -589,7 +588,7 @@ namespace ACR.PRIVONO.Communications
 					else 
 					{
 						// if checking at logger level
-						if (m_IsLoggers == true && l_TreeNode.Nodes.Count > 0)
+						if (l_TreeNode.Nodes.Count > 0)
 						{
 							foreach(TreeNode l_SubTreeNode in l_TreeNode.Nodes)
 							{
