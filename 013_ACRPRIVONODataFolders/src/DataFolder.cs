@@ -2400,15 +2400,16 @@ namespace ACR.PRIVONO.DataFolders
       ///</summary>
       public Icon ImageRetriever(string path, IconDentist.FlaggedSHGI flaggedMode)
       {
-         // The blank icon is created first so a failed extraction still returns an icon of the
-         // requested size.
-         Icon ic16 = System.Drawing.Icon.FromHandle(ImageRetrieverPrep(flaggedMode).GetHicon());
+         // The blank icon is created only when the extraction throws, so a failed extraction
+         // still returns an icon of the requested size and no blank icon is left unused.
+         Icon ic16 = null;
          try
          {
             ic16 = IconDentist.IconExtractor(path, flaggedMode);
          }
          catch(Exception exc)
          {
+            ic16 = System.Drawing.Icon.FromHandle(ImageRetrieverPrep(flaggedMode).GetHicon());
             Preferences.PrefsSingleton.PromptErrorMsg(exc, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.MessageBox, true);
          }
 
