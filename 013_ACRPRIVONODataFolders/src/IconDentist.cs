@@ -36,6 +36,9 @@ namespace ACR.PRIVONO.DataFolders
 		// The signature of SHGetFileInfo 
 		[DllImport("Shell32.dll")]
 		private static extern IntPtr SHGetFileInfo(string pszPath, uint dwFileAttributes, out SHFILEINFO psfi, uint cbfileInfo, SHGFI uFlags);
+
+		[DllImport("User32.dll")]
+		private static extern bool DestroyIcon(IntPtr hIcon);
   
 		/// <summary>
 		/// Struct used by SHGetFileInfo function
@@ -50,8 +53,8 @@ namespace ACR.PRIVONO.DataFolders
 			/// Marshalled as ANSI strings to match the default character set of the SHGetFileInfo
 			/// import.
 			/// </summary>
-			[MarshalAs(UnmanagedType.LPStr)] public string szDisplayName;
-			[MarshalAs(UnmanagedType.LPStr)] public string szTypeName;
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)] public string szDisplayName;
+			[MarshalAs(UnmanagedType.ByValTStr, SizeConst = 80)] public string szTypeName;
 
 			/// <summary>
 			/// The bool argument is ignored; the constructor only exists so every field starts at
@@ -129,7 +132,8 @@ namespace ACR.PRIVONO.DataFolders
 				if(shinfo.hIcon!=IntPtr.Zero)
 				{
 					// Icon.FromHandle wraps the shell handle without taking ownership of it.
-					thisIcon = System.Drawing.Icon.FromHandle(shinfo.hIcon);
+					thisIcon = (Icon)System.Drawing.Icon.FromHandle(shinfo.hIcon).Clone();
+					DestroyIcon(shinfo.hIcon);
 				}
 			}
 			catch (Exception) {}
