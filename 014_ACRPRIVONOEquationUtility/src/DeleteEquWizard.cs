@@ -665,7 +665,7 @@ namespace ACR.PRIVONO.EquationUtility
 						{
 							EquationEntry eqentry = new EquationEntry ( ) ;
 							eqentry.logger = m_LgIndex ;
-							eqentry.channel = m_ChIndex ;
+							eqentry.channel = 0 ;
 							eqentry.equnumber = eqinfo.EqnNumber ; 
 							eqentry.equGUID = eqinfo.EqnGUID ;
 							eqentry.description = eqinfo.EqnDescription ;
