@@ -1009,12 +1009,12 @@ namespace ACR.PRIVONO.EquationUtility
             var strGUID = "";
             while (pos < equinfo.EqnSource.Length && pos >= 0)
             {
-                // The mixed-case token is searched first; the upper-case form is used only when no
-                // mixed-case token remains after pos.
+                // Both token forms are searched; whichever occurs first after pos is used.
                 index = equinfo.EqnSource.IndexOf("Eqn(", pos, equinfo.EqnSource.Length - pos);
-                if (index < 0)
+                var indexUpper = equinfo.EqnSource.IndexOf("EQN(", pos, equinfo.EqnSource.Length - pos);
+                if (index < 0 || (indexUpper >= 0 && indexUpper < index))
                 {
-                    index = equinfo.EqnSource.IndexOf("EQN(", pos, equinfo.EqnSource.Length - pos);
+                    index = indexUpper;
                 }
 
                 pos = index;
@@ -1155,8 +1155,6 @@ namespace ACR.PRIVONO.EquationUtility
                 if (!equFound)
                 {
                     // Add the equation details
-                    equinfo.EqnSource = equinfo.EqnSource.Replace("'", "''");
-                    equinfo.EqnDescription = equinfo.EqnDescription.Replace("'", "''");
                     prefComm.Parameters.Clear();
                     prefComm.CommandText = "INSERT INTO tbl_equlist (EQULIST_ID,EQULIST_FACTORY,EQULIST_DESC,EQULIST_SOURCE,EQULIST_UNIT,EQULIST_RES) VALUES (?,?,?,?,?,?)";
                     prefComm.Parameters.AddWithValue("@id", equinfo.EqnGUID ?? "");
