@@ -1203,7 +1203,7 @@ namespace ACR.PRIVONO.EquationUtility
 				{
 					System.Collections.ArrayList listEqus=new ArrayList();
 					listEqus = Preferences.PrefsSingleton.GetEquationList(
-						(int) m_LgIndex, 0);
+						(int) m_ChangeLgIndex, 0);
 
 					for (int i=0;i<listEqus.Count;i++)
 					{
@@ -1791,8 +1791,8 @@ namespace ACR.PRIVONO.EquationUtility
 
 				comboChannel.Items.Clear();
 				comboEquations.Items.Clear();
-				comboChangeChannel.Items.Clear();
 				comboChangeLogger.SelectedIndex = comboLogger.SelectedIndex;
+				comboChangeChannel.Items.Clear();
 				// Same +1 offset as in LoadLogger: combo index 0 is m_lglist[1].
 				StruLoggerSubGroupInfo sgi = (StruLoggerSubGroupInfo) m_lglist[comboLogger.SelectedIndex + 1];
 				m_LgIndex = (ushort) sgi.SubGroup_Resolution_ID;
