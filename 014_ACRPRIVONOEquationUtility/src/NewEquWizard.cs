@@ -1641,7 +1641,7 @@ namespace ACR.PRIVONO.EquationUtility
 				            "\r\nEqn(\"" + m_BasedEquationInfo.EqnGUID + "\", ANSWER0)\r\nIf ANSWER0<1 Then ANSWER0=1\r\n";
 				// The coefficients are written in the order b, c, a. The result is converted from
 				// Kelvin to Celsius by the trailing −273.15.
-				sEquation += "ANSWER0=Math.Log(ANSWER0)\r\n" + String.Format("ANSWER0=1/(({0})+ ({1}) *ANSWER0+({2})*ANSWER0*ANSWER0*ANSWER0)-273.15\r\n", b, c, a);
+				sEquation += "ANSWER0=Math.Log(ANSWER0)\r\n" + String.Format(CultureInfo.InvariantCulture, "ANSWER0=1/(({0})+ ({1}) *ANSWER0+({2})*ANSWER0*ANSWER0*ANSWER0)-273.15\r\n", b, c, a);
 				textTestResult.Text = sEquation;
 				return true;
 			}
@@ -2438,6 +2438,7 @@ namespace ACR.PRIVONO.EquationUtility
 				this.radioChannelEng.Enabled = false;
 				this.radioRawValue.Enabled = false;
 				this.radioRawValue.Checked = true;
+				this.cmdNext.Enabled = false;
 				return;
 			}
 			else
