@@ -1404,7 +1404,7 @@ namespace ACR.PRIVONO.EquationUtility
 				{
 					tempEqIndex = strparse1.IndexOf((string)EqnArray[i],0,strparse1.Length);
 					if(tempEqIndex<0)
-						break;
+						continue;
 					// Replace swaps every copy of the call text, so a call repeated in the body
 					// ends up using the first variable index.
 					strparse1  = strparse1.Replace((string)EqnArray[i],string.Format("EQUVARIABLE{0}",i));
@@ -1602,7 +1602,7 @@ namespace ACR.PRIVONO.EquationUtility
 							if(numberIndex>3)
 								return false;
 							value = equnew.Substring(tempindex,numberIndex);
-							tempIndexTail = tempindex+numberIndex;
+							tempIndexTail = tempindex+numberIndex-1;
 						}
 						resNumber= Convert.ToInt32(value);
 						// Numbers of 300 and above refer to the same equation 300 lower. Example:
@@ -3177,6 +3177,7 @@ namespace ACR.PRIVONO.EquationUtility
 						{
 							FinalEquationElementPair pair=((FinalEquationElementPair)FinalEquationList[0]);
 							StruEquationInfo newequ = pair.NewEquation;
+							newequ.EqnSource = pair.NewSourceCodeIntact;
 							// New-unit path: the unit gets the number reserved when the file was
 							// loaded and a single subunit 1. The stored subunit keeps scale 1 and
 							// offset 0, while the equation takes scale and offset from the text
@@ -3232,6 +3233,7 @@ namespace ACR.PRIVONO.EquationUtility
 									{
 										StruEquationInfo aEqu = ((FinalEquationElementPair)FinalEquationList[m_CurEquationPair]).NewEquation;
 										aEqu.EqnSource = newsource;
+										newequ.EqnSource = newsource;
 										((FinalEquationElementPair)FinalEquationList[m_CurEquationPair]).NewEquation = aEqu;
 									}
 									else
@@ -3619,7 +3621,7 @@ namespace ACR.PRIVONO.EquationUtility
 
 
 							// go through m_TemporaryReserveEquList again, adding all equation numbers already generated
-							for(int i=0;i<this.FinalEquationList.Count-1;i++)
+							for(int i=0;i<this.FinalEquationList.Count;i++)
 							{
 								// Numbers already handed to other ImportAsNew rows on the same
 								// channel are counted as taken, so two imported rows never get the
