@@ -220,12 +220,12 @@ namespace ACR.PRIVONO.Graph
                     }
                 }
                 this.peGraph.PeAnnotation.Line.XAxis[labelIndex] = sections[i, 1] + 1.0;
-                // The end label is written when all sections are labelled, or for the array's
-                // final row.
-                if (labelAllSections || (i == ((sectionTimes.Length / 2) - 1)))
+                // The end label is written when all sections are labelled, or for the last
+                // section before the array's end or a -1 terminator.
+                if (labelAllSections || (i == ((sectionTimes.Length / 2) - 1)) || (sections[i + 1, 0] == -1.0))
                 {
                     int endPadding = 5;
-                    if (i == ((sectionTimes.Length / 2) - 1))
+                    if ((i == ((sectionTimes.Length / 2) - 1)) || (sections[i + 1, 0] == -1.0))
                     {
                         endPadding = labelWidth + 5;
                     }
