@@ -292,8 +292,8 @@ namespace ACR.PRIVONO.Graph
                                 if (currentIndex == 0)   // starting at the first position of the x axis
                                 {
                                     // reset tmp array for gap detection
-                                    xAxisBounds[gapIndex, 0] = -1;
-                                    xAxisBounds[gapIndex, 1] = -1;
+                                    xAxisBounds[0, 0] = -1;
+                                    xAxisBounds[0, 1] = -1;
                                 }
                                 break;
                             }
@@ -599,10 +599,13 @@ namespace ACR.PRIVONO.Graph
                 // check if comment pertain to a visible channel
                 if (myDoc.Graph.GetComment(commentNum, ref aComment))
                 {
-                    // Text is copied back for every comment. For data tags this includes the
+                    // Text is copied back for graph comments and comments on shown channels; a
+                    // hidden channel's slot holds no text of its own. For data tags this includes the
                     // generated date and value, which the next ApplyDocumentComments strips back
                     // to the last '|'.
-                    aComment.Text = peGraph.PeAnnotation.Graph.Text[commentNum];
+                    if (aComment.Type == CommentTypeKey.GRAPH
+                        || myDoc.Logger[aComment.LoggerNumber].Channel[aComment.ChannelNumber].Show)
+                        aComment.Text = peGraph.PeAnnotation.Graph.Text[commentNum];
                     // Only graph-type comments take their coordinates back. Other types hold a
                     // remapped graph X and a Y read from the data, which differ from the stored
                     // document values.
