@@ -715,10 +715,10 @@ namespace ACR.PRIVONO.Graph
                     // The names are fixed text by position; the n-th name sits over the values of
                     // IR[n] whether or not that column matched.
                     dataStringBuilder.Append( ColumnSeparator + "Temp(°F)" );
-                    dataStringBuilder.Append( ColumnSeparator + "RH(%)" );
                     dataStringBuilder.Append( ColumnSeparator + "Pressure(PSI)" );
+                    dataStringBuilder.Append( ColumnSeparator + "Valve(%)" );
                     dataStringBuilder.Append( ColumnSeparator + "Valve(Vdc)" );
-                    dataStringBuilder.Append( ColumnSeparator + "Valve(mA)" );
+                    dataStringBuilder.Append( ColumnSeparator + "Current(A)" );
                     dataStringBuilder.Append( ColumnSeparator + "Amps" );
                     dataStringBuilder.Append( ColumnSeparator + "KW" );
                     dataStringBuilder.Append("\r\n");
@@ -832,10 +832,10 @@ namespace ACR.PRIVONO.Graph
                     // set channel NAME
                     dataStringBuilder.Append( "Time" );
                     dataStringBuilder.Append( ColumnSeparator + "Temp(°F)" );
-                    dataStringBuilder.Append( ColumnSeparator + "RH(%)" );
                     dataStringBuilder.Append( ColumnSeparator + "Pressure(PSI)" );
+                    dataStringBuilder.Append( ColumnSeparator + "Valve(%)" );
                     dataStringBuilder.Append( ColumnSeparator + "Valve(Vdc)" );
-                    dataStringBuilder.Append( ColumnSeparator + "Valve(mA)" );
+                    dataStringBuilder.Append( ColumnSeparator + "Current(A)" );
                     dataStringBuilder.Append( ColumnSeparator + "Amps" );
                     dataStringBuilder.Append( ColumnSeparator + "KW" );
                     dataStringBuilder.Append("\r\n");
