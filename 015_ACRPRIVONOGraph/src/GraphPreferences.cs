@@ -475,6 +475,8 @@ namespace ACR.PRIVONO.Graph
 									EquationDescriptionList += string.Format("{0}  [{1}]", myEqnInfo.EqnDescription, myEqnInfo.EqnNumber);
 								}
 							}
+							EquationNumberList = EquationNumberList.TrimEnd('|');
+							EquationDescriptionList = EquationDescriptionList.TrimEnd('|');
 						}
 						else
 						{
