@@ -132,11 +132,11 @@ namespace ACR.PRIVONO.LegacyFiles
 
 					//	Open the file and import the logger header
 					
-					lloBR = new BinaryReader(File.OpenRead(llFN));
+					lloBR = new BinaryReader(File.OpenRead(llFN), Encoding.GetEncoding("iso-8859-1"));
 
 					llHeader.Version					= lloBR.ReadInt16();
-					// ReadChars decodes using the reader's default UTF-8 encoding, so a non-ASCII
-					// byte can consume more or less than one byte per char.
+					// ReadChars decodes using the reader's single-byte encoding, so each char
+					// consumes exactly one byte.
 					llHeader.Password					= new StringBuilder().Append(lloBR.ReadChars(10)).ToString();
 					
 					llHeader.Rights						= lloBR.ReadByte();
