@@ -139,10 +139,10 @@ namespace ACR.PRIVONO.Sites
 														   .GetOrdinal( argFields[4] ) );
 							rInfo.IsFlagged = dbReader.GetBoolean( dbReader
 																   .GetOrdinal( argFields[5] ) );
-							rInfo.AppInfo = dbReader.GetString( dbReader
-																.GetOrdinal( argFields[6] ) );
-							rInfo.DeviceInfo = dbReader.GetString( dbReader
-																   .GetOrdinal( argFields[7] ) );
+							rInfo.AppInfo = dbReader.GetValue( dbReader
+																.GetOrdinal( argFields[6] ) ).ToString();
+							rInfo.DeviceInfo = dbReader.GetValue( dbReader
+																   .GetOrdinal( argFields[7] ) ).ToString();
 
 							// Skip empty structures
 							if ( rInfo.NameFromUser != null &&
@@ -313,8 +313,13 @@ namespace ACR.PRIVONO.Sites
 						// Matches the sorted and unsorted lists to get
 						// the related structures
 						if ( currentX.ToUpper() == currentY.NameFromUser.ToUpper() ) {
+							int sortedCount = sortedList.Count;
+							// Adds the current structure if the list is empty
+							if ( sortedCount == 0 ) {
+								sortedList.Add( currentY );
+							}
 							// Iterates through the lists from the end
-							for ( int m = sortedList.Count - 1; m >= 0; --m )  {
+							for ( int m = sortedCount - 1; m >= 0; --m )  {
 								SConnection nextY = (SConnection)sortedList[m];
 
 								// Matches the name of the driver and
@@ -1568,7 +1573,7 @@ namespace ACR.PRIVONO.Sites
 				NodeSearcher( ref isFound, xmlDoc.ChildNodes[0], 0, PreferredLoggersTag );
 				if ( !isFound && connType.Length > 1 ) {
 					string newNode = GetPreferredXmlString();
-					NodeInserter( xmlDoc, newNode, connType, true );
+					NodeAppender( xmlDoc, newNode );
 				}
 
 				ArrayList list = new ArrayList();
@@ -1582,6 +1587,30 @@ namespace ACR.PRIVONO.Sites
 							System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name,
 							OutputKey.SiteSide, true, false );
 			}
+		}
+		/// <summary>
+		/// NodeAppender - inserts the node string before the NetworkList nodes
+		/// (else at the end) of the root without saving it to the database defaults
+		/// </summary>
+		/// <param name="xmlDoc">Xml document to append to</param>
+		/// <param name="nodeString">string of the XmlNode to append</param>
+		private void NodeAppender( XmlDocument xmlDoc, string nodeString )
+		{
+			XmlDocument nodeDoc = new XmlDocument();
+			nodeDoc.LoadXml( "<JUSTAFAKETAGNAME>" + nodeString + "</JUSTAFAKETAGNAME>" );
+			XmlNode newNode = xmlDoc.ImportNode( nodeDoc.DocumentElement.FirstChild, true );
+			// Clear hidden preferred loggers
+			if ( newNode.InnerText == "000000" ) {
+				newNode.InnerText = "";
+			}
+			XmlNode rootNode = xmlDoc.ChildNodes[0];
+			foreach ( XmlNode currentNode in rootNode.ChildNodes ) {
+				if ( currentNode.Name.ToUpper().StartsWith( "NetworkList".ToUpper() ) ) {
+					rootNode.InsertBefore( newNode, currentNode );
+					return;
+				}
+			}
+			rootNode.AppendChild( newNode );
 		}
 		/// <summary>
 		/// SetScanOptionsSettingEdit - Sets the APP OUT database for scan options setting
@@ -1600,7 +1629,7 @@ namespace ACR.PRIVONO.Sites
 				NodeSearcher( ref isFound, xmlDoc.ChildNodes[0], 0, ScanOptionsSettingTag );
 				if ( !isFound && connType.Length > 1 ) {
 					string newNode = GetScanOptionsSettingXmlString();
-					NodeInserter( xmlDoc, newNode, connType, true );
+					NodeAppender( xmlDoc, newNode );
 				}
 
 				ArrayList list = new ArrayList();
@@ -2313,8 +2342,9 @@ namespace ACR.PRIVONO.Sites
 							for ( int i = 0; i < valueStrings.Length; ++i ) {
 								if ( i < argOrds.Length ) {
 									valueStrings[i] = dbReader
-													  .GetString( dbReader
-																  .GetOrdinal( argOrds[i] ) );
+													  .GetValue( dbReader
+																  .GetOrdinal( argOrds[i] ) )
+													  .ToString();
 									// Checks for null since can happen with unique connections
 									if ( valueStrings[i] == null ) {
 										valueStrings[i] = "";
@@ -3491,8 +3521,9 @@ namespace ACR.PRIVONO.Sites
 							for ( int i = 0; i <= valueStrings.GetUpperBound(0); ++i ) {
 								if ( (i + 2) <= argFields.GetUpperBound(0) ) {
 									valueStrings[i] = dbReader
-													  .GetString( dbReader
-																  .GetOrdinal( argFields[i + 2] ) );
+													  .GetValue( dbReader
+																  .GetOrdinal( argFields[i + 2] ) )
+													  .ToString();
 									// Checks for null since can happen with unique connections
 									if ( valueStrings[i] == null ) {
 										valueStrings[i] = "";
@@ -3561,8 +3592,9 @@ namespace ACR.PRIVONO.Sites
 							for ( int i = 0; i <= valueStrings.GetUpperBound(0); ++i ) {
 								if ( (i + 3) <= argFields.GetUpperBound(0) ) {
 									valueStrings[i] = dbReader
-													  .GetString( dbReader
-																  .GetOrdinal( argFields[i + 3] ) );
+													  .GetValue( dbReader
+																  .GetOrdinal( argFields[i + 3] ) )
+													  .ToString();
 									// Checks for null since can happen with unique connections
 									if ( valueStrings[i] == null ) {
 										valueStrings[i] = "";
