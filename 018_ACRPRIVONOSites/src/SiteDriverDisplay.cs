@@ -546,7 +546,7 @@ namespace ACR.PRIVONO.Sites
 					// Control value is edited together in one dialog, not just the clicked row.
 					if (wiRow.Control >= 10)
 					{
-						for (int rowCount = 0; rowCount < fgTemp.Rows.Count; rowCount++)
+						for (int rowCount = 1; rowCount < fgTemp.Rows.Count; rowCount++)
 						{
 							element = (EntryInfo)fgTemp.Rows[rowCount].UserData;
 							if (element.Control == wiRow.Control)
@@ -616,7 +616,7 @@ namespace ACR.PRIVONO.Sites
 								int listCount = 0;
 								bool match = true;
 
-								for (int rowCount = 0; rowCount < fgTemp.Rows.Count; rowCount++)
+								for (int rowCount = 1; rowCount < fgTemp.Rows.Count; rowCount++)
 								{
 									gridInfo = (EntryInfo)fgTemp.Rows[rowCount].UserData;
 									match = true;
