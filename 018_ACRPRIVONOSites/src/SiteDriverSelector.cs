@@ -380,8 +380,8 @@ namespace ACR.PRIVONO.Sites
                 ArrayList connectionDriverList = new ArrayList();
                 ArrayList loggerDriverList = new ArrayList();
                 LoadGridInfo(ref connectionDriverList, ref loggerDriverList);
-                // LoggerDriverHolders stays null when no logger entries were found; the methods
-                // that walk it assume it was set here.
+                // LoggerDriverHolders stays null when no logger entries were found; GetSelectedDrivers
+                // allows for that, the other methods that walk it run only from holder events.
                 if (loggerDriverList != null && loggerDriverList.Count > 0)
                 {
                     LoadLoggerDriverInfo(loggerDriverList);
@@ -1132,6 +1132,7 @@ namespace ACR.PRIVONO.Sites
 		{
 			try
 			{
+                if (this.LoggerDriverHolders == null) return;
                 for (int i = this.LoggerDriverHolders.Length; i > 0; i--)
 				{
 					foreach (SiteDriverHolder holder in this.LoggerDriverHolders)
