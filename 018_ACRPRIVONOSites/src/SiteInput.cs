@@ -1011,7 +1011,7 @@ namespace ACR.PRIVONO.Sites
 					}
 					ToggleLeftRightPictures();
 				}
-				else if(!toggleLeft)
+				else if(!toggleLeft && listRight.Items.Count < (int)listRight.Tag)
 				{
 					bool includeInAvailableList = false;
 					string itemToAdd = "";
