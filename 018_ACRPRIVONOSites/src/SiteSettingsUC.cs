@@ -197,7 +197,11 @@ namespace ACR.PRIVONO.Sites
 					// The stored device XML is flattened into one list from all non-text children
 					// of its root. Each default device section below is then matched against that
 					// whole list.
-					docCurrent.LoadXml(parts[1]);
+					docCurrent = new System.Xml.XmlDocument();
+					if (parts[1].Length > 0)
+					{
+						docCurrent.LoadXml(parts[1]);
+					}
 					arlRaw = new System.Collections.ArrayList();
 					if (docCurrent.ChildNodes.Count > 0
 						&& docCurrent.ChildNodes.Item(0).NodeType == System.Xml.XmlNodeType.Element)
