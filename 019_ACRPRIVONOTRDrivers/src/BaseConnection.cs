@@ -89,7 +89,10 @@ namespace ACR.PRIVONO.TRDrivers
                 }
                 finally
                 {
-                    Monitor.Exit(this.TimedLockItem);
+                    if (isLocked)
+                    {
+                        Monitor.Exit(this.TimedLockItem);
+                    }
                 }
             }
         }
@@ -117,7 +120,10 @@ namespace ACR.PRIVONO.TRDrivers
                 }
                 finally
                 {
-                    Monitor.Exit(this.TimedLockItem);
+                    if (isLocked)
+                    {
+                        Monitor.Exit(this.TimedLockItem);
+                    }
                 }
             }
         }
@@ -141,7 +147,10 @@ namespace ACR.PRIVONO.TRDrivers
                 }
                 finally
                 {
-                    Monitor.Exit(this.TimedLockItem);
+                    if (isLocked)
+                    {
+                        Monitor.Exit(this.TimedLockItem);
+                    }
                 }
             }
         }
@@ -165,7 +174,10 @@ namespace ACR.PRIVONO.TRDrivers
                 }
                 finally
                 {
-                    Monitor.Exit(this.TimedLockItem);
+                    if (isLocked)
+                    {
+                        Monitor.Exit(this.TimedLockItem);
+                    }
                 }
             }
         }
@@ -189,7 +201,10 @@ namespace ACR.PRIVONO.TRDrivers
                 }
                 finally
                 {
-                    Monitor.Exit(this.TimedLockItem);
+                    if (isLocked)
+                    {
+                        Monitor.Exit(this.TimedLockItem);
+                    }
                 }
             }
         }
@@ -213,7 +228,10 @@ namespace ACR.PRIVONO.TRDrivers
                 }
                 finally
                 {
-                    Monitor.Exit(this.TimedLockItem);
+                    if (isLocked)
+                    {
+                        Monitor.Exit(this.TimedLockItem);
+                    }
                 }
             }
         }
