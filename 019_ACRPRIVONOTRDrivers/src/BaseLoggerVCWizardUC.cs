@@ -695,38 +695,32 @@ namespace ACR.PRIVONO.TRDrivers
             control.Visible = false;
           }
         }
-        // Back starts disabled on every step change.
+        // Back starts disabled on every step change; each step after the intro enables it again.
         buttonBack.Enabled = false;
 
         switch(m_WizardStep)
         {
           case VChannelWizardFormStep.IntroStep:
             groupIntro.Visible  = false;
-            SetSourceStep(true);
             break;
           case VChannelWizardFormStep.SourceStep:
             groupSource.Visible  = false;
-            SetListStep(true);
+            buttonBack.Enabled = true;
             break;
           case VChannelWizardFormStep.ListStep:
             groupList.Visible  = false;
-            if(this.GetIsEditMode() == true)
-            {
-              SetEditStep(true);
-            }
-            else
-            {
-              SetConfirmStep(true);
-            }
+            buttonBack.Enabled = true;
             break;
           case VChannelWizardFormStep.EditStep:
-            SetConfirmStep(true);
+            buttonBack.Enabled = true;
             break;
           case VChannelWizardFormStep.ConfirmStep:
             groupConfirm.Visible = false;
+            buttonBack.Enabled = true;
             break;
           case VChannelWizardFormStep.CompleteStep:
             groupConfirm.Visible = false;
+            buttonBack.Enabled = true;
             break;
         }
       }
