@@ -282,14 +282,19 @@ namespace ACR.PRIVONO.TRFileFrames
                     highadr = (ushort)0xFFF;
                 }
 
+                ushort mask2 = (ushort)(raw_value & 0xF000); //save the high four bits
+
+                if (IsConfigChannel)
+                {
+                    lowadr = (ushort)((lowadr & 0x0FFF) | mask2);
+                    highadr = (ushort)((highadr & 0x0FFF) | mask2);
+                }
+
                 Logger.recursiveEquCalls.Clear();
                 Calculate(ch_index, lowadr, tempComp, ref vmin);
 
                 Logger.recursiveEquCalls.Clear();
                 retValue = Calculate(ch_index, highadr, tempComp, ref vmax);
-
-
-                ushort mask2 = (ushort)(raw_value & 0xF000); //save the high four bits
 
                 if (retValue == true)
                 {
@@ -310,7 +315,7 @@ namespace ACR.PRIVONO.TRFileFrames
                     }
                     else if (vmax == vmin)
                     {
-                        raw_value = 0;
+                        raw_value = IsConfigChannel ? mask2 : (ushort)0;
                         return true;
                     }
                     else
