@@ -599,8 +599,12 @@ namespace ACR.PRIVONO.TRFileFrames
                 for (int channelIndex = 0; channelIndex < Logger[loggerIndex].NumberOfChannels; channelIndex++)
                 {
                     // Requires DistributeChannelsInAxes to have run first. An unassigned channel
-                    // (-1) would index out of range here.
+                    // (-1) is skipped.
                     int cAxis = Logger[loggerIndex].Channel[channelIndex].GetAxisNumber();
+                    if (cAxis < 0 || cAxis >= Graph.GetNumberOfAxes())
+                    {
+                        continue;
+                    }
                     Graph.GraphAxis[cAxis].AxisSubUnitNumber = Logger[loggerIndex].Channel[channelIndex].SubUnitNumber;
                     Graph.GraphAxis[cAxis].AxisPrecision = Logger[loggerIndex].Channel[channelIndex].Precision;
                     Graph.GraphAxis[cAxis].AxisSubUnitSymbol = Logger[loggerIndex].Channel[channelIndex].SubUnitSymbol;
@@ -617,6 +621,13 @@ namespace ACR.PRIVONO.TRFileFrames
         {
             //Distribute Channels per Unit
             int subset = 0;
+            for (int loggerIndex = 0; loggerIndex < numberOfLoggers; loggerIndex++)
+            {
+                for (int channelIndex = 0; channelIndex < Logger[loggerIndex].NumberOfChannels; channelIndex++)
+                {
+                    Logger[loggerIndex].Channel[channelIndex].SetAxisNumber(-1);
+                }
+            }
             for (int axisIndex = 0; axisIndex < Graph.GetNumberOfAxes(); axisIndex++)
             {
                 for (int loggerIndex = 0; loggerIndex < numberOfLoggers; loggerIndex++)
@@ -3772,9 +3783,19 @@ namespace ACR.PRIVONO.TRFileFrames
                             pValue = pValue.Trim();
                             int exLogger = ((int)extraRow["EXTRA_LOGGER"]);
                             int exChan = ((int)extraRow["EXTRA_CHANNEL"]);
-                            // EXTRA_LOGGER is the logger's position in this file and is used
-                            // directly as the index into Logger.
-                            if (exLogger < numRowsAllotted && exLogger >= 0)
+                            int exMapped = -1;
+                            for (int extraMap = 0; extraMap < remapArray.Count; extraMap++)
+                            {
+                                if (((struRemaped)remapArray[extraMap]).original == exLogger)
+                                {
+                                    exMapped = ((struRemaped)remapArray[extraMap]).remaped;
+                                    break;
+                                }
+                            }
+                            exLogger = exMapped;
+                            // EXTRA_LOGGER is the logger's position in this file and is mapped
+                            // to the logger's index in Logger.
+                            if (exLogger >= 0)
                             {
                                 if (exChan == -1)
                                 {
