@@ -1096,6 +1096,7 @@ namespace ACR.PRIVONO.TRFileFrames
                         ClearExtraProperties();
                         ClearData();
                         Channel = null;
+                        m_NumberOfChannels = 0;
                     }
                 }
                 else if (Method == ParseOptionsKey.LoadExtra)
@@ -1256,6 +1257,14 @@ namespace ACR.PRIVONO.TRFileFrames
                                 Channel[StrucParse.pChannelIndex].ChannelEnabled = Channel[StrucParse.pChannelIndex].Show;
                             }
                         }
+                        else
+                        {
+                            StrucParse.pChannelIndex = GetChannelIndexByNumber(StrucParse.pChannelNumber);
+                            if (StrucParse.pChannelIndex < 0)
+                            {
+                                StrucParse.pChannelEnabled = false;
+                            }
+                        }
                     }
                     else if (myNode.Name == "Description")
                     {
@@ -1380,7 +1389,7 @@ namespace ACR.PRIVONO.TRFileFrames
 
                     // This recursion continues the same depth-first walk. The first child that
                     // fails stops its siblings and propagates false.
-                    if (myNode.HasChildNodes)
+                    if (myNode != null && myNode.HasChildNodes)
                     {
                         for (int l = 0; l < myNode.ChildNodes.Count; l++)
                         {
