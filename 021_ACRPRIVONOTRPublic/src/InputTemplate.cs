@@ -43,7 +43,7 @@ namespace ACR.PRIVONO.TRPublic
                 this.Text = Preferences.RM.GetString("NewInputBox", Preferences.CI);
                 this.textBox1.MaxLength = 30;
                 this.button1.Enabled = false;
-                this.strTemplates = BaseTemplateList.Split(new char[] { '|' });
+                this.strTemplates = (BaseTemplateList.Length > 0) ? BaseTemplateList.Split(new char[] { '|' }) : new string[0];
                 // Combo item k comes from triple k, so its id sits at strTemplates[k * 3].
                 // SelectedBaseTemplate relies on this mapping.
                 for (int i = 0; i < this.strTemplates.Length; i += 3)
