@@ -213,7 +213,10 @@ namespace ACR.PRIVONO.TRPublic
                 // marshalling path, because the nested call on the UI thread does its own off/on
                 // pairing.
                 iswindowadded = true;
-                Preferences.PrefsSingleton.RealtimeTopMostOff();
+                if (Preferences.PrefsSingleton != null)
+                {
+                    Preferences.PrefsSingleton.RealtimeTopMostOff();
+                }
                 // A null Owner lets Windows Forms pick the owner window itself.
                 Result = MessageBox.Show(this.Owner, this.Text, this.Caption, this.Buttons, 
                     this.Icon, this.DefaultButton);
@@ -221,12 +224,15 @@ namespace ACR.PRIVONO.TRPublic
 
             catch (Exception exc)
             {
-                Preferences.PrefsSingleton.PromptErrorMsg(exc, MethodInfo.GetCurrentMethod().Name,
-                        MethodInfo.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
+                if (Preferences.PrefsSingleton != null)
+                {
+                    Preferences.PrefsSingleton.PromptErrorMsg(exc, MethodInfo.GetCurrentMethod().Name,
+                            MethodInfo.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
+                }
             }
             finally
             {
-                if (iswindowadded)
+                if (iswindowadded && (Preferences.PrefsSingleton != null))
                 {
                     Preferences.PrefsSingleton.RealtimeTopMostOn();
                 }
