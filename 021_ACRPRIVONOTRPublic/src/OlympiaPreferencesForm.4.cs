@@ -491,9 +491,9 @@ namespace ACR.PRIVONO.TRPublic
 				UnitsSubUnitsList.Add(new CUnit(myNewUnit, false, new ArrayList()));
 				this.comboUnits.Items.Add(myNewUnit.UnitDescription);
 				CUnit.CSubUnit new_sub_unit = new CUnit.CSubUnit(myNewSubUnit);
-				// Takes the last combo index as the new entry's index. This assumes
-				// UnitsSubUnitsList and the combo grew together.
-				CUnit unit = (CUnit)UnitsSubUnitsList[comboUnits.Items.Count - 1];
+				// Takes the last entry of UnitsSubUnitsList, which is the CUnit just added.
+				// Deleted units stay in that list, so the combo count cannot be used here.
+				CUnit unit = (CUnit)UnitsSubUnitsList[UnitsSubUnitsList.Count - 1];
 				unit.SubUnitsList.Clear();
 				unit.SubUnitsList.Add(new_sub_unit);
 
