@@ -77,17 +77,17 @@ namespace ACR.PRIVONO.TRPublic {
         ", GRP_LEGENDSTYLE = " + (int)GUC.GetLegendStyle() +
         ", GRP_ZOOMINGSTYLE = " + (int)GUC.GetZoomStyle() +
       ", GRP_MAINTITLEFONTNAME = ?" +
-        ", GRP_MAINTITLEFONTSIZE = " + GRP_MainTitleFont.Size +
+        ", GRP_MAINTITLEFONTSIZE = " + GRP_MainTitleFont.Size.ToString(System.Globalization.CultureInfo.InvariantCulture) +
         ", GRP_MAINTITLEFONTBOLD = " + GRP_MainTitleFont.Bold +
         ", GRP_MAINTITLEFONTITALIC = " + GRP_MainTitleFont.Italic +
         ", GRP_MAINTITLEFONTUNDERLINE = " + GRP_MainTitleFont.Underline +
       ", GRP_SUBTITLEFONTNAME = ?" +
-        ", GRP_SUBTITLEFONTSIZE = " + GRP_SubTitleFont.Size +
+        ", GRP_SUBTITLEFONTSIZE = " + GRP_SubTitleFont.Size.ToString(System.Globalization.CultureInfo.InvariantCulture) +
         ", GRP_SUBTITLEFONTBOLD = " + GRP_SubTitleFont.Bold +
         ", GRP_SUBTITLEFONTITALIC = " + GRP_SubTitleFont.Italic +
         ", GRP_SUBTITLEFONTUNDERLINE = " + GRP_SubTitleFont.Underline +
       ", GRP_LEGENDAXISFONTNAME = ?" +
-        ", GRP_LEGENDAXISFONTSIZE = " + GRP_LegendFont.Size +
+        ", GRP_LEGENDAXISFONTSIZE = " + GRP_LegendFont.Size.ToString(System.Globalization.CultureInfo.InvariantCulture) +
         ", GRP_LEGENDAXISFONTBOLD = " + GRP_LegendFont.Bold +
       ", GRP_LEGENDAXISFONTITALIC = " + GRP_LegendFont.Italic +
         ", GRP_LEGENDAXISFONTUNDERLINE = " + GRP_LegendFont.Underline +
@@ -138,17 +138,17 @@ namespace ACR.PRIVONO.TRPublic {
            GUC.GetColorDTBackground().ToArgb() + "," +
            GUC.GetColorDTForeground().ToArgb() + "," +
            "?," +
-           GRP_MainTitleFont.Size + "," +
+           GRP_MainTitleFont.Size.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," +
            GRP_MainTitleFont.Bold + "," +
            GRP_MainTitleFont.Italic + "," +
            GRP_MainTitleFont.Underline + "," +
            "?," +
-           GRP_SubTitleFont.Size + "," +
+           GRP_SubTitleFont.Size.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," +
            GRP_SubTitleFont.Bold + "," +
            GRP_SubTitleFont.Italic + "," +
            GRP_SubTitleFont.Underline + "," +
            "?," +
-           GRP_LegendFont.Size + "," +
+           GRP_LegendFont.Size.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," +
            GRP_LegendFont.Bold + "," +
            GRP_LegendFont.Italic + "," +
            GRP_LegendFont.Underline + "," +
@@ -239,8 +239,8 @@ namespace ACR.PRIVONO.TRPublic {
                   ", AXS_PRECISION=" + AxPrecision +
                   ", AXS_SCALE=" + ((int)(AxScale)) +
                   ", AXS_PLOTSTYLE=" + PEAxPlotStyle +
-                  ", AXS_MAX=" + AxMax +
-                  ", AXS_MIN=" + AxMin +
+                  ", AXS_MAX=" + AxMax.ToString(System.Globalization.CultureInfo.InvariantCulture) +
+                  ", AXS_MIN=" + AxMin.ToString(System.Globalization.CultureInfo.InvariantCulture) +
                   " WHERE AXS_TEMPLATE=" + TemplateNumber +
                   " AND AXS_UNIT=" + AxUnit;
 
@@ -254,8 +254,8 @@ namespace ACR.PRIVONO.TRPublic {
                   AxDefMajorUnit + "," +
                   AxPrecision + "," +
                   (int)AxScale + "," +
-                  AxMax + "," +
-                  AxMin + "," +
+                  AxMax.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," +
+                  AxMin.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," +
                   PEAxPlotStyle +
                   ")";
               Command.ExecuteNonQuery();
@@ -344,7 +344,8 @@ namespace ACR.PRIVONO.TRPublic {
         PromptErrorMsg(e, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
       }
       finally {
-        Command.Connection.Close();
+        if (Command.Connection != null)
+          Command.Connection.Close();
         Command.Dispose();
       }
     }
@@ -456,7 +457,8 @@ namespace ACR.PRIVONO.TRPublic {
         PromptErrorMsg(e, System.Reflection.MethodBase.GetCurrentMethod().Name, System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
       }
       finally {
-        Command.Connection.Close();
+        if (Command.Connection != null)
+          Command.Connection.Close();
         Command.Dispose();
       }
       return result;
