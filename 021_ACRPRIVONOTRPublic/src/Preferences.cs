@@ -297,6 +297,10 @@ namespace ACR.PRIVONO.TRPublic
 					cmd.Dispose();
 				}
 			}
+			else
+			{
+				bResult = false;
+			}
 			return bResult;
 		}
 
