@@ -348,13 +348,12 @@ namespace ACR.PRIVONO.TRPublic
         public string ReadStringFromLegacyFile(ref System.IO.BinaryReader binReader)
         {
             StringBuilder builder = new StringBuilder();
-            // The loop appends at least one character before it checks for the terminator. A
-            // string that is empty in the file therefore consumes its terminator as the text and
-            // then reads into the next field.
-            do
+            // The loop checks for the terminator before it appends each character, so a string
+            // that is empty in the file reads as empty text.
+            while (binReader.PeekChar() != 0)
             {
                 builder.Append(binReader.ReadChar());
-            } while (binReader.PeekChar() != 0);
+            }
             // This consumes the zero terminator so the reader is left at the start of the next
             // field.
             binReader.ReadChar();
@@ -396,9 +395,12 @@ namespace ACR.PRIVONO.TRPublic
             }
             finally
             {
-                // If OpenConnection threw before the assignment, Connection is still null and this
-                // line throws from inside finally.
-                myCommand.Connection.Close();
+                // If OpenConnection threw before the assignment, Connection is still null and is
+                // not closed.
+                if (myCommand.Connection != null)
+                {
+                    myCommand.Connection.Close();
+                }
                 myCommand.Dispose();
             }
             return _equCount;
@@ -459,7 +461,10 @@ namespace ACR.PRIVONO.TRPublic
             }
             finally
             {
-                myCommand.Connection.Close();
+                if (myCommand.Connection != null)
+                {
+                    myCommand.Connection.Close();
+                }
                 myCommand.Dispose();
             }
             return retval;
@@ -908,8 +913,8 @@ namespace ACR.PRIVONO.TRPublic
             catch (Exception err)
             {
                 // If the error report itself throws, this calls an overload that builds new args
-                // and raises the same event. A handler that always throws causes repeated nesting
-                // that can end in a stack overflow.
+                // and raises the same event. That overload does not report its own nested
+                // failures again, so a handler that always throws nests only briefly.
                 PromptErrorMsg(err, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
             }
         } //end PromptErrorMsg (override)
@@ -930,7 +935,10 @@ namespace ACR.PRIVONO.TRPublic
             }
             catch (Exception err)
             {
-                PromptErrorMsg(err, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
+                if (msgHeader != MethodBase.GetCurrentMethod().Name)
+                {
+                    PromptErrorMsg(err, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name, OutputKey.ErrorOutput, true, false);
+                }
             }
         } //end PromptErrorMsg (override)
 
