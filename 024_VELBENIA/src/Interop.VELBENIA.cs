@@ -43,6 +43,8 @@ namespace VELBENIA
         {
             lock(this)
             {
+                if(null == m_aEventSinkHelpers)
+                    return;
                 int count = m_aEventSinkHelpers.Count;
                 for(int i=0;i<count;i++)
                 {
