@@ -82,7 +82,7 @@ namespace VELBENIA {
                 // The count is taken before RemoveAt, so it includes the match. For example, with
                 // one MouseUp sink and one KeyUp sink, count is 2, and removing the MouseUp one
                 // keeps the connection. A later remove_KeyUp then sees count 1 and releases it.
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 // Looping to the saved count reads no index past the shrunken list, because the
                 // loop stops right after the single RemoveAt.
                 for (Int32 index = 0; index < count; index++) {
@@ -135,7 +135,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_MouseMove (_DBasicIdeCtlEvents_MouseMoveEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_MouseMoveDelegate != null && eventSink.m_MouseMoveDelegate.Equals(handler)) {
@@ -174,7 +174,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_MouseDown (_DBasicIdeCtlEvents_MouseDownEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_MouseDownDelegate != null && eventSink.m_MouseDownDelegate.Equals(handler)) {
@@ -214,7 +214,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_KeyUp (_DBasicIdeCtlEvents_KeyUpEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_KeyUpDelegate != null && eventSink.m_KeyUpDelegate.Equals(handler)) {
@@ -253,7 +253,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_KeyPress (_DBasicIdeCtlEvents_KeyPressEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_KeyPressDelegate != null && eventSink.m_KeyPressDelegate.Equals(handler)) {
@@ -293,7 +293,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_KeyDown (_DBasicIdeCtlEvents_KeyDownEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_KeyDownDelegate != null && eventSink.m_KeyDownDelegate.Equals(handler)) {
@@ -331,7 +331,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_ErrorLog (_DBasicIdeCtlEvents_ErrorLogEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_ErrorLogDelegate != null && eventSink.m_ErrorLogDelegate.Equals(handler)) {
@@ -371,7 +371,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_SelChange (_DBasicIdeCtlEvents_SelChangeEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_SelChangeDelegate != null && eventSink.m_SelChangeDelegate.Equals(handler)) {
@@ -409,7 +409,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_MapMacroName (_DBasicIdeCtlEvents_MapMacroNameEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_MapMacroNameDelegate != null && eventSink.m_MapMacroNameDelegate.Equals(handler)) {
@@ -447,7 +447,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_DebugClear (_DBasicIdeCtlEvents_DebugClearEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_DebugClearDelegate != null && eventSink.m_DebugClearDelegate.Equals(handler)) {
@@ -485,7 +485,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_ModalIdeDialog (_DBasicIdeCtlEvents_ModalIdeDialogEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_ModalIdeDialogDelegate != null && eventSink.m_ModalIdeDialogDelegate.Equals(handler)) {
@@ -523,7 +523,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_FileMRUChange (_DBasicIdeCtlEvents_FileMRUChangeEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_FileMRUChangeDelegate != null && eventSink.m_FileMRUChangeDelegate.Equals(handler)) {
@@ -561,7 +561,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_OpenSheet (_DBasicIdeCtlEvents_OpenSheetEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_OpenSheetDelegate != null && eventSink.m_OpenSheetDelegate.Equals(handler)) {
@@ -599,7 +599,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_ActiveSheetChange (_DBasicIdeCtlEvents_ActiveSheetChangeEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_ActiveSheetChangeDelegate != null && eventSink.m_ActiveSheetChangeDelegate.Equals(handler)) {
@@ -637,7 +637,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_LeaveDesignMode (_DBasicIdeCtlEvents_LeaveDesignModeEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_LeaveDesignModeDelegate != null && eventSink.m_LeaveDesignModeDelegate.Equals(handler)) {
@@ -675,7 +675,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_EnterDesignMode (_DBasicIdeCtlEvents_EnterDesignModeEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_EnterDesignModeDelegate != null && eventSink.m_EnterDesignModeDelegate.Equals(handler)) {
@@ -713,7 +713,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_OverrideModalWindowOwner (_DBasicIdeCtlEvents_OverrideModalWindowOwnerEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_OverrideModalWindowOwnerDelegate != null && eventSink.m_OverrideModalWindowOwnerDelegate.Equals(handler)) {
@@ -751,7 +751,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_HandleError (_DBasicIdeCtlEvents_HandleErrorEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_HandleErrorDelegate != null && eventSink.m_HandleErrorDelegate.Equals(handler)) {
@@ -789,7 +789,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_DebugTrace (_DBasicIdeCtlEvents_DebugTraceEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_DebugTraceDelegate != null && eventSink.m_DebugTraceDelegate.Equals(handler)) {
@@ -827,7 +827,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_ModalDialog (_DBasicIdeCtlEvents_ModalDialogEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_ModalDialogDelegate != null && eventSink.m_ModalDialogDelegate.Equals(handler)) {
@@ -865,7 +865,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_ShowForm (_DBasicIdeCtlEvents_ShowFormEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_ShowFormDelegate != null && eventSink.m_ShowFormDelegate.Equals(handler)) {
@@ -903,7 +903,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_UpdateProperties (_DBasicIdeCtlEvents_UpdatePropertiesEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_UpdatePropertiesDelegate != null && eventSink.m_UpdatePropertiesDelegate.Equals(handler)) {
@@ -941,7 +941,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_ParseProperties (_DBasicIdeCtlEvents_ParsePropertiesEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_ParsePropertiesDelegate != null && eventSink.m_ParsePropertiesDelegate.Equals(handler)) {
@@ -979,7 +979,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_NewInstance (_DBasicIdeCtlEvents_NewInstanceEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_NewInstanceDelegate != null && eventSink.m_NewInstanceDelegate.Equals(handler)) {
@@ -1017,7 +1017,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_OverrideMenuCommand (_DBasicIdeCtlEvents_OverrideMenuCommandEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_OverrideMenuCommandDelegate != null && eventSink.m_OverrideMenuCommandDelegate.Equals(handler)) {
@@ -1055,7 +1055,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_MacroEnd (_DBasicIdeCtlEvents_MacroEndEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_MacroEndDelegate != null && eventSink.m_MacroEndDelegate.Equals(handler)) {
@@ -1093,7 +1093,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_MacroBegin (_DBasicIdeCtlEvents_MacroBeginEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_MacroBeginDelegate != null && eventSink.m_MacroBeginDelegate.Equals(handler)) {
@@ -1131,7 +1131,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_GetMacroCaption (_DBasicIdeCtlEvents_GetMacroCaptionEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_GetMacroCaptionDelegate != null && eventSink.m_GetMacroCaptionDelegate.Equals(handler)) {
@@ -1169,7 +1169,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_WriteMacro (_DBasicIdeCtlEvents_WriteMacroEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_WriteMacroDelegate != null && eventSink.m_WriteMacroDelegate.Equals(handler)) {
@@ -1208,7 +1208,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_ReadMacro (_DBasicIdeCtlEvents_ReadMacroEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_ReadMacroDelegate != null && eventSink.m_ReadMacroDelegate.Equals(handler)) {
@@ -1246,7 +1246,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_GetMacroName (_DBasicIdeCtlEvents_GetMacroNameEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_GetMacroNameDelegate != null && eventSink.m_GetMacroNameDelegate.Equals(handler)) {
@@ -1284,7 +1284,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_CloseSheet (_DBasicIdeCtlEvents_CloseSheetEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_CloseSheetDelegate != null && eventSink.m_CloseSheetDelegate.Equals(handler)) {
@@ -1322,7 +1322,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_FileExit (_DBasicIdeCtlEvents_FileExitEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_FileExitDelegate != null && eventSink.m_FileExitDelegate.Equals(handler)) {
@@ -1360,7 +1360,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_StatusBar (_DBasicIdeCtlEvents_StatusBarEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_StatusBarDelegate != null && eventSink.m_StatusBarDelegate.Equals(handler)) {
@@ -1398,7 +1398,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_Pending (_DBasicIdeCtlEvents_PendingEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_PendingDelegate != null && eventSink.m_PendingDelegate.Equals(handler)) {
@@ -1436,7 +1436,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_Resume (_DBasicIdeCtlEvents_ResumeEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_ResumeDelegate != null && eventSink.m_ResumeDelegate.Equals(handler)) {
@@ -1474,7 +1474,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_Pause (_DBasicIdeCtlEvents_PauseEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_PauseDelegate != null && eventSink.m_PauseDelegate.Equals(handler)) {
@@ -1512,7 +1512,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_End (_DBasicIdeCtlEvents_EndEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_EndDelegate != null && eventSink.m_EndDelegate.Equals(handler)) {
@@ -1550,7 +1550,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_Begin (_DBasicIdeCtlEvents_BeginEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_BeginDelegate != null && eventSink.m_BeginDelegate.Equals(handler)) {
@@ -1588,7 +1588,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_ErrorAlert (_DBasicIdeCtlEvents_ErrorAlertEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_ErrorAlertDelegate != null && eventSink.m_ErrorAlertDelegate.Equals(handler)) {
@@ -1626,7 +1626,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_Help (_DBasicIdeCtlEvents_HelpEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_HelpDelegate != null && eventSink.m_HelpDelegate.Equals(handler)) {
@@ -1664,7 +1664,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_DoEvents (_DBasicIdeCtlEvents_DoEventsEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_DoEventsDelegate != null && eventSink.m_DoEventsDelegate.Equals(handler)) {
@@ -1702,7 +1702,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_DebugPrint (_DBasicIdeCtlEvents_DebugPrintEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_DebugPrintDelegate != null && eventSink.m_DebugPrintDelegate.Equals(handler)) {
@@ -1741,7 +1741,7 @@ namespace VELBENIA {
         /// </summary>
         public void remove_Change (_DBasicIdeCtlEvents_ChangeEventHandler handler) {
             lock (this) {
-                Int32 count = m_aEventSinkHelpers.Count;
+                Int32 count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 for (Int32 index = 0; index < count; index++) {
                     _DBasicIdeCtlEvents_SinkHelper eventSink = (_DBasicIdeCtlEvents_SinkHelper) (m_aEventSinkHelpers[index]);
                     if (eventSink.m_ChangeDelegate != null && eventSink.m_ChangeDelegate.Equals(handler)) {
