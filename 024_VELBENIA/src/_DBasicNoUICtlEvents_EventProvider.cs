@@ -40,7 +40,7 @@ namespace VELBENIA {
                 // Count is read before any removal, so a value of 1 here means the list is about
                 // to become empty. Example: with three sinks, removing any one of them leaves the
                 // connection point open.
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -94,7 +94,7 @@ namespace VELBENIA {
         public void remove_MapMacroName(VELBENIA._DBasicNoUICtlEvents_MapMacroNameEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -132,7 +132,7 @@ namespace VELBENIA {
         public void remove_DebugClear(VELBENIA._DBasicNoUICtlEvents_DebugClearEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -170,7 +170,7 @@ namespace VELBENIA {
         public void remove_OverrideModalWindowOwner(VELBENIA._DBasicNoUICtlEvents_OverrideModalWindowOwnerEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -206,7 +206,7 @@ namespace VELBENIA {
         public void remove_HandleError(VELBENIA._DBasicNoUICtlEvents_HandleErrorEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -243,7 +243,7 @@ namespace VELBENIA {
         public void remove_DebugTrace(VELBENIA._DBasicNoUICtlEvents_DebugTraceEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -280,7 +280,7 @@ namespace VELBENIA {
         public void remove_ModalDialog(VELBENIA._DBasicNoUICtlEvents_ModalDialogEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -317,7 +317,7 @@ namespace VELBENIA {
         public void remove_WindowHandle(VELBENIA._DBasicNoUICtlEvents_WindowHandleEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -354,7 +354,7 @@ namespace VELBENIA {
         public void remove_ParseProperties(VELBENIA._DBasicNoUICtlEvents_ParsePropertiesEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -391,7 +391,7 @@ namespace VELBENIA {
         public void remove_NewInstance(VELBENIA._DBasicNoUICtlEvents_NewInstanceEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -427,7 +427,7 @@ namespace VELBENIA {
         public void remove_MacroEnd(VELBENIA._DBasicNoUICtlEvents_MacroEndEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -464,7 +464,7 @@ namespace VELBENIA {
         public void remove_MacroBegin(VELBENIA._DBasicNoUICtlEvents_MacroBeginEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -500,7 +500,7 @@ namespace VELBENIA {
         public void remove_ReadMacro(VELBENIA._DBasicNoUICtlEvents_ReadMacroEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -536,7 +536,7 @@ namespace VELBENIA {
         public void remove_Pending(VELBENIA._DBasicNoUICtlEvents_PendingEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -572,7 +572,7 @@ namespace VELBENIA {
         public void remove_Resume(VELBENIA._DBasicNoUICtlEvents_ResumeEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -609,7 +609,7 @@ namespace VELBENIA {
         public void remove_Pause(VELBENIA._DBasicNoUICtlEvents_PauseEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -645,7 +645,7 @@ namespace VELBENIA {
         public void remove_End(VELBENIA._DBasicNoUICtlEvents_EndEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -681,7 +681,7 @@ namespace VELBENIA {
         public void remove_Begin(VELBENIA._DBasicNoUICtlEvents_BeginEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -718,7 +718,7 @@ namespace VELBENIA {
         public void remove_ErrorAlert(VELBENIA._DBasicNoUICtlEvents_ErrorAlertEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -754,7 +754,7 @@ namespace VELBENIA {
         public void remove_DoEvents(VELBENIA._DBasicNoUICtlEvents_DoEventsEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
@@ -791,7 +791,7 @@ namespace VELBENIA {
         public void remove_DebugPrint(VELBENIA._DBasicNoUICtlEvents_DebugPrintEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int count = m_aEventSinkHelpers.Count;
+                int count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
                 int index = 0;
                 if (0 < count) {
                     do {
