@@ -116,7 +116,7 @@ namespace VELBENIA
                 // This is read once before the loop and not updated after RemoveAt. The loop
                 // breaks right after the removal, so the stale count is never used to index the
                 // list.
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -203,7 +203,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -275,7 +275,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -347,7 +347,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -418,7 +418,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -488,7 +488,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -559,7 +559,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -629,7 +629,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -699,7 +699,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -769,7 +769,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -840,7 +840,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -910,7 +910,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -980,7 +980,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -1049,7 +1049,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -1119,7 +1119,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -1188,7 +1188,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -1258,7 +1258,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -1328,7 +1328,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -1398,7 +1398,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -1468,7 +1468,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
@@ -1537,7 +1537,7 @@ namespace VELBENIA
                 //Go thru ArrayList that maintains the EventSinkHelpers that are open. If the delegate
                 //matches unadvise on the corresponding connection point.
                 int nEventSinkHelperIndex = 0;
-                int nEventSinkHelperCount = m_aEventSinkHelpers.Count;
+                int nEventSinkHelperCount = (m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count;
                 if (0 < nEventSinkHelperCount)
                 {
                     for (; nEventSinkHelperIndex < nEventSinkHelperCount; nEventSinkHelperIndex++)
