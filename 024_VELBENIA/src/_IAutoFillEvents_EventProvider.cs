@@ -33,7 +33,7 @@ namespace VELBENIA
 		{
 			lock(this)
 			{
-				int Count = m_aEventSinkHelpers.Count;
+				int Count = m_aEventSinkHelpers == null ? 0 : m_aEventSinkHelpers.Count;
 				for (int i = 0; i < Count; i++)
 				{
 					_IAutoFillEvents_SinkHelper TempSinkHelper = (_IAutoFillEvents_SinkHelper)m_aEventSinkHelpers[i];
