@@ -100,7 +100,7 @@ namespace ACR.PRIVONO.TrendReader
                 FileInfo finfo = new FileInfo(oemReconfigFile);
                 if (finfo.Exists)
                 {
-                    // Only reached when the file exists. Otherwise oemDoc stays empty, FirstChild
+                    // Only reached when the file exists. Otherwise oemDoc stays empty, DocumentElement
                     // is null and the loop below is skipped.
                     Reader = new XmlTextReader(oemReconfigFile);
                     if (Reader != null)
@@ -112,21 +112,21 @@ namespace ACR.PRIVONO.TrendReader
                         Reader.Close();
                     }
                 }
-                // Only the children of the document's first node are read. Element names are
+                // Only the children of the document's root element are read. Element names are
                 // compared case-insensitively, so "helpfile" also matches "HelpFile".
-                if (oemDoc.FirstChild != null && oemDoc.FirstChild.HasChildNodes)
+                if (oemDoc.DocumentElement != null && oemDoc.DocumentElement.HasChildNodes)
                 {
-                    for (int ndx = 0; ndx < oemDoc.FirstChild.ChildNodes.Count; ndx++)
+                    for (int ndx = 0; ndx < oemDoc.DocumentElement.ChildNodes.Count; ndx++)
                     {
-                        if (oemDoc.FirstChild.ChildNodes.Item(ndx).NodeType != XmlNodeType.Whitespace && oemDoc.FirstChild.ChildNodes.Item(ndx).NodeType == XmlNodeType.Element)
+                        if (oemDoc.DocumentElement.ChildNodes.Item(ndx).NodeType != XmlNodeType.Whitespace && oemDoc.DocumentElement.ChildNodes.Item(ndx).NodeType == XmlNodeType.Element)
                         {
                             for (int ndy = 0; ndy < selector.Length; ndy++)
                             {
-                                if (oemDoc.FirstChild.ChildNodes.Item(ndx).Name.ToUpper() == selector[ndy].ToUpper())
+                                if (oemDoc.DocumentElement.ChildNodes.Item(ndx).Name.ToUpper() == selector[ndy].ToUpper())
                                 {
                                     // If the same element appears more than once, the later one
                                     // wins because it overwrites this slot.
-                                    resources[ndy] = oemDoc.FirstChild.ChildNodes.Item(ndx).InnerText;
+                                    resources[ndy] = oemDoc.DocumentElement.ChildNodes.Item(ndx).InnerText;
                                 }
                                 // An empty value never overrides a default. An element with no
                                 // text leaves the matching myValues entry untouched.
