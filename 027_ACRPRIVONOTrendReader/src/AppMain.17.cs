@@ -307,6 +307,7 @@ namespace ACR.PRIVONO.TrendReader {
 						// for drivers. If that dialog is cancelled or fails, nothing starts.
 						if(isUserCalledScan && connM.XDriver.XScanOptionsSetting != SiteScanOptionsKey.DefaultMode) {
 							isSelectionCanceled = !SelectLoggerDrivers(ref connNode, ref preferredList, connM);
+							if(connM.XDriver.XCommsProcessStatus != CommsProcessKey.Idle) { isSelectionCanceled = true; }
 						}
 						if(!isSelectionCanceled) {
 							// A timed autoscan only fires on ticks that hit the logger interval
