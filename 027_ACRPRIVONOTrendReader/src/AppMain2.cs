@@ -83,9 +83,9 @@ namespace ACR.PRIVONO.TrendReader
 					else
 					{
 						// With no saved site data the parsed defaults are shown as they are.
-						// siteInfo keeps its empty strings, so the LoadXml call on siteInfo[1]
-						// below gets an empty string and throws. The catch then reports the error,
-						// and no device nodes are added.
+						// siteInfo takes the default row, so the device XML and title below come
+						// from the driver-type defaults.
+						siteInfo = siteInfoDefault;
 						siteEntriesResult = siteEntriesDefaultParse;
 					}
 					siteEntriesResult = ACR.PRIVONO.Sites.Site.SiteSingleton.TranslateEntryInfo(siteEntriesResult, siteInfoTranslateApp);
