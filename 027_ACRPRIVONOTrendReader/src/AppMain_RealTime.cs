@@ -78,11 +78,13 @@ namespace ACR.PRIVONO.TrendReader
                     {
                         // XIsRealtiming marks the connection as busy with a pass, so an
                         // overlapping call returns at the check above instead of running a second
-                        // pass. It is set back to false at the end of the pass, but an exception
-                        // inside the loop skips that reset.
+                        // pass. It is set back to false at the end of the pass, even when an
+                        // exception is thrown inside the loop.
                         connM.XDriver.XIsRealtiming = true;
                         connNode.Tag = connM;
 
+                        try
+                        {
                         foreach (TreeNode loggerNode in connNode.Nodes)
                         {
                             // Availability is checked again for each logger, since the connection
@@ -122,16 +124,20 @@ namespace ACR.PRIVONO.TrendReader
                                     {
                                         loggerM.XDriver.AIsRealtimeFailing = true;
                                         loggerNode.Tag = loggerM;
-                                        // The prompt runs on a pool thread, so the modal box does
-                                        // not hold up the other loggers in this pass.
+                                        // The prompt is queued, so the modal box does not hold up
+                                        // the other loggers in this pass.
                                         ThreadPool.QueueUserWorkItem(RealtimeFailedCheck, loggerNode);
                                     }
                                 }
                             }
                         }
 
+                        }
+                        finally
+                        {
                         connM.XDriver.XIsRealtiming = false;
                         connNode.Tag = connM;
+                        }
                     }
                 }
             }
@@ -167,7 +173,7 @@ namespace ACR.PRIVONO.TrendReader
         }
 
         /// <summary>
-        /// Runs on a pool thread. The failure is always logged. The Yes/No box appears only in
+        /// Queued on a pool thread and passed on to the UI thread. The failure is always logged. The Yes/No box appears only in
         /// Normal app mode, and whatever the answer, the failing flag is cleared at the end so a
         /// later failure can prompt again.
         /// </summary>
@@ -175,6 +181,12 @@ namespace ACR.PRIVONO.TrendReader
         {
             try
             {
+                if (InvokeRequired)
+                {
+                    BeginInvoke(new WaitCallback(RealtimeFailedCheck), argO);
+                    return;
+                }
+
                 TreeNode argLoggerNode = (TreeNode) argO;
                 MainLogger loggerM = (MainLogger)argLoggerNode.Tag;
 
