@@ -17,6 +17,8 @@ internal class CommandLineFileWatcher
 
 	private WatchedFileChangedEndHandler watchedFileChangedEndEvent;
 
+	private FileSystemWatcher fileSystemWatcher;
+
 	public event WatchedFileChangedEndHandler WatchedFileChangedEnd
 	{
 		[MethodImpl(MethodImplOptions.Synchronized)]
@@ -39,9 +41,8 @@ internal class CommandLineFileWatcher
 			// as new commands.
 			DeleteCommandLineFiles(filepath);
 			string filter = "*.tfw";
-			// The watcher is held only in a local, so nothing in this class keeps a reference to
-			// it.
-			FileSystemWatcher fileSystemWatcher = new FileSystemWatcher(filepath, filter);
+			// The watcher is held in a field, so it lives as long as this instance.
+			fileSystemWatcher = new FileSystemWatcher(filepath, filter);
 			fileSystemWatcher.Changed += new FileSystemEventHandler(WatchedFileChanged);
 			// Any failure here, such as a missing folder, is swallowed and the instance raises no
 			// events.
