@@ -549,15 +549,16 @@ namespace ACR.PRIVONO.UpdateUtility
 							// this TR2UUDB is not applied again next time this Updater is run
 							if(isRevisable)
 							{
-								// Each pass i loads the update rows with fldRevision >= i and then
+								// Each pass i loads the update rows with fldRevision = i and then
 								// records revision i. Example: the target records 3 for this file
 								// and the file is at 5, so passes 4 and 5 run. Pass 4 loads the
-								// rows of revisions 4 and 5, and pass 5 loads the revision 5 rows
-								// again, so those rows must be safe to run twice. With the update
-								// revision check skipped, every pass loads all rows.
+								// rows of revision 4, and pass 5 loads the rows of revision 5, so
+								// each row runs once. With the update revision check skipped, the
+								// first pass loads every row up to its revision.
 								for(int i=revLevel + 1;i <= revisionFieldInfo.RevisionField;i++)
 								{
 									UpdateContinueFile(ref isSecurityErrorThrown, i);
+									IsSkipUpdateRevisionCheck = false;
 
 									// tbl_revisions is keyed on (fldRevision, fldFile), so
 									// recording a revision already present for this file fails.
@@ -1138,14 +1139,14 @@ namespace ACR.PRIVONO.UpdateUtility
 					dbCommand.CommandType = CommandType.Text;
 					dbCommand.CommandText = @"SELECT * FROM " + UpdaterDBTableName;
 
-					// Normal update behavior based on revision number check
-					if(!IsSkipUpdateRevisionCheck)
+					// Each pass loads the rows of its own revision number; with the update revision
+					// check skipped, the first pass loads every row up to its revision.
 					{
 						// revLevel is an int, so only digits and a possible minus sign are
 						// appended. Example: revLevel 4 gives "SELECT * FROM tbl_Updates WHERE
-						// fldRevision >= 4". No matching rows returns false and the pass does
+						// fldRevision = 4". No matching rows returns false and the pass does
 						// nothing.
-						dbCommand.CommandText += @" WHERE fldRevision >= " + revLevel.ToString();
+						dbCommand.CommandText += (IsSkipUpdateRevisionCheck ? @" WHERE fldRevision <= " : @" WHERE fldRevision = ") + revLevel.ToString();
 					}
 
 					dbDataAdapter.MissingMappingAction = MissingMappingAction.Passthrough;
