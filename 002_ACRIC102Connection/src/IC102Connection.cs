@@ -943,7 +943,7 @@ namespace ACR.IC102Connection
 							}
 							else
 							{
-								ftStatus = FT_Read(ConnIDInfo.USBHandle, byteRecvStrTmp, queueTotal, ref lpdwBytesReturned);
+								ftStatus = FT_Read(ConnIDInfo.USBHandle, byteRecvStrTmp, Math.Min(queueTotal, byteRecvStrTmp.Length), ref lpdwBytesReturned);
 							}
 							if (lpdwBytesReturned > 0)
 							{
@@ -1227,7 +1227,7 @@ namespace ACR.IC102Connection
 						}
 						else
 						{
-							ftStatus = FT_Read(ConnIDInfo.USBHandle, byteRecvStrTmp, queueTotal, ref lpdwBytesReturned);
+							ftStatus = FT_Read(ConnIDInfo.USBHandle, byteRecvStrTmp, Math.Min(queueTotal, byteRecvStrTmp.Length), ref lpdwBytesReturned);
 						}
 						if (lpdwBytesReturned > 0)
 						{
@@ -1476,7 +1476,7 @@ namespace ACR.IC102Connection
 							}
 							else
 							{
-								ftStatus = FT_Read(ConnIDInfo.USBHandle, byteRecvStrTmp, queueTotal, ref lpdwBytesReturned);
+								ftStatus = FT_Read(ConnIDInfo.USBHandle, byteRecvStrTmp, Math.Min(queueTotal, byteRecvStrTmp.Length), ref lpdwBytesReturned);
 							}
 							if (lpdwBytesReturned > 0)
 							{
