@@ -86,9 +86,10 @@ namespace ACR.JR_TRH_NautilusLogger
                 // The toolbar goes to the back and the status control to the front, so the status
                 // view is drawn on top where they overlap.
                 ToolBarControl.SendToBack();
-                // Unlike the single-argument overload this does not check for null; a missing
-                // status control ends in the error prompt below.
-                LoggerStatusUC.BringToFront();
+                if (LoggerStatusUC != null)
+                {
+                    LoggerStatusUC.BringToFront();
+                }
             }
             catch (Exception exc)
             {
