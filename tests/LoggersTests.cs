@@ -187,7 +187,7 @@ namespace PRIVONO.Tests
 		/// Stands in for an OWL logger on a Lite-Link cable: echoes the command and answers the
 		/// status command 'S' with the 105-byte status frame and the block command 'A' n with the
 		/// 258-byte block n (its number less one, then one reading a byte after the mode byte 255),
-		/// each summing to 0xFF.
+		/// each summing to 0xFF; the setup frame 'X' gets its echo alone.
 		/// </summary>
 		private class OwlDevice : BaseConnection
 		{
@@ -195,6 +195,12 @@ namespace PRIVONO.Tests
 
 			public override bool Contact(ref char[] sendstr, int sendlen, ref char[] recvstr, ref int recvlen)
 			{
+				if (sendstr[0] == 'X')
+				{
+					Array.Copy(sendstr, recvstr, sendlen);
+					recvlen = sendlen;
+					return true;
+				}
 				char[] answer = Status;
 				if (sendstr[0] == 'A')
 				{
@@ -341,6 +347,31 @@ namespace PRIVONO.Tests
 			Assert.True(finished.WaitOne(20000));
 			Assert.NotEmpty(names);
 			Assert.All(names, name => Assert.Equal(bl.LoggerName, name));
+		}
+
+		[Fact]
+		public void AfterACancelledOwlDownloadTheLoggerIsSetUpAndARangeDownloadRunsToItsEnd()
+		{
+			BaseLogger bl = OwlLoggerOn(new OwlDevice());
+			bl.GraphFrame = new CFileFrame();
+			Assert.True(BaseContactResultKey.Success == bl.GetLoggerStatus(BaseLoggerFileFrameKey.Backup, ParseOptionsKey.NoSave, false));
+			System.Threading.ManualResetEvent finished = new System.Threading.ManualResetEvent(false);
+			bl.BackupFinished += (sender, e) => finished.Set();
+			Action cancelledDownload = () =>
+			{
+				// The user cancels a download as it ends (its thread gone, so the cancel doesn't wait on it).
+				finished.Reset();
+				Assert.True(bl.StartBackupData());
+				Assert.True(finished.WaitOne(20000));
+				System.Threading.Thread.Sleep(500);
+				bl.CancelBackupData();
+				finished.Reset();
+			};
+			cancelledDownload();
+			Assert.True(bl.SetupLogger());
+			cancelledDownload();
+			Assert.True(bl.StartBackupData(bl.TimeStart, bl.TimeEnd));
+			Assert.True(finished.WaitOne(20000));
 		}
 	}
 }
