@@ -162,6 +162,61 @@ namespace PRIVONO.Tests
 			}
 		}
 
+		// The SR device whose status read, once AnotherLogger is set, is answered by another logger,
+		// serial 54321.
+		private class SRDeviceWithAnotherLoggersStatus : SRDevice
+		{
+			public bool AnotherLogger;
+
+			public override bool Contact(ref char[] sendstr, int sendlen, ref char[] recvstr, ref int recvlen)
+			{
+				bool answered = base.Contact(ref sendstr, sendlen, ref recvstr, ref recvlen);
+				if (AnotherLogger && sendstr[1] == 'S')
+				{
+					recvstr[0] = (char)0x31;
+					recvstr[1] = (char)0xD4;
+					int sum = recvstr.Take(recvlen - 2).Sum(c => (int)c);
+					recvstr[recvlen - 2] = (char)((sum >> 8) & 0xFF);
+					recvstr[recvlen - 1] = (char)(sum & 0xFF);
+				}
+				return answered;
+			}
+		}
+
+		[Fact]
+		public void AnSRLoggersStatusAnsweredByAnotherLoggerIsAMismatch()
+		{
+			SRDeviceWithAnotherLoggersStatus device = new SRDeviceWithAnotherLoggersStatus();
+			BaseLogger logger = SRLoggerOn(device);
+			// The first read stops at the phone number, which gets no answer; the next status read
+			// is answered by another logger.
+			char[] phone = device.Answers['Q'];
+			device.Answers.Remove('Q');
+			string xml = "";
+			Assert.False(BaseContactResultKey.ResponseSuccess == logger.GetStatusXML(ref xml));
+			device.Answers['Q'] = phone;
+			device.AnotherLogger = true;
+			Assert.Equal(BaseContactResultKey.ResponseMismatch, logger.GetStatusXML(ref xml));
+		}
+
+		[Fact]
+		public void TheEndTimeDialogOpensOnADelayedStartPastFullMemoryAndRoundsAChosenEndUpToWholeBlocks()
+		{
+			ACR.SR_SRPLogger.SR_SRPLogger logger = (ACR.SR_SRPLogger.SR_SRPLogger)SRLoggerOn(new SRDevice());
+			string xml = "";
+			Assert.True(BaseContactResultKey.ResponseSuccess == logger.GetStatusXML(ref xml));
+			logger.SampleRate = 1;
+			logger.TimeDelayStart = DateTime.Now.AddYears(5);
+			using (ACR.SR_SRPLogger.frmEndTime endTime = new ACR.SR_SRPLogger.frmEndTime(logger, "Logger End"))
+			{
+				endTime.Show();
+				// 3000 readings of the one channel need two blocks of 2048.
+				DateTimePicker picker = (DateTimePicker)endTime.Controls.Find("dateTimePickerTime", true).Single();
+				picker.Value = picker.MinDate.AddSeconds(3000);
+				Assert.Equal(2u, endTime.GetNumBlocks());
+			}
+		}
+
 		[Fact]
 		public void AnSRLoggersRealtimeReadsEachChannelsCurrentValue()
 		{
@@ -194,6 +249,49 @@ namespace PRIVONO.Tests
 				form.Dispose();
 				StopKeepingMessages();
 			}
+		}
+
+		/// <summary>
+		/// Stands in for an IC-101 cable (echo) to an SRP device stand-in whose status gives every
+		/// channel the zero-factor word 32700, a zero of -68.
+		/// </summary>
+		private class SRPCable : BaseConnection
+		{
+			private readonly LoggerDevice.Device m_Device = LoggerDevice.Program.Create("srp", 23456);
+
+			public override bool Contact(ref char[] sendstr, int sendlen, ref char[] recvstr, ref int recvlen)
+			{
+				byte[] answer = m_Device.Answer(sendstr.Take(sendlen).Select(c => (byte)c).ToArray());
+				if (sendstr[1] == 'S')
+				{
+					for (int ch = 0; ch < 8; ch++)
+					{
+						answer[146 + ch * 2] = 0x7F;
+						answer[147 + ch * 2] = 0xBC;
+					}
+					int sum = answer.Take(answer.Length - 2).Sum(b => (int)b);
+					answer[answer.Length - 2] = (byte)(sum >> 8);
+					answer[answer.Length - 1] = (byte)sum;
+				}
+				Array.Copy(sendstr, recvstr, sendlen);
+				Array.Copy(answer.Select(b => (char)b).ToArray(), 0, recvstr, sendlen, answer.Length);
+				recvlen = sendlen + answer.Length;
+				return true;
+			}
+		}
+
+		[Fact]
+		public void AnSRPLoggersZeroFactorBelowTheOffsetIsANegativeZero()
+		{
+			SRPCable device = new SRPCable();
+			device.PlugInInfo = new PlugIn(PlugInKey.ConnectionDriver);
+			TRDriver.TRDriverSingleton = new TRDriver();
+			BaseLogger bl = TRDriver.TRDriverSingleton.CreateBaseLogger(device, RegisteredLoggers(LoggerTypes).Single(p => p.TypeString == "SRPLogger"));
+			bl.ConnInfo = "<ConnectionInfo></ConnectionInfo>";
+			bl.SetLoggerInfo("<LoggerInfo></LoggerInfo>");
+			string xml = "";
+			Assert.True(BaseContactResultKey.Success == bl.GetStatusXML(ref xml));
+			Assert.Equal(-68, bl.Channels[0].FactZero);
 		}
 
 		[Theory]
