@@ -218,6 +218,25 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
+		public void ClosingTheEndTimeDurationDialogByItsCloseBoxKeepsTheLoggersMemory()
+		{
+			ACR.SR_SRPLogger.SR_SRPLogger logger = (ACR.SR_SRPLogger.SR_SRPLogger)SRLoggerOn(new SRDevice());
+			string xml = "";
+			Assert.True(BaseContactResultKey.ResponseSuccess == logger.GetStatusXML(ref xml));
+			logger.IsStopWhenFullMode = false;
+			logger.SampleRate = 60;
+			logger.UserCapacity = 4 * 2048;
+			DateTime end = new ACR.SR_SRPLogger.DTPK(logger, "Logger End", true).GetTime();
+			using (ACR.SR_SRPLogger.DTPK endTime = new ACR.SR_SRPLogger.DTPK(logger, "Logger End", true))
+			{
+				endTime.Show();
+				((ComboBox)endTime.Controls.Find("comboHour", true).Single()).SelectedIndex = 0;
+				endTime.Close();
+			}
+			Assert.Equal(end, new ACR.SR_SRPLogger.DTPK(logger, "Logger End", true).GetTime());
+		}
+
+		[Fact]
 		public void AnSRLoggersRealtimeReadsEachChannelsCurrentValue()
 		{
 			SRDevice device = new SRDevice();
