@@ -278,19 +278,31 @@ namespace PRIVONO.Tests
 		{
 			using (CalibrationCalculator calibration = new CalibrationCalculator())
 			{
+				calibration.Show();
 				calibration.LoadLoggerType(LoggerTypes(Types));
-				((ComboBox)calibration.Controls["comboLoggerType"]).SelectedIndex = 0;
-				((ComboBox)calibration.Controls["comboChannelType"]).SelectedIndex = 0;
-				((ComboBox)calibration.Controls["comboEquation"]).SelectedIndex = 0;
-				foreach (string box in new string[] { "textReferenceLow", "textMeasuredLow", "textReferenceHigh", "textMeasuredHigh", "textLow", "textMid", "textHigh", "textExt" })
+				Action fillVisible = delegate
 				{
-					calibration.Controls[box].Text = "1";
-				}
+					((ComboBox)calibration.Controls["comboLoggerType"]).SelectedIndex = 0;
+					((ComboBox)calibration.Controls["comboChannelType"]).SelectedIndex = 0;
+					((ComboBox)calibration.Controls["comboEquation"]).SelectedIndex = 0;
+					foreach (string box in new string[] { "textReferenceLow", "textMeasuredLow", "textReferenceHigh", "textMeasuredHigh", "textLow", "textMid", "textHigh", "textExt" })
+					{
+						calibration.Controls[box].Text = "1";
+					}
+				};
+				fillVisible();
 				Button calculate = (Button)calibration.Controls["buttonCalculate"];
 				Assert.False(calculate.Enabled);
 
 				((RadioButton)calibration.Controls["radio2Point"]).Checked = true;
 				Assert.Equal("0", calibration.Controls["textReferenceMid"].Text);
+				Assert.True(calculate.Enabled);
+
+				// Clear in 2-point mode keeps the hidden mid boxes at "0", so the visible entries
+				// are enough again.
+				((Button)calibration.Controls["buttonClear"]).PerformClick();
+				Assert.False(calculate.Enabled);
+				fillVisible();
 				Assert.True(calculate.Enabled);
 
 				((RadioButton)calibration.Controls["radio3Point"]).Checked = true;
