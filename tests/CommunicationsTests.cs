@@ -110,6 +110,7 @@ namespace PRIVONO.Tests
 		private class ClearedLogger : BaseLogger
 		{
 			public int Setups;
+			public override ACR.PRIVONO.TRFileFrames.CLogger RealtimeFrameLogger { get; set; } = new ACR.PRIVONO.TRFileFrames.CLogger { Channel = new ACR.PRIVONO.TRFileFrames.CLogger.CChannel[0] };
 
 			public override bool SetupLogger()
 			{
@@ -131,6 +132,29 @@ namespace PRIVONO.Tests
 				display.ProcessClearLogger(true);
 			}
 			Assert.Equal(1, logger.Setups);
+			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
+		}
+
+		[Fact]
+		public void OkAppliesTheChangedSetupAndClosesWithoutAskingAgain()
+		{
+			SitesTests.StartSites("EthernetConnection");
+			ClearedLogger logger = new ClearedLogger { LoggerName = "SRX 12345" };
+			TreeNode loggerNode = new TreeNode("Logger 1") { Tag = new MainLogger { XDriver = logger } };
+			TreeNode connNode = new TreeNode("COM1") { Tag = new MainConnection { XDriver = new BaseConnection() } };
+			using (CommunicationDisplay display = new CommunicationDisplay(ref loggerNode, ref connNode))
+			{
+				display.Show();
+				logger.IsDirty = true;
+				// the user agrees to the data-loss warning; no question about unapplied changes follows
+				using (User user = new User("OK"))
+				{
+					display.OnSetupOK();
+					Assert.Single(user.Captions);
+				}
+				Assert.Equal(1, logger.Setups);
+				Assert.False(display.Visible);
+			}
 			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
 		}
 	}
