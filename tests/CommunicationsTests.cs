@@ -106,6 +106,19 @@ namespace PRIVONO.Tests
 			Assert.Equal(new object[] { CommsProcessKey.Setup, CommsProcessKey.Backup }, ends.Cast<object>());
 		}
 
+		[Fact]
+		public void AnInsertOfTheSecondCableModelIsLinkedToItsFtdiBusEvent()
+		{
+			Communication.CommsSingleton = new Communication(true);
+			string alternate = "";
+			string insert = "Win32_PnPEntity.DeviceID=\"USB\\\\VID_0403&PID_E541\\\\AC123\"";
+			Assert.True(Communication.CommsSingleton.GetIsUSBEvent(insert, ref alternate));
+			// AppMain.17: the FTDI bus event that follows some seconds later names the same cable
+			Thread.Sleep(2100);
+			Assert.False(Communication.CommsSingleton.GetIsUSBEvent("Win32_PnPEntity.DeviceID=\"FTDIBUS\\\\VID_0403+PID_E541+AC123A\\\\0000\"", ref alternate));
+			Assert.Equal(insert.ToUpper(), alternate);
+		}
+
 		/// <summary>A logger whose setup, which clears its readings, is counted.</summary>
 		private class ClearedLogger : BaseLogger
 		{
