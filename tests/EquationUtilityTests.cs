@@ -141,13 +141,13 @@ namespace PRIVONO.Tests
 		}
 
 		// A user equation for channel type 1 at resolution 0, which the JR1000 logger lists.
-		private static StruEquationInfo AddEquation(string source, int unit = 12)
+		private static StruEquationInfo AddEquation(string source, int unit = 12, int number = 0)
 		{
 			string guid = Guid.NewGuid().ToString("N");
 			StruEquationInfo equ = new StruEquationInfo
 			{
 				EqnGUID = guid, EqnDescription = "Export " + guid.Substring(0, 6), EqnSource = source,
-				EqnFactory = false, EqnUnitNumber = unit, LoggerResolution = 0, EqnChannelType = 1, EqnNumber = new Random().Next(100, 30000)
+				EqnFactory = false, EqnUnitNumber = unit, LoggerResolution = 0, EqnChannelType = 1, EqnNumber = number > 0 ? number : new Random().Next(100, 30000)
 			};
 			Assert.True(Prefs.AddEquationToDB(equ));
 			return equ;
@@ -204,6 +204,28 @@ namespace PRIVONO.Tests
 			Assert.Equal(equ.EqnNumber, read.EqnNumber);
 			Assert.Equal(12, read.EqnUnitNumber);
 			Assert.Equal((int)EnumEqnLoggerType.LOGGER_LEGACY, read.EqnLoggerType);
+		}
+
+		[Fact]
+		public void AnExportedEquationTakesAnUpperCaseDependentAndItsTextAsWritten()
+		{
+			StruEquationInfo upper = AddEquation("ANSWER0 = SOURCE0 * 3");
+			StruEquationInfo mixed = AddEquation("ANSWER0 = SOURCE0 * 4");
+			StruEquationInfo equ = AddEquation("' it's the sum\r\nEQN(\"" + upper.EqnGUID + "\", X)\r\nEqn(\"" + mixed.EqnGUID + "\", Y)\r\nANSWER0 = X + Y");
+			string file = Export(equ);
+
+			StruEquationInfo read = new StruEquationInfo();
+			Assert.True(EquationUtility.EqnUtilitySingleton.GetEquationInfo(file, ref read));
+			Assert.Equal(equ.EqnSource, read.EqnSource);
+			ArrayList ids = new ArrayList();
+			using (OleDbConnection connection = new OleDbConnection("Data Source=" + file))
+			{
+				connection.Open();
+				OleDbDataReader rows = new OleDbCommand("SELECT EQULIST_ID FROM tbl_equlist", connection).ExecuteReader();
+				while (rows.Read()) ids.Add(rows.GetString(0));
+			}
+			Assert.Contains(upper.EqnGUID, ids.Cast<string>());
+			Assert.Contains(mixed.EqnGUID, ids.Cast<string>());
 		}
 
 		[Fact]
@@ -384,6 +406,31 @@ namespace PRIVONO.Tests
 			Assert.Contains("DIM TEMP", read.EqnSource.ToUpper());
 			Assert.Contains("TEMP = MATH.ABS(SOURCE0)", read.EqnSource);
 			Assert.Equal(1, read.EqnUnitNumber);
+		}
+
+		[Fact]
+		public void AnOldEquFileCallingOneEquationTwiceAndAnotherKeepsEveryCallAndOperator()
+		{
+			int a = new Random().Next(200, 250), b = a + 50;
+			AddEquation("ANSWER0 = SOURCE0 * 3", 12, a);
+			AddEquation("ANSWER0 = SOURCE0 * 4", 12, b);
+			string name = "OLD " + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpper();
+			string file = Path.Combine(m_Fixture.Folder, name + ".equ");
+			File.WriteAllText(file, "[INIT]\r\nNAME=" + name + "\r\nUNIT=V\r\nEQN=7\r\nAUTOSCALE=1\r\nANSWER0 = EQN" + a + "*2 + EQN(" + a + ") + EQN(" + b + ")\r\n");
+			DriveWithDriver<NewImportEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.ImportEquation(file, null)), form =>
+			{
+				Click(form, "cmdNext");
+				Select(form, "comboLogger", "JR1000");
+				Select(form, "comboChannel", "[1]");
+				Find<TextBox>(form, "textEqu").Text = new Random().Next(31000, 32000).ToString();
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+				Click(form, "cmdNext");
+			});
+
+			Assert.Contains("ANSWER0 = EQUVARIABLE0*2 + EQUVARIABLE0 + EQUVARIABLE2", Stored(Saved(801, 1, name).EqnGUID).EqnSource);
 		}
 
 		[Fact]
