@@ -78,7 +78,7 @@ namespace PRIVONO.Tests
 			string path = m_Fixture.Folder + name;
 			int readings = channels[0].Readings.Length;
 			long text = 96 + 100 * channels.Length;
-			byte[] titleBytes = Encoding.ASCII.GetBytes(title + "\0\0");
+			byte[] titleBytes = Encoding.GetEncoding("iso-8859-1").GetBytes(title + "\0\0");
 			long offset = text + titleBytes.Length;
 			long[] descriptions = new long[channels.Length];
 			for (int i = 0; i < channels.Length; i++)
@@ -129,7 +129,7 @@ namespace PRIVONO.Tests
 				w.Write(titleBytes);
 				foreach (TrwChannel c in channels)
 				{
-					w.Write(Encoding.ASCII.GetBytes(c.Description + "\0"));
+					w.Write(Encoding.GetEncoding("iso-8859-1").GetBytes(c.Description + "\0"));
 				}
 				foreach (TrwChannel c in channels)
 				{
@@ -359,6 +359,16 @@ namespace PRIVONO.Tests
 			Assert.Equal(2, frame.NumberOfLoggers);
 			Assert.Equal("Boiler - 4712", frame.Graph.MainTitle);
 			Assert.Equal(new float[] { 0.3f, 0.4f }, Eng(frame.Logger[1], 0));
+		}
+
+		[Fact]
+		public void AccentedTitlesAndDescriptionsAreReadOneByteAChar()
+		{
+			string path = Trw("cafe.trw", 2, 240, 4713, Last, 1, 60, "Café", new TrwChannel { Equation = (ushort)RhTenths, Description = "Entrée", Readings = new ushort[] { 1, 2 } });
+			CFileFrame frame = new CFileFrame();
+			Assert.True(new ImportTRW().LoadTRW(new string[] { path }, ref frame, ref m_Status));
+			Assert.Equal("Café", frame.Graph.MainTitle);
+			Assert.Equal("Entrée", frame.Logger[0].Channel[0].ChannelDescription);
 		}
 
 		// A GPW file as ImportGPW reads it: the header with its font and window, the data folder
