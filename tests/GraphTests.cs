@@ -154,6 +154,21 @@ namespace PRIVONO.Tests
 			}
 		}
 		[Fact]
+		public void SavingKeepsTheTextOfACommentOnAHiddenChannel()
+		{
+			CFileFrame frame = DataFile("hidden.dlf", new ushort[] { 100, 5, 300, 9 });
+			frame.Logger[0].Channel[1].Show = false;
+			frame.Graph.AddComment(0, 1, "|H3.00|192.88|Valve opened", 2, CommentTypeKey.SubString, 305);
+			Showing(frame, graph =>
+			{
+				// the graph's File > Save command
+				typeof(GraphForm).GetMethod("c1Command53_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(graph, new object[] { null, null });
+				CGraph.CComments comment = new CGraph.CComments();
+				Assert.True(frame.Graph.GetComment(0, ref comment));
+				Assert.Equal("|H3.00|192.88|Valve opened", comment.Text);
+			});
+		}
+		[Fact]
 		public void APrintedPageCarriesTheGraph()
 		{
 			CFileFrame frame = DataFile("print.dlf", new ushort[] { 100, 5, 300, 9, 200, 7 });
