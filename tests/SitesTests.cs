@@ -191,6 +191,57 @@ namespace PRIVONO.Tests
 			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
 		}
 		[Fact]
+		public void UnselectedSitesAreListedByNameEvenWithAnEmptyDeviceColumn()
+		{
+			BaseConnection ethernet = StartSites("EthernetConnection");
+			DeleteSavedSites();
+			string[] info = { Site.SiteSingleton.AppXmlInfo, ethernet.GetDeviceInfo(), ethernet.ConnectionName };
+			try
+			{
+				Assert.True(Site.SiteSingleton.SiteAdd("South field", "EthernetConnection", info));
+				Assert.True(Site.SiteSingleton.SiteAdd("North field", "EthernetConnection", info));
+				// a site saved before the device column was filled
+				Jet.OleDbConnection connection = new Jet.OleDbConnection();
+				Assert.True(Prefs.OpenDbConnection(ref connection));
+				Jet.OleDbCommand command = new Jet.OleDbCommand("UPDATE tbl_conn_settings SET INFO_DEVICE = NULL WHERE SITE_NAME = ?", connection);
+				command.Parameters.AddWithValue("?", "South field");
+				Assert.Equal(1, command.ExecuteNonQuery());
+				connection.Close();
+				SConnection[] sites = SavedSites();
+				Assert.Equal(new[] { "North field", "South field" }, sites.Select(s => s.NameFromUser).ToArray());
+				Assert.Equal("", sites[1].DeviceInfo);
+			}
+			finally
+			{
+				DeleteSavedSites();
+			}
+			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
+		}
+		[Fact]
+		public void EditingTheMissingPreferredLoggersOfASiteLeavesTheDefaultsAlone()
+		{
+			BaseConnection ethernet = StartSites("EthernetConnection");
+			DeleteSavedSites();
+			string app = "<AppInfo Header=\"Application\" Prompt=\"\" Control=\"4\">"
+				+ "<NetworkListJR Header=\"JR network\" Prompt=\"\" Control=\"7\" Options=\"100\">North</NetworkListJR></AppInfo>";
+			string[] info = { app, ethernet.GetDeviceInfo(), ethernet.ConnectionName };
+			string defaults = ((string[])Site.SiteSingleton.InfoDefaultAppAndDeviceList("EthernetConnection")[0])[0];
+			try
+			{
+				Assert.True(Site.SiteSingleton.SiteAdd("North field", "EthernetConnection", info));
+				// SiteDriverSelector.SetAsPreferredDefaults
+				Site.SiteSingleton.SetPreferredLoggersEdit("SRPLogger", app, "EthernetConnection", "North field");
+				Assert.Equal(defaults, ((string[])Site.SiteSingleton.InfoDefaultAppAndDeviceList("EthernetConnection")[0])[0]);
+				string saved = Assert.Single(SavedSites()).AppInfo;
+				Assert.Contains(">SRPLogger</PreferredLoggers><NetworkListJR", saved);
+			}
+			finally
+			{
+				DeleteSavedSites();
+			}
+			Assert.True(m_Errors.Count == 0, string.Join("\n", m_Errors.Cast<string>()));
+		}
+		[Fact]
 		public void OnlyNamedNonEmptyNetworkListsAreReadFromASitesSettings()
 		{
 			Site.SiteSingleton = new Site();
