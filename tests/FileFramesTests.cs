@@ -349,6 +349,58 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
+		public void Eng2RawKeepsTheConfigurationBitsOfAConfigurableChannel()
+		{
+			int same = AddEquation(NewGuid(), "ANSWER0 = SOURCE0", 1);
+			CFileFrame frame = Frame(Status(JR1000, Channel(0, true, (int)ChannelTypeKey.Configurable_0_10_Vdc, same)), ParseOptionsKey.LoadForRealtime);
+			LoggerEngRawArgs args = new LoggerEngRawArgs();
+			args.ChannelType = ChannelTypeKey.Configurable_0_10_Vdc;
+			args.Raw = 0x3000;
+			args.Eng = 1e9;
+			Assert.True(frame.Logger[0].ConvertEng2Raw(args));
+			Assert.Equal(0x3FFF, args.Raw);
+		}
+
+		[Fact]
+		public void AStatusParsedAgainReplacesTheChannelsAndPartialLoadsReachEachChannel()
+		{
+			CFileFrame frame = Frame(Status(JR1000, Channel(0, true, 1, 0), Channel(1, true, 1, 0)), ParseOptionsKey.LoadForRealtime);
+			CLogger logger = frame.Logger[0];
+			// the driver reads the status again; an empty extra element is stored as <Extra />
+			logger.XMLStatus = Status(JR1000, Channel(0, true, 1, 0, "<ChExtra><Probe>A</Probe></ChExtra>\r\n"),
+				Channel(1, true, 1, 0, "<ChExtra><Probe>B</Probe></ChExtra>\r\n").Replace("<Low>1</Low>", "<Low>9</Low>")).Replace("</Logger>", "<Extra />\r\n</Logger>");
+			Assert.True(logger.ParseXML(ParseOptionsKey.LoadForRealtime));
+			Assert.Equal(2, logger.NumberOfChannels);
+			Assert.Equal(1, logger.Channel[1].ChannelNumber);
+
+			logger.Channel[0].LowCalibration = logger.Channel[1].LowCalibration = 0;
+			Assert.True(logger.ParseXML(ParseOptionsKey.LoadCalibration));
+			Assert.Equal(new double[] { 1, 9 }, new double[] { logger.Channel[0].LowCalibration, logger.Channel[1].LowCalibration });
+			Assert.True(logger.ParseXML(ParseOptionsKey.LoadExtra));
+			string value = "";
+			Assert.True(logger.Channel[0].GetExtraProperty("Probe", ref value));
+			Assert.Equal("A", value);
+			Assert.True(logger.Channel[1].GetExtraProperty("Probe", ref value));
+			Assert.Equal("B", value);
+			Assert.Empty(m_Errors);
+		}
+
+		[Fact]
+		public void MergedFilesKeepEachLoggersExtraProperties()
+		{
+			string path = m_Fixture.Folder + "merged.dlf";
+			SaveDataFile(path, 0);
+			CFileFrame read = new CFileFrame();
+			Assert.True(read.Load(new string[] { path, path }, false), string.Join("\n", m_Errors.ToArray()));
+			Assert.Equal(2, read.NumberOfLoggers);
+			string value = "";
+			Assert.True(read.Logger[1].GetExtraProperty("Site", ref value));
+			Assert.Equal("North", value);
+			Assert.True(read.Logger[1].Channel[1].GetExtraProperty("Probe", ref value));
+			Assert.Equal("P2", value);
+		}
+
+		[Fact]
 		public void AChannelReadsThroughItsCompensationChannelAndRefusesLoops()
 		{
 			int compensated = AddEquation(NewGuid(), "ANSWER0 = SOURCE0 + Logger.Channel(1).Reading", 1);
