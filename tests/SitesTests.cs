@@ -139,6 +139,7 @@ namespace PRIVONO.Tests
 			BaseConnection ethernet = StartSites("EthernetConnection");
 			// AppMain.PrepDriverBases and PrepDriverDefaults: a logger of the connection, offered by the selector.
 			Assert.True(new PlugInUtility().SetLoggerDriverList(true));
+			TRDriver.TRDriverSingleton.SetLoggersHash();
 			TRDriver.TRDriverSingleton.SetDefaultLoggers(ethernet);
 			foreach (BaseLogger bl in TRDriver.TRDriverSingleton.DefaultLoggers) { bl.SetIconIndices(); bl.SetImageIndices(); }
 			Site.SiteSingleton.SetPreferredLoggerDefaults("JR_TRH_NautilusLogger", "EthernetConnection");
@@ -153,6 +154,8 @@ namespace PRIVONO.Tests
 				{
 					selector.Show();
 					Application.DoEvents();
+					// the preferred logger type is offered
+					Assert.Contains("JR_TRH_NautilusLogger", selector.LoggerDriverHolders.Select(h => h.DriverHolder.Name));
 					((CheckBox)selector.Controls.Find("checkDoNotShow", true).Single()).Checked = true;
 					((Button)selector.Controls.Find("buttonOK", true).Single()).PerformClick();
 					Assert.True(selector.IsAppliedDefaults);
