@@ -99,7 +99,8 @@ namespace ACR.PRIVONO.TRPublic
                 {
                     // The connection is closed here on every path through the try, including a
                     // failed query.
-                    selectCommand.Connection.Close();
+                    if (selectCommand.Connection != null)
+                        selectCommand.Connection.Close();
                     selectCommand.Dispose();
                 }
             }
@@ -238,7 +239,8 @@ namespace ACR.PRIVONO.TRPublic
             }
             finally
             {
-                selectCommand.Connection.Close();
+                if (selectCommand.Connection != null)
+                    selectCommand.Connection.Close();
                 selectCommand.Dispose();
             }
 
@@ -275,7 +277,8 @@ namespace ACR.PRIVONO.TRPublic
             }
             finally
             {
-                selectCommand.Connection.Close();
+                if (selectCommand.Connection != null)
+                    selectCommand.Connection.Close();
                 selectCommand.Dispose();
             }
 
@@ -332,7 +335,8 @@ namespace ACR.PRIVONO.TRPublic
             }
             finally
             {
-                selectCommand.Connection.Close();
+                if (selectCommand.Connection != null)
+                    selectCommand.Connection.Close();
                 selectCommand.Dispose();
             }
 
@@ -367,7 +371,8 @@ namespace ACR.PRIVONO.TRPublic
             }
             finally
             {
-                selectCommand.Connection.Close();
+                if (selectCommand.Connection != null)
+                    selectCommand.Connection.Close();
                 selectCommand.Dispose();
             }
 
@@ -404,7 +409,8 @@ namespace ACR.PRIVONO.TRPublic
             }
             finally
             {
-                selectCommand.Connection.Close();
+                if (selectCommand.Connection != null)
+                    selectCommand.Connection.Close();
                 selectCommand.Dispose();
             }
             return ret;
@@ -478,7 +484,8 @@ namespace ACR.PRIVONO.TRPublic
             }
             finally
             {
-                selectCommand.Connection.Close();
+                if (selectCommand.Connection != null)
+                    selectCommand.Connection.Close();
                 selectCommand.Dispose();
             }
 
