@@ -192,6 +192,10 @@ namespace PRIVONO.Tests
 			Assert.Equal("Twice the reading", read.EqnDescription);
 			Assert.True(read.EqnNumber > 0);
 
+			// a logger type with no resolution entry: nothing is written, and the save says so
+			read.EqnLoggerType = -1;
+			Assert.False(Prefs.UpdateEquation(read));
+
 			read.EqnLoggerType = 0;
 			Assert.True(Prefs.DeleteEquation(read));
 			Assert.False(Prefs.GetEquationSourceShort(guid, ref read));
@@ -238,6 +242,44 @@ namespace PRIVONO.Tests
 				Prefs.SetACRTemplateAsDefault(oldDefault);
 			}
 			Assert.DoesNotContain(number + "|Mine|", Prefs.GetAllPreferencesTemplates());
+		}
+
+		[Fact]
+		public void AGraphTemplateIsSavedWhereTheDecimalSeparatorIsAComma()
+		{
+			int number = 3;
+			Prefs.GetNextTemplateNumber(ref number);
+			GraphSettingsUC saved = new GraphSettingsUC();
+			Prefs.LoadOlympiaTemplateIntoUC(ref saved);
+			saved.SetFontMainTitle(new Font("Arial", 9.75F));
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			try
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+				Prefs.SaveOrUpdateOlympiaTemplate(number, "Komma", false, ref saved);
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+				GraphSettingsUC loaded = new GraphSettingsUC();
+				Prefs.LoadOlympiaTemplateIntoUC(ref loaded, number);
+				Assert.Equal(9.75F, loaded.GetFontMainTitle().Size);
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+				Prefs.DeleteTemplate(number);
+			}
+		}
+
+		[Fact]
+		public void AnEmptyLegacyStringAndAnEmptyTemplateListAreReadAsEmpty()
+		{
+			// a legacy file's empty string is its terminator alone; the next field follows it
+			BinaryReader reader = new BinaryReader(new MemoryStream(System.Text.Encoding.ASCII.GetBytes("\0Tag\0")));
+			Assert.Equal("", Prefs.ReadStringFromLegacyFile(ref reader));
+			Assert.Equal("Tag", Prefs.ReadStringFromLegacyFile(ref reader));
+			// a configuration without templates offers no base template to copy
+			using (new InputTemplate("", new char[] { '|' }, "Name", "Base"))
+			{
+			}
 		}
 
 		[Fact]
