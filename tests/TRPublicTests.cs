@@ -283,6 +283,23 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
+		public void AnErrorHandlerThatThrowsIsReportedToOnce()
+		{
+			int calls = 0;
+			EventHandler handler = delegate { calls++; throw new InvalidOperationException(); };
+			Prefs.OutputErrorMsg += handler;
+			try
+			{
+				Prefs.PromptErrorMsg(new IOException(), "Load", "Load", OutputKey.ErrorOutput, true, false);
+			}
+			finally
+			{
+				Prefs.OutputErrorMsg -= handler;
+			}
+			Assert.Equal(2, calls);
+		}
+
+		[Fact]
 		public void GuiPreferencesAreSavedToConfigXmlAndReadBack()
 		{
 			string dataFolder = Path.Combine(m_Fixture.Folder, "Data");
