@@ -104,5 +104,49 @@ namespace PRIVONO.Tests
 				Application.DoEvents();
 			}
 		}
+
+		// On the first run (no tbl_revisions in the target) passes 0 and 1 run; a revision 1 row that
+		// shifts a value runs in pass 1 only.
+		[Fact]
+		public void ARowRunsOnceWhenSeveralRevisionPassesRun()
+		{
+			string bin = Path.GetDirectoryName(typeof(Updater).Assembly.Location);
+			string sqlFolder = AppDomain.CurrentDomain.BaseDirectory;
+			string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+			Directory.CreateDirectory(dir);
+			string name = "TR2UU" + Path.GetFileNameWithoutExtension(dir) + ".config";
+			string sql = Path.Combine(dir, "updates.sql");
+			File.WriteAllText(sql, File.ReadAllText(Path.Combine(sqlFolder, "TR2UUDB.config.sql"))
+				+ "INSERT INTO tbl_Updates (fldCount, fldRevision, fldDescription, fldNumber, fldConditional, fldSQL, fldTable, fldColumn) VALUES (3, 1, 'Shift Rankine', 9, NULL, 'UPDATE tbl_sun SET SUN_OFFSET = SUN_OFFSET + 1 WHERE SUN_DESCRIPTION=''Rankine''', 'tbl_sun', NULL);\n");
+			// The Updater lists the update files in a folder and opens each by name beside itself.
+			Setup.CreateDatabase(sql, Path.Combine(bin, name));
+			string listDir = Directory.CreateDirectory(Path.Combine(dir, "list")).FullName;
+			File.WriteAllText(Path.Combine(listDir, name), "");
+			string target = Path.Combine(dir, "PRIVONO.config");
+			Setup.CreateDatabase(Path.Combine(sqlFolder, "PRIVONO.config.sql"), target);
+			string tree = @"Software\ACR Systems\TrendReaderTest" + Path.GetFileNameWithoutExtension(dir);
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(tree))
+			{
+				key.SetValue("TRPublicPath", dir);
+			}
+			try
+			{
+				using (Updater updater = new Updater())
+				{
+					typeof(Updater).GetProperty("TrendReaderBaseTree", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(updater, tree);
+					typeof(Updater).GetProperty("MessageLogPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(updater, dir + @"\");
+					// Already shown, so that its Load (a run of its own over bin) does not start.
+					typeof(Updater).GetProperty("IsShown", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(updater, true);
+					Call(updater, "UpdateContinue", false, listDir + @"\");
+					Assert.Equal(492.67, Convert.ToDouble(Count(target, "SELECT SUN_OFFSET FROM tbl_sun WHERE SUN_DESCRIPTION='Rankine'")), 6);
+					Assert.Equal(1, Convert.ToInt32(Count(target, "SELECT MAX(fldRevision) FROM tbl_revisions")));
+				}
+			}
+			finally
+			{
+				Registry.CurrentUser.DeleteSubKeyTree(tree);
+				File.Delete(Path.Combine(bin, name));
+			}
+		}
 	}
 }
