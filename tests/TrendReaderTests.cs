@@ -198,6 +198,22 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
+		public void AResellersReconfigFileThatBeginsWithAnXmlDeclarationSetsItsPages()
+		{
+			Directory.CreateDirectory(Preferences.PathToImageFiles());
+			string reconfig = Preferences.PathToImageFiles() + "Reconfig.xml";
+			File.WriteAllText(reconfig, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<Reconfig>\r\n<HomePage>http://reseller.example/</HomePage>\r\n</Reconfig>\r\n");
+			try
+			{
+				WithMainWindow(main => Assert.Equal("http://reseller.example/", Get<string>(Get<object>(main, "myValues"), "HomePage")));
+			}
+			finally
+			{
+				File.Delete(reconfig);
+			}
+		}
+
+		[Fact]
 		public void EachBranchSendsItsQuickStartPageAndBackReturnsToTheLast()
 		{
 			// The pages the build ships, where the installed program keeps them (its folder, as the registry names it).
