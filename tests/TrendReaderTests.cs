@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ACR.PRIVONO.Asplash;
+using ACR.PRIVONO.Communications;
 using ACR.PRIVONO.Setup;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRFileFrames;
@@ -166,6 +167,25 @@ namespace PRIVONO.Tests
 				Assert.True(Get<C1Command>(main, "c1CommandActionsRealtimeOff").Visible);
 				Assert.False(Get<C1Command>(main, "c1CommandActionsRealtimeOn").Visible);
 			});
+		}
+
+		/// <summary>A logger whose driver fails while reading its live values.</summary>
+		private class FailingLogger : BaseLogger
+		{
+			public override bool SetRealtimeStrings(ref SRealtimeLogger argRealtimeInfo, bool argIsUsingOldReadings)
+			{
+				throw new IOException("the link dropped");
+			}
+		}
+
+		[Fact]
+		public void ARealtimePassThatAnErrorEndsLeavesTheConnectionFreeForTheNext()
+		{
+			BaseConnection conn = new BaseConnection { XRealtimeStatus = BaseLoggerRealtimeKey.Enabled, XCommsProcessStatus = CommsProcessKey.None };
+			TreeNode connNode = new TreeNode("COM1") { Tag = new MainConnection { XDriver = conn } };
+			connNode.Nodes.Add(new TreeNode("Logger 1") { Tag = new MainLogger { XDriver = new FailingLogger { RealtimeCapabilityStatus = BaseLoggerRealtimeKey.Enabled } } });
+			WithMainWindow(main => Call(main, "GetRealtimeValues", connNode));
+			Assert.False(conn.XIsRealtiming);
 		}
 
 		[Fact]
