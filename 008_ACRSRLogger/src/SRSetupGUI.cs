@@ -248,7 +248,7 @@ namespace ACR.SRLogger
 						strDescription[n] = m_objSmartReader.Channels[n].Description;
 						strEquation[n] = this.m_objSmartReader.SetEquation(n);
 
-						dblReduceVal = m_objSmartReader.dblLow[n];
+						dblReduceVal = m_objSmartReader.Channels[n].CalibrationLow;
 						// Rounded to four places and then shown with four decimals, so 1.23456
 						// becomes "1.2346".
 						dblReduceVal = Math.Round(dblReduceVal, 4);

@@ -205,9 +205,9 @@ namespace ACR.SRLogger
                         strDescription[i] = m_objSmartReader.Channels[i].Description;
                         strEquation[i] = m_objSmartReader.SetEquation(i);
 
-                        // The low point comes from dblLow on the logger, while mid and high come
-                        // from the channel object. All three are shown with exactly four decimals.
-                        double dblLo = this.m_objSmartReader.dblLow[i];
+                        // The low, mid and high points come from the channel object, and all three
+                        // are shown with exactly four decimals.
+                        double dblLo = m_objSmartReader.Channels[i].CalibrationLow;
                         double dblValue = Math.Round(dblLo, 4);
                         strLowCal[i] = dblValue.ToString("F4");
 
