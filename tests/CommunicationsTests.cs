@@ -13,7 +13,7 @@ namespace PRIVONO.Tests
 {
 	/// <summary>
 	/// Communication as the main program drives it: the sites tree is loaded on the
-	/// communications thread and handed back through LoadSitesEnd (AppMain.12 and LoadedSites).
+	/// communications thread and handed back through LoadSitesEnd (AppMain.SettingsAndExplorerTree and LoadedSites).
 	/// </summary>
 	[Collection("TRPublic")]
 	public class CommunicationsTests : MainWindowTest
@@ -62,7 +62,7 @@ namespace PRIVONO.Tests
 			Communication.CommsSingleton.BackupLoggerEnd += handler;
 			try
 			{
-				// AppMain.2 opens the progress window as the download starts.
+				// AppMain.LoggerEventHandlers opens the progress window as the download starts.
 				Communication.CommsSingleton.DisplayLoggerBackupProgress(1000, "COM1", "Logger 1", "L1");
 				ProgressDisplay progress = Communication.ProgressDisplays.Cast<ProgressDisplay>().Single(pd => pd.LoggerID == "L1");
 				Assert.True(progress.Visible);
@@ -98,7 +98,7 @@ namespace PRIVONO.Tests
 			Communication.EditLoggerBackupEndHandler backupEnd = (ref TreeNode l, ref TreeNode c) => ends.Add(((MainConnection)c.Tag).XDriver.XCommsProcessStatus);
 			Communication.CommsSingleton.EditLoggerSetupEnd += setupEnd;
 			Communication.CommsSingleton.EditLoggerBackupEnd += backupEnd;
-			// AppMain.2 opens the setup dialog only for Setup, and starts a download only for Backup.
+			// AppMain.LoggerEventHandlers opens the setup dialog only for Setup, and starts a download only for Backup.
 			Communication.CommsSingleton.EditLoggerSetup(ref loggerNode, ref connNode, true);
 			Assert.True(((MainConnection)connNode.Tag).XWorkThread.Join(10000));
 			Communication.CommsSingleton.EditLoggerBackup(ref loggerNode, ref connNode);
@@ -113,7 +113,7 @@ namespace PRIVONO.Tests
 			string alternate = "";
 			string insert = "Win32_PnPEntity.DeviceID=\"USB\\\\VID_0403&PID_E541\\\\AC123\"";
 			Assert.True(Communication.CommsSingleton.GetIsUSBEvent(insert, ref alternate));
-			// AppMain.17: the FTDI bus event that follows some seconds later names the same cable
+			// AppMain.ScanningAndWatchers: the FTDI bus event that follows some seconds later names the same cable
 			Thread.Sleep(2100);
 			Assert.False(Communication.CommsSingleton.GetIsUSBEvent("Win32_PnPEntity.DeviceID=\"FTDIBUS\\\\VID_0403+PID_E541+AC123A\\\\0000\"", ref alternate));
 			Assert.Equal(insert.ToUpper(), alternate);

@@ -11,7 +11,7 @@ using Xunit;
 namespace PRIVONO.Tests
 {
 	/// <summary>
-	/// The equation utility as the main program calls it (AppMain.7, AppMain2): its wizards are
+	/// The equation utility as the main program calls it (AppMain.GoToolsEquationsMenus, AppMain.SiteInfoAndDataFiles): its wizards are
 	/// driven through their own controls, as a user would, from a timer while they are open.
 	/// </summary>
 	[Collection("TRPublic")]
@@ -22,7 +22,7 @@ namespace PRIVONO.Tests
 		public EquationUtilityTests(TRPublicFixture fixture)
 		{
 			m_Fixture = fixture;
-			// AppMain.10 PrepEquationUtility
+			// AppMain.GuiPrep PrepEquationUtility
 			EquationUtility.EqnUtilitySingleton = new EquationUtility();
 		}
 
@@ -153,7 +153,7 @@ namespace PRIVONO.Tests
 			return equ;
 		}
 
-		// Exports the equation through the export wizard, as AppMain.7's menu command does, to an
+		// Exports the equation through the export wizard, as AppMain.GoToolsEquationsMenus's menu command does, to an
 		// .eqn file of its description in the configuration folder; returns that file.
 		private string Export(StruEquationInfo equ)
 		{
@@ -194,7 +194,7 @@ namespace PRIVONO.Tests
 			StruEquationInfo equ = AddEquation("ANSWER0 = SOURCE0 * 2");
 			string file = Export(equ);
 
-			// AppMain2 shows an equation file's information from GetEquationInfo.
+			// AppMain.SiteInfoAndDataFiles shows an equation file's information from GetEquationInfo.
 			StruEquationInfo read = new StruEquationInfo();
 			Assert.True(EquationUtility.EqnUtilitySingleton.GetEquationInfo(file, ref read));
 			Assert.Equal(equ.EqnGUID, read.EqnGUID);
@@ -238,7 +238,7 @@ namespace PRIVONO.Tests
 			StruEquationInfo gone = new StruEquationInfo();
 			Assert.False(Prefs.GetEquationSource(equ.EqnGUID, ref gone));
 
-			// A file opened from the data folder tree (FormMain.Custom, AppMain.15).
+			// A file opened from the data folder tree (FormMain.Custom, AppMain.DataTreeRefresh).
 			Drive<NewImportEquWizard>(() => Assert.True(EquationUtility.EqnUtilitySingleton.ImportEquation(file, null)), form =>
 			{
 				Assert.True(Find<Button>(form, "cmdNext").Enabled);
@@ -464,7 +464,7 @@ namespace PRIVONO.Tests
 		[Fact]
 		public void TheUnitDialogsStayOpenOnABlankUnitOrAZeroScaleAndTakeTheCorrectedEntry()
 		{
-			// OlympiaPreferencesForm.4 shows both dialogs and adds the entry when they return OK.
+			// OlympiaPreferencesForm.UnitsAndFolders shows both dialogs and adds the entry when they return OK.
 			AddNewUnit unit = new AddNewUnit();
 			DialogResult result = DialogResult.None;
 			Drive<AddNewUnit>(() => result = unit.ShowDialog(), form =>

@@ -15,7 +15,7 @@ using Xunit;
 namespace PRIVONO.Tests
 {
 	/// <summary>
-	/// Scan For Loggers over the Ethernet connection, as the program runs it (AppMain.10 makes the
+	/// Scan For Loggers over the Ethernet connection, as the program runs it (AppMain.GuiPrep makes the
 	/// connections and their loggers, Communication.ScanConn scans), with the logger device
 	/// stand-in answering on 127.0.0.1.
 	/// </summary>

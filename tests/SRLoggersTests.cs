@@ -44,7 +44,7 @@ namespace PRIVONO.Tests
 					bl.SetIconIndices();
 					bl.SetImageIndices();
 					Assert.True(bl.GetIconIndex(BaseLoggerIconIndexKey.LargeIcon) >= 0);
-					// A scan offers realtime for the logger (Communication.5).
+					// A scan offers realtime for the logger (Communication.LoggerScan).
 					Assert.True(bl.IsRealtimeCapable);
 
 					// The setup panel opens in a window and the status panel on a canvas in it, sized

@@ -115,7 +115,7 @@ namespace PRIVONO.Tests
 			Assert.False(Site.SiteSingleton.SiteAdd("North field", "SerialConnection", info));
 			Assert.Equal("EthernetConnection", Assert.Single(SavedSites()).DriverType);
 
-			// AppMain.12 EditConnSiteSettings
+			// AppMain.SettingsAndExplorerTree EditConnSiteSettings
 			TreeNode settingsNode = new TreeNode("North field");
 			SiteDisplay settings = new SiteDisplay(ref settingsNode, "North field", "EthernetConnection", false);
 			try
@@ -149,7 +149,7 @@ namespace PRIVONO.Tests
 			ethernet.LocalName = "North field";
 			try
 			{
-				// AppMain.17 SelectLoggerDrivers: the user ticks "Do not show this form again" and presses OK.
+				// AppMain.ScanningAndWatchers SelectLoggerDrivers: the user ticks "Do not show this form again" and presses OK.
 				using (SiteDriverSelector selector = new SiteDriverSelector { ConnType = "EthernetConnection", SiteName = "North field" })
 				{
 					selector.Show();

@@ -46,7 +46,7 @@ namespace PRIVONO.Tests
 	}
 
 	/// <summary>
-	/// A test that needs the main program's window (AppMain.9), on whose thread the drivers add
+	/// A test that needs the main program's window (AppMain.OutbarPagesAndPrep), on whose thread the drivers add
 	/// their icons. The errors the program reports are kept; the drivers loaded are dropped after.
 	/// </summary>
 	public abstract class MainWindowTest : ProgramErrorsTest
@@ -70,7 +70,7 @@ namespace PRIVONO.Tests
 
 	/// <summary>
 	/// A test of the program's own calls in the TRPublic collection: the parts get the status bar
-	/// that the main program gives them (AppMain.9), and the errors the program reports are kept.
+	/// that the main program gives them (AppMain.OutbarPagesAndPrep), and the errors the program reports are kept.
 	/// </summary>
 	public abstract class ProgramTest : ProgramErrorsTest
 	{

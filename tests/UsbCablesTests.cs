@@ -8,7 +8,7 @@ namespace PRIVONO.Tests
 {
 	/// <summary>
 	/// The IC-102 and LIC-102 USB cables, reached through the D2XX library (stubs/ftd2xx), as the
-	/// main program scans its connections (AppMain.17 ScanConnections, ScannedConnections).
+	/// main program scans its connections (AppMain.ScanningAndWatchers ScanConnections, ScannedConnections).
 	/// </summary>
 	[Collection("TRPublic")]
 	public class UsbCablesTests : MainWindowTest
@@ -18,12 +18,12 @@ namespace PRIVONO.Tests
 		{
 			SitesTests.StartSites("IC102Connection");
 			// The window exists, as at start-up: the scan thread's icons are added on its thread,
-			// after the scan has asked for them (AppMain.18 only posts them).
+			// after the scan has asked for them (AppMain.HandlersAndChildForms only posts them).
 			IntPtr handle = m_Main.Handle;
 			TreeNode scanned = null;
 			Communication.ScanConnectionsEndHandler handler = (node, connections) => scanned = node;
 			Communication.CommsSingleton.ScanConnectionsEnd += handler;
-			// AppMain.10 gives each connection found its icons; here the scan alone asks for them.
+			// AppMain.GuiPrep gives each connection found its icons; here the scan alone asks for them.
 			Communication.CommsSingleton.IconifyConnectionEvent += (sender, e) => { };
 			try
 			{

@@ -1,6 +1,6 @@
 // Stands in for the enums, structs and event arguments of the ProEssentials charting library
 // (Gigasoft.ProEssentials): only those the graph form names. Numbers of enum members follow the
-// values the graph form stores and compares (GraphForm.3, .4, .7, .9).
+// values the graph form stores and compares (GraphForm.FormEventsAndStyles, .ViewCommands, .GraphProperties, .ApplyDocument).
 using System;
 using Gigasoft.ProEssentials.Enums;
 
