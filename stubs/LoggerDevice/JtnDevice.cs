@@ -1,6 +1,6 @@
 // Stand-in for a TRH1000 logger of the JR/TRH/Nautilus family (a device): two channels
 // (temperature and humidity) that log one byte each per sample into a 32 KB memory chip,
-// answering the commands that the JR_TRH_NautilusLogger driver (003) sends.
+// answering the commands that the JR_TRH_NautilusLogger driver sends.
 //   status F0 80 cs, block F0 81 chip addr cs, setup F0 82, realtime F0 84, name F0 86,
 //   EEPROM write F0 88; cs = -(sum of the bytes after F0); answers sum to 0 mod 256.
 using System;

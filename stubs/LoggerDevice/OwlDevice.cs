@@ -1,4 +1,4 @@
-// Stand-in for an OWL data logger on its Lite-Link cable (the 005 OWL driver, OwlLogger.cs): one
+// Stand-in for an OWL data logger on its Lite-Link cable (the OWL driver, OwlLogger.cs): one
 // channel, a 60-byte setup block, and the readings it takes at its interval, kept as memory.
 // Commands (the cable echoes each): 'S' FF AC cs -> 105-byte status; 'X' FF + 61 setup bytes, each
 // followed by FF FF (184 bytes) -> nothing but the echo; 'A' n (FF-n) -> block n of the memory,

@@ -1,6 +1,6 @@
 // Stand-in for an SRP logger (a device), firmware version 2: three channels (temperature, humidity,
 // voltage) that log 12-bit readings, two to three bytes, into memory from address 570, answering
-// the commands that the SRPLogger driver (009) sends.
+// the commands that the SRPLogger driver sends.
 //   status F0 53 AC, phone F0 51 AE, realtime F0 52 AD: one's complement of the letter;
 //   setup F0 43 BC + 127, setup phone F0 50 AF + 78, wake-up F0 5A A5 + serial, block F0 47 B8 +
 //   start and end (BE24): 16-bit sum of the bytes after F0. Answers end in the 16-bit sum of the

@@ -1,5 +1,5 @@
-// Stand-in for an SR/SRX data logger (the 007 SR_SRPLogger driver, SR-SRXLogger.Protocol.cs; the
-// 026 IR driver talks to the same logger, which then reports the IR product): 8 in-situ channel
+// Stand-in for an SR/SRX data logger (the SR_SRPLogger driver, SR-SRXLogger.Protocol.cs; the
+// IR driver talks to the same logger, which then reports the IR product): 8 in-situ channel
 // slots with 4 sensors installed, the setup the driver writes, and the readings it logs into its
 // memory ring, 2 bytes a reading. Its product id ('9') is 20-0000, or 20-0100 for the IR logger: a
 // scan lists the logger where tbl_srx pairs that id with the driver's logger type (2000, 2001).

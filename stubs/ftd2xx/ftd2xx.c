@@ -1,5 +1,5 @@
 /* Stand-in for the FTDI D2XX library (ftd2xx.dll; libftd2xx.so here), the driver through which the
- * IC-102 (002) and LIC-102 (004) connection plug-ins reach their USB cables. Only the calls those
+ * IC-102 and LIC-102 connection plug-ins reach their USB cables. Only the calls those
  * plug-ins make, with the arguments their DllImports pass. It lists one cable of each kind; the
  * bytes written to a cable go to the logger device stand-in over TCP on 127.0.0.1, at the port in
  * the cable's environment variable (below), and what the device answers is read back.
