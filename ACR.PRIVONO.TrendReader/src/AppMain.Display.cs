@@ -398,10 +398,10 @@ namespace ACR.PRIVONO.TrendReader
                     }
                     siteNode.Nodes[ndx].Expand();
                 }
-                string nodeValue8021 = myMessages.SiteSettingsTitle.ResourcedValue;
+                string nodeText = myMessages.SiteSettingsTitle.ResourcedValue;
                 // Image index 16 is used for section headings; 18 is used for detail lines.
                 int nodeImageType = 16;
-                TreeNode siteInfoNode = new TreeNode(nodeValue8021, nodeImageType, nodeImageType);
+                TreeNode siteInfoNode = new TreeNode(nodeText, nodeImageType, nodeImageType);
                 siteNode.Nodes.Insert(0, siteInfoNode);
                 DisplayInfoAppAndDevice(ref siteInfoNode, sConn);
                 DisplayInfoConnAndLoggers(ref siteInfoNode, sConn);
@@ -419,26 +419,26 @@ namespace ACR.PRIVONO.TrendReader
             {
                 SLogger sLogger = (SLogger)loggerNode.Tag;
                 int nodeImageType = 16;
-                string nodeValue8021 = myMessages.SiteLoggerSettingsTitle.ResourcedValue;
+                string nodeText = myMessages.SiteLoggerSettingsTitle.ResourcedValue;
                 if (isTitleLeftDisplay)
                 {
                     titleLeftDisplay = " " + sLogger.NameFromDriver;
                 }
                 if (ACR.PRIVONO.Sites.Site.SiteSingleton.IsStatusName)
                 {
-                    nodeValue8021 += ": " + ACR.PRIVONO.Sites.Site.SiteSingleton.GetDefaultStatusName(sLogger.NameFromDriver);
+                    nodeText += ": " + ACR.PRIVONO.Sites.Site.SiteSingleton.GetDefaultStatusName(sLogger.NameFromDriver);
                 }
-                TreeNode loggerInfoNode = new TreeNode(nodeValue8021, nodeImageType, nodeImageType);
+                TreeNode loggerInfoNode = new TreeNode(nodeText, nodeImageType, nodeImageType);
 
                 // add the logger node into the node tree
                 loggerNode.Nodes.Add(loggerInfoNode);
 
                 nodeImageType = 18;
-                nodeValue8021 = myMessages.SerialNumber.ResourcedValue + ": " + sLogger.NameFromDriver;
-                TreeNode loggerInfoNode2 = new TreeNode(nodeValue8021, nodeImageType, nodeImageType);
+                nodeText = myMessages.SerialNumber.ResourcedValue + ": " + sLogger.NameFromDriver;
+                TreeNode loggerInfoNode2 = new TreeNode(nodeText, nodeImageType, nodeImageType);
                 loggerInfoNode.Nodes.Add(loggerInfoNode2);
 
-                nodeValue8021 = myMessages.DriverType.ResourcedValue;
+                nodeText = myMessages.DriverType.ResourcedValue;
                 string driverType = sLogger.DriverType;
                 // The driver's display name from the table is used when one exists; otherwise the
                 // raw driver type is shown.
@@ -446,8 +446,8 @@ namespace ACR.PRIVONO.TrendReader
                 {
                     driverType = (string)TRDriver.TRDriverSingleton.LoggerDriversHash[driverType];
                 }
-                nodeValue8021 = myMessages.DriverType.ResourcedValue + ": " + driverType;
-                TreeNode loggerInfoNode3 = new TreeNode(nodeValue8021, nodeImageType, nodeImageType);
+                nodeText = myMessages.DriverType.ResourcedValue + ": " + driverType;
+                TreeNode loggerInfoNode3 = new TreeNode(nodeText, nodeImageType, nodeImageType);
                 loggerInfoNode.Nodes.Add(loggerInfoNode3);
 
                 LSLInfoSettings(ref loggerInfoNode, argConnType, sLogger.DriverType, sLogger.NameFromDriver, sLogger.NameFromUser);
@@ -466,15 +466,15 @@ namespace ACR.PRIVONO.TrendReader
                 {
                     TreeNode loggerSettingsNode;
                     EntryInfo entryInfo;
-                    string nodeValue8021;
+                    string nodeText;
                     int nodeImageType = 18;
                     // The loop starts at 1 because the first entry in the list is not shown as a
                     // setting.
                     for (int i = 1; i < eiList.Count; i++)
                     {
                         entryInfo = (EntryInfo)eiList[i];
-                        nodeValue8021 = entryInfo.Header + ": ";
-                        loggerSettingsNode = new TreeNode(nodeValue8021, nodeImageType, nodeImageType);
+                        nodeText = entryInfo.Header + ": ";
+                        loggerSettingsNode = new TreeNode(nodeText, nodeImageType, nodeImageType);
                         LoadSiteSetting(ref loggerSettingsNode, entryInfo);
                         argTreeNode.Nodes.Add(loggerSettingsNode);
                     }
