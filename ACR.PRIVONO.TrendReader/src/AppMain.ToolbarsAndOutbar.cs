@@ -411,8 +411,7 @@ namespace ACR.PRIVONO.TrendReader
         {
             try
             {
-                int switVar = index;
-                switch (switVar)
+                switch (index)
                 {
                     // Only Connections and Sites have buttons to highlight. The name passed in
                     // matches no button unless a button carries that same name, so in practice
@@ -462,8 +461,7 @@ namespace ACR.PRIVONO.TrendReader
                     {
                         bFound = true;
 
-                        int switVar = index;
-                        switch (switVar)
+                        switch (index)
                         {
                             case 0: //Connections
                                 // The matched node's text is used as the button name. For
