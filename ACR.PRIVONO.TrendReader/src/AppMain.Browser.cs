@@ -239,7 +239,7 @@ namespace ACR.PRIVONO.TrendReader
                 {
                     // The refresh level is boxed into an object because the ActiveX Refresh2 call
                     // takes it by reference.
-                    object oRefreshLevel = (object)3;
+                    object oRefreshLevel = 3;
                     axWBrowser.Refresh2(ref oRefreshLevel);
                 }
                 else
