@@ -1881,12 +1881,12 @@ namespace ACR.PRIVONO.Realtime
             // to one decimal place. For example, readings 2500 ms apart give "2.5". On the first
             // reading, PreviousTime is whatever the logger started with, so the first value can be
             // large. A zero delta gives "0.0".
-            double detlaDataSec = 0;
+            double deltaDataSec = 0;
             TimeSpan deltaData = dtOfReadings.Subtract(realtimingLogger.PreviousTime);
             realtimingLogger.PreviousTime = dtOfReadings;
             if (deltaData.TotalMilliseconds != 0)
-               detlaDataSec = deltaData.TotalMilliseconds / 1000;
-            realtimingLogger.RealtimeRate = detlaDataSec.ToString("N", this.myNFI1Decimals);
+               deltaDataSec = deltaData.TotalMilliseconds / 1000;
+            realtimingLogger.RealtimeRate = deltaDataSec.ToString("N", this.myNFI1Decimals);
             realtimingLogger.LastTime = dtOfReadings.ToLocalTime().ToLongTimeString();
             toolTip1.SetToolTip(realtimingLogger.LoggerDisplay.DisplayReading, realtimingLogger.LastTimeTooltip);
 
