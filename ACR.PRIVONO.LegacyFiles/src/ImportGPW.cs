@@ -471,7 +471,7 @@ namespace ACR.PRIVONO.LegacyFiles {
 
 					// The loop stops once fewer than two bytes remain, because the last two bytes
 					// are the trailer length and must not be read as records.
-					if (binReader.BaseStream.Position > (binReader.BaseStream.Length - (int) 2)) {
+					if (binReader.BaseStream.Position > (binReader.BaseStream.Length - 2)) {
 						EOF = true;
 						break;
 					}
