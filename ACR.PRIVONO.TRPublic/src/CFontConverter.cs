@@ -31,10 +31,10 @@ namespace ACR.PRIVONO.TRPublic
             //Use a different multiplier for the title
             if (argIsTitleFont)
             {
-                MaxDivisor = (double)24.0;
+                MaxDivisor = 24.0;
             }
             else {
-                MaxDivisor = (double)16.0;
+                MaxDivisor = 16.0;
             }
 
             // The cast to int truncates toward zero. For example, multiplier 1.0 gives 16/1.5 =
@@ -45,11 +45,11 @@ namespace ACR.PRIVONO.TRPublic
             double ScreenDivisor = TempDivisor;
 
             //Build the Font
-            System.Drawing.FontStyle NewFontStyle = (System.Drawing.FontStyle)System.Drawing.FontStyle.Regular;
+            System.Drawing.FontStyle NewFontStyle = System.Drawing.FontStyle.Regular;
             // Assigning Bold here instead of OR-ing it is harmless because Regular is zero, and
             // the flags that follow are OR-ed in.
             if (FontBold) {
-                NewFontStyle = (System.Drawing.FontStyle)System.Drawing.FontStyle.Bold;
+                NewFontStyle = System.Drawing.FontStyle.Bold;
             }
             if (FontItalic) {
                 NewFontStyle = NewFontStyle | System.Drawing.FontStyle.Italic;
@@ -86,7 +86,7 @@ namespace ACR.PRIVONO.TRPublic
 
             // For example, a 10 pt non-title font gives 10*1.5/16 = 0.9375. Converting back with
             // ConvertToFont gives 10 pt again. Sizes outside the clamp cannot round-trip.
-            double TempFontSize = (double)(argFont.Size * 1.5 / MaxDivisor);
+            double TempFontSize = argFont.Size * 1.5 / MaxDivisor;
             // Clamps the result to the charting component's accepted range. Any non-title font
             // under about 5.3 pt or over 16 pt hits a limit.
             if (TempFontSize < 0.5) {
@@ -105,10 +105,10 @@ namespace ACR.PRIVONO.TRPublic
         /// </summary>
         public System.Drawing.Font ConvertDBFieldsToFont()
         {
-            System.Drawing.FontStyle NewFontStyle = (System.Drawing.FontStyle)System.Drawing.FontStyle.Regular;
+            System.Drawing.FontStyle NewFontStyle = System.Drawing.FontStyle.Regular;
 
             if (FontBold) {
-                NewFontStyle = (System.Drawing.FontStyle)System.Drawing.FontStyle.Bold;
+                NewFontStyle = System.Drawing.FontStyle.Bold;
             }
             if (FontItalic) {
                 NewFontStyle = NewFontStyle | System.Drawing.FontStyle.Italic;

@@ -70,8 +70,8 @@ namespace ACR.PRIVONO.TRPublic
       ClearDirty();
 
       // Re-select the node and graph-subnode-tab that were active before the 'Revert' click
-      if (saveTreeNode == 2 && saveTreeSubNode >= 0 && treeSettings.Nodes[0].Nodes[(int)saveTreeNode].Nodes.Count > saveTreeSubNode) {
-        treeSettings.SelectedNode = treeSettings.Nodes[0].Nodes[(int)saveTreeNode].Nodes[(int)saveTreeSubNode];
+      if (saveTreeNode == 2 && saveTreeSubNode >= 0 && treeSettings.Nodes[0].Nodes[saveTreeNode].Nodes.Count > saveTreeSubNode) {
+        treeSettings.SelectedNode = treeSettings.Nodes[0].Nodes[saveTreeNode].Nodes[saveTreeSubNode];
         // The tab is restored only when one was captured before the apply.
         if (saveGraphTab >= 0) {
           ((GraphSettingsUC)myGraphSettingsUCList[saveTreeSubNode]).SetTabPage((GraphSettingsTabKey)saveGraphTab);
