@@ -58,8 +58,7 @@ namespace ACR.PRIVONO.TRPublic
                 NewFontStyle = NewFontStyle | System.Drawing.FontStyle.Underline;
             }
 
-            System.Drawing.Font NewFont = new System.Drawing.Font(FontName, (float)ScreenDivisor, NewFontStyle);
-            return NewFont;
+            return new System.Drawing.Font(FontName, (float)ScreenDivisor, NewFontStyle);
         }
 
 
@@ -117,8 +116,7 @@ namespace ACR.PRIVONO.TRPublic
                 NewFontStyle = NewFontStyle | System.Drawing.FontStyle.Underline;
             }
 
-            System.Drawing.Font NewFont = new System.Drawing.Font(FontName, FontSize, NewFontStyle);
-            return NewFont;
+            return new System.Drawing.Font(FontName, FontSize, NewFontStyle);
         }
 
 
