@@ -252,12 +252,12 @@ namespace ACR.PRIVONO.TRPublic
         public bool AddChannelToDB(int ID, string Desc, int Unit)
         {
             bool RetVal = true;
-            string ntemp = "";
-            int ntemp1 = 0;
+            string existingDescription = "";
+            int existingUnit = 0;
 
             // An existing channel with this ID makes the call return false, with no insert and no
             // message to the user.
-            if (GetChannelInfo(ID, ref ntemp, ref ntemp1))
+            if (GetChannelInfo(ID, ref existingDescription, ref existingUnit))
                 return (false);
 
             OleDbCommand OleDbCmd = new OleDbCommand();

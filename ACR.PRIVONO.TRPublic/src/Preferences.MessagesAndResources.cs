@@ -594,15 +594,15 @@ namespace ACR.PRIVONO.TRPublic
             
             try
             {
-                string _m_string = "";
+                string resourceText = "";
 
                 // An empty resource string is treated like a missing one, and the default is used
                 // instead.
-                _m_string = RM.GetString(resourceName, CI);
+                resourceText = RM.GetString(resourceName, CI);
 
-                if (_m_string != null && _m_string.Length > 0)
+                if (resourceText != null && resourceText.Length > 0)
                 {
-                    _returnString = _m_string;
+                    _returnString = resourceText;
                 }
 
             }
@@ -624,13 +624,13 @@ namespace ACR.PRIVONO.TRPublic
 
             try
             {
-                string _m_string = "";
+                string resourceText = "";
 
-                _m_string = argRM.GetString(argResName, argCI);
+                resourceText = argRM.GetString(argResName, argCI);
 
-                if (_m_string != null && _m_string.Length > 0)
+                if (resourceText != null && resourceText.Length > 0)
                 {
-                    _returnString = _m_string;
+                    _returnString = resourceText;
                 }
 
             }
@@ -654,15 +654,15 @@ namespace ACR.PRIVONO.TRPublic
 
             try
             {
-                string _m_string = "";
+                string resourceText = "";
 
                 // The invariant culture resolves to the neutral resources, giving the base text
                 // whatever the user's culture is.
-                _m_string = RM.GetString(resourceName, CultureInfo.InvariantCulture);
+                resourceText = RM.GetString(resourceName, CultureInfo.InvariantCulture);
 
-                if (_m_string != null && _m_string.Length > 0)
+                if (resourceText != null && resourceText.Length > 0)
                 {
-                    _returnString = _m_string;
+                    _returnString = resourceText;
                 }
 
             }
@@ -684,13 +684,13 @@ namespace ACR.PRIVONO.TRPublic
 
             try
             {
-                string _m_string = "";
+                string resourceText = "";
 
-                _m_string = argRM.GetString(resourceName, CultureInfo.InvariantCulture);
+                resourceText = argRM.GetString(resourceName, CultureInfo.InvariantCulture);
 
-                if (_m_string != null && _m_string.Length > 0)
+                if (resourceText != null && resourceText.Length > 0)
                 {
-                    _returnString = _m_string;
+                    _returnString = resourceText;
                 }
 
             }

@@ -219,7 +219,7 @@ namespace ACR.PRIVONO.TRPublic
                 OleDbDataReader thisReader = cmdConfig.ExecuteReader();
                 if (thisReader.Read())
                 {
-                    int zzInt = 0;
+                    int storedStyle = 0;
                     CFontConverter FC = new CFontConverter();
 
                     //Set graph preferences
@@ -231,20 +231,20 @@ namespace ACR.PRIVONO.TRPublic
                     GUC.SetGridInFront(thisReader.GetBoolean(thisReader.GetOrdinal("GRP_GRIDINFRONT")));
                     // Stored integers are cast straight to the enums; an out-of-range value is not
                     // rejected here.
-                    zzInt = thisReader.GetInt32(thisReader.GetOrdinal("GRP_GRIDLINETYPE"));
-                    GUC.SetGridLineType((GridLineType)zzInt);
-                    zzInt = thisReader.GetInt32(thisReader.GetOrdinal("GRP_GRIDLINESTYLE"));
-                    GUC.SetGridLineStyle((GridLineStyle)zzInt);
+                    storedStyle = thisReader.GetInt32(thisReader.GetOrdinal("GRP_GRIDLINETYPE"));
+                    GUC.SetGridLineType((GridLineType)storedStyle);
+                    storedStyle = thisReader.GetInt32(thisReader.GetOrdinal("GRP_GRIDLINESTYLE"));
+                    GUC.SetGridLineStyle((GridLineStyle)storedStyle);
                     GUC.SetXDivisions(thisReader.GetInt16(thisReader.GetOrdinal("GRP_GRIDLINESX")));
                     GUC.SetYDivisions(thisReader.GetInt16(thisReader.GetOrdinal("GRP_GRIDLINESY")));
-                    zzInt = thisReader.GetInt32(thisReader.GetOrdinal("GRP_VIEWINGSTYLE"));
-                    GUC.SetViewingStyle((ViewingStyle)zzInt);
-                    zzInt = thisReader.GetInt32(thisReader.GetOrdinal("GRP_BORDERSTYLE"));
-                    GUC.SetGraphBorderStyle((GraphBorderStyle)zzInt);
-                    zzInt = thisReader.GetInt32(thisReader.GetOrdinal("GRP_LEGENDSTYLE"));
-                    GUC.SetLegendStyle((LegendStyle)zzInt);
-                    zzInt = thisReader.GetInt32(thisReader.GetOrdinal("GRP_ZOOMINGSTYLE"));
-                    GUC.SetZoomStyle((ZoomStyle)zzInt);
+                    storedStyle = thisReader.GetInt32(thisReader.GetOrdinal("GRP_VIEWINGSTYLE"));
+                    GUC.SetViewingStyle((ViewingStyle)storedStyle);
+                    storedStyle = thisReader.GetInt32(thisReader.GetOrdinal("GRP_BORDERSTYLE"));
+                    GUC.SetGraphBorderStyle((GraphBorderStyle)storedStyle);
+                    storedStyle = thisReader.GetInt32(thisReader.GetOrdinal("GRP_LEGENDSTYLE"));
+                    GUC.SetLegendStyle((LegendStyle)storedStyle);
+                    storedStyle = thisReader.GetInt32(thisReader.GetOrdinal("GRP_ZOOMINGSTYLE"));
+                    GUC.SetZoomStyle((ZoomStyle)storedStyle);
 
                     FC.FontName = thisReader.GetString(thisReader.GetOrdinal("GRP_MAINTITLEFONTNAME"));
                     FC.FontSize = thisReader.GetFloat(thisReader.GetOrdinal("GRP_MAINTITLEFONTSIZE"));
@@ -351,24 +351,24 @@ namespace ACR.PRIVONO.TRPublic
                     int MyUnit = thisReader.GetInt32(thisReader.GetOrdinal("AXS_UNIT"));
                     //get pre-defined symbols
                     int MyDef = thisReader.GetInt32(thisReader.GetOrdinal("AXS_DEFSUBUNIT"));
-                    string zzString = "";
+                    string axisSymbols = "";
                     string MyDefSymbol = "";
                     // The default symbol is found only if a sub-unit matches AXS_DEFSUBUNIT;
                     // otherwise MyDefSymbol stays empty.
                     foreach (DataRow SunRow in SunTable.Select("SUN_UNIT=" + MyUnit, "SUN_SUBUNIT ASC"))
                     {
-                        string tmp2 = TranslateFactoryInformation((string)SunRow["SUN_SYMBOL"]).Trim();
+                        string subUnitSymbol = TranslateFactoryInformation((string)SunRow["SUN_SYMBOL"]).Trim();
                         // The unboxing cast requires SUN_SUBUNIT to be filled as an Int32 column;
                         // another column type throws here.
                         if ((int)SunRow["SUN_SUBUNIT"] == MyDef)
                         {
-                            MyDefSymbol = tmp2;
+                            MyDefSymbol = subUnitSymbol;
                         }
-                        if (zzString.Length > 0)
+                        if (axisSymbols.Length > 0)
                         {
-                            tmp2 = tmp2.Insert(0, "|");
+                            subUnitSymbol = subUnitSymbol.Insert(0, "|");
                         }
-                        zzString += tmp2;
+                        axisSymbols += subUnitSymbol;
                     }
                     //get mapped value to GCSU when passing to GraphSettingsUC
                     int MyPlotStyle = thisReader.GetInt32(thisReader.GetOrdinal("AXS_PLOTSTYLE"));
@@ -376,9 +376,9 @@ namespace ACR.PRIVONO.TRPublic
                     // the stored number and the enum value can differ.
                     MyPlotStyle = MapPlotStylesToProEssentials(MyPlotStyle, false);
                     if (!GUC.Mode)
-                        GUC.AddRowToAxisGrid(iNumber++, MyUnit, TranslateFactoryInformation(thisReader.GetString(thisReader.GetOrdinal("UNI_DESCRIPTION"))), zzString, MyDefSymbol, thisReader.GetInt32(thisReader.GetOrdinal("AXS_PRECISION")), (AxisScale)thisReader.GetInt32(thisReader.GetOrdinal("AXS_SCALE")), (float)thisReader.GetDouble(thisReader.GetOrdinal("AXS_MAX")), (float)thisReader.GetDouble(thisReader.GetOrdinal("AXS_MIN")), (GraphAxisPlotStyle)MyPlotStyle);
+                        GUC.AddRowToAxisGrid(iNumber++, MyUnit, TranslateFactoryInformation(thisReader.GetString(thisReader.GetOrdinal("UNI_DESCRIPTION"))), axisSymbols, MyDefSymbol, thisReader.GetInt32(thisReader.GetOrdinal("AXS_PRECISION")), (AxisScale)thisReader.GetInt32(thisReader.GetOrdinal("AXS_SCALE")), (float)thisReader.GetDouble(thisReader.GetOrdinal("AXS_MAX")), (float)thisReader.GetDouble(thisReader.GetOrdinal("AXS_MIN")), (GraphAxisPlotStyle)MyPlotStyle);
                     else
-                        GUC.ReplaceRowInAxisGrid(MyUnit, TranslateFactoryInformation(thisReader.GetString(thisReader.GetOrdinal("UNI_DESCRIPTION"))), zzString, MyDefSymbol, thisReader.GetInt32(thisReader.GetOrdinal("AXS_PRECISION")), (AxisScale)thisReader.GetInt32(thisReader.GetOrdinal("AXS_SCALE")), (float)thisReader.GetDouble(thisReader.GetOrdinal("AXS_MAX")), (float)thisReader.GetDouble(thisReader.GetOrdinal("AXS_MIN")), (GraphAxisPlotStyle)MyPlotStyle);
+                        GUC.ReplaceRowInAxisGrid(MyUnit, TranslateFactoryInformation(thisReader.GetString(thisReader.GetOrdinal("UNI_DESCRIPTION"))), axisSymbols, MyDefSymbol, thisReader.GetInt32(thisReader.GetOrdinal("AXS_PRECISION")), (AxisScale)thisReader.GetInt32(thisReader.GetOrdinal("AXS_SCALE")), (float)thisReader.GetDouble(thisReader.GetOrdinal("AXS_MAX")), (float)thisReader.GetDouble(thisReader.GetOrdinal("AXS_MIN")), (GraphAxisPlotStyle)MyPlotStyle);
                 }
                 thisReader.Close();
                 // These are disposed only on the success path; an exception skips them and only
