@@ -577,7 +577,7 @@ namespace ACR.PRIVONO.TRPublic
           subUnitInfo.Dirty = DirtyFlags.UNCHANGED; // Just set here to make sure they're unchanged
         }
         // Unit codes up to 999 are flagged as factory units; higher codes are user units.
-        CUnit u = new CUnit((StruUnitInfo)myUnitsList[i], (((StruUnitInfo)myUnitsList[i]).Unit <= 999), mySubUnitsList);
+        CUnit u = new CUnit((StruUnitInfo)myUnitsList[i], (((StruUnitInfo)myUnitsList[i]).Unit <= Preferences.MAXFACTORYUNITS), mySubUnitsList);
         UnitsSubUnitsList.Add(u);
         comboUnits.Items.Add(u.Unit.UnitDescription.Trim());
       }

@@ -449,7 +449,7 @@ namespace ACR.PRIVONO.TRPublic
 				myNewSubUnit = new StruSubUnitInfo();
 
 				// We must have a new unit.
-				int greatestUnitIndex = 999;
+				int greatestUnitIndex = Preferences.MAXFACTORYUNITS;
 				// Only user units are considered, so user unit numbers start above 999. For
 				// example, no user units gives 1000, and user units 1000 and 1003 give 1004.
 				// Factory unit numbers are ignored.
