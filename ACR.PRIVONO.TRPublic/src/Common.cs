@@ -78,11 +78,11 @@ namespace ACR.PRIVONO.TRPublic
 	
 		public enum InvalidXmlCharKey
 		{
-			LessThan = 0,	// US-102
-			Ampersand = 1,	// US-102
-			GreaterThan = 2,	// US-102
-			Quote = 3,	// US-102
-			SingleQuote = 4,	// US-102
+			LessThan = 0,
+			Ampersand = 1,
+			GreaterThan = 2,
+			Quote = 3,
+			SingleQuote = 4,
 			Apostrophe = 5,
 			ApostrophedSpaces = Apostrophe
 		}
