@@ -1352,7 +1352,7 @@ namespace ACR.PRIVONO.Sites
 								if((comboInput.SelectedItem.ToString()).Length > 0)
 								{
 									entryInfo.Value = comboInput.SelectedItem.ToString();
-									newEntry.Add((EntryInfo)entryInfo);
+									newEntry.Add(entryInfo);
 								}
 							}
 							break;
@@ -1363,7 +1363,7 @@ namespace ACR.PRIVONO.Sites
 								// The index is stored, not the text, matching how SiteInput_Load
 								// reads a pick list Value.
 								entryInfo.Value = iLayoutIndex.ToString();
-								newEntry.Add((EntryInfo)entryInfo);
+								newEntry.Add(entryInfo);
 							}
 							break;
 						case (int)SiteControl.DualList:
@@ -1386,7 +1386,7 @@ namespace ACR.PRIVONO.Sites
 								leftList = leftList.Remove(leftList.Length - 2, 2);
 							}
 							entryInfo.Value = leftList;
-							newEntry.Add((EntryInfo)entryInfo);
+							newEntry.Add(entryInfo);
 							ProcessLoggers(entryInfo.TagName);
 							break;
 						case (int)SiteControl.CheckDriversList:
@@ -1409,7 +1409,7 @@ namespace ACR.PRIVONO.Sites
 								leftList = leftList.Remove(leftList.Length - 2, 2);
 							}
 							entryInfo.Value = leftList;
-							newEntry.Add((EntryInfo)entryInfo);
+							newEntry.Add(entryInfo);
 							break;
 						case (int)SiteControl.CheckList:
 						case (int)SiteControl.CheckList + 1:
@@ -1448,7 +1448,7 @@ namespace ACR.PRIVONO.Sites
 										entryInfo.Value = eachDriverIsItemChecked.ToString();
 									}
 								}
-								newEntry.Add((EntryInfo)entryInfo);
+								newEntry.Add(entryInfo);
 							}
 
 							break;
@@ -1536,7 +1536,7 @@ namespace ACR.PRIVONO.Sites
 								// old one.
 								entryInfo.Value = "";
 							}
-							newEntry.Add((EntryInfo)entryInfo);
+							newEntry.Add(entryInfo);
 							break;
 					}
 
