@@ -2161,9 +2161,9 @@ namespace ACR.PRIVONO.Sites
 			try {
 				// Database query holders
 				string msgString       = myMessages.SavingDefaults.DefaultValue;
-				string rstrgString    = myMessages.SavingDefaults.ResourcedValue;
+				string resourcedMsgString    = myMessages.SavingDefaults.ResourcedValue;
 				string msgFlagString   = myMessages.False.DefaultValue;
-				string rstrgFlagString = myMessages.False.ResourcedValue;
+				string resourcedFlagString = myMessages.False.ResourcedValue;
 				bool isSaved = false;
 
 				string[] argOrds = new string[3];
@@ -2173,7 +2173,7 @@ namespace ACR.PRIVONO.Sites
                 // Initializes the strings
 
                 msgString = string.Format( msgString, connType );
-				rstrgString = string.Format( rstrgString, connType );
+				resourcedMsgString = string.Format( resourcedMsgString, connType );
 
 				// Saves the database
 				if ( xmlInfo.Length > 0 ) {
@@ -2181,21 +2181,21 @@ namespace ACR.PRIVONO.Sites
 					// Sets strings
 					if ( isSaved ) {
 						msgFlagString = myMessages.True.DefaultValue;
-						rstrgFlagString = myMessages.True.ResourcedValue;
+						resourcedFlagString = myMessages.True.ResourcedValue;
 					}
 					else {
 						isSaved = SaveQuery( argOrds, connType, xmlInfo );
 						if ( isSaved ) {
 							msgFlagString = myMessages.True.DefaultValue;
-							rstrgFlagString = myMessages.True.ResourcedValue;
+							resourcedFlagString = myMessages.True.ResourcedValue;
 						}
 					}
 				}
 
 				// Prompts for the saving message
 				Preferences.PrefsSingleton.PromptMsg(
-					msgString, rstrgString,
-					msgFlagString, rstrgFlagString,
+					msgString, resourcedMsgString,
+					msgFlagString, resourcedFlagString,
 					1 );
 			}
 			catch ( Exception ex ) {
