@@ -436,7 +436,7 @@ namespace ACR.PRIVONO.Communications {
 									isShowWarnMsg=true;
 									loggerM1.XFilename=Preferences.PrefsSingleton.DataFolder+"\\"+loggerM1.XDriver.LoggerName;
 									workLoggerNodes.Add(loggerM1);
-									activeLoggerNodes.Nodes[newI].Tag=(MainLogger)loggerM1;
+									activeLoggerNodes.Nodes[newI].Tag=loggerM1;
 									activeLoggerNodes.Nodes[newI].SelectedImageIndex=loggerM1.XDriver.GetIconIndex(BaseLoggerIconIndexKey.Logger);
 									activeLoggerNodes.Nodes[newI].ImageIndex=loggerM1.XDriver.GetIconIndex(BaseLoggerIconIndexKey.Logger);
 									// The node is moved from the active list into the cloned tree;

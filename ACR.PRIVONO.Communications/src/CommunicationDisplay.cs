@@ -394,7 +394,7 @@ namespace ACR.PRIVONO.Communications
                 // Runs on every path, including a declined prompt or an exception, so the port is
                 // never left in Communication status.
                 cM.XDriver.XCommsProcessStatus = CommsProcessKey.Monitor;
-                myConnNode.Tag = (MainConnection)cM;
+                myConnNode.Tag = cM;
                 // Only Suspended is turned back to Enabled. A logger that was never enabled is
                 // left alone.
                 if ((LoggerM.XDriver.RealtimeCapabilityStatus == BaseLoggerRealtimeKey.Suspended) && (isFastSample == false))
@@ -426,7 +426,7 @@ namespace ACR.PRIVONO.Communications
                 // Switching to Communication status is done first, so that the busy flags checked
                 // below are allowed to clear.
                 cM.XDriver.XCommsProcessStatus = CommsProcessKey.Communication;
-                myConnNode.Tag = (MainConnection)cM;
+                myConnNode.Tag = cM;
                 // Polls at most CommsWaitCount times, sleeping CommsWaitInterval on the UI thread
                 // each time. With 10 and 100 ms the wait is at most about 1 s. If the driver is
                 // still busy after the last poll, setup goes ahead anyway.
@@ -513,7 +513,7 @@ namespace ACR.PRIVONO.Communications
                 string msgResourced = myMessages.Settings.ResourcedValue + "(" + myLoggerNode.Text + ")";
                 MainConnection cM = (MainConnection)myConnNode.Tag;
                 cM.XDriver.XCommsProcessStatus = CommsProcessKey.Communication;
-                myConnNode.Tag = (MainConnection)cM;
+                myConnNode.Tag = cM;
                 for (int counterSetup = 0; counterSetup < Communication.CommsSingleton.CommsWaitCount; counterSetup++)
                 {
                     cM = (MainConnection)myConnNode.Tag;
@@ -663,7 +663,7 @@ namespace ACR.PRIVONO.Communications
                 Cursor.Current = Cursors.Default;
                 MainConnection cM = (MainConnection)myConnNode.Tag;
                 cM.XDriver.XCommsProcessStatus = CommsProcessKey.Monitor;
-                myConnNode.Tag = (MainConnection)cM;
+                myConnNode.Tag = cM;
 
                 // Unlike the settings path, sampling is re-enabled here without any fast-sample
                 // check.
