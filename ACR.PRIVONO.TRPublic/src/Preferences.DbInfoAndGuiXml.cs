@@ -49,14 +49,14 @@ namespace ACR.PRIVONO.TRPublic
 
                             // The id is trimmed because the stored value may carry trailing
                             // padding.
-                            item.EqnGUID = ((string)reader.GetString(reader.GetOrdinal("EQU_EQUID"))).Trim(); 
+                            item.EqnGUID = reader.GetString(reader.GetOrdinal("EQU_EQUID")).Trim(); 
                             item.EqnNumber = reader.GetInt16(reader.GetOrdinal("EQU_EQUATION"));
-                            string desc = ((string)reader.GetString(reader.GetOrdinal("EQULIST_DESC"))).Trim();
+                            string desc = reader.GetString(reader.GetOrdinal("EQULIST_DESC")).Trim();
                             desc = this.TranslateFactoryInformation(desc);
                             // The shown text is the translated description followed by two spaces
                             // and the number in brackets, for example "Linear  [12]".
                             item.EqnDescription = desc + "  [" + item.EqnNumber.ToString() + "]";
-                            item.Factory = (bool)reader.GetBoolean(reader.GetOrdinal("EQULIST_FACTORY"));
+                            item.Factory = reader.GetBoolean(reader.GetOrdinal("EQULIST_FACTORY"));
                             item.ChannelType = reader.GetInt32(reader.GetOrdinal("EQU_CHANNEL"));
 
                             EquList.Add(item);
@@ -188,7 +188,7 @@ namespace ACR.PRIVONO.TRPublic
                     if (reader.Read())
                     {
                         ret = true;
-                        description = ((string)reader.GetString(reader.GetOrdinal("CH_DESC"))).Trim();
+                        description = reader.GetString(reader.GetOrdinal("CH_DESC")).Trim();
                         description = this.TranslateFactoryInformation(description);
                         unit = reader.GetInt32(reader.GetOrdinal("CH_UNIT"));
                     }
@@ -225,7 +225,7 @@ namespace ACR.PRIVONO.TRPublic
                     if (reader.Read())
                     {
                         ret = true;
-                        description = ((string)reader.GetString(reader.GetOrdinal("LOGGER_DESC"))).Trim();
+                        description = reader.GetString(reader.GetOrdinal("LOGGER_DESC")).Trim();
                         description = this.TranslateFactoryInformation(description);
                         resolution = reader.GetInt32(reader.GetOrdinal("LOGGER_RES"));
                     }
@@ -264,7 +264,7 @@ namespace ACR.PRIVONO.TRPublic
                 while (reader.Read())
                 {
                     ret = true;
-                    string desc = ((string)reader.GetString(reader.GetOrdinal("LOGGER_DESC"))).Trim();
+                    string desc = reader.GetString(reader.GetOrdinal("LOGGER_DESC")).Trim();
                     desc = this.TranslateFactoryInformation(desc);
                     LoggerList.Add(reader.GetInt32(reader.GetOrdinal("LOGGER_ID")), desc);
                 }
@@ -358,7 +358,7 @@ namespace ACR.PRIVONO.TRPublic
                 while (reader.Read())
                 {
                     ret = true;
-                    string desc = ((string)reader.GetString(reader.GetOrdinal("LOGGER_DESC"))).Trim();
+                    string desc = reader.GetString(reader.GetOrdinal("LOGGER_DESC")).Trim();
                     desc = this.TranslateFactoryInformation(desc);
                     LoggerList.Add(reader.GetInt32(reader.GetOrdinal("LOGGER_ID")), desc);
                 }
@@ -397,7 +397,7 @@ namespace ACR.PRIVONO.TRPublic
                 while (reader.Read())
                 {
                     ret = true;
-                    string desc = ((string)reader.GetString(reader.GetOrdinal("CH_DESC")));
+                    string desc = reader.GetString(reader.GetOrdinal("CH_DESC"));
                     ChannelList.Add(reader.GetInt32(reader.GetOrdinal("CH_ID")), TranslateFactoryInformation(desc));
                 }
                 reader.Close();

@@ -513,7 +513,7 @@ namespace ACR.PRIVONO.TRPublic {
                 ACR.PRIVONO.TRPublic.StruShortEquationInfo E = new ACR.PRIVONO.TRPublic.StruShortEquationInfo();
                 E.EqnNumber = rdr.GetInt16(rdr.GetOrdinal("EQU_EQUATION"));
                 E.EqnDescription = rdr.GetString(rdr.GetOrdinal("EQULIST_DESC"));
-                E.ChannelType = (int)rdr.GetInt32(rdr.GetOrdinal("EQU_CHANNEL"));
+                E.ChannelType = rdr.GetInt32(rdr.GetOrdinal("EQU_CHANNEL"));
                 E.EqnGUID = rdr.GetString(rdr.GetOrdinal("EQU_EQUID"));
                 equationDefinitions.Add(E);
               }

@@ -666,7 +666,7 @@ namespace ACR.PRIVONO.TRPublic
 					EquationInfo.EqnFactory = dr.GetBoolean(dr.GetOrdinal("EQULIST_FACTORY"));
 					EquationInfo.EqnDescription = TranslateFactoryInformation(dr.GetString(dr.GetOrdinal("EQULIST_DESC")));
 					EquationInfo.EqnUnitNumber = dr.GetInt32(dr.GetOrdinal("EQULIST_UNIT"));
-					EquationInfo.LoggerResolution = (int)dr.GetInt32(dr.GetOrdinal("EQULIST_RES"));
+					EquationInfo.LoggerResolution = dr.GetInt32(dr.GetOrdinal("EQULIST_RES"));
 					// Unlike the other readers, doubled quotes in the source are not collapsed
 					// here.
 					if (!dr.IsDBNull(dr.GetOrdinal("EQULIST_SOURCE"))) { EquationInfo.EqnSource = dr.GetString(dr.GetOrdinal("EQULIST_SOURCE")).Trim(); }
