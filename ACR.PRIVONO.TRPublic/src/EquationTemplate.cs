@@ -257,8 +257,7 @@ namespace ACR.PRIVONO.TRPublic {
 						}
 
 						MessageBox.Show(errString);
-						Exception xEcep = new Exception(errString);
-						throw xEcep;
+						throw new Exception(errString);
 					}
 
 					if (EqnLoadDLL) { 
@@ -342,8 +341,7 @@ namespace ACR.PRIVONO.TRPublic {
 						}
 
 						MessageBox.Show(errString);
-						Exception xEcep = new Exception(errString);
-						throw xEcep;
+						throw new Exception(errString);
 					}
 
 
