@@ -16,9 +16,9 @@ namespace ACR.PRIVONO.Communications
       set {
         base.List[index] = value; } }
     public int Add(MainConnection connection) {
-      return base.List.Add((object)connection); }
+      return base.List.Add(connection); }
     public void Insert(int index, MainConnection connection) {
-      base.List.Insert(index, (object)connection); }
+      base.List.Insert(index, connection); }
     /// <summary>
     /// Removing a connection that is not in the list throws instead of being ignored.
     /// </summary>
