@@ -222,7 +222,7 @@ namespace ACR.SR_SRPLogger
             double counter;
 			// The scroll bar counts readings in steps of one 2048-reading block, from one block up
 			// to m_MaxBlocks.
-			hScrollBarMemory.Minimum=(int)2048;
+			hScrollBarMemory.Minimum=2048;
             counter=lg.m_MaxBlocks;
             counter*=2048;
             hScrollBarMemory.Maximum=(int)counter;
