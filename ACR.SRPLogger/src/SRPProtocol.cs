@@ -498,7 +498,7 @@ namespace ACR.SRPLogger
 		public override int GetBaudRate()
 		{
 			// NA, or a name that will not parse, gives 0.
-			int baudRate = (int)0;
+			int baudRate = 0;
 			string tempString;
 			const string baudIndicator = "Baud";
 			const int baudIndicatorLength = 4;
