@@ -20,7 +20,7 @@ namespace ACR.OwlLogger
         private C1.Win.C1FlexGrid.CellStyle Custom_Style3;
         private C1.Win.C1FlexGrid.CellStyle FirstColumnStyle;
         private C1.Win.C1FlexGrid.CellStyle DefaultColumnStyle;	
-		private short ClickItem = (short)-1;
+		private short ClickItem = -1;
 		private string strUnit = string.Empty;
 
 		#region IOM Type Definition for Status

@@ -438,7 +438,7 @@ namespace ACR.OwlLogger
 
         public override int GetIconIndex(BaseLoggerIconIndexKey argIconIndexKey)
         {
-            return IconIndices[(int)argIconIndexKey][ (int) 0 ];
+            return IconIndices[(int)argIconIndexKey][ 0 ];
         }
 
         public override int GetIconIndex(BaseLoggerIconIndexKey argIconIndexKey, int argDeviceIndex)
@@ -515,7 +515,7 @@ namespace ACR.OwlLogger
 
         public override int GetImageIndex(BaseLoggerImageIndexKey argImageIndicesKey)
         {
-            return ImageIndices[(int)argImageIndicesKey][ (int) 0 ];
+            return ImageIndices[(int)argImageIndicesKey][ 0 ];
         }
 
         public override int GetImageIndex(BaseLoggerImageIndexKey argImageIndicesKey, int argDeviceIndex)
@@ -1785,7 +1785,7 @@ namespace ACR.OwlLogger
                 {
                     intSec = (int)(Interval / (double)10);
                     intMilliSec = (int)(Interval % (double)10) * 100;
-                    if (intSec > (int)10) intSec = (int)10;
+                    if (intSec > 10) intSec = 10;
                     this.m_strMilliSeconds = intMilliSec.ToString();
                     this.m_strSeconds = intSec.ToString();
                     this.m_strMinutes = "0";
@@ -1804,7 +1804,7 @@ namespace ACR.OwlLogger
                 {
                     intSec = (int)(Interval / (double)10);
                     intMilliSec = (int)(Interval % (double)10) * 100;
-                    if (intSec > (int)10) intSec = (int)10;
+                    if (intSec > 10) intSec = 10;
                     this.m_strSeconds = intSec.ToString();
                     this.m_strMilliSeconds = intMilliSec.ToString();
                 }
@@ -1826,7 +1826,7 @@ namespace ACR.OwlLogger
                 {
                     intSec = (int)(Interval / (double)10);
                     intMilliSec = (int)(Interval % (double)10) * 100;
-                    if (intSec > (int)10) intSec = (int)10;
+                    if (intSec > 10) intSec = 10;
                     this.m_strSeconds = intSec.ToString();
                     this.m_strMilliSeconds = intMilliSec.ToString();
                 }
