@@ -725,7 +725,7 @@ namespace ACR.JR_TRH_NautilusLogger
 			{
 				list.Add(0, 0);
 				SampleSecStyle.DataMap = list;
-				LoggerStatus[3, 4] = string.Format("{0}", (int)0);
+				LoggerStatus[3, 4] = string.Format("{0}", 0);
 			}
 			else if(restValue == 0)
 			{				
@@ -1075,7 +1075,7 @@ namespace ACR.JR_TRH_NautilusLogger
 							{
 								timelist.Add(0, 0);
 							    SampleSecStyle.DataMap = timelist;
-							    LoggerStatus[LoggerStatus.RowSel, 4] = string.Format("{0}", (int)0);
+							    LoggerStatus[LoggerStatus.RowSel, 4] = string.Format("{0}", 0);
 							}
 							else if(rate == 0)
 							{                                
@@ -1088,7 +1088,7 @@ namespace ACR.JR_TRH_NautilusLogger
                                         timelist.Add(i, string.Format("{0} ", i));
                                     }
                                     SampleSecStyle.DataMap = timelist;
-                                    LoggerStatus[LoggerStatus.RowSel, 4] = string.Format("{0}", (int)8);
+                                    LoggerStatus[LoggerStatus.RowSel, 4] = string.Format("{0}", 8);
                                 }
                                 else
                                 {
@@ -1097,7 +1097,7 @@ namespace ACR.JR_TRH_NautilusLogger
                                         timelist.Add(i, string.Format("{0} ", i));
                                     }
                                     SampleSecStyle.DataMap = timelist;
-                                    LoggerStatus[LoggerStatus.RowSel, 4] = string.Format("{0}", (int)0);
+                                    LoggerStatus[LoggerStatus.RowSel, 4] = string.Format("{0}", 0);
                                 }
 							}
 							else if(rate == 4)
@@ -1107,7 +1107,7 @@ namespace ACR.JR_TRH_NautilusLogger
 										timelist.Add(i, string.Format("{0} ", i));
 							        	}
 								SampleSecStyle.DataMap = timelist;
-								LoggerStatus[LoggerStatus.RowSel, 4] = string.Format("{0}", (int)4);
+								LoggerStatus[LoggerStatus.RowSel, 4] = string.Format("{0}", 4);
 							}
 							cr = LoggerStatus.GetCellRange(LoggerStatus.RowSel, 4, LoggerStatus.RowSel, 4);
 							sec = Convert.ToInt32(cr.Data);
