@@ -2131,7 +2131,7 @@ namespace ACR.IC102Connection
 			catch (Exception ex)
 			{
 				Preferences.PrefsSingleton.PromptErrorMsg(ex, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
-				return (int)0; //default serial
+				return 0; //default serial
 			}
 		}
 		
@@ -2149,7 +2149,7 @@ namespace ACR.IC102Connection
 			catch (Exception ex)
 			{
 				Preferences.PrefsSingleton.PromptErrorMsg(ex, MethodBase.GetCurrentMethod().Name, MethodBase.GetCurrentMethod().DeclaringType.Name);
-				return (int)0; //default serial
+				return 0; //default serial
 			}
 		}
 
