@@ -1623,7 +1623,7 @@ namespace ACR.LIC102Connection
                 strPath = CommKeyUSBDeioceMapName + deviceID;
 
 
-                RegistryKey rkey = Registry.LocalMachine.OpenSubKey((string)strPath);
+                RegistryKey rkey = Registry.LocalMachine.OpenSubKey(strPath);
                 //						found one in the known registry keys that are valid
                 if (rkey == null)
                     return null;
