@@ -417,8 +417,7 @@ namespace ACR.PRIVONO.TRDrivers
         public virtual bool Contact(ref char[] sendstr, int sendlen, ref char[] recvstr, ref int recvlen)
         {
             // The base implementation reports failure; drivers override it.
-            bool result = false;
-            return result;
+            return false;
         }
         public virtual bool Contact(ref char[] sendstr, int sendlen, ref char[] recvstr, ref int recvlen, bool isSuppressFailMsg, string argText)
         {
@@ -437,18 +436,15 @@ namespace ACR.PRIVONO.TRDrivers
         }
         public virtual bool ContactSuppressFailMsg(ref char[] sendstr, int sendlen, ref char[] recvstr, ref int recvlen)
         {
-            bool result = false;
-            return result;
+            return false;
         }
         public virtual DateTime InvokeSpeed()
         {
-            DateTime result = DateTime.Now;
-            return result;
+            return DateTime.Now;
         }
         public virtual object[] TestLineSpeed(ref char[] sendstr, int sendlen, ref char[] recvstr, ref int recvlen)
         {
-            object[] result = null;
-            return result;
+            return null;
         }
 
         #endregion
@@ -470,18 +466,15 @@ namespace ACR.PRIVONO.TRDrivers
         }
         public virtual bool OpenConnection()
         {
-            bool result = false;
-            return result;
+            return false;
         }
         public virtual BaseConnectionIDInfoList GetAvailable()
         {
-            BaseConnectionIDInfoList result = null;
-            return result;
+            return null;
         }
         public virtual BaseConnectionIDInfo GetConnection(string argTextID)
         {
-            BaseConnectionIDInfo result = null;
-            return result;
+            return null;
         }
         public virtual void SetConnection(BaseConnectionIDInfo argIDInfo)
         {
@@ -489,16 +482,14 @@ namespace ACR.PRIVONO.TRDrivers
         }
         public virtual string GetConnInfo()
         {
-            string result = "";
-            return result;
+            return "";
         }
         public virtual void SetConnInfo(string argXmlInfo)
         {
         }
         public virtual string GetDeviceInfo()
         {
-            string result = "";
-            return result;
+            return "";
         }
         public virtual void SetDeviceInfo(string argXmlInfo)
         {
@@ -510,13 +501,11 @@ namespace ACR.PRIVONO.TRDrivers
         /// </summary>
         public virtual int GetIconIndex(BaseConnectionIconIndexKey argIconIndexKey)
         {
-            int result = this.IconIndices[(int)argIconIndexKey][0];
-            return result;
+            return this.IconIndices[(int)argIconIndexKey][0];
         }
         public virtual int GetIconIndex(BaseConnectionIconIndexKey argIconIndexKey, int argDeviceIndex)
         {
-            int result = IconIndices[(int)argIconIndexKey][argDeviceIndex];
-            return result;
+            return IconIndices[(int)argIconIndexKey][argDeviceIndex];
         }
         public virtual void SetIcon(BaseConnectionIconIndexKey argIconIndexKey, int argDeviceIndex, ref bool argIsLarge)
         {
@@ -597,13 +586,11 @@ namespace ACR.PRIVONO.TRDrivers
         }
         public virtual int GetImageIndex(BaseConnectionImageIndexKey argImageIndicesKey)
         {
-            int result = this.ImageIndices[(int)argImageIndicesKey][0];
-            return result;
+            return this.ImageIndices[(int)argImageIndicesKey][0];
         }
         public virtual int GetImageIndex(BaseConnectionImageIndexKey argImageIndicesKey, int argDeviceIndex)
         {
-            int result = this.ImageIndices[(int)argImageIndicesKey][argDeviceIndex];
-            return result;
+            return this.ImageIndices[(int)argImageIndicesKey][argDeviceIndex];
         }
         /// <summary>
         /// Default images go to ImageListDrivers and logos to ImageListDriverLogos, named like the
@@ -688,13 +675,11 @@ namespace ACR.PRIVONO.TRDrivers
         // ============================================================
         public virtual bool SetSystemConnection(string argConnectionName, bool argIsAdding)
         {
-            bool result = false;
-            return result;
+            return false;
         }
         public virtual bool RunPrecode(string argPrecodeText)
         {
-            bool result = false;
-            return result;
+            return false;
         }
         /// <summary>
         /// Order matters. LocalName must be settled before the queries that search by it, and

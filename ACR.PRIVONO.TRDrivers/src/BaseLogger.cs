@@ -1254,8 +1254,7 @@ namespace ACR.PRIVONO.TRDrivers
         }
         public virtual ushort[] GetRawValueAllChannels()
         {
-            ushort[] rawValues = new ushort[0];
-            return rawValues;
+            return new ushort[0];
         }
         public virtual string GetWorkingDescription()
         {
