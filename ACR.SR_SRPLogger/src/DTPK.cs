@@ -369,8 +369,7 @@ namespace ACR.SR_SRPLogger
         {
             get
             {
-                double maxMem = lg.Capacity;
-                return maxMem;
+                return lg.Capacity;
             }
         }
         private uint m_NumBlocks

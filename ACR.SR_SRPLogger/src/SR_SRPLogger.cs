@@ -1930,8 +1930,7 @@ namespace ACR.SR_SRPLogger
 
 				data[20] = Convert.ToChar(8);//8 sec slow speed scan
 
-				int lReturn = m_ProtocolSRX.GetDigitalSetupCmd(ref data, ref cmdlen);
-				return lReturn;
+				return m_ProtocolSRX.GetDigitalSetupCmd(ref data, ref cmdlen);
 			}
 			catch (Exception exc)
 			{
