@@ -340,8 +340,8 @@ namespace ACR.OwlLogger
 			try
 			{
 				int i = 0;
-				bool bln1;
-				bool bln2;
+				bool nodesCollapsed;
+				bool rowsVisible;
 				C1.Win.C1FlexGrid.CellRange cellRange1;
 				string strData;
 				int intRow;
@@ -418,8 +418,8 @@ namespace ACR.OwlLogger
 				// again.
 				OWLFlexGrid.Rows[1].Visible = false;
 				i = 0;
-				bln1 = false;
-				bln2 = true;
+				nodesCollapsed = false;
+				rowsVisible = true;
 
 				// Default Min Field
 				OWLFlexGrid.Cols[0].Width = 150;
@@ -454,7 +454,7 @@ namespace ACR.OwlLogger
 				OWLFlexGrid.Rows[2].AllowMerging = true;
 				OWLFlexGrid.Rows[2].IsNode = true;
 				OWLFlexGrid.Rows[2].Node.Level = i + 1;
-				OWLFlexGrid.Rows[2].Node.Collapsed = bln1;
+				OWLFlexGrid.Rows[2].Node.Collapsed = nodesCollapsed;
 
 				cellRange1 = OWLFlexGrid.GetCellRange(2, 0, 2, 0);
 				cellRange1.Data = OwlLogger.RM.GetString("SamplingInterval", OwlLogger.CI);
@@ -480,7 +480,7 @@ namespace ACR.OwlLogger
 					OWLFlexGrid[2, 4] = OwlLogger.RM.GetString("Seconds", OwlLogger.CI);
 					OWLFlexGrid[2, 5] = string.Empty;
 				}
-				OWLFlexGrid.Rows[2].Visible = bln2;
+				OWLFlexGrid.Rows[2].Visible = rowsVisible;
 
 				// For Row 3
 				OWLFlexGrid.Rows[3].AllowMerging = true;
@@ -529,7 +529,7 @@ namespace ACR.OwlLogger
 				OWLFlexGrid.Rows[4].IsNode = true;
 				OWLFlexGrid.Rows[4].AllowEditing = false;
 				OWLFlexGrid.Rows[4].Node.Level = i + 1;
-				OWLFlexGrid.Rows[4].Node.Collapsed = bln1;
+				OWLFlexGrid.Rows[4].Node.Collapsed = nodesCollapsed;
 
 				cellRange1 = OWLFlexGrid.GetCellRange(4, 0, 4, 0);
 				cellRange1.Data = OwlLogger.RM.GetString("Memory", OwlLogger.CI);
@@ -547,7 +547,7 @@ namespace ACR.OwlLogger
 
 				cellRange1 = OWLFlexGrid.GetCellRange(4, 5, 4, 7);
 				cellRange1.Data = OwlLogger.RM.GetString("EndTime", OwlLogger.CI);
-				OWLFlexGrid.Rows[4].Visible = bln2;
+				OWLFlexGrid.Rows[4].Visible = rowsVisible;
 
 				// For Row 5
 				OWLFlexGrid.Rows[5].AllowMerging = true;

@@ -544,37 +544,37 @@ namespace ACR.OwlLogger
 				string _msg = string.Empty;
 				if ((txtFirstLoggerValue.Text.Length > 0) && (txtFirstActualValue.Text.Length > 0) && (txtSecondLoggerValue.Text.Length > 0) && (txtSecondActualValue.Text.Length > 0))
 				{
-					double num1 = Convert.ToDouble(txtFirstActualValue.Text.Trim(), System.Globalization.CultureInfo.InvariantCulture);
-					double num2 = Convert.ToDouble(txtSecondActualValue.Text.Trim(), System.Globalization.CultureInfo.InvariantCulture);
+					double firstActual = Convert.ToDouble(txtFirstActualValue.Text.Trim(), System.Globalization.CultureInfo.InvariantCulture);
+					double secondActual = Convert.ToDouble(txtSecondActualValue.Text.Trim(), System.Globalization.CultureInfo.InvariantCulture);
 
-					double num3 = Convert.ToDouble(txtFirstLoggerValue.Text.Trim(), System.Globalization.CultureInfo.InvariantCulture);
-					double num4 = Convert.ToDouble(txtSecondLoggerValue.Text.Trim(), System.Globalization.CultureInfo.InvariantCulture);
+					double firstLoggerValue = Convert.ToDouble(txtFirstLoggerValue.Text.Trim(), System.Globalization.CultureInfo.InvariantCulture);
+					double secondLoggerValue = Convert.ToDouble(txtSecondLoggerValue.Text.Trim(), System.Globalization.CultureInfo.InvariantCulture);
 					
 
 					// Slope of true value against logger reading. With doubles, equal logger
 					// readings give Infinity and all four readings equal gives NaN rather than an
 					// exception, so both are checked before use.
-					double num5 = Convert.ToDouble((double)(num2 - num1) / (double)(num4 - num3));
-					if ((double.IsNaN(num5)) || (double.IsInfinity(num5)))
+					double slope = Convert.ToDouble((double)(secondActual - firstActual) / (double)(secondLoggerValue - firstLoggerValue));
+					if ((double.IsNaN(slope)) || (double.IsInfinity(slope)))
 					{
 						ACR.PRIVONO.TRPublic.Preferences.PrefsSingleton.PromptMsg(mobjOWLLogger.m_strLoggername + " GenerateCalibration", OwlLogger.RM.GetString("MessageForInvalidEntry", OwlLogger.CI), 9);
 						return;
 					}
 					// Offset of the fitted line at a logger reading of zero. For example, readings
 					// 10 and 20 against true values 12 and 22 give slope 1 and offset 2.
-					double num6 = num1 - (num5 * num3);
+					double offset = firstActual - (slope * firstLoggerValue);
 
 					// The offset is scaled by the range size and the slope, divided by 100 and
 					// added to the old zero. With old zero 0, range size 100 and the example
 					// above: 0 + (2*100/(100*1)) / 100 = 0.02.
-					dblNewZero = (num6 * 100) / (dblFullSize * num5);
+					dblNewZero = (offset * 100) / (dblFullSize * slope);
 					dblNewZero = dblOldZero + dblNewZero / 100.0;
 					
 					// The old span is a percentage, so it becomes a gain factor, and the slope is
 					// applied on top of it. For example, slope 1.02 and old span 0 give 1.02, so
 					// the new span is 2.
-					double num7 = (num5 * (1.0 + (dblOldSpan/100)));
-					dblNewSpan = (num7 - 1) * 100.0;
+					double gainFactor = (slope * (1.0 + (dblOldSpan/100)));
+					dblNewSpan = (gainFactor - 1) * 100.0;
 
 					// Results outside ±5 are only reported. The zero and span boxes keep their
 					// previous text, so Accept would still store those values.
