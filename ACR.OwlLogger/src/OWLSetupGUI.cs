@@ -2398,7 +2398,7 @@ namespace ACR.OwlLogger
 				cellRange1 = OWLFlexGrid.GetCellRange(5, 5, 5, 7);
 
 				strEndTime = dteStartTime.AddSeconds(dblTemp).ToString();
-				cellRange1.Data = string.Format("{0} ", strEndTime); //Refer to Issue ID 84368
+				cellRange1.Data = string.Format("{0} ", strEndTime);
 				mobjOWLLogger.StartTimeString = strStartTime;
 				mobjOWLLogger.EndTimeString = strEndTime;
 
