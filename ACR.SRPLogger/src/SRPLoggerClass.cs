@@ -1151,29 +1151,29 @@ namespace ACR.SRPLogger
 				endPoint /= SampleRate;
 				endPoint *= m_NumActive;
 
-				uint hack1;
-				uint hack2;
+				uint startOffset;
+				uint endOffset;
 
 				// Byte offsets are 1.5 bytes per reading. The start is rounded up to a whole scan
 				// of active * 3 bytes (halved when even), e.g. 3 active channels need a multiple
 				// of 9 and 2 need 3.
-				hack1 = (uint)(startPoint *1.5);
-				hack2 = (uint)(endPoint *1.5);
+				startOffset = (uint)(startPoint *1.5);
+				endOffset = (uint)(endPoint *1.5);
 				temp = (double)(endPoint *1.5);
-				if (temp > hack2) hack2++;
+				if (temp > endOffset) endOffset++;
 
 				if ( (endPoint - startPoint)/m_NumActive == 0)
 					return false;
 
-				int videotemp = m_NumActive * 3;
-				if (videotemp % 2 == 0)
-					videotemp /= 2;
-				if ((hack1 % videotemp) != 0)
-					hack1 += (uint)(videotemp - (hack1 % videotemp));
+				int scanBytes = m_NumActive * 3;
+				if (scanBytes % 2 == 0)
+					scanBytes /= 2;
+				if ((startOffset % scanBytes) != 0)
+					startOffset += (uint)(scanBytes - (startOffset % scanBytes));
 
 
-				m_DataStartOffset = hack1;
-				m_DataEndOffset = hack2;
+				m_DataStartOffset = startOffset;
+				m_DataEndOffset = endOffset;
 				// The reading count covers whole scans only, because both points were floored to
 				// sample steps times the active count.
 				m_NumberOfBackupReadings = (uint)(endPoint - startPoint);
@@ -2168,7 +2168,7 @@ namespace ACR.SRPLogger
 					Array.Clear(added, 0, added.Length);
 
 					char temp;
-					int xx;
+					int reading;
 					double l;
 					uint x = 0;
 					uint received = 0;
@@ -2183,13 +2183,13 @@ namespace ACR.SRPLogger
 						temp <<= 8;
 
 						temp += precvbuf[received];
-						xx = temp;
+						reading = temp;
 
-						if (xx < 0)
-							xx = 0;
-						else if ( xx > 4095 )
-							xx = 4095;
-						l= xx;
+						if (reading < 0)
+							reading = 0;
+						else if ( reading > 4095 )
+							reading = 4095;
+						l= reading;
 						l += ((CSRPChannel)Channels[chindex[j]]).FactZero;
 						l *= ((CSRPChannel)Channels[chindex[j]]).FactSpan;
 
@@ -2208,13 +2208,13 @@ namespace ACR.SRPLogger
 						temp = (char)(precvbuf[received + 1] >> 4);
 						temp <<= 8;
 						temp += precvbuf[received+2];
-						xx = temp;
+						reading = temp;
 
-						if (xx < 0)
-							xx = 0;
-						else if ( xx > 4095 )
-							xx = 4095;
-						l = xx;
+						if (reading < 0)
+							reading = 0;
+						else if ( reading > 4095 )
+							reading = 4095;
+						l = reading;
 						l += ((CSRPChannel)Channels[chindex[j]]).FactZero;
 						l *= ((CSRPChannel)Channels[chindex[j]]).FactSpan;
 
@@ -2620,9 +2620,9 @@ namespace ACR.SRPLogger
 						int index = 0;
 						string desc1;
 						desc1 = atemp.ChannelTypeDescription;
-						bool res1 = Preferences.PrefsSingleton.GetChannelInfo((int)(atemp.ChannelType),ref desc1 ,ref index);
+						bool channelInfoFound = Preferences.PrefsSingleton.GetChannelInfo((int)(atemp.ChannelType),ref desc1 ,ref index);
 						atemp.ChannelTypeDescription = desc1;
-						if ( !res1)
+						if ( !channelInfoFound)
 						{
 							atemp.ChannelTypeDescription = RM.GetString("Unknown", CI);
 						}
@@ -2706,7 +2706,7 @@ namespace ACR.SRPLogger
 				// two per three bytes.
 				m_UserCapacity = (uint)(m_NumBlocks*500);
 
-				double gtemp;
+				double bytesPerScan;
 				// The reading count is rounded down to a whole number of scans, so every stored
 				// scan has a value for each active channel. E.g. 1000 readings with 3 active
 				// channels gives 999.
@@ -2763,17 +2763,17 @@ namespace ACR.SRPLogger
 					m_hack = m_DataPointer;
 					if ( m_ghack != 0)
 						m_hack -= 0.5;
-					gtemp = (m_NumActive * 3 / 2.0);
+					bytesPerScan = (m_NumActive * 3 / 2.0);
 					while ( m_hack > m_DataOffset )
-						m_hack -= gtemp;
+						m_hack -= bytesPerScan;
 
 					m_hack = m_NumBlocks * 750 + m_hack;
 					while ( m_hack > m_DataPointer)
-						m_hack -= gtemp;
-					m_hack = m_hack + gtemp;
+						m_hack -= bytesPerScan;
+					m_hack = m_hack + bytesPerScan;
 					if ( m_hack > (uint)m_hack)
 					{
-						m_hack += gtemp;
+						m_hack += bytesPerScan;
 						m_NumberOfReadings -= (uint)(m_NumActive*2);
 					}
 					m_DataPointer = (uint)m_hack;
