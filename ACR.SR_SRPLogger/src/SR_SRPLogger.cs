@@ -1032,13 +1032,13 @@ namespace ACR.SR_SRPLogger
 					int at = 3 + 2 * Channels[i].ChannelNumber;
 					if (Channels[i].ChannelNumber >= MaximumNumberOfInSituSRX)
 						continue;
-					ushort xx = (ushort)(databuffer[at] << 8 | databuffer[at + 1]);
+					ushort rawValue = (ushort)(databuffer[at] << 8 | databuffer[at + 1]);
 					if (CFileFrame.GetIsChannelConfigurable(Channels[i].ChannelType))
-						xx = (ushort)((xx & 0xF000) | ((ushort)((xx & 0x0FFF) * Channels[i].FactSpan + Channels[i].FactZero) & 0x0FFF));
+						rawValue = (ushort)((rawValue & 0xF000) | ((ushort)((rawValue & 0x0FFF) * Channels[i].FactSpan + Channels[i].FactZero) & 0x0FFF));
 					else if (Channels[i].ResolutionMask != 0xFFFF)
-						xx = (ushort)(xx * Channels[i].FactSpan + Channels[i].FactZero);
-					raw[i] = xx;
-					((CSRXChannel)Channels[i]).RawValue = xx;
+						rawValue = (ushort)(rawValue * Channels[i].FactSpan + Channels[i].FactZero);
+					raw[i] = rawValue;
+					((CSRXChannel)Channels[i]).RawValue = rawValue;
 				}
 				return raw;
 			}
@@ -2358,7 +2358,7 @@ namespace ACR.SR_SRPLogger
 						h1 = (char)(h1 << 8);
 						h2 = databuffer[a + 1];
 						h1 |= h2;
-						char xx = h1;
+						char rawValue = h1;
 						// currentchindex is passed by reference and keeps its value across blocks.
 						// It walks the active in-situ channels round-robin, so the interleaving
 						// stays in step even when a block ends in the middle of a scan.
@@ -2369,10 +2369,10 @@ namespace ACR.SR_SRPLogger
 						{
 							//changed to factory raw values
 							h1 = (char)(h1 & 0xF000);
-							xx = (char)(xx & 0x0FFF);
-							xx = (char)((ushort)(xx * Channels[chindex].FactSpan + Channels[chindex].FactZero));
-							xx = (char)(xx & 0x0FFF);
-							h1 |= xx;
+							rawValue = (char)(rawValue & 0x0FFF);
+							rawValue = (char)((ushort)(rawValue * Channels[chindex].FactSpan + Channels[chindex].FactZero));
+							rawValue = (char)(rawValue & 0x0FFF);
+							h1 |= rawValue;
 						}
 						else
 						{
@@ -2381,9 +2381,9 @@ namespace ACR.SR_SRPLogger
 							if (Channels[chindex].ResolutionMask != 0xFFFF)
 							{
 								//changed to factory raw values
-								xx = (char)((ushort)(xx * Channels[chindex].FactSpan + Channels[chindex].FactZero));
+								rawValue = (char)((ushort)(rawValue * Channels[chindex].FactSpan + Channels[chindex].FactZero));
 							}
-							h1 = xx;
+							h1 = rawValue;
 						}
 
 						currentchindex++;

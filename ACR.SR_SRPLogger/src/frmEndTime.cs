@@ -258,20 +258,20 @@ namespace ACR.SR_SRPLogger
 			TimeSpan totalSeconds = dateTimePickerTime.Value.Subtract(dateTimePickerTime.MinDate);
             // Seconds after MinDate become readings and then a multiple of 2048. Results outside
             // the scroll bar range leave it unchanged.
-            double num=totalSeconds.TotalSeconds*lg.NumberOfActiveChannels;
-            num/=lg.SampleRate;
-			uint num2=(uint)(num/2048.0);
-			if(num>(double)num2*2048)
-				num2=(uint)(num/2048.0)+1;
+            double readingCount=totalSeconds.TotalSeconds*lg.NumberOfActiveChannels;
+            readingCount/=lg.SampleRate;
+			uint roundedCount=(uint)(readingCount/2048.0);
+			if(readingCount>(double)roundedCount*2048)
+				roundedCount=(uint)(readingCount/2048.0)+1;
 			else
-				num2=(uint)(num/2048.0);
-			num2*=2048;
-			if((uint)num2>=hScrollBarMemory.Minimum && (uint)num2<=hScrollBarMemory.Maximum)
+				roundedCount=(uint)(readingCount/2048.0);
+			roundedCount*=2048;
+			if((uint)roundedCount>=hScrollBarMemory.Minimum && (uint)roundedCount<=hScrollBarMemory.Maximum)
 			{
 				// Cleared so the scroll bar's handler does not rewrite the date the user just
 				// picked.
 				m_bNeedUpdate=false;
-				hScrollBarMemory.Value=(int)num2;
+				hScrollBarMemory.Value=(int)roundedCount;
 				m_bNeedUpdate=true;
 			}
 			UpdateLabels();
