@@ -2430,11 +2430,11 @@ namespace ACR.JR_TRH_NautilusLogger
             else
                 minutes = "Minute";
 
-            string second1;
+            string secondsWord;
             if(s > 1)
-                second1 = "Seconds";
+                secondsWord = "Seconds";
             else
-                second1 = "Second";
+                secondsWord = "Second";
 
             if( y != 0)
                  buffer = String.Format( "{0} {1}, {2} {3}, {4} {5}, {6} {7}, {8} {9}, {10} {11}", 
@@ -2443,34 +2443,34 @@ namespace ACR.JR_TRH_NautilusLogger
                                         d, RM.GetString (days, CI), 
                                         h, RM.GetString (hours, CI), 
                                         m, RM.GetString (minutes, CI), 
-                                        s, RM.GetString (second1, CI));
+                                        s, RM.GetString (secondsWord, CI));
             else if( mo != 0)
                 buffer = String.Format( "{0} {1}, {2} {3}, {4} {5}, {6} {7}, {8} {9}", 
                                         mo, RM.GetString (months, CI), 
                                         d, RM.GetString (days, CI), 
                                         h, RM.GetString (hours, CI), 
                                         m, RM.GetString (minutes, CI), 
-                                        s, RM.GetString (second1, CI));
+                                        s, RM.GetString (secondsWord, CI));
             else if( d != 0)
                 buffer = String.Format( "{0} {1}, {2} {3}, {4} {5}, {6} {7}", 
                                         d, RM.GetString (days, CI), 
                                         h, RM.GetString (hours, CI), 
                                         m, RM.GetString (minutes, CI), 
-                                        s, RM.GetString (second1, CI));
+                                        s, RM.GetString (secondsWord, CI));
             else if( h != 0)
                 buffer = String.Format( "{0} {1}, {2} {3}, {4} {5}", 
                                         h, RM.GetString (hours, CI), 
                                         m, RM.GetString (minutes, CI), 
-                                        s, RM.GetString (second1, CI));
+                                        s, RM.GetString (secondsWord, CI));
             else if( m != 0)
                 if( s != 0)
                     buffer = String.Format( "{0} {1}, {2} {3}", 
                                             m, RM.GetString (minutes, CI), 
-                                            s, RM.GetString (second1, CI));
+                                            s, RM.GetString (secondsWord, CI));
                 else 
                     buffer = String.Format( "{0} {1}", m, RM.GetString (minutes, CI));
             else
-                buffer = String.Format("{0} {1}", s, RM.GetString (second1, CI));
+                buffer = String.Format("{0} {1}", s, RM.GetString (secondsWord, CI));
 
             return buffer;
         }
