@@ -1826,9 +1826,9 @@ namespace ACR.LIC102Connection
                 if (! (ConnIDInfo.DeviceInfo.GetType() == typeof(string)) )
                 {
 
-                    string sBool = "0";
+                    string detectOptionIndex = "0";
                     if (!ConnIDInfo.IsAvailable)
-                        sBool = "1";
+                        detectOptionIndex = "1";
 
                     xmlstr = "<DeviceInfo>" +
                         "<ConnectionProperties" +
@@ -1840,7 +1840,7 @@ namespace ACR.LIC102Connection
                         " Prompt=\"" + RM.GetString("DetectOptions", ci) + "\"" +
                         " Control=\"3\"" +
                         " Options=\"" + RM.GetString("PortIsAvailable", ci) +
-                        "|" + RM.GetString("PortNotAvailable", ci) + "\">" + sBool +
+                        "|" + RM.GetString("PortNotAvailable", ci) + "\">" + detectOptionIndex +
                         "</DetectOptions></ConnectionProperties></DeviceInfo>";
                     XmlDocument doc = new XmlDocument();
                     doc.LoadXml(xmlstr);
