@@ -1084,16 +1084,16 @@ namespace ACR.EthernetConnection
         //
         private static string Domain2IP(string domain)
         {
-            bool ip = false;
+            bool isHostName = false;
             for (int i = 0; i < domain.Length; i++)
             {
                 if (!Char.IsDigit(domain[i]) && domain[i] != '.')
                 {
-                    ip = true;
+                    isHostName = true;
                     break;
                 }
             }
-            if (ip)
+            if (isHostName)
             {
                 IPHostEntry he = Dns.Resolve(domain);
                 string[] aliases = he.Aliases;
