@@ -63,28 +63,28 @@ namespace ACR.PRIVONO.Graph
 
 				case HotSpotType.DataPoint:
 					bool flag = false;
-					int num = int.MinValue;
-					int num2 = int.MinValue;
-					flag = myDoc.LocateSubSetInfo(item.Data1, ref num, ref num2);
+					int loggerIndex = int.MinValue;
+					int channelIndex = int.MinValue;
+					flag = myDoc.LocateSubSetInfo(item.Data1, ref loggerIndex, ref channelIndex);
 					if (!flag)
 					{
 						return;
 					}
 					// Hot spot indexes are zero-based but comment X positions are one-based. Data2
 					// = 0 gives X = 1, and readers use engDataSet[X - 1].
-					int num3 = item.Data2 + 1;
+					int pointX = item.Data2 + 1;
 					if (MultiLoggerGraph)
 					{
-						num3 = RemapXPoint(num, num3, GraphForm.GraphXPointCalculation.FROMGRAPHTODOC);
+						pointX = RemapXPoint(loggerIndex, pointX, GraphForm.GraphXPointCalculation.FROMGRAPHTODOC);
 						// Clamping to 1..Count keeps engDataSet[X - 1] in range later. An empty
 						// data set still ends at X = 1, because the lower bound is applied last.
-						if (num3 > myDoc.Logger[num].Channel[num2].engDataSet.Count)
+						if (pointX > myDoc.Logger[loggerIndex].Channel[channelIndex].engDataSet.Count)
 						{
-							num3 = myDoc.Logger[num].Channel[num2].engDataSet.Count;
+							pointX = myDoc.Logger[loggerIndex].Channel[channelIndex].engDataSet.Count;
 						}
-						if (num3 < 1)
+						if (pointX < 1)
 						{
-							num3 = 1;
+							pointX = 1;
 						}
 					}
 					CGraph.CComments cComments = new CGraph.CComments();
@@ -94,7 +94,7 @@ namespace ACR.PRIVONO.Graph
 					// loop, i holds its index.
 					for (i = 0; i < myDoc.Graph.NumberOfComments; i++)
 					{
-						if (myDoc.Graph.GetComment(i, ref cComments) && num3 == cComments.X && num == cComments.LoggerNumber && num2 == cComments.ChannelNumber)
+						if (myDoc.Graph.GetComment(i, ref cComments) && pointX == cComments.X && loggerIndex == cComments.LoggerNumber && channelIndex == cComments.ChannelNumber)
 						{
 							flag = true;
 							break;
@@ -103,7 +103,7 @@ namespace ACR.PRIVONO.Graph
 					// The menu handlers rely on myAddingComment, myCommentIndex and mySubsetIndex
 					// set here.
 					CommentInfo.myAddingComment = !flag;
-					CommentInfo.myCommentPointX = num3;
+					CommentInfo.myCommentPointX = pointX;
 					CommentInfo.mySubsetIndex = item.Data1;
 					if (flag)
 					{
@@ -142,9 +142,9 @@ namespace ACR.PRIVONO.Graph
 					if (!myDoc.Graph.HideComments)
 					{
 						Rectangle rectGraph = peGraph.PeFunction.GetRectGraph();
-						int num4 = peGraph.PeUserInterface.Cursor.LastMouseMove.X;
-						int num5 = peGraph.PeUserInterface.Cursor.LastMouseMove.Y;
-						if (num4 > rectGraph.Left && num4 < rectGraph.Width && num5 > rectGraph.Top && num5 < rectGraph.Height)
+						int mouseX = peGraph.PeUserInterface.Cursor.LastMouseMove.X;
+						int mouseY = peGraph.PeUserInterface.Cursor.LastMouseMove.Y;
+						if (mouseX > rectGraph.Left && mouseX < rectGraph.Width && mouseY > rectGraph.Top && mouseY < rectGraph.Height)
 						{
 							c1CommandLink54.Delimiter = true;
 							c1Command38.Visible = true;
@@ -212,9 +212,9 @@ namespace ACR.PRIVONO.Graph
 			{
 				Application.DoEvents();
 				DialogResult dialogResult = default(DialogResult);
-				int num = peGraph.PeUserInterface.Cursor.LastMouseMove.X;
-				int num2 = peGraph.PeUserInterface.Cursor.LastMouseMove.Y;
-				CommentsForm commentsForm = new CommentsForm(ref CommentInfo, num, num2, Width);
+				int mouseX = peGraph.PeUserInterface.Cursor.LastMouseMove.X;
+				int mouseY = peGraph.PeUserInterface.Cursor.LastMouseMove.Y;
+				CommentsForm commentsForm = new CommentsForm(ref CommentInfo, mouseX, mouseY, Width);
 				commentsForm.Owner = this;
 				Preferences.PrefsSingleton.RealtimeTopMostOff();
 				dialogResult = commentsForm.ShowDialog();
@@ -227,75 +227,75 @@ namespace ACR.PRIVONO.Graph
 					{
 						if (CommentInfo.myCommentText.Length > 0)
 						{
-							int num3 = int.MinValue;
-							int num4 = int.MinValue;
+							int loggerIndex = int.MinValue;
+							int channelIndex = int.MinValue;
 							// A comment not tied to a data point is attached to the first channel
 							// on axis 0, scanning loggers and then channels. If no channel uses
 							// axis 0, nothing is added.
 							if (CommentInfo.mySubsetIndex == -1)
 							{
-								double value = 0.0;
-								double value2 = 0.0;
-								int num5 = 0;
+								double graphX = 0.0;
+								double graphY = 0.0;
+								int axisNumber = 0;
 								// int.MinValue marks "no channel found" and also ends the outer
 								// loop.
-								int num6 = int.MinValue;
+								int subsetNumber = int.MinValue;
 								for (int i = 0; i < myDoc.NumberOfLoggers; i++)
 								{
 									for (int j = 0; j < myDoc.Logger[i].NumberOfChannels; j++)
 									{
-										if (myDoc.Logger[i].Channel[j].GetAxisNumber() == num5)
+										if (myDoc.Logger[i].Channel[j].GetAxisNumber() == axisNumber)
 										{
-											num3 = i;
-											num4 = j;
-											num6 = myDoc.Logger[i].Channel[j].GetSubsetNumber();
+											loggerIndex = i;
+											channelIndex = j;
+											subsetNumber = myDoc.Logger[i].Channel[j].GetSubsetNumber();
 											break;
 										}
 									}
-									if (num6 != int.MinValue)
+									if (subsetNumber != int.MinValue)
 									{
 										break;
 									}
 								}
-								if (num6 != int.MinValue)
+								if (subsetNumber != int.MinValue)
 								{
 									Rectangle rectGraph = peGraph.PeFunction.GetRectGraph();
 									SizeF textSize = Text2Length(CommentInfo.myCommentText, myDoc.Graph.FontLegendAxes);
 									// The anchor is clamped so the text fits in the graph
 									// rectangle. With a height of 400, text 20 high and the mouse
 									// at 395, y becomes 380.
-									num2 = (int)Math.Min((float)num2, rectGraph.Height - textSize.Height);
-									num = (int)Math.Min((float)num, rectGraph.Width - textSize.Width);
-									Api.PEconvpixeltograph(peGraph.PeSpecial.HObject, ref num5, ref num, ref num2, ref value, ref value2, 0, 0, 0);
-									myDoc.Graph.AddGraphComment(num3, num4, CommentInfo.myCommentText, value, value2);
+									mouseY = (int)Math.Min((float)mouseY, rectGraph.Height - textSize.Height);
+									mouseX = (int)Math.Min((float)mouseX, rectGraph.Width - textSize.Width);
+									Api.PEconvpixeltograph(peGraph.PeSpecial.HObject, ref axisNumber, ref mouseX, ref mouseY, ref graphX, ref graphY, 0, 0, 0);
+									myDoc.Graph.AddGraphComment(loggerIndex, channelIndex, CommentInfo.myCommentText, graphX, graphY);
 								}
 							}
-							else if (myDoc.LocateSubSetInfo(CommentInfo.mySubsetIndex, ref num3, ref num4))
+							else if (myDoc.LocateSubSetInfo(CommentInfo.mySubsetIndex, ref loggerIndex, ref channelIndex))
 							{
-								double value3 = 0.0;
-								double value4 = 0.0;
-								int num7 = myDoc.Logger[num3].Channel[num4].GetAxisNumber();
+								double graphX = 0.0;
+								double graphY = 0.0;
+								int axisNumber = myDoc.Logger[loggerIndex].Channel[channelIndex].GetAxisNumber();
 								Rectangle rectGraph2 = peGraph.PeFunction.GetRectGraph();
 								SizeF size = Text2Length(CommentInfo.myCommentText, myDoc.Graph.FontLegendAxes);
 								// The text is anchored 10 pixels below the cursor.
-								num2 = (int)Math.Min((float)(num2 + 10), rectGraph2.Height - size.Height);
-								num = (int)Math.Min((float)num, rectGraph2.Width - size.Width);
-								Api.PEconvpixeltograph(peGraph.PeSpecial.HObject, ref num7, ref num, ref num2, ref value3, ref value4, 0, 0, 0);
+								mouseY = (int)Math.Min((float)(mouseY + 10), rectGraph2.Height - size.Height);
+								mouseX = (int)Math.Min((float)mouseX, rectGraph2.Width - size.Width);
+								Api.PEconvpixeltograph(peGraph.PeSpecial.HObject, ref axisNumber, ref mouseX, ref mouseY, ref graphX, ref graphY, 0, 0, 0);
 								// Both coordinates are fixed to two decimals and the culture's
 								// currency decimal separator is replaced with '.', so the stored
 								// text reads "12.35" even where the culture would give "12,35".
-								string text = value3.ToString();
-								string text2 = value4.ToString();
-								text = value3.ToString("F2");
-								text2 = value4.ToString("F2");
+								string xText = graphX.ToString();
+								string yText = graphY.ToString();
+								xText = graphX.ToString("F2");
+								yText = graphY.ToString("F2");
 								NumberFormatInfo currentInfo = NumberFormatInfo.CurrentInfo;
-								text = text.Replace(currentInfo.CurrencyDecimalSeparator, ".");
-								text2 = text2.Replace(currentInfo.CurrencyDecimalSeparator, ".");
+								xText = xText.Replace(currentInfo.CurrencyDecimalSeparator, ".");
+								yText = yText.Replace(currentInfo.CurrencyDecimalSeparator, ".");
 								// Stored comment text is "|H{x}|{y}|{text}", for example
 								// "|H3.50|12.25|Valve open", where x and y are graph coordinates
 								// of the text anchor.
-								CommentInfo.myCommentText = string.Format("|H{0}|{1}|{2}", text, text2, CommentInfo.myCommentText);
-								myDoc.Graph.AddComment(num3, num4, CommentInfo.myCommentText, CommentInfo.myCommentPointX, 
+								CommentInfo.myCommentText = string.Format("|H{0}|{1}|{2}", xText, yText, CommentInfo.myCommentText);
+								myDoc.Graph.AddComment(loggerIndex, channelIndex, CommentInfo.myCommentText, CommentInfo.myCommentPointX, 
 									CommentTypeKey.SubString, 305);
 							}
 						}
@@ -368,38 +368,38 @@ namespace ACR.PRIVONO.Graph
 
 		private void c1Command13_Click(object sender, ClickEventArgs e)
 		{
-			int num = 0;
-			int num2 = 0;
+			int loggerIndex = 0;
+			int channelIndex = 0;
 			try
 			{
-				if (myDoc.LocateSubSetInfo(CommentInfo.mySubsetIndex, ref num, ref num2))
+				if (myDoc.LocateSubSetInfo(CommentInfo.mySubsetIndex, ref loggerIndex, ref channelIndex))
 				{
-					int num3 = peGraph.PeUserInterface.Cursor.LastMouseMove.X;
-					int num4 = peGraph.PeUserInterface.Cursor.LastMouseMove.Y;
-					double value = 0.0;
-					double value2 = 0.0;
-					int num5 = myDoc.Logger[num].Channel[num2].GetAxisNumber();
+					int mouseX = peGraph.PeUserInterface.Cursor.LastMouseMove.X;
+					int mouseY = peGraph.PeUserInterface.Cursor.LastMouseMove.Y;
+					double graphX = 0.0;
+					double graphY = 0.0;
+					int axisNumber = myDoc.Logger[loggerIndex].Channel[channelIndex].GetAxisNumber();
 					Rectangle rectGraph = peGraph.PeFunction.GetRectGraph();
 					// myCommentPointX is one-based, so the sample is read at X - 1.
-					float num6 = (float)myDoc.Logger[num].Channel[num2].engDataSet[(int)CommentInfo.myCommentPointX - 1];
-					string format = "F" + myDoc.Graph.GraphAxis[num5].AxisPrecision;
+					float pointValue = (float)myDoc.Logger[loggerIndex].Channel[channelIndex].engDataSet[(int)CommentInfo.myCommentPointX - 1];
+					string format = "F" + myDoc.Graph.GraphAxis[axisNumber].AxisPrecision;
 					// Only the measured size of this text is used, to keep the box inside the
 					// graph. The text stored below is the position prefix alone, typed
 					// ModifiedByMouse.
-					string text = "" + DateTime.UtcNow.ToLocalTime().ToShortDateString() + " " + DateTime.UtcNow.ToLocalTime().ToLongTimeString() + " : " + num6.ToString(format) + myDoc.Graph.GraphAxis[num5].AxisSubUnitSymbol;
+					string text = "" + DateTime.UtcNow.ToLocalTime().ToShortDateString() + " " + DateTime.UtcNow.ToLocalTime().ToLongTimeString() + " : " + pointValue.ToString(format) + myDoc.Graph.GraphAxis[axisNumber].AxisSubUnitSymbol;
 					SizeF size = Text2Length(text, myDoc.Graph.FontLegendAxes);
-					num4 = (int)Math.Min((float)num4, rectGraph.Height - size.Height);
-					num3 = (int)Math.Min((float)num3, rectGraph.Width - size.Width);
-					Api.PEconvpixeltograph(peGraph.PeSpecial.HObject, ref num5, ref num3, ref num4, ref value, ref value2, 0, 0, 0);
-					string text2 = value.ToString();
-					string text3 = value2.ToString();
-					text2 = value.ToString("F2");
-					text3 = value2.ToString("F2");
+					mouseY = (int)Math.Min((float)mouseY, rectGraph.Height - size.Height);
+					mouseX = (int)Math.Min((float)mouseX, rectGraph.Width - size.Width);
+					Api.PEconvpixeltograph(peGraph.PeSpecial.HObject, ref axisNumber, ref mouseX, ref mouseY, ref graphX, ref graphY, 0, 0, 0);
+					string xText = graphX.ToString();
+					string yText = graphY.ToString();
+					xText = graphX.ToString("F2");
+					yText = graphY.ToString("F2");
 					NumberFormatInfo currentInfo = NumberFormatInfo.CurrentInfo;
-					text2 = text2.Replace(currentInfo.CurrencyDecimalSeparator, ".");
-					text3 = text3.Replace(currentInfo.CurrencyDecimalSeparator, ".");
-					text = string.Format("|H{0}|{1}|", text2, text3);
-					myDoc.Graph.AddComment(num, num2, text, CommentInfo.myCommentPointX, 
+					xText = xText.Replace(currentInfo.CurrencyDecimalSeparator, ".");
+					yText = yText.Replace(currentInfo.CurrencyDecimalSeparator, ".");
+					text = string.Format("|H{0}|{1}|", xText, yText);
+					myDoc.Graph.AddComment(loggerIndex, channelIndex, text, CommentInfo.myCommentPointX, 
 						CommentTypeKey.ModifiedByMouse, 305);
 					TransferComments();
 				}
@@ -429,15 +429,15 @@ namespace ACR.PRIVONO.Graph
 			{
 				ApplyDocumentAxesProperties(GraphForm.GraphAxesConfiguration.AXESSCALING);
 			}
-			for (int num = myDoc.Graph.GetNumberOfAxes() - 1; num >= 0; num--)
+			for (int axisIndex = myDoc.Graph.GetNumberOfAxes() - 1; axisIndex >= 0; axisIndex--)
 			{
 				// WorkingAxis selects which axis the Zoom and Configure values refer to, so it
 				// must be set first. Counting down leaves axis 0 selected.
-				peGraph.PeGrid.WorkingAxis = num;
+				peGraph.PeGrid.WorkingAxis = axisIndex;
 				peGraph.PeGrid.Configure.ManualMaxY = peGraph.PeGrid.Zoom.MaxY;
 				peGraph.PeGrid.Configure.ManualMinY = peGraph.PeGrid.Zoom.MinY;
-				myDoc.Graph.GraphAxis[num].AxisZoomMaxY = peGraph.PeGrid.Configure.ManualMaxY;
-				myDoc.Graph.GraphAxis[num].AxisZoomMinY = peGraph.PeGrid.Configure.ManualMinY;
+				myDoc.Graph.GraphAxis[axisIndex].AxisZoomMaxY = peGraph.PeGrid.Configure.ManualMaxY;
+				myDoc.Graph.GraphAxis[axisIndex].AxisZoomMinY = peGraph.PeGrid.Configure.ManualMinY;
 			}
 			ApplyDocumentAxesProperties(GraphForm.GraphAxesConfiguration.YAXESGRIDLINES);
 			SynchronizeMenuToolbar(GraphForm.GraphMenuArea.ROOT);
@@ -467,13 +467,13 @@ namespace ACR.PRIVONO.Graph
 			CFileFrame.ZoomStruct item = new CFileFrame.ZoomStruct(true);
 			item.pointsX = myDoc.Graph.ZoomPointsToGraph;
 			item.positionX = myDoc.Graph.ZoomHorScrollPos;
-			for (int num = myDoc.Graph.GetNumberOfAxes() - 1; num >= 0; num--)
+			for (int axisIndex = myDoc.Graph.GetNumberOfAxes() - 1; axisIndex >= 0; axisIndex--)
 			{
-				peGraph.PeGrid.WorkingAxis = num;
+				peGraph.PeGrid.WorkingAxis = axisIndex;
 				CFileFrame.ZoomAxesStruct zoomAxesStruct = default(CFileFrame.ZoomAxesStruct);
-				zoomAxesStruct.axisUnit = myDoc.Graph.GraphAxis[num].AxisUnitNumber;
-				zoomAxesStruct.yMax = myDoc.Graph.GraphAxis[num].AxisZoomMaxY;
-				zoomAxesStruct.yMin = myDoc.Graph.GraphAxis[num].AxisZoomMinY;
+				zoomAxesStruct.axisUnit = myDoc.Graph.GraphAxis[axisIndex].AxisUnitNumber;
+				zoomAxesStruct.yMax = myDoc.Graph.GraphAxis[axisIndex].AxisZoomMaxY;
+				zoomAxesStruct.yMin = myDoc.Graph.GraphAxis[axisIndex].AxisZoomMinY;
 				item.zoomAxes.Add(zoomAxesStruct);
 			}
 			myDoc.ZoomLevels.Push(item);
@@ -493,13 +493,13 @@ namespace ACR.PRIVONO.Graph
 			{
 				ApplyDocumentAxesProperties(GraphForm.GraphAxesConfiguration.AXESSCALING);
 			}
-			for (int num = myDoc.Graph.GetNumberOfAxes() - 1; num >= 0; num--)
+			for (int axisIndex = myDoc.Graph.GetNumberOfAxes() - 1; axisIndex >= 0; axisIndex--)
 			{
-				peGraph.PeGrid.WorkingAxis = num;
+				peGraph.PeGrid.WorkingAxis = axisIndex;
 				peGraph.PeGrid.Configure.ManualMaxY = peGraph.PeGrid.Zoom.MaxY;
 				peGraph.PeGrid.Configure.ManualMinY = peGraph.PeGrid.Zoom.MinY;
-				myDoc.Graph.GraphAxis[num].AxisZoomMaxY = peGraph.PeGrid.Configure.ManualMaxY;
-				myDoc.Graph.GraphAxis[num].AxisZoomMinY = peGraph.PeGrid.Configure.ManualMinY;
+				myDoc.Graph.GraphAxis[axisIndex].AxisZoomMaxY = peGraph.PeGrid.Configure.ManualMaxY;
+				myDoc.Graph.GraphAxis[axisIndex].AxisZoomMinY = peGraph.PeGrid.Configure.ManualMinY;
 			}
 			ApplyDocumentAxesProperties(GraphForm.GraphAxesConfiguration.YAXESGRIDLINES);
 			SynchronizeMenuToolbar(GraphForm.GraphMenuArea.ROOT);

@@ -323,14 +323,14 @@ namespace ACR.PRIVONO.Graph
 			System.Windows.Forms.Application.DoEvents();
 			// The table height is a quarter of the client height, rounded down. For example, a
 			// client height of 643 gives 160.75, which becomes 160.
-			int num = (int)System.Math.Floor((float)(base.ClientSize.Height) * 0.25);
+			int tableHeight = (int)System.Math.Floor((float)(base.ClientSize.Height) * 0.25);
 			// A null e comes only from the direct call in Load. In that case the tab pages are
 			// left where the designer placed them.
 			if (e != null)
 			{
 				this.SendTabsToBottomControl();
 			}
-			this.c1CommandDock2.Height = num;
+			this.c1CommandDock2.Height = tableHeight;
 		}
 		private void c1Command68_Click(object sender, C1.Win.C1Command.ClickEventArgs e)
 		{
