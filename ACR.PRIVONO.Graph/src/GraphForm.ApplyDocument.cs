@@ -656,7 +656,7 @@ namespace ACR.PRIVONO.Graph
                         myDoc.Graph.GetGraphGap(gapIndex, ref aGap);
                         if (aGap.Type == currentType)
                             if (tmpPointDelta > aGap.OffSet || aGap.LoggerNumber == loggerNumber)
-                                numberOfDeltasToSubtract += (double)aGap.DeltasRemoved;
+                                numberOfDeltasToSubtract += aGap.DeltasRemoved;
                     }
 
                 // Math.Round uses banker's rounding by default, so 2.5 becomes 2 and 3.5 becomes

@@ -559,7 +559,7 @@ namespace ACR.PRIVONO.Graph
 					}
 					if (gap.Type == GapTypeKey.Normal)
 					{
-						xPoint += (double)gap.DeltasRemoved;
+						xPoint += gap.DeltasRemoved;
 					}
 				}
 			}
@@ -579,9 +579,9 @@ namespace ACR.PRIVONO.Graph
 			for (int i = 0; i < myDoc.Graph.NumberOfGraphGaps; i++)
 			{
 				myDoc.Graph.GetGraphGap(i, ref gap);
-				if (GapOffset > (double)gap.OffSet && gap.Type == GapTypeKey.Normal)
+				if (GapOffset > gap.OffSet && gap.Type == GapTypeKey.Normal)
 				{
-					result -= (double)gap.DeltasRemoved;
+					result -= gap.DeltasRemoved;
 				}
 			}
 			return result;

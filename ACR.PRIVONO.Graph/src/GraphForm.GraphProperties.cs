@@ -24,8 +24,8 @@ namespace ACR.PRIVONO.Graph
       RectGraph = peGraph.PeFunction.GetRectGraph();
       if ((xPixel >= RectGraph.Left) && (xPixel <= RectGraph.Width) && (yPixel >= RectGraph.Top) && (yPixel <= RectGraph.Height))
       {
-        double dbPts = (double)0;
-        double dbUnits = (double)0;
+        double dbPts = 0;
+        double dbUnits = 0;
         for (int i = 0; i < myDoc.Graph.GetNumberOfAxes(); i++)
         {
           int iAx = i;

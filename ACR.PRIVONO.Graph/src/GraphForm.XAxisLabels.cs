@@ -37,11 +37,11 @@ namespace ACR.PRIVONO.Graph
             }
             // One gap width is added, so the step and the ratio below count the joins as well as
             // the recorded time.
-            totalSpan = totalSpan.Add(TimeSpan.FromSeconds((double) (this.myDoc.Graph.MAXGRAPHGAPINDELTAS * this.myDoc.Graph.GetDeltaX())));
+            totalSpan = totalSpan.Add(TimeSpan.FromSeconds(this.myDoc.Graph.MAXGRAPHGAPINDELTAS * this.myDoc.Graph.GetDeltaX()));
             // The span is compared in whole multiples of the gap width, using integer division.
             // With a 5 s gap and a 40 s span, the result is 8, so every section gets start and end
             // labels. At 9 or more, only the first start and the last end are labelled.
-            if ((totalSpan.Ticks / TimeSpan.FromSeconds((double) (this.myDoc.Graph.MAXGRAPHGAPINDELTAS * this.myDoc.Graph.GetDeltaX())).Ticks) < 9L)
+            if ((totalSpan.Ticks / TimeSpan.FromSeconds(this.myDoc.Graph.MAXGRAPHGAPINDELTAS * this.myDoc.Graph.GetDeltaX()).Ticks) < 9L)
             {
                 labelAllSections = true;
             }
@@ -189,9 +189,9 @@ namespace ACR.PRIVONO.Graph
                 {
                     this.peGraph.PeAnnotation.Line.BottomMargin = "AAAAA";
                 }
-                for (int step = 0; firstTick.AddSeconds((double) (step * bestTimeSpan.TotalSeconds)) <= sectionEnd; step++)
+                for (int step = 0; firstTick.AddSeconds(step * bestTimeSpan.TotalSeconds) <= sectionEnd; step++)
                 {
-                    DateTime tick = firstTick.AddSeconds((double) (step * bestTimeSpan.TotalSeconds));
+                    DateTime tick = firstTick.AddSeconds(step * bestTimeSpan.TotalSeconds);
                     // A tick is drawn only if it is at least half a step after the section start.
                     // This skips ticks before the start and ticks that would crowd the start
                     // label.
@@ -376,20 +376,20 @@ namespace ACR.PRIVONO.Graph
             }
             // Index 0 holds the start label, so ticks begin at 1.
             int labelIndex = 1;
-            for (; firstTick.AddSeconds((double) (step * bestTimeSpan.TotalSeconds)) <= zoomend; step++)
+            for (; firstTick.AddSeconds(step * bestTimeSpan.TotalSeconds) <= zoomend; step++)
             {
-                localTime = firstTick.AddSeconds((double) (step * bestTimeSpan.TotalSeconds));
+                localTime = firstTick.AddSeconds(step * bestTimeSpan.TotalSeconds);
                 offset = localTime.Subtract(zoomstart);
                 if (offset.TotalSeconds >= (bestTimeSpan.TotalSeconds / 2.0))
                 {
-                    offset = zoomend.Subtract(firstTick.AddSeconds((double) (step * bestTimeSpan.TotalSeconds)));
+                    offset = zoomend.Subtract(firstTick.AddSeconds(step * bestTimeSpan.TotalSeconds));
                     if (offset.TotalSeconds < (bestTimeSpan.TotalSeconds / 2.0))
                     {
                         break;
                     }
                     this.peGraph.PeAnnotation.Line.XAxis[labelIndex] = (this.peGraph.PeUserInterface.Scrollbar.HorzScrollPos + (step * pointsPerStep)) + (firstTickOffset * pointsPerStep);
                     this.peGraph.PeAnnotation.Line.XAxisType[labelIndex] = LineAnnotationType.GridLine;
-                    DateTime tick = firstTick.AddSeconds((double) (step * bestTimeSpan.TotalSeconds)).ToLocalTime();
+                    DateTime tick = firstTick.AddSeconds(step * bestTimeSpan.TotalSeconds).ToLocalTime();
                     if (doubleline && ((labelIndex % 2) != 0))
                     {
                         this.peGraph.PeAnnotation.Line.XAxisText[labelIndex] = "|h\n \n \n " + tick.ToShortDateString() + "\n" + tick.ToLongTimeString();
