@@ -1175,8 +1175,8 @@ namespace ACR.PRIVONO.TRFileFrames
                 // 5.
                 if ((maxBit) <= deltaX && maxBit >= 1 && deltaX >= 1)
                 {
-                    double tst = (double)(deltaX / new decimal(10));
-                    if (maxBit < (int)(tst))
+                    double tenthOfDeltaX = (double)(deltaX / new decimal(10));
+                    if (maxBit < (int)(tenthOfDeltaX))
                     {
                         maxBit = (int)(deltaX / new decimal(10));
                     }
@@ -1609,14 +1609,14 @@ namespace ACR.PRIVONO.TRFileFrames
             }
             if (spotKeeper.Count == Graph.GetNumberOfAxes())
             {
-                for (int postion = 0; postion < spotKeeper.Count; postion++)
+                for (int position = 0; position < spotKeeper.Count; position++)
                 {
                     for (int axisCounter = 0; axisCounter < Graph.GetNumberOfAxes(); axisCounter++)
                     {
-                        if (Graph.GraphAxis[axisCounter].AxisUnitNumber == (int)spotKeeper[postion])
+                        if (Graph.GraphAxis[axisCounter].AxisUnitNumber == (int)spotKeeper[position])
                         {
-                            sortedAxes[postion] = Graph.GraphAxis[axisCounter];
-                            sortedAxes[postion].AxisNumber = postion;
+                            sortedAxes[position] = Graph.GraphAxis[axisCounter];
+                            sortedAxes[position].AxisNumber = position;
                             break;
                         }
                     }
@@ -1864,18 +1864,18 @@ namespace ACR.PRIVONO.TRFileFrames
                                             res = false;
                                             throw new Exception(string.Format(MyResource.GetString("Eqn2",MyCI), ((CEquationInfo)requests[ii]).EquationGUID));
                                         }
-                                        bool rexist = false;
+                                        bool alreadyListed = false;
                                         // Search starts at 1 because index 0 is the root, which
                                         // was already checked above.
                                         for (int kk = 1; kk < eqnDependency.Count; kk++)
                                         {
                                             if (tmp.EquationGUID == ((CEquationInfo)eqnDependency[kk]).EquationGUID)
                                             {
-                                                rexist = true;
+                                                alreadyListed = true;
                                                 break;
                                             }
                                         }
-                                        if (!rexist)
+                                        if (!alreadyListed)
                                         {
                                             eqnDependency.Add(tmp);
                                         }
@@ -1938,16 +1938,16 @@ namespace ACR.PRIVONO.TRFileFrames
                                                 res = false;
                                                 throw new Exception(string.Format(MyResource.GetString("Eqn2",MyCI), ((CEquationInfo)requests[ii]).EquationGUID));
                                             }
-                                            bool rexist = false;
+                                            bool alreadyListed = false;
                                             for (int kk = 1; kk < eqnDependency.Count; kk++)
                                             {
                                                 if (tmp.EquationGUID == ((CEquationInfo)eqnDependency[kk]).EquationGUID)
                                                 {
-                                                    rexist = true;
+                                                    alreadyListed = true;
                                                     break;
                                                 }
                                             }
-                                            if (!rexist)
+                                            if (!alreadyListed)
                                             {
                                                 eqnDependency.Add(tmp);
                                             }
@@ -2137,16 +2137,16 @@ namespace ACR.PRIVONO.TRFileFrames
                                         res = false;
                                         throw new Exception(string.Format(MyResource.GetString("Eqn2",MyCI), ((CEquationInfo)requests[ii]).EquationGUID));
                                     }
-                                    bool rexist = false;
+                                    bool alreadyListed = false;
                                     for (int kk = 1; kk < eqnDependency.Count; kk++)
                                     {
                                         if (tmp.EquationGUID == ((CEquationInfo)eqnDependency[kk]).EquationGUID)
                                         {
-                                            rexist = true;
+                                            alreadyListed = true;
                                             break;
                                         }
                                     }
-                                    if (!rexist)
+                                    if (!alreadyListed)
                                     {
                                         eqnDependency.Add(tmp);
                                     }
@@ -2204,16 +2204,16 @@ namespace ACR.PRIVONO.TRFileFrames
                                         res = false;
                                         throw new Exception(string.Format(MyResource.GetString("Eqn2",MyCI), ((CEquationInfo)requests[ii]).EquationGUID));
                                     }
-                                    bool rexist = false;
+                                    bool alreadyListed = false;
                                     for (int kk = 1; kk < eqnDependency.Count; kk++)
                                     {
                                         if (tmp.EquationGUID == ((CEquationInfo)eqnDependency[kk]).EquationGUID)
                                         {
-                                            rexist = true;
+                                            alreadyListed = true;
                                             break;
                                         }
                                     }
-                                    if (!rexist)
+                                    if (!alreadyListed)
                                     {
                                         eqnDependency.Add(tmp);
                                     }
@@ -2224,16 +2224,16 @@ namespace ACR.PRIVONO.TRFileFrames
                     }
                     for (int kk = 1; kk < eqnDependency.Count; kk++)
                     {
-                        bool rexist = false;
+                        bool alreadyListed = false;
                         for (int jj = 0; jj < requests.Count; jj++)
                         {
                             if (((CEquationInfo)eqnDependency[kk]).EquationGUID == ((CEquationInfo)requests[jj]).EquationGUID)
                             {
-                                rexist = true;
+                                alreadyListed = true;
                                 break;
                             }
                         }
-                        if (!rexist)
+                        if (!alreadyListed)
                         {
                             requests.Add((CEquationInfo)eqnDependency[kk]);
                         }
@@ -2797,9 +2797,9 @@ namespace ACR.PRIVONO.TRFileFrames
                                         // read from the loaded file is used instead. If neither
                                         // has it, tmpEqList stays default and a blank row is
                                         // written.
-                                        for (int sem = 0; sem < EqnTableList.Count; sem++)
+                                        for (int equationIndex = 0; equationIndex < EqnTableList.Count; equationIndex++)
                                         {
-                                            StruEquationInfo eTmp = (StruEquationInfo)EqnTableList[sem];
+                                            StruEquationInfo eTmp = (StruEquationInfo)EqnTableList[equationIndex];
                                             if (eTmp.EqnGUID == tmpEquation.EquationGUID)
                                             {
                                                 tmpEqList = eTmp;
@@ -3301,9 +3301,9 @@ namespace ACR.PRIVONO.TRFileFrames
             try
             {
                 EqnTableList.Clear();
-                for (int mani = 0; mani < FilesChannelsInStructure.Count; mani++)
+                for (int fileIndex = 0; fileIndex < FilesChannelsInStructure.Count; fileIndex++)
                 {
-                    StruFileOpen fFrame = (StruFileOpen)FilesChannelsInStructure[mani];
+                    StruFileOpen fFrame = (StruFileOpen)FilesChannelsInStructure[fileIndex];
 
                     Preferences.PrefsSingleton.StatusBarDisplay.Text = String.Format(MyResource.GetString("OpenMsg", MyCI), fFrame.FileName);
                     if (buildGraph)

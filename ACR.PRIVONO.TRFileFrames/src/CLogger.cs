@@ -702,9 +702,9 @@ namespace ACR.PRIVONO.TRFileFrames
                     }
                 }
             }
-            catch (Exception wtf)
+            catch (Exception ex)
             {
-                throw wtf;
+                throw ex;
             }
             return readingVal;
         }
