@@ -266,8 +266,7 @@ namespace ACR.PRIVONO.TRFileFrames
 				double val =(AxisMaxY - AxisMinY) * 0.1;
 				if(val ==0 )
 					val = 0.1;
-				double maxY = AxisMaxY + val;
-				return maxY;
+				return AxisMaxY + val;
 			}
 
 			public double  GetGraphMinY()
@@ -275,8 +274,7 @@ namespace ACR.PRIVONO.TRFileFrames
 				double val = (AxisMaxY - AxisMinY) * 0.1;
 				if(val ==0 )
 					val = 0.1;
-				double minY = AxisMinY - val;
-				return minY;
+				return AxisMinY - val;
 			}
 
 			#endregion
@@ -741,8 +739,7 @@ namespace ACR.PRIVONO.TRFileFrames
 			GraphAxis[numberOfAxes] = new CGraphAxis();
 
 			// Returns the index of the slot just filled, then counts it in numberOfAxes.
-			int ret = numberOfAxes++;
-			return ret;
+			return numberOfAxes++;
 		}
 
 		public void SetDeltaX(double val)
