@@ -72,10 +72,10 @@ namespace ACR.PRIVONO.EquationUtility
                         // can open at once. Compound equations (logger type 0 on channel 0) are
                         // found by number alone, others by logger type, channel type and number,
                         // and the wizard moves on a page only when that lookup succeeds.
-                        ArrayList faileds = importwizard.GetFailedEquations();
-                        for (int i = 0; i < faileds.Count; i++)
+                        ArrayList failedEquations = importwizard.GetFailedEquations();
+                        for (int i = 0; i < failedEquations.Count; i++)
                         {
-                            StruEquationInfo info = (StruEquationInfo)faileds[i];
+                            StruEquationInfo info = (StruEquationInfo)failedEquations[i];
                             if (info.EqnLoggerType == (int)EnumEqnLoggerType.COMPOUND && info.EqnChannelType == 0)
                             {
                                 NewCompoundLineWizard wizard = new NewCompoundLineWizard();
@@ -121,10 +121,10 @@ namespace ACR.PRIVONO.EquationUtility
                 {
                     if (!importwizard.IsCompilationPassed())
                     {
-                        ArrayList faileds = importwizard.GetFailedEquations();
-                        for (int i = 0; i < faileds.Count; i++)
+                        ArrayList failedEquations = importwizard.GetFailedEquations();
+                        for (int i = 0; i < failedEquations.Count; i++)
                         {
-                            StruEquationInfo info = (StruEquationInfo)faileds[i];
+                            StruEquationInfo info = (StruEquationInfo)failedEquations[i];
                             if (info.EqnLoggerType == (int)EnumEqnLoggerType.COMPOUND && info.EqnChannelType == 0)
                             {
                                 NewCompoundLineWizard wizard = new NewCompoundLineWizard();

@@ -1249,9 +1249,9 @@ namespace ACR.PRIVONO.EquationUtility
 					Preferences.PrefsSingleton.GetUnitListFromDB(ref AlUnits);
 					for (int x = 0; x < AlUnits.Count; x++)
 					{
-						StruUnitInfo local = (StruUnitInfo) (AlUnits[x]);
-						if (key < local.Unit)
-							key = local.Unit;
+						StruUnitInfo unitInfo = (StruUnitInfo) (AlUnits[x]);
+						if (key < unitInfo.Unit)
+							key = unitInfo.Unit;
 					}
 					m_NewEquationInfo.EqnUnitNumber = key + 1;
 					m_NewEquationInfo.DefSubUnitSymbol = textNewEquUserSubunitSymbol.Text;
@@ -1272,14 +1272,14 @@ namespace ACR.PRIVONO.EquationUtility
 					info2.SubUnitScale = m_NewEquationInfo.DefSubUnitScale;
 					info2.SubUnitSymbol = m_NewEquationInfo.DefSubUnitSymbol;
 					localList2.Add(info2);
-					StruUnitInfo local2 = new StruUnitInfo();
-					local2.Unit = m_NewEquationInfo.EqnUnitNumber;
-					local2.UnitDescription = m_NewEquationInfo.EqnUnitDescription;
+					StruUnitInfo newUnit = new StruUnitInfo();
+					newUnit.Unit = m_NewEquationInfo.EqnUnitNumber;
+					newUnit.UnitDescription = m_NewEquationInfo.EqnUnitDescription;
 
 					// The unit is added before the equation because the equation refers to its
 					// number. If the unit insert fails, no equation is written. If the equation
 					// insert then fails, the new unit stays in the database.
-					if (!Preferences.PrefsSingleton.AddUnitToDB(ref local2, ref localList2))
+					if (!Preferences.PrefsSingleton.AddUnitToDB(ref newUnit, ref localList2))
 					{
 						return false;
 					}
@@ -1291,11 +1291,11 @@ namespace ACR.PRIVONO.EquationUtility
 				else
 				{
 					m_NewEquationInfo.DefSubUnitSymbol = textNewEquSysSubunitSymbol.Text;
-					StruUnitInfo local3 = new StruUnitInfo();
+					StruUnitInfo selectedUnit = new StruUnitInfo();
 					// The unit page only lets Next through with a sub-unit chosen. That combo is
 					// filled only after a unit is picked, so this index is valid here.
-					local3 = (StruUnitInfo) (m_SysUnitList[comboBoxNewEquSysUnit.SelectedIndex]);
-					m_NewEquationInfo.EqnUnitNumber = local3.Unit;
+					selectedUnit = (StruUnitInfo) (m_SysUnitList[comboBoxNewEquSysUnit.SelectedIndex]);
+					m_NewEquationInfo.EqnUnitNumber = selectedUnit.Unit;
 
 					if (!Preferences.PrefsSingleton.AddEquationToDB(m_NewEquationInfo))
 					{
@@ -1344,8 +1344,8 @@ namespace ACR.PRIVONO.EquationUtility
 				for (int i = 0; i < listBoxReservedEqu.Items.Count; i++)
 				{
 					// The reserved list holds boxed ints, so the unboxing cast needs int items.
-					int num = (int) (listBoxReservedEqu.Items[i]);
-					if (curEquNumber == num)
+					int reservedNumber = (int) (listBoxReservedEqu.Items[i]);
+					if (curEquNumber == reservedNumber)
 					{
 						MessageBox.Show(this, EquationUtility.RM.GetString("DuplicateEquNumber", EquationUtility.CI), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						return false;
@@ -1403,16 +1403,16 @@ namespace ACR.PRIVONO.EquationUtility
 				// into 100.
 				if (comboBoxNewEquSysSubunit.SelectedIndex > 0 && radioNewEquSysUnit.Checked)
 				{
-					StruSubUnitInfo local = new StruSubUnitInfo();
-					local = (StruSubUnitInfo) m_SysSubunitList[comboBoxNewEquSysSubunit.SelectedIndex];
+					StruSubUnitInfo selectedSubUnit = new StruSubUnitInfo();
+					selectedSubUnit = (StruSubUnitInfo) m_SysSubunitList[comboBoxNewEquSysSubunit.SelectedIndex];
 					NumberFormatInfo numberInfo = NumberFormatInfo.CurrentInfo;
 
 					// The offset and scale are written with a '.' separator in the same way as the
 					// polynomial coefficients.
-					string sOffset = String.Format("{0}", local.SubUnitOffset);
+					string sOffset = String.Format("{0}", selectedSubUnit.SubUnitOffset);
 					sOffset = sOffset.Replace(numberInfo.CurrencyDecimalSeparator, ".");
 
-					string sScale = String.Format("{0}", local.SubUnitScale);
+					string sScale = String.Format("{0}", selectedSubUnit.SubUnitScale);
 					sScale = sScale.Replace(numberInfo.CurrencyDecimalSeparator, ".");
 
 					string sTemp = String.Format("\r\n'Convert user selected subunit to default subunit\r\nANSWER0=(ANSWER0-{0})/{1}\r\n", sOffset, sScale);
@@ -1436,7 +1436,7 @@ namespace ACR.PRIVONO.EquationUtility
 		/// </summary>
 		private void UpdateReservedEquation()
 		{
-			int num2 = 101;
+			int suggestedNumber = 101;
 			this.listBoxReservedEqu.Items.Clear();
 			ArrayList list = new ArrayList();
 			// Channel index 0 lists reserved numbers from the logger's equation list. Other
@@ -1447,36 +1447,36 @@ namespace ACR.PRIVONO.EquationUtility
 				for (int i = 0; i < list.Count; i++)
 				{
 					this.listBoxReservedEqu.Items.Add((int) list[i]);
-					if (num2 == ((int) list[i]))
+					if (suggestedNumber == ((int) list[i]))
 					{
-						num2++;
+						suggestedNumber++;
 					}
 				}
 				// When 101..255 are all taken, the suggestion falls back to 101.
 				// ValidateEquationNumber then rejects it as a duplicate.
-				if (num2 > 0xff)
+				if (suggestedNumber > 0xff)
 				{
-					num2 = 0x65;
+					suggestedNumber = 0x65;
 				}
-				this.textBoxEquNumber.Text = num2.ToString();
+				this.textBoxEquNumber.Text = suggestedNumber.ToString();
 			}
 			else
 			{
 				Preferences.PrefsSingleton.GetApplicableEquations(this.SelectedSubGroupInfo.SubGroup_Resolution_ID, this.m_ChIndex, ref list);
 				for (int j = 0; j < list.Count; j++)
 				{
-					StruShortEquationInfo local = (StruShortEquationInfo) list[j];
-					this.listBoxReservedEqu.Items.Add(local.EqnNumber);
-					if (num2 == local.EqnNumber)
+					StruShortEquationInfo equationInfo = (StruShortEquationInfo) list[j];
+					this.listBoxReservedEqu.Items.Add(equationInfo.EqnNumber);
+					if (suggestedNumber == equationInfo.EqnNumber)
 					{
-						num2++;
+						suggestedNumber++;
 					}
 				}
-				if (num2 > 0xff)
+				if (suggestedNumber > 0xff)
 				{
-					num2 = 0x65;
+					suggestedNumber = 0x65;
 				}
-				this.textBoxEquNumber.Text = num2.ToString();
+				this.textBoxEquNumber.Text = suggestedNumber.ToString();
 			}
 		}
 
@@ -2451,12 +2451,12 @@ namespace ACR.PRIVONO.EquationUtility
 			int curEqunumber = 0x65;
 			for (int j = 0; j < m_equlist.Count; j++)
 			{
-				EquationEntry local = (EquationEntry) m_equlist[j];
-				if (curEqunumber == local.equnumber)
+				EquationEntry entry = (EquationEntry) m_equlist[j];
+				if (curEqunumber == entry.equnumber)
 				{
 					curEqunumber++;
 				}
-				this.comboBoxBaseEqu.Items.Add(string.Format("{0}", local.description));
+				this.comboBoxBaseEqu.Items.Add(string.Format("{0}", entry.description));
 			}
 			if (curEqunumber > 0xff)
 			{
