@@ -1573,7 +1573,7 @@ namespace ACR.PRIVONO.Sites
 				NodeSearcher( ref isFound, xmlDoc.ChildNodes[0], 0, PreferredLoggersTag );
 				if ( !isFound && connType.Length > 1 ) {
 					string newNode = GetPreferredXmlString();
-					NodeAppender( xmlDoc, newNode );
+					NodeInserter( xmlDoc, newNode, connType, true, false, false, false );
 				}
 
 				ArrayList list = new ArrayList();
@@ -1587,30 +1587,6 @@ namespace ACR.PRIVONO.Sites
 							System.Reflection.MethodBase.GetCurrentMethod().DeclaringType.Name,
 							OutputKey.SiteSide, true, false );
 			}
-		}
-		/// <summary>
-		/// NodeAppender - inserts the node string before the NetworkList nodes
-		/// (else at the end) of the root without saving it to the database defaults
-		/// </summary>
-		/// <param name="xmlDoc">Xml document to append to</param>
-		/// <param name="nodeString">string of the XmlNode to append</param>
-		private void NodeAppender( XmlDocument xmlDoc, string nodeString )
-		{
-			XmlDocument nodeDoc = new XmlDocument();
-			nodeDoc.LoadXml( "<JUSTAFAKETAGNAME>" + nodeString + "</JUSTAFAKETAGNAME>" );
-			XmlNode newNode = xmlDoc.ImportNode( nodeDoc.DocumentElement.FirstChild, true );
-			// Clear hidden preferred loggers
-			if ( newNode.InnerText == "000000" ) {
-				newNode.InnerText = "";
-			}
-			XmlNode rootNode = xmlDoc.ChildNodes[0];
-			foreach ( XmlNode currentNode in rootNode.ChildNodes ) {
-				if ( currentNode.Name.ToUpper().StartsWith( "NetworkList".ToUpper() ) ) {
-					rootNode.InsertBefore( newNode, currentNode );
-					return;
-				}
-			}
-			rootNode.AppendChild( newNode );
 		}
 		/// <summary>
 		/// SetScanOptionsSettingEdit - Sets the APP OUT database for scan options setting
@@ -1629,7 +1605,7 @@ namespace ACR.PRIVONO.Sites
 				NodeSearcher( ref isFound, xmlDoc.ChildNodes[0], 0, ScanOptionsSettingTag );
 				if ( !isFound && connType.Length > 1 ) {
 					string newNode = GetScanOptionsSettingXmlString();
-					NodeAppender( xmlDoc, newNode );
+					NodeInserter( xmlDoc, newNode, connType, true, false, false, false );
 				}
 
 				ArrayList list = new ArrayList();
@@ -4131,7 +4107,8 @@ namespace ACR.PRIVONO.Sites
 		/// <param name="isPreferred">boolean indicating that we're inserting preferred loggers</param>
 		/// <param name="isForExclusiveList">boolean indicating that we're inserting exclusive list</param>
 		/// <param name="isForScanOptionsSetting">boolean indicating that we're inserting scan options setting</param>
-		public void NodeInserter( XmlDocument xmlDoc, string nodeString, string connType, bool isPreferred, bool isForExclusiveList, bool isForScanOptionsSetting )
+		/// <param name="isSavedAsDefault">boolean indicating that the result is saved as the connection type's defaults</param>
+		public void NodeInserter( XmlDocument xmlDoc, string nodeString, string connType, bool isPreferred, bool isForExclusiveList, bool isForScanOptionsSetting, bool isSavedAsDefault = true )
 		{
 			try {
 				// Create an xml document from the nodeString
@@ -4160,17 +4137,17 @@ namespace ACR.PRIVONO.Sites
 							if ( !isPreferred ) {
 								if ( !isForExclusiveList && !isForScanOptionsSetting && i == rootNode.ChildNodes.Count - 1 ) {
 									rootNode.InsertAfter( newNode, currentNode );
-									SaveDefaultAppInfo( connType, xmlDoc.OuterXml );
+									if ( isSavedAsDefault ) SaveDefaultAppInfo( connType, xmlDoc.OuterXml );
 									break;
 								}
 								else if ( isForScanOptionsSetting && i == 1 ) {
 									rootNode.InsertAfter( newNode, currentNode );
-									SaveDefaultAppInfo( connType, xmlDoc.OuterXml );
+									if ( isSavedAsDefault ) SaveDefaultAppInfo( connType, xmlDoc.OuterXml );
 									break;
 								}
 								else if ( isForExclusiveList && i == 1 ) {
 									rootNode.InsertAfter( newNode, currentNode );
-									SaveDefaultAppInfo( connType, xmlDoc.OuterXml );
+									if ( isSavedAsDefault ) SaveDefaultAppInfo( connType, xmlDoc.OuterXml );
 									break;
 								}
 							}
@@ -4178,12 +4155,12 @@ namespace ACR.PRIVONO.Sites
 							else {
 								if ( currentNode.Name.ToUpper().StartsWith( "NetworkList".ToUpper() ) ) {
 									rootNode.InsertBefore( newNode, currentNode );
-									SaveDefaultAppInfo( connType, xmlDoc.OuterXml );
+									if ( isSavedAsDefault ) SaveDefaultAppInfo( connType, xmlDoc.OuterXml );
 									break;
 								}
 								if ( i == rootNode.ChildNodes.Count - 1 ) {
 									rootNode.InsertAfter( newNode, currentNode );
-									SaveDefaultAppInfo( connType, xmlDoc.OuterXml );
+									if ( isSavedAsDefault ) SaveDefaultAppInfo( connType, xmlDoc.OuterXml );
 									break;
 								}
 							}

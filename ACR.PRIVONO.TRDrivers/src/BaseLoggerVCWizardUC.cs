@@ -695,8 +695,8 @@ namespace ACR.PRIVONO.TRDrivers
             control.Visible = false;
           }
         }
-        // Back starts disabled on every step change; each step after the intro enables it again.
-        buttonBack.Enabled = false;
+        // Back is enabled on every step after the intro.
+        buttonBack.Enabled = m_WizardStep != VChannelWizardFormStep.IntroStep;
 
         switch(m_WizardStep)
         {
@@ -705,22 +705,17 @@ namespace ACR.PRIVONO.TRDrivers
             break;
           case VChannelWizardFormStep.SourceStep:
             groupSource.Visible  = false;
-            buttonBack.Enabled = true;
             break;
           case VChannelWizardFormStep.ListStep:
             groupList.Visible  = false;
-            buttonBack.Enabled = true;
             break;
           case VChannelWizardFormStep.EditStep:
-            buttonBack.Enabled = true;
             break;
           case VChannelWizardFormStep.ConfirmStep:
             groupConfirm.Visible = false;
-            buttonBack.Enabled = true;
             break;
           case VChannelWizardFormStep.CompleteStep:
             groupConfirm.Visible = false;
-            buttonBack.Enabled = true;
             break;
         }
       }
