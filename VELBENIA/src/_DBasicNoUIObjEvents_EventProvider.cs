@@ -1580,11 +1580,27 @@ namespace VELBENIA
 
         #region IDispose Implementation
         /// <summary>
-        /// This only suppresses finalization. Sinks that are still advised stay advised, and each
-        /// is undone only through its remove method.
+        /// Unadvises every sink still advised and releases the connection point, as the last
+        /// remove does, then suppresses finalization.
         /// </summary>
         public void Dispose()
         {
+            System.Threading.Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (_DBasicNoUIObjEvents_SinkHelper behav in m_aEventSinkHelpers)
+                        m_ConnectionPoint.Unadvise(behav.m_dwCookie);
+                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(this);
+            }
             GC.SuppressFinalize(this);
         }
         #endregion
