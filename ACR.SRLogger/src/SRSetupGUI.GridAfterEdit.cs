@@ -240,9 +240,8 @@ namespace ACR.SRLogger
                                         dblValue = 31.75;
                                     if (dblValue < -32)
                                         dblValue = -32.0;
-                                    // The cell receives the text form of the entry, not the
-                                    // clamped number.
-                                    SmartReaderGrid[iGridRow, iGridCol] = ($"{strNumber}");
+                                    m_objSmartReader.Channels[intCnt].FactSpan = dblValue;
+                                    SmartReaderGrid[iGridRow, iGridCol] = m_objSmartReader.Channels[intCnt].FactSpan.ToString();
                                 }
                                 else SmartReaderGrid[iGridRow, iGridCol] = m_objSmartReader[intCnt].FactSpan.ToString();
 
