@@ -61,6 +61,19 @@ namespace PRIVONO.Tests
 			Assert.Empty(m_Errors);
 		}
 
+		[Fact]
+		public void TheSerialConnectionKeepsItsModemStringsWhenTheSettingsAreShown()
+		{
+			BaseConnection bc = LoadConnections().DefaultConnections.Cast<BaseConnection>().Single(c => c.PlugInInfo.TypeString == "SerialConnection");
+			XmlDocument info = new XmlDocument();
+			// Showing the settings twice gives the stored init string both times.
+			info.LoadXml(bc.GetDeviceInfo());
+			Assert.Equal("&F1 V0 X0", info.SelectSingleNode("//InitString").InnerText);
+			info.LoadXml(bc.GetDeviceInfo());
+			Assert.Equal("&F1 V0 X0", info.SelectSingleNode("//InitString").InnerText);
+			Assert.Empty(m_Errors);
+		}
+
 		/// <summary>
 		/// A plain device on TCP 127.0.0.1 that sends back each byte it is sent, until the link
 		/// closes.
