@@ -9,6 +9,7 @@ using System.Xml;
 using ACR.PRIVONO.Setup;
 using ACR.PRIVONO.TRDrivers;
 using ACR.PRIVONO.TRPublic;
+using Microsoft.Win32;
 using Xunit;
 
 namespace PRIVONO.Tests
@@ -72,6 +73,26 @@ namespace PRIVONO.Tests
 			info.LoadXml(bc.GetDeviceInfo());
 			Assert.Equal("&F1 V0 X0", info.SelectSingleNode("//InitString").InnerText);
 			Assert.Empty(m_Errors);
+		}
+
+		[Fact]
+		public void TheSerialConnectionOffersItsComPortsBesideAPortOfAnotherName()
+		{
+			BaseConnection bc = LoadConnections().DefaultConnections.Cast<BaseConnection>().Single(c => c.PlugInInfo.TypeString == "SerialConnection");
+			const string tree = @"HARDWARE\DEVICEMAP\SERIALCOMM";
+			using (RegistryKey key = Registry.LocalMachine.CreateSubKey(tree))
+			{
+				key.SetValue(@"\Device\VirtualSerial0", "CNCA0");
+				key.SetValue(@"\Device\Serial0", "COM3");
+			}
+			try
+			{
+				Assert.Equal(new[] { "COM3" }, bc.GetAvailable().Cast<BaseConnectionIDInfo>().Select(id => id.ConnectionName));
+			}
+			finally
+			{
+				Registry.LocalMachine.DeleteSubKeyTree(tree);
+			}
 		}
 
 		/// <summary>

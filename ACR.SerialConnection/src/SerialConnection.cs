@@ -1016,12 +1016,15 @@ namespace ACR.SerialConnection
 					SerialConnectionIDInfo _ConnectionId = new SerialConnectionIDInfo();
 					string _Device = "";
 					_Device = (String)regSubKey.GetValue(_Dev[_i]);
-					// Each value is expected to be "COM" followed by digits. int.Parse throws on
-					// anything else, and the catch below then returns only the ports added so far,
-					// with no modem processing.
-					_Device = _Device.Substring(3, _Device.Length - 3);
+					// A port is offered only for a value of "COM" followed by digits; any other
+					// value is skipped.
+					int _Port;
+					if (!_Device.StartsWith("COM", StringComparison.Ordinal) || !int.TryParse(_Device.Substring(3), NumberStyles.None, CultureInfo.InvariantCulture, out _Port))
+					{
+						continue;
+					}
 					_ConnectionId.Device = DeviceKey.DIRECT;
-					_ConnectionId.Port = int.Parse(_Device);
+					_ConnectionId.Port = _Port;
 					_ConnectionId.Description = String.Format("COM{0}", _ConnectionId.Port);
 					_ConnectionId.ConnectionName = _ConnectionId.Description;
 					_ConnectionId.DeviceInfo = _ConnectionId.Description;
