@@ -333,7 +333,7 @@ namespace ACR.PRIVONO.TRPublic {
 					}
 					CompilerResults results = icc.CompileAssemblyFromSource(parameters, SourceCode);
 
-					if (results.Errors.Count > 0) {
+					if (results.Errors.HasErrors) {
 						//Show some error here as well as throw it
 						string errString = FailResource + "\r\n\r\n";
 						foreach (CompilerError err in results.Errors) { 
