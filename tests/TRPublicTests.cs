@@ -270,6 +270,27 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
+		public void ADtaFilesStartIsReadMonthFirstWhateverTheDateOrderOfTheMachine()
+		{
+			string path = m_Fixture.Folder + "order.dta";
+			File.WriteAllLines(path, new[] { "SMT", "1A2B", "MIN", "5", "4", "3", "1", "2026", "8", "00", "00" });
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			Preferences.StruDLFTRWInfo info;
+			try
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
+				Assert.True(Prefs.GetDataFileInfo(path, out info));
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+			}
+			Preferences.StruDLFTRWInfo.StruDLFTRWLogger logger = (Preferences.StruDLFTRWInfo.StruDLFTRWLogger)info.Loggers[0];
+			Assert.Equal(new DateTime(2026, 3, 1, 8, 0, 0), logger.StartTime);
+			Assert.Equal(new DateTime(2026, 3, 1, 8, 15, 0), logger.EndTime);
+		}
+
+		[Fact]
 		public void AnEmptyLegacyStringAndAnEmptyTemplateListAreReadAsEmpty()
 		{
 			// a legacy file's empty string is its terminator alone; the next field follows it
