@@ -286,8 +286,9 @@ namespace PRIVONO.Tests
 				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
 			}
 			Preferences.StruDLFTRWInfo.StruDLFTRWLogger logger = (Preferences.StruDLFTRWInfo.StruDLFTRWLogger)info.Loggers[0];
-			Assert.Equal(new DateTime(2026, 3, 1, 8, 0, 0), logger.StartTime);
-			Assert.Equal(new DateTime(2026, 3, 1, 8, 15, 0), logger.EndTime);
+			// the file's local time is kept in UTC, as for the other data files
+			Assert.Equal(new DateTime(2026, 3, 1, 8, 0, 0).ToUniversalTime(), logger.StartTime);
+			Assert.Equal(new DateTime(2026, 3, 1, 8, 15, 0).ToUniversalTime(), logger.EndTime);
 		}
 
 		[Fact]

@@ -231,7 +231,8 @@ namespace ACR.PRIVONO.TRPublic
                                 #region Start Easy Date String
                                 case 5:
                                     // Lines 5 to 10 build a date string in the form "a/b/c d:e:f",
-                                    // read month first whatever the culture of the machine.
+                                    // read month first whatever the culture of the machine, as
+                                    // local time that is kept in UTC.
                                     _dateTime.Append(line);
                                     break;
                                 case 6:
@@ -257,7 +258,7 @@ namespace ACR.PRIVONO.TRPublic
                                     // If any earlier numeric field failed to convert, the
                                     // exception has already jumped to the catch block, and this
                                     // line is never reached.
-                                    MyDLLogger.StartTime = System.Convert.ToDateTime(_dateTime.ToString().Trim(), CultureInfo.InvariantCulture);
+                                    MyDLLogger.StartTime = System.Convert.ToDateTime(_dateTime.ToString().Trim(), CultureInfo.InvariantCulture).ToUniversalTime();
                                     // The end time is the start time plus (Samples - 1) intervals.
                                     // For example, a rate of 60 seconds and 10 samples gives an
                                     // end time 540 seconds after the start. With 0 samples the end
