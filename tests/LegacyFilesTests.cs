@@ -374,7 +374,7 @@ namespace PRIVONO.Tests
 		// A GPW file as ImportGPW reads it: the header with its font and window, the data folder
 		// and TRW file names (each followed by the digits of the channels to show), the records,
 		// a zero, and the trailer of titles with its length last.
-		private string Gpw(short version, DateTime zoomStart, DateTime zoomEnd, string files)
+		private string Gpw(short version, DateTime zoomStart, DateTime zoomEnd, string files, Action<BinaryWriter> records = null, string trailer = "-1\0Boiler room\0")
 		{
 			string path = m_Fixture.Folder + "view.gpw";
 			using (BinaryWriter w = new BinaryWriter(File.Create(path), Encoding.ASCII))
@@ -394,10 +394,14 @@ namespace PRIVONO.Tests
 				w.Write(0f);
 				w.Write(0f);
 				Font(w, 9, "Arial", 1 | 2);
+				if (records != null)
+				{
+					records(w);
+				}
 				w.Write((byte)0);
-				byte[] trailer = Encoding.ASCII.GetBytes("-1\0Boiler room\0");
-				w.Write(trailer);
-				w.Write((short)trailer.Length);
+				byte[] trailerBytes = Encoding.ASCII.GetBytes(trailer);
+				w.Write(trailerBytes);
+				w.Write((short)trailerBytes.Length);
 			}
 			return path;
 		}
@@ -435,6 +439,18 @@ namespace PRIVONO.Tests
 			Assert.Equal(14, frame.Graph.FontMainTitle.Size);
 			Assert.Equal(System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic, frame.Graph.FontMainTitle.Style);
 			Assert.Equal("Boiler room", frame.Graph.MainTitle);
+		}
+
+		[Fact]
+		public void AGpwTrailerOf200BytesGivesItsTitle()
+		{
+			Trw("Boiler.trw", 2, 240, 12, Last, 1, 60, "Boiler", new TrwChannel { Equation = (ushort)RhTenths, Readings = new ushort[] { 1, 2 } });
+			// the trailer's length, 200, is stored last, its low byte above 127
+			string title = "Boiler room".PadRight(196, '.');
+			string path = Gpw(102, Last, Last, "Boiler.trw", null, "-1\0" + title + "\0");
+			CFileFrame frame = new CFileFrame();
+			Assert.True(new ImportGPW().LoadGPW(path, ref frame, ref m_Status), string.Join("\n", m_Errors.ToArray()));
+			Assert.Equal(title, frame.Graph.MainTitle);
 		}
 
 		[Fact]

@@ -494,7 +494,7 @@ namespace ACR.PRIVONO.LegacyFiles {
 					string ValueText = "";
 					// The trailer is a run of zero-terminated strings read as key, value, key,
 					// value; an empty string is skipped and does not flip between key and value.
-					while (binReader.BaseStream.Position <= binReader.BaseStream.Length - 2) {
+					while (binReader.BaseStream.Position < binReader.BaseStream.Length - 2) {
 						char TrailerChar = binReader.ReadChar();
 						if (TrailerChar == 0) {
 							if (strBuffer.Length > 0) {
