@@ -442,6 +442,32 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
+		public void ALineStyleRecordNumbersTheShownLinesEvenAfterOneIsHidden()
+		{
+			Trw("Boiler.trw", 2, 240, 12, Last, 1, 60, "Boiler",
+				new TrwChannel { Number = 0, Equation = (ushort)RhTenths, Readings = new ushort[] { 1, 2 } },
+				new TrwChannel { Number = 1, Equation = (ushort)RhTenths, Readings = new ushort[] { 3, 4 } },
+				new TrwChannel { Number = 2, Equation = (ushort)RhTenths, Readings = new ushort[] { 5, 6 } });
+			// the default record, then line 1 hidden, line 2 in style 2 and line 3 in style 3
+			string path = Gpw(102, Last, Last, "Boiler.trw", w =>
+			{
+				foreach (short[] line in new[] { new short[] { 0, 1 }, new short[] { 1, 0 }, new short[] { 2, 2 }, new short[] { 3, 3 } })
+				{
+					w.Write((byte)108);
+					w.Write(line[0]);
+					w.Write(line[1]);
+					w.Write((short)0);
+				}
+			});
+			CFileFrame frame = new CFileFrame();
+			Assert.True(new ImportGPW().LoadGPW(path, ref frame, ref m_Status));
+			CLogger logger = frame.Logger[0];
+			Assert.False(logger.Channel[0].Show);
+			Assert.Equal(1, logger.Channel[1].LineStyle);
+			Assert.Equal(2, logger.Channel[2].LineStyle);
+		}
+
+		[Fact]
 		public void AGpwTrailerOf200BytesGivesItsTitle()
 		{
 			Trw("Boiler.trw", 2, 240, 12, Last, 1, 60, "Boiler", new TrwChannel { Equation = (ushort)RhTenths, Readings = new ushort[] { 1, 2 } });

@@ -64,6 +64,7 @@ namespace ACR.PRIVONO.LegacyFiles {
 			bool EOF = false;
 			int FontCnt = 0;
 			int ChannelCnt = 0;
+			ArrayList HiddenLines = new ArrayList();
 			StringBuilder strBuffer = new StringBuilder();
 			try {
 				CFileFrame.StruFileOpen StFileOpen = new CFileFrame.StruFileOpen();
@@ -401,7 +402,8 @@ namespace ACR.PRIVONO.LegacyFiles {
 							short g_print_lstyle = binReader.ReadInt16();
 							short g_print_lcol = binReader.ReadInt16();
 							// The first line style record is the default and is skipped. Later
-							// ones number the shown channels from 1 in logger and channel order.
+							// ones number the shown channels from 1 in logger and channel order;
+							// a channel hidden by an earlier record still counts.
 							if (ChannelCnt++ == 0) {   //default
 								break;
 							}
@@ -409,11 +411,12 @@ namespace ACR.PRIVONO.LegacyFiles {
 							bool StyleSet = false;
 							for (int LCnt = 0; LCnt < myDoc.NumberOfLoggers && !StyleSet; LCnt++) {
 								for (int ChCnt = 0; ChCnt < myDoc.Logger[LCnt].NumberOfChannels && !StyleSet; ChCnt++) {
-									if (myDoc.Logger[LCnt].Channel[ChCnt].Show) {
+									if (myDoc.Logger[LCnt].Channel[ChCnt].Show || HiddenLines.Contains(myDoc.Logger[LCnt].Channel[ChCnt])) {
 										if (g_print_lnum == ++GPWCount) {
 											switch (g_print_lstyle) {
 												case 0:
 													myDoc.Logger[LCnt].Channel[ChCnt].Show = false;
+													HiddenLines.Add(myDoc.Logger[LCnt].Channel[ChCnt]);
 													break;
 												case 2:
 													myDoc.Logger[LCnt].Channel[ChCnt].LineStyle = 1;
