@@ -480,6 +480,32 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
+		public void AGpwCommentIsPlacedAtItsLocalTimeInTheReadings()
+		{
+			Trw("Boiler.trw", 2, 240, 12, Last, 1, 60, "Boiler", new TrwChannel { Equation = (ushort)RhTenths, Readings = new ushort[] { 1, 2, 3, 4, 5 } });
+			// a pointer on axis 0 at 8:02 local time, the middle of the readings from 8:00 to 8:04
+			string path = Gpw(102, Last, Last, "Boiler.trw", w =>
+			{
+				w.Write((byte)67);
+				Font(w, 9, "Arial", 0);
+				w.Write(0f);
+				w.Write(0f);
+				w.Write((short)0);
+				w.Write((short)0);
+				w.Write(100f);
+				w.Write(0f);
+				w.Write(Last.AddMinutes(-2).ToOADate());
+				w.Write(Encoding.ASCII.GetBytes("Check\0"));
+			});
+			CFileFrame frame = new CFileFrame();
+			Assert.True(new ImportGPW().LoadGPW(path, ref frame, ref m_Status));
+			CGraph.CComments comment = new CGraph.CComments();
+			Assert.True(frame.Graph.GetComment(0, ref comment));
+			Assert.Equal(2, comment.X);
+			Assert.Equal("|H2.5|100|Check", comment.Text);
+		}
+
+		[Fact]
 		public void AGpwFileOlderThanVersion102IsRefused()
 		{
 			string path = Gpw(101, Last, Last, "boiler.trw");

@@ -291,11 +291,12 @@ namespace ACR.PRIVONO.LegacyFiles {
 							double GpwLogStart = LogStartOD;
 							double GpwLogEnd = LogEndOD;
 							double GpwLogTime = GpwLogEnd-GpwLogStart;
-							double GpwMarkTime = AxTime-GpwLogStart;
+							double GpwMarkTime = DateTime.FromOADate(AxTime).ToUniversalTime().ToOADate()-GpwLogStart;
 							if (GpwLogTime == 0) {
 								GpwLogTime = 0.01;   //div by zero
 							}
-							// The mark time is turned into a sample index by its share of the
+							// The mark time, local in the file and made UTC like the logger's
+							// times, is turned into a sample index by its share of the
 							// logger's duration. If the start and end times are equal, 0.01 is
 							// used as the duration so the division still works.
 							double MarkTimeByLogTime = (GpwMarkTime*myDoc.Logger[AxFgLogger].NumberOfSamples)/GpwLogTime;
