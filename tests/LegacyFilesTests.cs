@@ -399,7 +399,7 @@ namespace PRIVONO.Tests
 					records(w);
 				}
 				w.Write((byte)0);
-				byte[] trailerBytes = Encoding.ASCII.GetBytes(trailer);
+				byte[] trailerBytes = Encoding.GetEncoding("iso-8859-1").GetBytes(trailer);
 				w.Write(trailerBytes);
 				w.Write((short)trailerBytes.Length);
 			}
@@ -477,6 +477,16 @@ namespace PRIVONO.Tests
 			CFileFrame frame = new CFileFrame();
 			Assert.True(new ImportGPW().LoadGPW(path, ref frame, ref m_Status), string.Join("\n", m_Errors.ToArray()));
 			Assert.Equal(title, frame.Graph.MainTitle);
+		}
+
+		[Fact]
+		public void AnAccentedGpwTitleIsReadOneByteAChar()
+		{
+			Trw("Boiler.trw", 2, 240, 12, Last, 1, 60, "Boiler", new TrwChannel { Equation = (ushort)RhTenths, Readings = new ushort[] { 1, 2 } });
+			string path = Gpw(102, Last, Last, "Boiler.trw", null, "-1\0Kälte\0");
+			CFileFrame frame = new CFileFrame();
+			Assert.True(new ImportGPW().LoadGPW(path, ref frame, ref m_Status), string.Join("\n", m_Errors.ToArray()));
+			Assert.Equal("Kälte", frame.Graph.MainTitle);
 		}
 
 		[Fact]

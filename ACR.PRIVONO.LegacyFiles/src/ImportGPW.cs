@@ -70,7 +70,7 @@ namespace ACR.PRIVONO.LegacyFiles {
 				CFileFrame.StruFileOpen StFileOpen = new CFileFrame.StruFileOpen();
 				GPW_FontInfo GpwFontInfo = new GPW_FontInfo();
 				FileStream fs = File.OpenRead(FileName);
-				BinaryReader binReader = new BinaryReader(fs);
+				BinaryReader binReader = new BinaryReader(fs, Encoding.GetEncoding("iso-8859-1"));
 
 				//Header Start
 				this.gpwHeader.Version = binReader.ReadInt16();
