@@ -600,7 +600,7 @@ namespace PRIVONO.Tests
 			string path = Dta("probe.dta", DtaHeader.Concat(new[] { "1\t25.3", "2 -40", "3\t90", "5\t10" }).ToArray());
 			CFileFrame frame = new CFileFrame();
 			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-			Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
 			try
 			{
 				using (new User(true))
@@ -616,7 +616,7 @@ namespace PRIVONO.Tests
 			Assert.Equal(101, logger.LoggerType);
 			Assert.Equal(0x1A2B, logger.SerialNumber);
 			Assert.Equal("1A2B", logger.LoggerName);
-			// 5 minutes; the date parts joined month/day/year in the current culture
+			// 5 minutes; the date parts joined month/day/year, read so on a day-first machine too
 			Assert.Equal(300, logger.SampleRate);
 			DateTime start = new DateTime(2026, 3, 1, 8, 0, 0).ToUniversalTime();
 			Assert.Equal(start, logger.GetStartTime());

@@ -177,10 +177,10 @@ namespace ACR.PRIVONO.LegacyFiles
 										stbMyBuild.Append(":");
 										stbMyBuild.Append(line);
 										stbMyBuild.Append(" ");
-										// The parts are joined as 5/6/7 8:9:10 and parsed with the
-										// current culture, then treated as local time and
+										// The parts are joined as 5/6/7 8:9:10 and parsed month
+										// first on every machine, then treated as local time and
 										// converted to UTC.
-										ldt_Start = System.Convert.ToDateTime(stbMyBuild.ToString().Trim()).ToUniversalTime();
+										ldt_Start = System.Convert.ToDateTime(stbMyBuild.ToString().Trim(), CultureInfo.InvariantCulture).ToUniversalTime();
 										// The last reading is ll_Data-1 intervals after the first.
 										// With 300 s and 100 readings, that is 29,700 s after
 										// start.
