@@ -369,6 +369,10 @@ namespace PRIVONO.Tests
 			Assert.True(new ImportTRW().LoadTRW(new string[] { path }, ref frame, ref m_Status));
 			Assert.Equal("Café", frame.Graph.MainTitle);
 			Assert.Equal("Entrée", frame.Logger[0].Channel[0].ChannelDescription);
+			// the data folder lists it by the same title
+			Preferences.StruDLFTRWInfo info;
+			Assert.True(Prefs.GetDataFileInfo(path, out info));
+			Assert.Equal("Café", info.GraphTitle);
 		}
 
 		// A GPW file as ImportGPW reads it: the header with its font and window, the data folder

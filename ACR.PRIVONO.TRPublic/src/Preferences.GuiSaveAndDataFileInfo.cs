@@ -387,7 +387,7 @@ namespace ACR.PRIVONO.TRPublic {
 		private void GetDataFileInfoTRW ( string Filename, ref StruDLFTRWInfo DLFTRWStruct, ref bool ret ) {
 			try {
 				StringBuilder StringOfStuff = new StringBuilder ();
-				BinaryReader br = new BinaryReader ( File.OpenRead ( Filename ) );
+				BinaryReader br = new BinaryReader ( File.OpenRead ( Filename ), Encoding.GetEncoding ( "iso-8859-1" ) );
 				DLFTRWStruct.Loggers = new ArrayList ();
 				StruDLFTRWInfo.StruDLFTRWLogger Logger;
 				Logger = new StruDLFTRWInfo.StruDLFTRWLogger ();
@@ -466,7 +466,7 @@ namespace ACR.PRIVONO.TRPublic {
 		}
 		private void GetDataFileInfoGPW ( string Filename, ref StruDLFTRWInfo DLFTRWStruct, ref bool ret ) {
 			try {
-				BinaryReader br = new BinaryReader ( File.OpenRead ( Filename ) );
+				BinaryReader br = new BinaryReader ( File.OpenRead ( Filename ), Encoding.GetEncoding ( "iso-8859-1" ) );
 				Int16 Num1 = br.ReadInt16 ();
 				Int32 SizeofString;
 				// The header size depends on the first Int16. A zero means a short 13-byte header.
