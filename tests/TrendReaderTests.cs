@@ -189,6 +189,25 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
+		public void ASelectedConnectionSwitchedToItsSiteUnderAutoscanOffersNoManualScan()
+		{
+			WithMainWindow(main =>
+			{
+				BaseConnection conn = new BaseConnection { ConnectionIDInfo = new BaseConnectionIDInfo(), XAutoscanSetting = AutoscanKey.AutoOn };
+				conn.ConnectionName = "COM1";
+				conn.IconIndices = Enum.GetNames(typeof(BaseConnectionIconIndexKey)).Select(key => new int[2]).ToArray();
+				TreeNode connNode = new TreeNode("COM1") { Tag = new MainConnection { XDriver = conn } };
+				TreeNode siteNode = new TreeNode("COM1") { Tag = new SConnection { NameFromDriver = "COM1", NameFromUser = "COM1" } };
+				Get<TreeNode>(Get<object>(Get<object>(main, "trNodes"), "Connections"), "Node").Nodes.Add(connNode);
+				Get<TreeNode>(Get<object>(Get<object>(main, "trNodes"), "Sites"), "Node").Nodes.Add(siteNode);
+				Get<TreeView>(main, "treeLeft").SelectedNode = connNode;
+				Application.DoEvents();
+				Call(main, "SiteSystemSwitch", connNode);
+				Assert.False(Get<C1Command>(main, "c1CommandActionsScanPort").Enabled);
+			});
+		}
+
+		[Fact]
 		public void BothMessagePanesKeepTheEarlierMessages()
 		{
 			WithMainWindow(main =>

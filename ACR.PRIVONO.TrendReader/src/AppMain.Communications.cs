@@ -99,14 +99,14 @@ namespace ACR.PRIVONO.TrendReader
                             {
                                 // Both sides are cast to int, so the setting is compared as a
                                 // number rather than by enum type. Scan stays enabled only while
-                                // autoscan is On.
-                                if ((int)(conn.XDriver.XAutoscanSetting) == (int)AutoscanKey.On)
+                                // autoscan is off.
+                                if ((int)(conn.XDriver.XAutoscanSetting) == (int)AutoscanKey.None)
                                 {                                    
                                     c1CommandActionsScanPort.Enabled = true;
                                 }
                                 else
                                 {                                    
-                                    // Any autoscan value other than On, including values outside
+                                    // Any autoscan value other than off, including values outside
                                     // the enum, disables scanning.
                                     c1CommandActionsScanPort.Enabled = false;
                                 }
