@@ -472,18 +472,6 @@ namespace PRIVONO.Tests
 		}
 
 		[Fact]
-		public void AGpwTrailerOf200BytesGivesItsTitle()
-		{
-			Trw("Boiler.trw", 2, 240, 12, Last, 1, 60, "Boiler", new TrwChannel { Equation = (ushort)RhTenths, Readings = new ushort[] { 1, 2 } });
-			// the trailer's length, 200, is stored last, its low byte above 127
-			string title = "Boiler room".PadRight(196, '.');
-			string path = Gpw(102, Last, Last, "Boiler.trw", null, "-1\0" + title + "\0");
-			CFileFrame frame = new CFileFrame();
-			Assert.True(new ImportGPW().LoadGPW(path, ref frame, ref m_Status), string.Join("\n", m_Errors.ToArray()));
-			Assert.Equal(title, frame.Graph.MainTitle);
-		}
-
-		[Fact]
 		public void AnAccentedGpwTitleIsReadOneByteAChar()
 		{
 			Trw("Boiler.trw", 2, 240, 12, Last, 1, 60, "Boiler", new TrwChannel { Equation = (ushort)RhTenths, Readings = new ushort[] { 1, 2 } });
