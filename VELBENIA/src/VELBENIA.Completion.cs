@@ -272,6 +272,24 @@ namespace VELBENIA
 		}
 	}
 
+	internal sealed partial class _DBasicNoUIObjEvents_EventProvider
+	{
+		/// <summary>Unadvises every sink still connected and releases the connection point, as the last remove does.</summary>
+		private void Finalize()
+		{
+			lock (this)
+			{
+				if (m_ConnectionPoint == null)
+					return;
+				foreach (_DBasicNoUIObjEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+					m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+				Marshal.ReleaseComObject(m_ConnectionPoint);
+				m_ConnectionPoint = null;
+				m_aEventSinkHelpers = null;
+			}
+		}
+	}
+
 	internal sealed partial class _IAutoFillEvents_EventProvider
 	{
 		/// <summary>Unadvises every sink still connected and releases the connection point, as the last remove does.</summary>

@@ -7,7 +7,7 @@ namespace VELBENIA
     /// <summary>
     ///Helper class that provides Connection Point functionality for the _DBasicNoUIObjEvents_Event interface
     /// </summary>
-    internal sealed class _DBasicNoUIObjEvents_EventProvider : VELBENIA._DBasicNoUIObjEvents_Event, System.IDisposable
+    internal sealed partial class _DBasicNoUIObjEvents_EventProvider : VELBENIA._DBasicNoUIObjEvents_Event, System.IDisposable
     {
         /// <summary>
         /// This is the connection point for the event interface, obtained lazily by Init. It is
@@ -1585,22 +1585,7 @@ namespace VELBENIA
         /// </summary>
         public void Dispose()
         {
-            System.Threading.Monitor.Enter(this);
-            try
-            {
-                if (m_ConnectionPoint != null)
-                {
-                    foreach (_DBasicNoUIObjEvents_SinkHelper behav in m_aEventSinkHelpers)
-                        m_ConnectionPoint.Unadvise(behav.m_dwCookie);
-                    System.Runtime.InteropServices.Marshal.ReleaseComObject(m_ConnectionPoint);
-                    m_ConnectionPoint = null;
-                    m_aEventSinkHelpers = null;
-                }
-            }
-            finally
-            {
-                System.Threading.Monitor.Exit(this);
-            }
+            Finalize();
             GC.SuppressFinalize(this);
         }
         #endregion
