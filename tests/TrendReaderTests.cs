@@ -291,15 +291,23 @@ namespace PRIVONO.Tests
 		{
 			Preferences oldPrefs = Preferences.PrefsSingleton;
 			Exception error = null;
+			EventHandler exit = null;
 			// Main's message loop on a thread of its own, so a loop that never ends can't hold the tests.
 			Thread program = new Thread(() =>
 			{
 				try
 				{
 					AppMain main = NewMainWindow();
-					System.Windows.Forms.Timer exit = new System.Windows.Forms.Timer { Interval = 500 };
-					exit.Tick += (s, e) => { exit.Stop(); Call(main, "c1CommandFileExit_Click", null, null); };
-					main.Load += (s, e) => exit.Start();
+					// Exit is clicked as a user clicks it: from the loop's idle time, once no start-up
+					// message is being shown (each shows itself through DoEvents).
+					exit = (s, e) =>
+					{
+						if (new System.Diagnostics.StackTrace().ToString().Contains("DoEvents"))
+							return;
+						Application.Idle -= exit;
+						Call(main, "c1CommandFileExit_Click", null, null);
+					};
+					main.Load += (s, e) => Application.Idle += exit;
 					Application.Run(main);
 				}
 				catch (Exception x) { error = x; }
@@ -314,6 +322,7 @@ namespace PRIVONO.Tests
 			}
 			finally
 			{
+				Application.Idle -= exit;
 				Splash.CloseSplashScreen();
 				Preferences.PrefsSingleton = oldPrefs;
 			}
